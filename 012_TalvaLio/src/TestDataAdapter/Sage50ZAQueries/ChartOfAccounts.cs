@@ -1,0 +1,17 @@
+using System;
+
+namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
+{
+    /// <summary>
+    /// Row shape for "chartOfAccounts". Property names must match the schema field names.
+    /// </summary>
+    internal class ChartOfAccounts
+    {
+        public string id { get; set; }
+        public DateTime created { get; set; }
+        public DateTime lastModified { get; set; }
+        public string schema { get; set; }
+        public string extensionProperties { get; set; }
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Data.Odbc;
+
+namespace Sage.Pastel.Partner.Shared
+{
+    public class ODBCHelper
+    {
+    }
+}

@@ -1,0 +1,56 @@
+using System.Data;
+using System.Data.Entity;
+using System.Linq;
+using Integrator.Approval.Models;
+using Integrator.Library;
+using Integrator.JournalVouchers.Models;
+using SelmeVia.Kernal;
+using SelmeVia.Kernal.DataLayer;
+using SelmeVia.Library;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using SelmeVia.Kernal.Data;
+using Ess.SD.DbEntities;
+using SelmeVia.Models;
+
+namespace SelmeVia.Kernal.Flex
+{
+    /// <summary>
+    /// Registers and deregisters companies for mobility data synchronisation.
+    /// </summary>
+    [ComVisible(true),ClassInterface(ClassInterfaceType.None)]
+    public class MobilitySync:IMobilitySync
+    {
+        public void RegisterMobilityCompany(MobilityCompany company)
+        {
+            // SingleOrDefault throws if more than one row shares an EntID, so EntID is expected to
+            // be unique per company.
+            tblMobilityDataSync mds = GDB.SDb.tblMobilityDataSyncs.SingleOrDefault(c => c.EntID == company.EntID);
+            if (mds == null)
+            {
+                GDB.SDb.tblMobilityDataSyncs.Add(company);
+            }
+            else
+            {
+                // The existing key is copied onto the incoming company first, so SetValues below
+                // does not overwrite the primary key with the caller's ID.
+                company.ID = mds.ID;
+                GDB.SDb.Entry(mds).CurrentValues.SetValues(company);
+                GDB.SDb.Entry(mds).State = EntityState.Modified;
+            }
+            // A single save covers both the insert and the update branches.
+            GDB.SDb.SaveChanges();
+        }
+
+        public void DeRegisterMobilityCompany(int CompanyID)
+        {
+            // An unknown CompanyID leaves the table untouched and nothing is saved.
+            tblMobilityDataSync mds = GDB.SDb.tblMobilityDataSyncs.Where(c => c.EntID == CompanyID).SingleOrDefault();
+            if (mds != null)
+            {
+                GDB.SDb.Entry(mds).State = EntityState.Deleted;
+                GDB.SDb.SaveChanges();
+            }
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using DataUtil;
+using Newtonsoft.Json;
+using SelmeVia.Kernal.Data.EFCore;
+using SelmeVia.Models;
+using System;
+using System.Runtime.InteropServices;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Net;
+
+namespace SelmeVia.Kernal.Http
+{
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ComSourceInterfaces(typeof(IHttpServiceCOMEvents))]
+    public class HttpServiceCOM : IHttpServiceCOM
+    {
+        private event HttpService.ProcessPathRequestDel RequestProccessingHandler;
+        private static System.Net.HttpListener _httpListener;
+        private Thread _listnerThread;
+
+        public event MessageReceivedHandler MessageReceived;
+        public delegate void MessageReceivedHandler(string param);
+
+        public HttpServiceCOM()
+        {
+        }
+
+        private string ProcessPathRequest(HttpListenerContext objContext, string MessagePath)
+        {
+            return HttpService.Instance.ProcessPathRequest(objContext, MessagePath);
+        }
+
+        private void httpListnerTask()
+        {
+            while (_httpListener.IsListening)
+            {
+                try
+                {
+                    var objContext = _httpListener.GetContext();
+                    var objRequest = objContext.Request;
+
+                    var messagePath = objRequest.Url.AbsolutePath;
+
+                    objContext.Response.Headers.Add("Access-Control-Allow-Origin: *");
+
+                    //make a request to our ProcessPathRequest which would then try to match the Path and Query string
+                    var objResultToBrowser = ProcessPathRequest(objContext, messagePath);
+
+                    Debug.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    Debug.WriteLine("HTTP Request: [" + objRequest.HttpMethod + "] [" + objRequest.Url.Query + "] [" + objRequest.Url.AbsolutePath + "]");
+
+                    objContext.Response.StatusCode = 200;
+                    objContext.Response.SendChunked = true;
+                    objContext.Response.KeepAlive = false;
+
+                    if (objResultToBrowser != null)
+                    {
+                        // Response Content Type
+                        objContext.Response.Headers.Add("Content-Type: application/json");
+                        objContext.Response.ContentType = "application/json";
+                        objContext.Response.OutputStream.Write(Encoding.UTF8.GetBytes(objResultToBrowser), 0, Encoding.UTF8.GetBytes(objResultToBrowser).Length);
+                    }
+                    else
+                    {
+                        throw new HttpListenerException(0, nameof(objResultToBrowser) + " : " + objResultToBrowser);
+                    }
+
+                    objContext.Response.OutputStream.Close();
+                }
+                catch (Exception ex)
+                {
+                    Debug.Print(ex.Message);
+                }
+            }
+        }
+
+        public void StartHttpService(int LocalHttpPort)
+        {
+
+
+
+            switch (HttpService.objConfigHandler.SoftwareHostType)
+            {
+                case "WEB":
+                default:
+
+                    HttpService.currentListenerPort = LocalHttpPort;
+
+                    // Initialize the _HttpListner
+                    _httpListener = new System.Net.HttpListener();
+
+
+                    // Build Prefix
+                    _httpListener.Prefixes.Add(String.Format("http://localhost:" + LocalHttpPort + "/"));
+
+                    // Start the Http Service
+                    _httpListener.Start();
+
+                    // so the UI is not frozen
+                    _listnerThread = new Thread(new ThreadStart(httpListnerTask));
+                    _listnerThread.Start();
+
+                    RequestProccessingHandler = new HttpService.ProcessPathRequestDel(this.ProcessPathRequest);
+
+                    break;
+
+
+                case "COM":
+
+
+
+                    break;
+            }
+
+        }
+
+        public void StopHttpService()
+        {
+            if (_httpListener != null)
+            {
+                _httpListener.Stop();
+                _httpListener.Close();
+            }
+
+            if (_listnerThread != null)
+            {
+                _listnerThread.Abort();
+            }
+        }
+
+        public bool IsListnerRunning
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        public int FreePort
+        {
+            get
+            {
+                return 8949;
+            }
+        }
+    }
+}
