@@ -30,7 +30,7 @@ namespace GalviTia
             var start = new ProcessStartInfo
             {
                 Arguments = string.Join(" ", args),
-                FileName = Path.GetFileName(filename),
+                FileName = Path.GetFullPath(filename),
                 WorkingDirectory = Path.GetDirectoryName(filename)
             };
 

@@ -1,0 +1,24 @@
+#!/usr/bin/env bash
+# Builds every project of Suite.sln, then runs every test assembly under Mono (windows under Xvfb)
+# and prints the totals as one line "N passed, N failed".
+set -u
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Suite.sln -c Debug -nologo -v q || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+rm -rf bin/TestResults && mkdir -p bin/TestResults
+status=0
+for dll in bin/*.Tests/*.Tests.dll; do
+  name=$(basename "$dll" .dll)
+  xvfb-run -a mono "$runner" "$dll" -noshadow -xml "bin/TestResults/$name.xml" || status=1
+done
+python3 - <<'PY'
+import glob, xml.etree.ElementTree as ET
+passed = failed = skipped = 0
+for f in glob.glob("bin/TestResults/*.xml"):
+    for a in ET.parse(f).getroot().iter("assembly"):
+        passed += int(a.get("passed", 0)); failed += int(a.get("failed", 0)) + int(a.get("errors", 0) or 0)
+        skipped += int(a.get("skipped", 0))
+print(f"{passed} passed, {failed} failed" + (f", {skipped} skipped" if skipped else ""))
+PY
+exit $status

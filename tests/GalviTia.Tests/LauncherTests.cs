@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace GalviTia.Tests
+{
+    public class LauncherTests
+    {
+        static readonly string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GalviTia.exe");
+
+        // Runs GalviTia.exe under Mono in the given folder, as a user would start it.
+        internal static (int ExitCode, string Output) Run(string folder, string arguments)
+        {
+            var start = new ProcessStartInfo("mono", $"\"{Exe}\" {arguments}")
+            {
+                WorkingDirectory = folder,
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (var process = Process.Start(start))
+            {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return (process.ExitCode, output);
+            }
+        }
+
+        [Fact]
+        public void MissingLauncherExitsWithOneAndStartsNothing()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "galvitia-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "TalvaLio"));
+            try
+            {
+                var result = Run(folder, "x");
+                Assert.Equal(1, result.ExitCode);
+                Assert.Equal("", result.Output);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
