@@ -49,7 +49,8 @@ namespace TalvaLio.OneDrive
 
 		public static string GetBaseFolder()
 		{
-			return "C:\\Users\\alex.example\\OneDrive - Sage UK Ltd\\SydeMex";
+			// The TALVALIO_ONEDRIVE_FOLDER setting points the adapter at a folder on this machine.
+			return System.Environment.GetEnvironmentVariable("TALVALIO_ONEDRIVE_FOLDER") ?? "C:\\Users\\alex.example\\OneDrive - Sage UK Ltd\\SydeMex";
 		}
 
 		/// <summary>

@@ -118,7 +118,7 @@ namespace TalvaLio.Sdi
         { 
             using (var stream = new MemoryStream(content)) {
                 await SdiKeyManager.DoWithKey(SdiFileClient, async () => {
-                    await SdiFileClient.PostResultFile(fileState.TrackingUrl, state: OperationState.Complete, stream: stream);
+                    await SdiFileClient.PostResultFile(fileState.TrackingUrl, state: OperationState.accepted, content: stream);
                 });
             }
         }
@@ -128,7 +128,7 @@ namespace TalvaLio.Sdi
             // An invalid file is reported with an empty body.
             using (var stream = new MemoryStream(new byte[0])) {
                 await SdiKeyManager.DoWithKey(SdiFileClient, async() => {
-                    await SdiFileClient.PostResultFile(fileState.TrackingUrl, state: OperationState.Invalid, stream: stream);
+                    await SdiFileClient.PostResultFile(fileState.TrackingUrl, state: OperationState.badrequest, content: stream);
                 });
             }
         }

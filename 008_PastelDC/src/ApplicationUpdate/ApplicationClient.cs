@@ -142,7 +142,7 @@ namespace ApplicationUpdate
                 {
 
                     WindowsInstaller.Installer thisInstaller = null;
-                    Type installerType = Type.GetTypeFromProgID("WindowsInstaller.Installer");
+                    Type installerType = typeof(WindowsInstaller.Installer);
                     if (installerType != null)
                     {
                         thisInstaller = (WindowsInstaller.Installer)Activator.CreateInstance(installerType);

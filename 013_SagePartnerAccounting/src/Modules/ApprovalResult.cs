@@ -1,4 +1,3 @@
-using Sage.PartnerAccounting.Common.Enum;
 namespace Sage.PartnerAccounting.Modules
 {
 	

@@ -1,14 +1,6 @@
 using System;
 
 
-using Sage.CAS.Common;
-using Sage.CAS.PartnerAccounting.BusinessObjects;
-using Sage.CAS.PartnerAccounting.CommonObjects;
-using Sage.CAS.PartnerAccounting.Generic;
-using Sage.CAS.Data.Access;
-using Sage.CAS.Security;
-using Sage.PartnerAccounting.CASConstants;
-using Sage.PartnerAccounting.Common.Enum;
 namespace Sage.PartnerAccounting.Modules
 {
 	public class ApprovalRow

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sage.PartnerAccounting.Data.BankFeeds;
 using BTCALL_VerX;
 using System.IO;
 

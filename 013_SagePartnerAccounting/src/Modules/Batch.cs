@@ -11,13 +11,18 @@ namespace Sage.PartnerAccounting.Modules
 			{
 				atGeneralLedger,
 				atCustomer,
-				atSupplier
+				atSupplier,
+				enmAccTypeGL = atGeneralLedger,
+				enmAccTypeDebtors = atCustomer,
+				enmAccTypeCreditors = atSupplier
 			}
 
 			public enum enmDrCr
 			{
 				Debit,
-				Credit
+				Credit,
+				enmDrCrDR = Debit,
+				enmDrCrCR = Credit
 			}
 
 			public enmAccType AccountType { get; set; }

@@ -1,4 +1,3 @@
-using Sage.PartnerAccounting.Data.Common;
 using Sage.PartnerAccounting.Data.Customers;
 using Sage.PartnerAccounting.Data.Security;
 using System;
@@ -38,10 +37,10 @@ namespace Sage.PartnerAccounting.Modules
         {
             this.dbPath = CompanyPath;
 
-            _debtor = (BTCALL_VerX.DebtorT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("FA5C0202-8CC7-40CA-B4D7-8B153AFB307D")));
-            _delAdd = (BTCALL_VerX.DeliveryT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("D4CDE11B-AC56-4913-9AF9-B3CFFC760A22")));
-            _custCat = (BTCALL_VerX.DCodeFileT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("6AA14AD2-C0F6-457B-8D22-99254E748359")));
-            _gdpr = (BTCALL_VerX.GdprT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("DD95BA3D-E1D0-4294-9A85-7B2CDD24A950")));
+            _debtor = new BTCALL_VerX.DebtorT();
+            _delAdd = new BTCALL_VerX.DeliveryT();
+            _custCat = new BTCALL_VerX.DCodeFileT();
+            _gdpr = new BTCALL_VerX.GdprT();
             // Only the file name is kept from each handle's default FileName. It is then placed in
             // the company folder, so the same data file is read from whichever company path was
             // given.
@@ -746,7 +745,7 @@ namespace Sage.PartnerAccounting.Modules
         {
             // A private handle is used so the scan does not move the shared debtor cursor. It
             // takes the same COM class and company folder as the constructor.
-            BTCALL_VerX.DebtorT tFile = (BTCALL_VerX.DebtorT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("FA5C0202-8CC7-40CA-B4D7-8B153AFB307D")));
+            BTCALL_VerX.DebtorT tFile = new BTCALL_VerX.DebtorT();
             tFile.FileName = Path.Combine(dbPath, Path.GetFileName(tFile.FileName));
             tFile.OPEN_();
             tFile.GET_LOWEST();
@@ -755,7 +754,7 @@ namespace Sage.PartnerAccounting.Modules
             {
                 // ASCII maps each character of the record to one byte, which gives the raw buffer
                 // that BufferToType lays over the struct.
-                byte[] arr = Encoding.ASCII.GetBytes(tFile.get_Data());
+                byte[] arr = Encoding.ASCII.GetBytes(tFile.Data);
                 CustomerMasterT.structDebtor sD = (CustomerMasterT.structDebtor)ModuleHelper.BufferToType(arr, typeof(CustomerMasterT.structDebtor));
                 lt.Add(sD);
                 // GET_NEXT sets the status that the loop tests before FROMFILE runs, so the loop

@@ -30,7 +30,10 @@ namespace Sage.PartnerAccounting.Modules
         Unknown = 0,
         Success = 1,
         Failure = 2,
-        Pending = 3
+        Pending = 3,
+        Accepted = Pending,
+        Completed = Success,
+        Failed = Failure
     }
     /// <summary>
     /// AllRows is a filter choice covering both processed and unprocessed rows, not a state of any
@@ -41,6 +44,9 @@ namespace Sage.PartnerAccounting.Modules
         Unprocessed,
         Processed,
         AllRows,
+        PendingApproval,
+        Pending = PendingApproval,
+        Rejected,
     }
     /// <summary>
     /// TreatWarningsAsCritical lets a Warning severity be handled the same as Critical.
@@ -50,6 +56,7 @@ namespace Sage.PartnerAccounting.Modules
         CriticalOnly,
         WarningsOnly,
         TreatWarningsAsCritical,
+        TaskPane,
     }
     public enum ErrorSeverity
     {
@@ -68,13 +75,17 @@ namespace Sage.PartnerAccounting.Modules
         atBank,
         atExpense,
         atIncome,
-        atAll
+        atAll,
+        atSalesTax,
+        enmAccTypeBankCashCard = atBank,
+        enmAccTypeExpenses = atExpense
     }
     public enum enmSageCaptureTransactionType
     {
         sageCaptureGeneric,
         sageCaptureExpense,
         sageCaptureIncome,
+        AccountsTransaction,
     }
 }
 

@@ -30,7 +30,9 @@ namespace Sage.PartnerAccounting.Modules
             SupplierGRN = 7,
             SupplierInvoice = 8,
             SupplierReturn = 9,
-            SupplierCredit = 10
+            SupplierCredit = 10,
+            dtInvoice = CustomerInvoice,
+            dtPurchInvoice = SupplierInvoice
         }
 
         public Documents(string CompanyPath)
@@ -138,7 +140,7 @@ namespace Sage.PartnerAccounting.Modules
             // Only close when this call did the open. The helper counts opens and closes, so
             // closing a file opened by the caller would drop its count and could shut the file
             // under it.
-            if (openedHere) ModuleHelper.CloseBtrieveFile(btObjects);
+            if (openedHere) ModuleHelper.CloseBtrieveFiles(btObjects);
             return poco;
         }
         #endregion

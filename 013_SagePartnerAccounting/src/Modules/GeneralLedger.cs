@@ -49,7 +49,9 @@ namespace Sage.PartnerAccounting.Modules
         {
             GLAccount = 0,
             CustomerAccount = 1,
-            SupplierAccount = 2
+            SupplierAccount = 2,
+            C = CustomerAccount,
+            D = SupplierAccount
         }
         public enum enmFinancialCategory
         {
@@ -75,7 +77,8 @@ namespace Sage.PartnerAccounting.Modules
             OtherIncome = 100,
             Expenses = 105,
             Tax = 110,
-            Dividends = 115
+            Dividends = 115,
+            Assets_105 = 105
         }
         public enum enmAccountTypes
         {
@@ -93,7 +96,8 @@ namespace Sage.PartnerAccounting.Modules
         {
             pbAny = 0,
             pbPostableOnly = 1,
-            pbUnostableOnly = 2
+            pbUnostableOnly = 2,
+            Postable = pbPostableOnly
         }
 
         #region FUNCTION CLASSES

@@ -5,7 +5,6 @@ using System.Data.SqlTypes;
 using System.Runtime.InteropServices;
 using BTCALL_VerX;
 using Sage.PartnerAccounting.Data.Inventory;
-using Sage.PartnerAccounting.Helper;
 
 namespace Sage.PartnerAccounting.Modules
 {
@@ -42,11 +41,11 @@ namespace Sage.PartnerAccounting.Modules
             dbPath = CompanyPath;
 
             //Inventory Global Object Caller
-            _inv = (StkT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("B7000E4B-8B8C-4C7C-81E9-43A78C966F94")));
+            _inv = new StkT();
 
-            _invStore = (StkStoreT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("612EBA42-6ADA-4EE5-A20C-46571B6AEAED")));
-            _invCat = (StkCatT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("5B7A1BAB-A457-4CC6-B347-3F518EFF97E5")));
-            _invGrp = (StkGroupT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("953E126A-A98F-489D-BA05-BF40BF139ABC")));
+            _invStore = new StkStoreT();
+            _invCat = new StkCatT();
+            _invGrp = new StkGroupT();
 
             _inv.FileName = System.IO.Path.Combine(dbPath, System.IO.Path.GetFileName(_inv.FileName));
 
@@ -62,7 +61,7 @@ namespace Sage.PartnerAccounting.Modules
             _invGrp.ConvertData = true;
 
             //Multi-Store Global Object Caller
-            _store = (StoreT)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("EFD241B9-6398-4F94-95A3-3E75CA404A78")));
+            _store = new StoreT();
             _store.ConvertData = true;
             _store.FileName = System.IO.Path.Combine(dbPath, System.IO.Path.GetFileName(_store.FileName));
 

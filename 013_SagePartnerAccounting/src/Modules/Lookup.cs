@@ -1,4 +1,3 @@
-using Sage.CS.BtrieveRoutines;
 using System;
 using System.Collections.Generic;
 using System.Data;

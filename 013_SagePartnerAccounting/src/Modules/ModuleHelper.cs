@@ -169,7 +169,7 @@ namespace Sage.PartnerAccounting.Modules
         /// Dispose of open Btrieve objects.
         /// </summary>
         /// <param name="btObs">References to objects of type IMisysSql</param>
-        public static void DisposeOfBtObs(dynamic[] btObs)
+        public static void DisposeOfBtObs(params dynamic[] btObs)
         {
             // Each object is released separately, so one failing release does not stop the rest.
             foreach (dynamic btObj in btObs)
@@ -219,7 +219,7 @@ namespace Sage.PartnerAccounting.Modules
         /// </summary>
         /// <param name="btObjects">Object elements cast to type dynamic.</param>
         /// <returns></returns>
-        internal static bool OpenBtrieveFiles(dynamic[] btObjects)
+        internal static bool OpenBtrieveFiles(params dynamic[] btObjects)
         {
             bool success = false;
             foreach (dynamic btObj in btObjects)
@@ -235,7 +235,7 @@ namespace Sage.PartnerAccounting.Modules
         /// Generic method to close any number of Btrieve files.
         /// </summary>
         /// <param name="btObjects"></param>
-        internal static void CloseBtrieveFiles(dynamic[] btObjects)
+        internal static void CloseBtrieveFiles(params dynamic[] btObjects)
         {
             foreach (dynamic btObj in btObjects)
             {
@@ -306,7 +306,7 @@ namespace Sage.PartnerAccounting.Modules
             // Stays empty if the literal file cannot be opened, so the result then has a single
             // null entry.
             Array rawLits = new string[0];
-            var literal = (BTCALL_VerX.LitRecT)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("5009E6F8-90A5-4F75-9236-6108816727BF")));
+            var literal = new BTCALL_VerX.LitRecT();
             literal.FileName = fileName; 
             literal.OPEN_();
             if (literal.IsOpen)
@@ -616,7 +616,7 @@ namespace Sage.PartnerAccounting.Modules
         /// <param name="enumeratedField">An enumerated structure element.</param>
         /// <param name="i">Index value based on 1.</param>
         /// <returns>An Int16 value, index of field.</returns>
-        public static Int16 GetFieldIndex(object enumeratedField, int i)
+        public static Int16 GetFieldIndex(this object enumeratedField, int i)
         {
             short offset = Convert.ToInt16(enumeratedField);
             // If the enumerated field is 5, then i = 1 gives 5 and i = 3 gives 7.

@@ -174,7 +174,7 @@ namespace Sage.PartnerAccounting.Modules
             return parms;
         }
 
-        public GenericParmsT GetGenParmRecord(string parmCode, enmLinkTypes linkType, string account)
+        public GenericParmsT GetGenParmRecord(string parmCode, enmLinkTypes linkType = enmLinkTypes.ltUnspecified, string account = "")
         {
             //create the key
             string key = parmCode.PadRight(16, ' ') + LinkTypeChar(linkType) + account.PadRight(15, ' ');
@@ -230,7 +230,7 @@ namespace Sage.PartnerAccounting.Modules
         public void OpenFiles()
         {
             object [] objs = {_genParm};
-            ModuleHelper.OpenBtrieveFile(objs);
+            ModuleHelper.OpenBtrieveFiles(objs);
         }
         public void CloseFiles()
         {
@@ -333,7 +333,10 @@ namespace Sage.PartnerAccounting.Modules
             ltCustomers,
             ltSuppliers,
             ltGeneralLedger,
-            ltInventory
+            ltInventory,
+            To = ltUnspecified,
+            UserDefinedParm = ltUnspecified,
+            glrFixed = ltUnspecified
         }
     }
 }

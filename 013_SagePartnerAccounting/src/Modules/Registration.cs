@@ -13,10 +13,10 @@ namespace Sage.PartnerAccounting.Modules
 		/// a new instance is needed to see licence changes. Version numbers above 32767 make
 		/// Convert.ToInt16 throw OverflowException.
 		/// </summary>
-		public Registration(int highVersion = 35, int lowVersion = 11)
+		public Registration(int partnerCode = 35, int productCode = 11)
 		{
 			_regInfo = new BTCALL_VerX.RegInfoClass();
-			_regInfo.FetchRegInfo(Convert.ToInt16(highVersion), Convert.ToInt16(lowVersion));
+			_regInfo.FetchRegInfo(Convert.ToInt16(partnerCode), Convert.ToInt16(productCode));
 		}
 		public string BaseSerialBNumber()
 		{

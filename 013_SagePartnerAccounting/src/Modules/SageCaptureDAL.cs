@@ -9,7 +9,7 @@ using System.IO;
 using System.Linq;
 using BTCALL_VerX;
 
-using Sage.PartnerAccounting.Data.BankFeeds;
+using YodleeLinkT = Sage.PartnerAccounting.Data.BankFeeds.YodleeLinkT;
 
 namespace Sage.PartnerAccounting.Modules
 {
@@ -440,7 +440,7 @@ namespace Sage.PartnerAccounting.Modules
         /// warnings were asked for; warnings show with WarningsOnly or TreatWarningsAsCritical.
         /// errorCount counts only the errors shown.
         /// </summary>
-        public void ValidateSageCaptureRow(DataRow row, out int errorCount, enmErrorType errorType, List<string> columnExclusions)
+        public void ValidateSageCaptureRow(DataRow row, ref int errorCount, enmErrorType errorType, List<string> columnExclusions)
         {
             row.ClearErrors();
             errorCount = 0;

@@ -8,7 +8,6 @@ using System.Data.OleDb;
 using System.Runtime.Remoting.Messaging;
 
 using System.IO.Compression;
-using ADODB;
 using BTCALL_VerX;
 using Microsoft.Win32;
 using Sage.PartnerAccounting.Data.Security;

@@ -74,7 +74,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
 
             try
             {
-                using (Supplier mod = new Supplier(path))
+                using (Sage.PartnerAccounting.Modules.Supplier mod = new Sage.PartnerAccounting.Modules.Supplier(path))
                 {
                     List<SupplierSummaryT> resultS = mod.GetSupplierSummaryList(13, "", false, false);
                     foreach (SupplierSummaryT supplier in resultS)

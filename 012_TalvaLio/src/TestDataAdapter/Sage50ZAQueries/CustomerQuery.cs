@@ -46,7 +46,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
             try
             {
                 // The home currency is read once and applied to every customer record.
-                string homeCurr = new Model.ZA50GenParm().GetHomeCurrency(path);
+                string homeCurr = new ZA50GenParm().GetHomeCurrency(path);
 
                 using (Sage.PartnerAccounting.Modules.Customer mod = new Sage.PartnerAccounting.Modules.Customer(path))
                 {

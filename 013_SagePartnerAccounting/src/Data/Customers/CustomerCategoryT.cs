@@ -6,8 +6,8 @@ namespace Sage.PartnerAccounting.Data.Customers
 	/// </summary>
 	public class CustomerCategoryT
 	{
-		public string Description { get; set; }
-
 		public int Code { get; set; }
+
+		public string Description { get; set; }
 	}
 }

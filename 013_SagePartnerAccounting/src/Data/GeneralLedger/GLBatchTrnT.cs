@@ -7,11 +7,21 @@ namespace Sage.PartnerAccounting.Data.GeneralLedger
 	/// </summary>
 	public class GLBatchTrnT
 	{
+		/// <summary>
+		/// Explicit defaults below give a new line neutral values, so only fields that differ need
+		/// setting.
+		/// </summary>
+		public short LineNum { get; set; } = 0;
+
+		public short DiscountTaxType { get; set; } = 0;
+
 		public string GDC { get; set; }
 
 		public string Account { get; set; }
 
 		public string Spare { get; set; }
+
+		public short CurrencyCode { get; set; } = 0;
 
 		/// <summary>
 		/// Entry method, period, type, line and user fields are short, so values above 32767 will
@@ -29,12 +39,6 @@ namespace Sage.PartnerAccounting.Data.GeneralLedger
 
 		public string BatchRef { get; set; }
 
-		/// <summary>
-		/// Explicit defaults below give a new line neutral values, so only fields that differ need
-		/// setting.
-		/// </summary>
-		public short LineNum { get; set; } = 0;
-
 		public string JobCode { get; set; }
 
 		public double Amount { get; set; }
@@ -49,30 +53,16 @@ namespace Sage.PartnerAccounting.Data.GeneralLedger
 
 		public double BankCurrAmount { get; set; }
 
-		public string Description { get; set; }
-
-		public string CountryCode { get; set; }
-
-		public short UserID { get; set; }
-
-		public short DiscountTaxType { get; set; } = 0;
-
-		public bool WhichUserDef { get; set; }
-
-		public String LinkAccount { get; set; }
-
-		public short CurrencyCode { get; set; } = 0;
-
 		/// <summary>
 		/// Starts at 1, not 0, so a new line has the reconciliation flag set unless it is cleared.
 		/// </summary>
 		public short ReconFlag { get; set; } = 1;
 
-		public Boolean UpdateReconFlag { get; set; }
-
-		public String AllocationAccount { get; set; }
+		public string Description { get; set; }
 
 		public short TaxType { get; set; } = 0;
+
+		public string CountryCode { get; set; }
 
 		/// <summary>
 		/// Empty rather than null, so string checks on a fresh line need no null test.
@@ -83,6 +73,14 @@ namespace Sage.PartnerAccounting.Data.GeneralLedger
 		/// Yes/no flags are one-character strings, and "N" is the starting value.
 		/// </summary>
 		public String PayBased { get; set; } = "N";
+
+		public short UserID { get; set; }
+
+		public bool WhichUserDef { get; set; }
+
+		public String LinkAccount { get; set; }
+
+		public Boolean UpdateReconFlag { get; set; }
 
 		/// <summary>
 		/// Both rates start at 1.0, so a line with no currency set converts one to one; for example
@@ -98,6 +96,8 @@ namespace Sage.PartnerAccounting.Data.GeneralLedger
 		/// Starts at -1, which differs from the 0 default of the other short flags.
 		/// </summary>
 		public short TaxIncluded { get; set; } = -1;
+
+		public String AllocationAccount { get; set; }
 
 		public int BatchID { get; set; } = 0;
 

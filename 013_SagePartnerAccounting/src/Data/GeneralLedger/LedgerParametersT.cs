@@ -1,6 +1,4 @@
 using System;
-using Sage.PartnerAccounting.Data.ConnectorClasses;
-using Sage.PartnerAccounting.Data.Utilities;
 
 namespace Sage.PartnerAccounting.Data.GeneralLedger
 {

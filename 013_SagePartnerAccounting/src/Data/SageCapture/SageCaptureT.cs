@@ -9,6 +9,13 @@ namespace Sage.PartnerAccounting.Data.SageCapture
     {
 		public int Id { get; set; }
 
+		/// <summary>
+		/// The explicit zero matches the int default; it only makes the starting value visible.
+		/// </summary>
+		public int TrnType { get; set; } = 0;
+
+		public int UserId { get; set; } = 0;
+
 		public DateTime UploadDate { get; set; }
 
 		/// <summary>
@@ -35,11 +42,6 @@ namespace Sage.PartnerAccounting.Data.SageCapture
 
 		public String Reference { get; set; }
 
-		/// <summary>
-		/// The explicit zero matches the int default; it only makes the starting value visible.
-		/// </summary>
-		public int TrnType { get; set; } = 0;
-
 		public String Description { get; set; }
 
 		public int TaxType { get; set; }
@@ -55,8 +57,6 @@ namespace Sage.PartnerAccounting.Data.SageCapture
 		public String JobCode { get; set; }
 
 		public Boolean SplitTax { get; set; }
-
-		public int UserId { get; set; } = 0;
 
 		public String LocalImageLocation { get; set; }
 
