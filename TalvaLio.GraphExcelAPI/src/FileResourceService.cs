@@ -27,8 +27,7 @@ namespace TalvaLio.GraphExcelAPI
 
     /// <summary>
     /// Fetches artefacts from a connectivity adapter's store: the adapter given, or, for an app
-    /// adapter, the one its data sync uses for the dataset (found through the engine's
-    /// IConnectivityAdapterProvider service).
+    /// adapter, the connectivity adapter its services hand out (the engine's, for the running sync).
     /// </summary>
     public class FileResourceService
     {
@@ -41,12 +40,7 @@ namespace TalvaLio.GraphExcelAPI
 
         public async Task DownloadArtefactAsync(IDataset dataset, ArtefactResourceSpecificationWithFilename resource, string destinationPath)
         {
-            IConnectivityAdapter store = _adapter as IConnectivityAdapter;
-            if (store == null)
-            {
-                string id = _adapter.GetService<IDataSyncAppService>()?.GetConnectivityAdapter(dataset);
-                store = _adapter.GetService<IConnectivityAdapterProvider>()?.GetConnectivityAdapter(id);
-            }
+            IConnectivityAdapter store = _adapter as IConnectivityAdapter ?? _adapter.GetService<IConnectivityAdapter>();
             if (store == null)
                 throw new InvalidOperationException(string.Format("No connectivity adapter holds the artefacts of '{0}'.", _adapter.Id));
             IFileOperationContext files = await store.CreateFileOperation(dataset, "");

@@ -514,6 +514,7 @@ namespace Sage.PartnerAccounting.Modules
                     bool wasOpen = ModuleHelper.OpenBtrieveFile(btObj);
                     if (btObj.IsOpen)
                     {
+                        btObj.Set_KeyNumberIndex(primaryKeyNumber);
                         result = btObj.SNG_NO_WAIT_LOCK(BTCALL_VerX.BTOP.MINUS, BTCALL_VerX.BTOperators.BT_GET_EQUAL, keyValue);
                         // When the key is found the record is updated. Any other status, including
                         // a lock, leads to an insert.

@@ -41,14 +41,6 @@ namespace TalvaLio.Model
         Task Reset(DataContext context, ResetType resetType);
     }
 
-    /// <summary>
-    /// Service the engine offers to adapters: the initialised connectivity adapter with an id.
-    /// </summary>
-    public interface IConnectivityAdapterProvider
-    {
-        IConnectivityAdapter GetConnectivityAdapter(string id);
-    }
-
     /// <summary>An adapter that only runs where the listed tags are asked for.</summary>
     public interface ITagged
     {

@@ -19,7 +19,7 @@ namespace TalvaLio.Model
         LowerCamel,
         /// <summary>The leading run of capitals is lowered: "VATNumber" gives "vatNumber", "ID" gives "id".</summary>
         CamelCase,
-        /// <summary>LowerCamel, then CamelCase: "VAT_number" gives "vatNumber".</summary>
+        /// <summary>CamelCase, then LowerCamel: "VAT_number" gives "vatNumber".</summary>
         ToCamelCase
     }
 
@@ -51,7 +51,7 @@ namespace TalvaLio.Model
                 case NameNormalization.CamelCase:
                     return CamelCase(part);
                 case NameNormalization.ToCamelCase:
-                    return CamelCase(LowerCamel(part));
+                    return LowerCamel(CamelCase(part));
                 default:
                     return part;
             }
@@ -80,7 +80,7 @@ namespace TalvaLio.Model
             for (int i = 0; i < chars.Length && char.IsUpper(chars[i]); i++)
             {
                 // In "VATNumber" the 'N' starts the next word, so it stays raised.
-                if (i > 0 && i + 1 < chars.Length && !char.IsUpper(chars[i + 1]))
+                if (i > 0 && i + 1 < chars.Length && char.IsLower(chars[i + 1]))
                     break;
                 chars[i] = char.ToLowerInvariant(chars[i]);
             }

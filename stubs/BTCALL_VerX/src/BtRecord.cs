@@ -257,7 +257,7 @@ namespace BTCALL_VerX
         /// <summary>A search key is compared at the key's full length: shorter keys are padded with spaces.</summary>
         private string Fit(string key)
         {
-            int len = _keys[_key < _keys.Length ? _key : 0].Sum(s => s[1]);
+            int len = _keys[_key < _keys.Length ? _key : 0].Sum(s => Math.Abs(s[1]));
             key = key ?? "";
             return key.Length >= len ? key.Substring(0, len) : key.PadRight(len);
         }
@@ -268,18 +268,21 @@ namespace BTCALL_VerX
             foreach (int[] seg in _keys[keyNumber >= 0 && keyNumber < _keys.Length ? keyNumber : 0])
             {
                 object v = row[seg[0]] ?? Default(_types[seg[0] - 1]);
-                int w = seg[1];
+                int w = Math.Abs(seg[1]);
+                string part;
                 if (v is bool || (v is IConvertible && !(v is string) && !(v is DateTime)))
                 {
                     // Numbers are stored as characters (high word first), so their order is the number order.
                     long n = Convert.ToInt64(v, CultureInfo.InvariantCulture);
-                    key += w == 1 ? ((char)(n & 0xFFFF)).ToString() : new string(new[] { (char)((n >> 16) & 0xFFFF), (char)(n & 0xFFFF) });
+                    part = w == 1 ? ((char)(n & 0xFFFF)).ToString() : new string(new[] { (char)((n >> 16) & 0xFFFF), (char)(n & 0xFFFF) });
                 }
                 else
                 {
                     string s = v is DateTime ? ((DateTime)v).ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) : v.ToString();
-                    key += s.Length >= w ? s.Substring(0, w) : s.PadRight(w);
+                    part = s.Length >= w ? s.Substring(0, w) : s.PadRight(w);
                 }
+                // A descending segment stores each character's complement.
+                key += seg[1] < 0 ? new string(part.Select(ch => (char)(0xFFFF - ch)).ToArray()) : part;
             }
             return key;
         }

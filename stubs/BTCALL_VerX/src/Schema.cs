@@ -1,7 +1,7 @@
 // Stand-in for the BTCALL_VerX COM library: the record layouts (generated from 013's *_Fields enums and
 // the matching classes under 013's src/Data): default file name, one type letter per field (S string, I int,
 // H short, L long, D double, F float, M decimal, B bool, T date, N nullable date, Y byte) and the keys
-// (field:width segments, keys separated by ";").
+// (field:width segments, a negative width marks a descending segment; keys separated by ";").
 using System.Collections.Generic;
 
 namespace BTCALL_VerX
@@ -22,7 +22,7 @@ namespace BTCALL_VerX
             ["HisHeaderT"] = new[] { "HISHEADER.DAT", "ISSTSSIBSSSSSSSSIBSITSSSIDDDDDDDBSBBISSBSBSIS", "1:1,2:8;3:6,1:1,2:8,4:14;1:1,2:8;1:1,2:8;1:1,2:8" },
             ["JobCodeT"] = new[] { "JOBCODE.DAT", "SSB", "1:5" },
             ["STParmT"] = new[] { "STPARM.DAT", "SSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSIIIIIIIIIIISSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSS", "1:3" },
-            ["SageCaptureT"] = new[] { "SAGECAPTURE.DAT", "IIITNSISSSSSSIDDSBSBNBNIBSSS", "1:2;2:1,22:1,4:14;26:36" },
+            ["SageCaptureT"] = new[] { "SAGECAPTURE.DAT", "IIITNSISSSSSSIDDSBSBNBNIBSSS", "1:2;2:1,22:1,4:-14;26:36" },
             ["StkStoreT"] = new[] { "STKSTORE.DAT", "SSSSTTDDDDDSDDDDDDDDDDDDDDDDDDDDDDTTDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDDD", "1:3,3:15;3:15,1:3" },
             ["StkT"] = new[] { "STK.DAT", "SSSSIBBBBSIISBBBBSSSSDDDSDTS", "2:15;3:40;1:3,2:15" },
             ["TrnT"] = new[] { "TRN.DAT", "SSSISITISSDDDDDDISISSSISSISIITIIIISSII", "1:1,2:7,7:14;1:1,2:7,7:14;1:1,2:7,7:14;1:1,2:7,7:14;1:1,2:7,7:14;1:1,2:7,8:1,6:1,9:8,7:14" },
