@@ -197,7 +197,7 @@ namespace TalvaLio.TestAdapter.Configuration
 
       try
       {
-        Config = _adapter.GetConfig(decrypt: false);
+        Config = _adapter.GetConfig(thisComputerOnly: false);
 
         if (Config != null)
         {

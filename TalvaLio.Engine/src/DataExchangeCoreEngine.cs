@@ -36,7 +36,7 @@ namespace TalvaLio.Engine
     /// sub-folder per adapter), creates them, hands them the engine as their service provider and
     /// initialises them.
     /// </summary>
-    public class DataExchangeCoreEngine : IServiceProvider, IConnectivityAdapterProvider, IDisposable
+    public class DataExchangeCoreEngine : IServiceProvider, IDisposable
     {
         public const string AppAdaptersFolderName = "AppAdapters";
         public const string ConnectivityAdaptersFolderName = "ConnectivityAdapters";
@@ -94,11 +94,12 @@ namespace TalvaLio.Engine
             return GetInitializedAppAdapters().FirstOrDefault(a => string.Equals(a.Id, id, StringComparison.OrdinalIgnoreCase));
         }
 
-        IConnectivityAdapter IConnectivityAdapterProvider.GetConnectivityAdapter(string id) => GetInitializedConnectivityAdapter(id);
+        /// <summary>The connectivity adapter of the job running now (what adapters get as their IConnectivityAdapter service).</summary>
+        public IConnectivityAdapter CurrentConnectivityAdapter { get; set; }
 
         public TService GetService<TService>() where TService : class
         {
-            return this as TService ?? _services.GetService<TService>();
+            return this as TService ?? CurrentConnectivityAdapter as TService ?? _services.GetService<TService>();
         }
 
         private void Load()

@@ -64,8 +64,8 @@ namespace TalvaLio.UI
 
         private IEnumerable<LogEntry> ReadEntries()
         {
-            ILogReader reader = _engine?.GetService<ILogReader>();
-            return reader == null ? Enumerable.Empty<LogEntry>() : reader.Read();
+            SQLiteStorage storage = _engine?.GetService<SQLiteStorage>();
+            return storage == null ? Enumerable.Empty<LogEntry>() : storage.GetLogEntries().Reverse();
         }
     }
 }

@@ -24,7 +24,7 @@ namespace TalvaLio.Tests
         }
 
         [Fact]
-        public void DeltaKeyIsTheKeyUnlessSetAndMatchesOnRawName()
+        public void DeltaKeyIsTheKeyMatchedOnRawName()
         {
             var schema = new ObjectSchema
             {
@@ -32,9 +32,7 @@ namespace TalvaLio.Tests
                 Properties = new[] { new PropertySchema("Id", typeof(string), NameNormalization.CamelCase), new PropertySchema("Code", typeof(string), NameNormalization.CamelCase) }
             };
             Assert.Equal(1, schema.GetDeltaKeyIndex());
-            schema.DeltaKey = new PropertySchema("Id", typeof(string));
-            Assert.Equal(0, schema.GetDeltaKeyIndex());
-            schema.DeltaKey = new PropertySchema("Missing", typeof(string));
+            schema.Key = new PropertySchema("Missing", typeof(string));
             Assert.Equal(-1, schema.GetDeltaKeyIndex());
         }
     }

@@ -201,7 +201,7 @@ namespace TorlaLin
             // other code bases are used as they are.
             if (rawCodeBase.StartsWith(@"file:///"))
             {
-                rawCodeBase = rawCodeBase.Substring(@"file:///".Length);
+                rawCodeBase = rawCodeBase.Substring(@"file://".Length);
             }
             return Path.GetDirectoryName(rawCodeBase);
         }

@@ -32,19 +32,16 @@ namespace TalvaLio
         public string Name => OnGetName();
         public string Description => OnGetDescription();
         public Image Logo => OnGetLogo();
-        public bool IsInitialised { get; private set; }
 
         public void Initialise(IServiceProvider serviceProvider)
         {
             _services = serviceProvider;
             OnInitialise();
-            IsInitialised = true;
         }
 
         public void Uninitialise()
         {
             OnUninitialise();
-            IsInitialised = false;
         }
 
         public TService GetService<TService>() where TService : class

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 
 namespace TalvaLio.Model
 {
@@ -126,7 +124,7 @@ namespace TalvaLio.Model
         }
     }
 
-    /// <summary>Makes the backups of a backup service and puts their files in a store.</summary>
+    /// <summary>Makes the backups of a backup service.</summary>
     public abstract class BackupProcessor : IBackupProcessor
     {
         protected BackupProcessor(IBackupAppService appService)
@@ -137,26 +135,6 @@ namespace TalvaLio.Model
         public IBackupAppService AppService { get; private set; }
 
         public abstract IBackup CreateBackup(IDataset dataset);
-
-        /// <summary>
-        /// Runs the dataset's backup and uploads each file it lists into the store by its file
-        /// name; a backup that asks for it has its local files deleted once uploaded. Returns the
-        /// notification text; throws when the backup reports failure.
-        /// </summary>
-        public async Task<string> Process(IDataset dataset, IFileOperationContext store, INotifyProgress progress)
-        {
-            IBackup backup = CreateBackup(dataset);
-            if (!backup.Run(progress, out string notificationText))
-                throw new InvalidOperationException(string.Format("The backup of '{0}' failed. {1}", dataset.Identifier, notificationText));
-            bool delete = (backup as IBackupWithOptionalDeletion)?.ShouldDeleteFiles == true;
-            foreach (string file in backup.FilesList)
-            {
-                await store.UploadFile(file, Path.GetFileName(file));
-                if (delete)
-                    File.Delete(file);
-            }
-            return notificationText;
-        }
     }
 
     /// <summary>One backup run; the derived class makes the files and lists them in FilesList.</summary>

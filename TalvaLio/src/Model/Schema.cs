@@ -31,7 +31,7 @@ namespace TalvaLio.Model
     }
 
     /// <summary>Applies a <see cref="NameNormalization"/> to a name.</summary>
-    public static class NameNormalizer
+    internal static class NameNormalizer
     {
         public static string Normalize(string name, NameNormalization normalization)
         {
@@ -117,9 +117,8 @@ namespace TalvaLio.Model
     }
 
     /// <summary>
-    /// Describes the objects a query returns or a verb takes: the properties in column order, the
-    /// key that identifies an object and, optionally, the property that identifies a row for
-    /// delta tracking (the key when not set).
+    /// Describes the objects a query returns or a verb takes: the properties in column order and
+    /// the key that identifies an object (and a row, for delta tracking).
     /// </summary>
     public class ObjectSchema
     {
@@ -128,19 +127,17 @@ namespace TalvaLio.Model
         public string Scope { get; set; }
         public SecurityCategory SecurityCategory { get; set; }
         public PropertySchema Key { get; set; }
-        public PropertySchema DeltaKey { get; set; }
         public PropertySchema[] Properties { get; set; } = new PropertySchema[0];
 
         /// <summary>
-        /// The index in Properties of the delta key (the Key when no DeltaKey is set), matched on
-        /// the raw name; -1 when the schema has no such property.
+        /// The index in Properties of the key (the delta key), matched on the raw name; -1 when
+        /// the schema has no such property.
         /// </summary>
         public int GetDeltaKeyIndex()
         {
-            PropertySchema deltaKey = DeltaKey ?? Key;
-            if (deltaKey == null || Properties == null)
+            if (Key == null || Properties == null)
                 return -1;
-            return Array.FindIndex(Properties, p => p.RawName == deltaKey.RawName);
+            return Array.FindIndex(Properties, p => p.RawName == Key.RawName);
         }
     }
 }

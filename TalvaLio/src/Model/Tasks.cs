@@ -44,21 +44,6 @@ namespace TalvaLio.Model
         [JsonProperty("enabled")]
         public bool Enabled { get; set; } = true;
 
-        /// <summary>
-        /// The next time the task is due after its last run (null: never run), or null when it is
-        /// disabled. A task never run is due at Start; then one Interval after the last run.
-        /// </summary>
-        public DateTime? GetNextRun(DateTime? lastRun)
-        {
-            if (!Enabled)
-                return null;
-            if (lastRun == null)
-                return Start ?? DateTime.MinValue;
-            if (Interval <= TimeSpan.Zero)
-                return null;
-            DateTime next = lastRun.Value + Interval;
-            return Start.HasValue && next < Start.Value ? Start : next;
-        }
     }
 
     /// <summary>A job an adapter wants run on a schedule.</summary>

@@ -21,7 +21,7 @@ namespace TalvaLio.Utilities
         public const string ShadowCopySuffix = ".ShadowCopy";
         public const string SuppressShadowArgument = "/suppressShadowCopy:true";
         public const string ShadowArgument = "/createShadowCopy:true";
-        private const string ShadowBaseStub = @"Sage\ShadowCopies\TalvaLio";
+        private const string ShadowBaseStub = @"Sage/ShadowCopies/TalvaLio";
 
         public string[] Args { get; private set; }
         public string CurrentExecutablePath { get; private set; }
@@ -355,13 +355,13 @@ namespace TalvaLio.Utilities
 
                 // The probe order per directory is name.dll, name.exe, culture\name.dll, then
                 // parent-culture\name.dll. The first existing file wins.
-                string fullAssemblyPath = directory + @"\" + assemblyName.Name + ".dll";
+                string fullAssemblyPath = directory + @"/" + assemblyName.Name + ".dll";
                 if (File.Exists(fullAssemblyPath))
                 {
                     return Assembly.LoadFrom(fullAssemblyPath);
                 }
 
-                fullAssemblyPath = directory + @"\" + assemblyName.Name + ".exe";
+                fullAssemblyPath = directory + @"/" + assemblyName.Name + ".exe";
                 if (File.Exists(fullAssemblyPath))
                 {
                     return Assembly.LoadFrom(fullAssemblyPath);
@@ -369,7 +369,7 @@ namespace TalvaLio.Utilities
 
                 if (assemblyName.CultureInfo != null)
                 {
-                    fullAssemblyPath = directory + @"\" + assemblyName.CultureInfo.Name + @"\" + assemblyName.Name + ".dll";
+                    fullAssemblyPath = directory + @"/" + assemblyName.CultureInfo.Name + @"/" + assemblyName.Name + ".dll";
                     if (File.Exists(fullAssemblyPath))
                     {
                         return Assembly.LoadFrom(fullAssemblyPath);
@@ -377,7 +377,7 @@ namespace TalvaLio.Utilities
 
                     if (assemblyName.CultureInfo.Parent != null)
                     {
-                        fullAssemblyPath = directory + @"\" + assemblyName.CultureInfo.Parent.Name + @"\" + assemblyName.Name + ".dll";
+                        fullAssemblyPath = directory + @"/" + assemblyName.CultureInfo.Parent.Name + @"/" + assemblyName.Name + ".dll";
                         if (File.Exists(fullAssemblyPath))
                         {
                             return Assembly.LoadFrom(fullAssemblyPath);
