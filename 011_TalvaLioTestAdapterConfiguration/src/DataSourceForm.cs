@@ -90,7 +90,9 @@ namespace TalvaLio.TestAdapter.Configuration
     {
       txtName.Text = _dataSource.Name;
       txtPath.Text = _dataSource.Path;
-      txtConnectivity.Text = _connectivityAdapter;
+      // The engine knows the connectivity adapter's display name; an id it does not know is shown as it is.
+      string adapterName = string.IsNullOrEmpty(_connectivityAdapter) ? null : _engine?.GetInitializedConnectivityAdapter(_connectivityAdapter)?.Name;
+      txtConnectivity.Text = adapterName == null ? _connectivityAdapter : adapterName + " (" + _connectivityAdapter + ")";
       chkDataExchange.Checked = _dataSource.useDataExchange;
       numRefreshHours.Value = Math.Max(numRefreshHours.Minimum, Math.Min(numRefreshHours.Maximum, (decimal)_dataSource.DataRefreshInterval.TotalHours));
       PlatformTaskSchedule backup = _dataSource.ScheduledBackups?.FirstOrDefault();

@@ -31,10 +31,10 @@ namespace TalvaLio.Engine
     }
 
     /// <summary>
-    /// Finds the [AppAdapter] and [ConnectivityAdapter] classes in the assemblies under the
-    /// engine's AppAdapters and ConnectivityAdapters folders (beside TalvaLio.Engine.dll, one
-    /// sub-folder per adapter), creates them, hands them the engine as their service provider and
-    /// initialises them.
+    /// Finds the [AppAdapter] and [ConnectivityAdapter] classes in the assemblies of the engine's
+    /// AppAdapters and ConnectivityAdapters folders (beside TalvaLio.Engine.dll; an adapter sits in
+    /// a sub-folder named after its assembly, with what it needs), creates them, hands them the
+    /// engine as their service provider and initialises them.
     /// </summary>
     public class DataExchangeCoreEngine : IServiceProvider, IDisposable
     {
@@ -136,26 +136,30 @@ namespace TalvaLio.Engine
         }
 
         /// <summary>
-        /// The adapter classes of the assemblies in the adapter folders. An assembly whose name is
-        /// already loaded (a shared library copied beside an adapter) is not loaded again.
+        /// The adapter classes of the adapter assemblies. An assembly whose name is already loaded
+        /// (referenced by the program) is not loaded again.
         /// </summary>
         private IEnumerable<Type> FindAdapterTypes()
         {
             var types = new List<Type>();
             foreach (string folder in _folders.Where(Directory.Exists))
             {
-                foreach (string file in Directory.EnumerateFiles(folder, "*.dll", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
+                // The assemblies in the folder, and in each sub-folder the one named after it; the
+                // others there are what that adapter needs, loaded first so they are at hand.
+                var adapterFiles = new List<string>(Directory.EnumerateFiles(folder, "*.dll"));
+                foreach (string subFolder in Directory.EnumerateDirectories(folder))
                 {
-                    Assembly assembly;
-                    try
-                    {
-                        AssemblyName name = AssemblyName.GetAssemblyName(file);
-                        assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name.Name) ?? Assembly.LoadFrom(file);
-                    }
-                    catch (BadImageFormatException)
-                    {
-                        continue; // not a managed assembly
-                    }
+                    string main = Path.Combine(subFolder, Path.GetFileName(subFolder) + ".dll");
+                    foreach (string file in Directory.EnumerateFiles(subFolder, "*.dll").Where(f => f != main))
+                        Load(file);
+                    if (File.Exists(main))
+                        adapterFiles.Add(main);
+                }
+                foreach (string file in adapterFiles.OrderBy(f => f, StringComparer.Ordinal))
+                {
+                    Assembly assembly = Load(file);
+                    if (assembly == null)
+                        continue;
                     Type[] found;
                     try
                     {
@@ -170,6 +174,20 @@ namespace TalvaLio.Engine
                 }
             }
             return types.Distinct();
+        }
+
+        /// <summary>Loads an assembly file unless an assembly of its name is loaded; null for a file that is no managed assembly.</summary>
+        private static Assembly Load(string file)
+        {
+            try
+            {
+                AssemblyName name = AssemblyName.GetAssemblyName(file);
+                return AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name.Name) ?? Assembly.LoadFrom(file);
+            }
+            catch (BadImageFormatException)
+            {
+                return null;
+            }
         }
 
         /// <summary>Finds an assembly an adapter needs in the adapter folders.</summary>

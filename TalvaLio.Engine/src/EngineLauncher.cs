@@ -25,10 +25,10 @@ namespace TalvaLio.Engine
     }
 
     /// <summary>
-    /// The engine's command-line switches, each "/name:value" with the name in any case:
-    /// /appAdapter, /connectivityAdapter, /dataset, /databasePath, /engineType, /operation,
-    /// /taskId, and the repeatable /logs (also comma-separated) and /requiredTag. A repeated
-    /// single switch keeps its last value; other arguments are ignored.
+    /// What an engine run is given. On the command line each is a switch "/name:value" with the
+    /// name in any case: /appAdapter, /connectivityAdapter, /dataset, /databasePath, and the
+    /// repeatable /logs (also comma-separated). A repeated single switch keeps its last value;
+    /// other arguments are ignored. The rest is set by the program that launches the run.
     /// </summary>
     public class EngineCommandLineArgs
     {
@@ -52,11 +52,7 @@ namespace TalvaLio.Engine
                     case "connectivityadapter": ConnectivityAdapter = value; break;
                     case "dataset": Dataset = value; break;
                     case "databasepath": DatabasePath = value; break;
-                    case "enginetype": EngineType = (EngineType)Enum.Parse(typeof(EngineType), value, true); break;
-                    case "operation": Operation = (EngineOperation)Enum.Parse(typeof(EngineOperation), value, true); break;
-                    case "taskid": TaskId = Guid.Parse(value); break;
                     case "logs": Logs.AddRange(value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim())); break;
-                    case "requiredtag": RequiredTags.Add(value); break;
                 }
             }
         }
@@ -68,6 +64,7 @@ namespace TalvaLio.Engine
         public string DatabasePath { get; set; }
         public EngineType EngineType { get; set; }
         public EngineOperation Operation { get; set; }
+        /// <summary>The scheduled task being run (Guid.Empty for none); its state is kept under this id.</summary>
         public Guid TaskId { get; set; }
         public List<string> Logs { get; } = new List<string>();
         public List<string> RequiredTags { get; } = new List<string>();
@@ -153,7 +150,7 @@ namespace TalvaLio.Engine
                 foreach (IDataset dataset in SelectDatasets(backup?.GetDatasets()))
                 {
                     var job = new BackupJob(backup, GetConnectivityAdapter(engine, backup.GetConnectivityAdapter(dataset)), dataset);
-                    RunRecorded(storage, appAdapter.Id, AdapterJobType.Backup, dataset, () => job.Run());
+                    RunRecorded(storage, appAdapter.Id, AdapterJobType.Backup, dataset, () => job.Run(), Arguments.TaskId);
                 }
                 return;
             }
@@ -161,20 +158,21 @@ namespace TalvaLio.Engine
             foreach (IDataset dataset in SelectDatasets(dataSync?.GetDatasets()))
             {
                 var job = new DataSyncJob(engine, dataSync, GetConnectivityAdapter(engine, dataSync.GetConnectivityAdapter(dataset)), dataset);
-                RunRecorded(storage, appAdapter.Id, AdapterJobType.DataSync, dataset, () => job.Run());
+                RunRecorded(storage, appAdapter.Id, AdapterJobType.DataSync, dataset, () => job.Run(), Arguments.TaskId);
             }
         }
 
         /// <summary>
-        /// Runs a job of a dataset under its task's mutex, keeping its phase while it runs and then
+        /// Runs a job of a dataset under its task's mutex (the given task, else the standard task of
+        /// the job), keeping its phase while it runs and then
         /// when it ran and whether it succeeded. A failure is kept and thrown on.
         /// </summary>
-        public static void RunRecorded(SQLiteStorage storage, string appAdapterId, AdapterJobType jobType, IDataset dataset, Func<Task> job)
+        public static void RunRecorded(SQLiteStorage storage, string appAdapterId, AdapterJobType jobType, IDataset dataset, Func<Task> job, Guid taskId = default(Guid))
         {
             string name = StandardJobNames.GetJobName(jobType, dataset.Identifier);
             var status = new JobStatus
             {
-                TaskId = new PersistentScheduledTask(appAdapterId, name, jobType, dataset.Identifier, null).Id,
+                TaskId = taskId != Guid.Empty ? taskId : new PersistentScheduledTask(appAdapterId, name, jobType, dataset.Identifier, null).Id,
                 ProviderId = appAdapterId,
                 Name = name,
                 DatasetIdentifier = dataset.Identifier

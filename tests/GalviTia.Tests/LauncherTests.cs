@@ -42,5 +42,26 @@ namespace GalviTia.Tests
                 Directory.Delete(folder, true);
             }
         }
+    
+        [Fact]
+        public void PresentLauncherGetsTheArgumentsAndItsExitCodeIsReturned()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "galvitia-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "TalvaLio"));
+            // The redirect names the engine folder the build lays out, with TorlaLin.exe in it.
+            File.WriteAllText(Path.Combine(folder, "TalvaLio", "TalvaLio.DevRedirect.txt"),
+                Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "TorlaLin")) + "\n");
+            try
+            {
+                var result = Run(folder, $"/suppressShadowCopy:true /databasePath:{folder}/engine.db /engineCommandArgs:SYNCNOW /engineCommandArgs:Nope /engineCommandArgs:TalvaLio.OneDrive");
+                Assert.Equal(1, result.ExitCode);
+                Assert.Contains("There is no app adapter 'Nope'.", result.Output);
+                Assert.Equal(0, Run(folder, $"/suppressShadowCopy:true /databasePath:{folder}/engine.db /engineCommandArgs:STATE /engineCommandArgs:TalvaLio.TestAppAdapter").ExitCode);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using BTCALL_VerX;
 using Sage.PartnerAccounting.Data.Customers;
+using Sage.PartnerAccounting.Data.GeneralLedger;
 using Sage.PartnerAccounting.Data.Suppliers;
 using Sage.PartnerAccounting.Modules;
 using TalvaLio.Engine;
@@ -45,16 +47,42 @@ namespace TalvaLio.Engine.Tests
                 string name = ((BtRecord)Activator.CreateInstance(t)).FileName;
                 if (name != "") File.WriteAllText(Path.Combine(Company, name), "");
             }
+            // The parameters the queries and the backup read (periods, version).
+            GParmT parameters = new GParmT();
+            parameters.FileName = Path.Combine(Company, parameters.FileName);
+            parameters.OPEN_();
+            parameters.set_Field(GParmT_Fields.NumberPeriods_01, 12);
+            parameters.set_Field(GParmT_Fields.PerEDateThis_12, new DateTime(2026, 12, 31));
+            parameters.set_Field(GParmT_Fields.VERSION, (short)1234);
+            Assert.Equal(0, (int)parameters.INSERT());
+            parameters.CLOSE_();
             using (Customer customers = new Customer(Company))
             {
-                Assert.Equal(0, customers.Insert(new CustomerMasterT { Code = "C001", Description = "Acme" }));
-                Assert.Equal(0, customers.Insert(new CustomerMasterT { Code = "C002", Description = "Beta" }));
+                foreach (var code in new[] { "C001", "C002" })
+                {
+                    Assert.Equal(0, customers.Insert(new CustomerMasterT { Code = code, Description = code == "C001" ? "Acme" : "Beta" }));
+                    Assert.Equal(0, customers.Insert(new DeliveryAddressT { CustomerCode = code, CustDelivCode = "", Contact = "" }));
+                }
             }
             CreditorT creditors = new CreditorT();
             creditors.FileName = Path.Combine(Company, creditors.FileName);
             creditors.OPEN_();
             Assert.Equal(0, ModuleHelper.Insert(new SupplierMasterT { Code = "S001", Description = "Parts Co" }, creditors));
             creditors.CLOSE_();
+            // The customers and the supplier consent to being shared (the queries leave out the others).
+            foreach (string[] account in new[] { new[] { "D", "C001" }, new[] { "D", "C002" }, new[] { "C", "S001" } })
+            {
+                GdprT consent = new GdprT();
+                consent.FileName = Path.Combine(Company, consent.FileName);
+                consent.OPEN_();
+                consent.set_Field(GdprT_Fields.gdprDC, account[0]);
+                consent.set_Field(GdprT_Fields.gdprCode, account[1]);
+                consent.set_Field(GdprT_Fields.gdprPermissionCode, "PPO365");
+                consent.set_Field(GdprT_Fields.gdprValue, true);
+                consent.set_Field(GdprT_Fields.gdprTimeStamp, DateTime.Now);
+                Assert.Equal(0, (int)consent.INSERT());
+                consent.CLOSE_();
+            }
             Environment.SetEnvironmentVariable("TALVALIO_ONEDRIVE_FOLDER", OneDrive);
             Dataset = new TestDataset(Company, "company1", "Company 1", "", Company, "company1", false);
             Start();
@@ -107,6 +135,41 @@ namespace TalvaLio.Engine.Tests
             Engine.Dispose();
             Environment.SetEnvironmentVariable("TALVALIO_ONEDRIVE_FOLDER", null);
             try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>A store that hands down the given verbs and keeps the results uploaded to it.</summary>
+    public class VerbStore : ConnectivityAdapter
+    {
+        public string Verbs = "[]";
+        public bool Down;
+        public readonly List<IResult> Uploaded = new List<IResult>();
+
+        protected override string OnGetId() => "VerbStore";
+        protected override string OnGetName() => "Verb store";
+        protected override string OnGetDescription() => "";
+        protected override Task<IDataSyncUploadContext> OnCreateUpload(DataContext context) => Task.FromResult((IDataSyncUploadContext)new Upload(this));
+        protected override Task<IDataSyncDownloadContext> OnCreateDownload(DataContext context) => Task.FromResult((IDataSyncDownloadContext)new Download(this));
+
+        private class Upload : DataSyncUploadContext
+        {
+            private readonly VerbStore _store;
+            public Upload(VerbStore store) => _store = store;
+            protected override Task OnUploadResults(IEnumerable<IResult> results)
+            {
+                if (_store.Down)
+                    throw new IOException("The store is down.");
+                _store.Uploaded.AddRange(results);
+                return Task.FromResult(0);
+            }
+        }
+
+        private class Download : DataSyncDownloadContext
+        {
+            private readonly VerbStore _store;
+            public Download(VerbStore store) => _store = store;
+            protected override Task<string> OnDownloadVerbs() => Task.FromResult(_store.Verbs);
+            protected override Task<string> OnDownloadVerbs(string source) => Task.FromResult(_store.Verbs);
         }
     }
 }
