@@ -7,14 +7,19 @@ export MONO_IOMAP=all
 dotnet build Suite.sln -c Debug -nologo -v q || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 rm -rf bin/TestResults && mkdir -p bin/TestResults
+# A fresh home for each run: Mono keeps its registry and the file dialog's history there.
+export HOME="$PWD/bin/TestHome"
+rm -rf "$HOME" && mkdir -p "$HOME"
 status=0
 for dll in bin/*.Tests/*.Tests.dll; do
   name=$(basename "$dll" .dll)
   xvfb-run -a mono "$runner" "$dll" -noshadow -xml "bin/TestResults/$name.xml" || status=1
 done
-python3 - <<'PY'
-import glob, xml.etree.ElementTree as ET
+python3 - bin/*.Tests/*.Tests.dll <<'PY'
+import glob, os, sys, xml.etree.ElementTree as ET
 passed = failed = skipped = 0
+# A test assembly whose run ended without results (the process died) counts as one failure.
+failed += sum(1 for d in sys.argv[1:] if not os.path.exists("bin/TestResults/%s.xml" % os.path.basename(d)[:-4]))
 for f in glob.glob("bin/TestResults/*.xml"):
     for a in ET.parse(f).getroot().iter("assembly"):
         passed += int(a.get("passed", 0)); failed += int(a.get("failed", 0)) + int(a.get("errors", 0) or 0)

@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -9,6 +11,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using TalvaLio.Engine;
+using TalvaLio.Engine.Configuration;
 using TalvaLio.Model;
 using Xunit;
 
@@ -155,6 +158,63 @@ namespace SydeMex.Tests
             });
         }
 
+        [Fact]
+        public void Saved_configuration_starts_a_job_per_dataset_for_each_ticked_kind_through_the_chosen_adapter()
+        {
+            OnUiThread(() =>
+            {
+                MainForm form = OpenForm();
+                var adapter = new ConfiguredAppAdapter(new GatedDataset("company1"), new GatedDataset("company2"));
+                IConnectivityAdapter oneDrive = Engine(form).GetInitializedConnectivityAdapter("TalvaLio.OneDrive");
+                Field<ComboBox>(form, "cboDataSyncAdapter").SelectedIndex = 1;
+                Field<ComboBox>(form, "cboBackupAdapter").SelectedIndex = 0;
+
+                ConfigureAdapter(form, adapter);
+                var jobs = Jobs(form, "RunningJobs").Cast<RunningJob>().ToList();
+                Assert.Equal(new[] { "DataSync company1", "DataSync company2", "Backup company1", "Backup company2" },
+                    jobs.Select(j => j.RunEngineType.ToString().Replace("DataExchange", "DataSync") + " " + j.Dataset.Name));
+                Assert.All(jobs, j => Assert.Same(oneDrive, j.ConnectivityAdapter));
+                Assert.All(jobs, j => Assert.Same(adapter, j.AppAdapter));
+
+                // Saving again while they run queues each once; with backup unticked only the syncs.
+                Field<CheckBox>(form, "chkBackupAfterSave").Checked = false;
+                ConfigureAdapter(form, adapter);
+                Assert.Equal(new[] { "company1", "company2" }, Jobs(form, "PendingJobs").Cast<RunningJob>().Select(j => j.Dataset.Name));
+
+                // The adapter is not one the engine found, so each run fails; the error dialogs are closed.
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.OfType<ErrorForm>().FirstOrDefault()?.Close();
+                    timer.Start();
+                    foreach (GatedDataset dataset in adapter.Datasets)
+                        dataset.Open();
+                    Pump(() => Jobs(form, "RunningJobs").Count == 0);
+                }
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void First_start_stores_the_common_settings_and_registers_the_adapters_products_for_update()
+        {
+            OnUiThread(() =>
+            {
+                MainForm form = OpenForm();
+                IObjectStore store = form.Storage;
+                Pump(() => store.TryGetValue("TalvaLio.Engine", "AutoUpdateConfig", out AutoUpdateConfig stored));
+                Assert.True(store.TryGetValue(AutoUpdateEngine.Domain, "Sage.Global.Overdrive.TestAppAdapter", out AutoUpdateEngine.Registration registration));
+                Assert.Equal("Sage Overdrive Test Application", registration.ProductName);
+                form.Close();
+
+                // Once settings are stored, a later start registers nothing again.
+                store.SetValue<AutoUpdateEngine.Registration>(AutoUpdateEngine.Domain, "Sage.Global.Overdrive.TestAppAdapter", null);
+                form = OpenForm();
+                Pump(() => false, 300);
+                Assert.False(store.TryGetValue(AutoUpdateEngine.Domain, "Sage.Global.Overdrive.TestAppAdapter", out registration));
+                form.Close();
+            });
+        }
+
         // The form as Program.MainWorker makes it, shown, with its engine over a storage in the temp folder.
         private MainForm OpenForm()
         {
@@ -173,6 +233,11 @@ namespace SydeMex.Tests
             IAppAdapter appAdapter = engine.GetInitializedAppAdapters().Single();
             return new RunningDataSyncJob(form, appAdapter, appAdapter.GetService<IDataSyncAppService>(), dataset,
                 engine.GetInitializedConnectivityAdapter("TalvaLio.OneDrive"), Guid.Empty);
+        }
+
+        private static void ConfigureAdapter(MainForm form, IAdapter adapter)
+        {
+            typeof(MainForm).GetMethod("ConfigureAdapter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { adapter });
         }
 
         private static Task DoJob(MainForm form, RunningJob job)
@@ -284,11 +349,43 @@ namespace SydeMex.Tests
             public bool IsRoleEnabled => true;
         }
 
-        private class MissingAppAdapter : TalvaLio.AppAdapter
+        internal class MissingAppAdapter : TalvaLio.AppAdapter
         {
             protected override string OnGetId() => "Missing.Adapter";
             protected override string OnGetName() => "Missing adapter";
             protected override string OnGetDescription() => "";
         }
+    }
+
+    /// <summary>
+    /// An app adapter with a data sync and a backup service over the given datasets, whose
+    /// datasets connect through OneDrive, and a configuration provider (below) that saves.
+    /// </summary>
+    public class ConfiguredAppAdapter : TalvaLio.AppAdapter, IDataSyncAppService, IBackupAppService
+    {
+        public ConfiguredAppAdapter(params IDataset[] datasets)
+        {
+            Datasets = datasets;
+        }
+
+        public IDataset[] Datasets { get; }
+        protected override string OnGetId() => "SydeMex.Tests.Configured";
+        protected override string OnGetName() => "Configured";
+        protected override string OnGetDescription() => "";
+        public IAppAdapter AppAdapter => this;
+        public AdapterCapabilities Capabilities => AdapterCapabilities.None;
+        public IDataSyncExtractor GetExtractor() => null;
+        public IDataSyncVerbWriter GetVerbWriter() => null;
+        public IEnumerable<IDataset> GetDatasets() => Datasets;
+        public string GetConnectivityAdapter(IDataset dataset) => "TalvaLio.OneDrive";
+        public IBackupProcessor GetBackupProcessor() => null;
+        public List<string> ToNotificationAddresses(IDataset dataset) => null;
+        public List<string> CcNotificationAddresses(IDataset dataset) => null;
+    }
+
+    [Export("SydeMex.Tests.ConfiguredAppAdapter", typeof(IAdapterConfigurationProvider))]
+    public class ConfiguredAppAdapterConfigurationProvider : IAdapterConfigurationProvider
+    {
+        public bool Configure(IAdapter adapter) => true;
     }
 }
