@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using TalvaLio.Model;
 using TalvaLio.Sdi.Properties;
+using IServiceProvider = TalvaLio.Model.IServiceProvider;
 
 namespace TalvaLio.Sdi
 {
@@ -29,15 +30,15 @@ namespace TalvaLio.Sdi
 
         protected override async Task<IDataSyncUploadContext> OnCreateUpload(DataContext context)
         {
-            var upload = new SdiUploadContext(this, context);
-            await upload.Initialise(await CreateServices(context));
+            var upload = new UploadContext(this, context);
+            await upload.Initialise(context.ServiceProvider);
             return upload;
         }
 
         protected override async Task<IDataSyncDownloadContext> OnCreateDownload(DataContext context)
         {
             var download = new SdiDownloadContext(this, context);
-            await download.Initialise(await CreateServices(context));
+            await download.Initialise(await CreateServices(context, context.ServiceProvider));
             return download;
         }
 
@@ -49,7 +50,7 @@ namespace TalvaLio.Sdi
         {
             await base.OnReset(context, resetType);
 
-            var services = await CreateServices(context);
+            var services = await CreateServices(context, context.ServiceProvider);
             var store = services.GetService<IObjectStore>();
             var files = await services.KeyManager.DoWithKey(services.FileClient, () => services.FileClient.ListFiles());
             foreach (var file in files)
@@ -59,11 +60,31 @@ namespace TalvaLio.Sdi
             await services.DisposeAsync();
         }
 
-        private async Task<SdiServiceProvider> CreateServices(DataContext context)
+        /// <summary>
+        /// The SDI services (clients, key manager) of a context; the given services answer first.
+        /// </summary>
+        private async Task<SdiServiceProvider> CreateServices(DataContext context, IServiceProvider overrides)
         {
-            var services = new SdiServiceProvider(this, context, null);
-            await services.Initialise(context.ServiceProvider);
+            var services = new SdiServiceProvider(this, context, overrides);
+            await services.Initialise(overrides);
             return services;
+        }
+
+        /// <summary>
+        /// Whoever initialises the upload context (this adapter, and the engine's sync again) hands
+        /// in its own services; the writers need the SDI services, put in front of those.
+        /// </summary>
+        private class UploadContext : SdiUploadContext
+        {
+            public UploadContext(SdiConnectivityAdapter adapter, DataContext context)
+                : base(adapter, context)
+            {
+            }
+
+            protected override async Task OnInitialise(IServiceProvider serviceProvider)
+            {
+                await base.OnInitialise(await Adapter.CreateServices(Context, serviceProvider));
+            }
         }
 
         protected override string OnGetId()

@@ -1,7 +1,7 @@
 using System;
 using TalvaLio.Model;
 
-namespace TalvaLio.Engine
+namespace TalvaLio.Model
 {
     /// <summary>The fields the platform adds to uploaded objects: their names start with '$'.</summary>
     public static class SpecialFields
@@ -31,7 +31,10 @@ namespace TalvaLio.Engine
             return true;
         }
     }
+}
 
+namespace TalvaLio.Engine
+{
     /// <summary>How the products of the adapters are kept up to date, kept in the object store.</summary>
     public class AutoUpdateConfig
     {

@@ -2,6 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using TalvaLio.Common;
+
+namespace TalvaLio.Common
+{
+    public enum LogSeverity
+    {
+        Error
+    }
+}
 
 namespace TalvaLio.Engine
 {
@@ -12,6 +21,13 @@ namespace TalvaLio.Engine
         public string Level { get; set; }
         public string Source { get; set; }
         public string Message { get; set; }
+        public string ConnectivityAdapter { get; set; }
+        public string EngineType { get; set; }
+        public string Operation { get; set; }
+        public LogSeverity? Severity { get; set; }
+        public string Dataset { get; set; }
+        public string StackTrace { get; set; }
+        public TimeSpan Duration { get; set; }
     }
 
     /// <summary>Somewhere log entries are written.</summary>
@@ -35,8 +51,11 @@ namespace TalvaLio.Engine
 
         public void Write(LogEntry entry)
         {
-            if (entry.Source == null)
-                entry.Source = _source;
+            // An adapter's entry names its severity and adapter, and may leave the time unset.
+            if (entry.Time == default(DateTime))
+                entry.Time = DateTime.Now;
+            entry.Level = entry.Level ?? entry.Severity?.ToString();
+            entry.Source = entry.Source ?? entry.ConnectivityAdapter ?? _source;
             _storage.WriteLog(entry);
         }
     }

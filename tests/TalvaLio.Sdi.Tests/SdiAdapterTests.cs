@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Sage.Sdi.Client;
 using SdiService;
+using TalvaLio.Common;
+using TalvaLio.Engine;
 using TalvaLio.Model;
 using Xunit;
 
