@@ -22,7 +22,7 @@ namespace TalvaLio.Engine.Tests
             using (var site = new Site())
             {
                 Assert.Equal(new[] { Site.AppId }, site.Engine.GetInitializedAppAdapters().Select(a => a.Id));
-                Assert.Equal(new[] { Site.ConId }, site.Engine.GetInitializedConnectivityAdapters().Select(a => a.Id));
+                Assert.Equal(new[] { Site.ConId, "TalvaLio.Sdi" }, site.Engine.GetInitializedConnectivityAdapters().Select(a => a.Id).OrderBy(id => id, StringComparer.Ordinal));
                 Assert.Same(site.Con, site.Engine.GetInitializedConnectivityAdapter("talvalio.onedrive"));
                 Assert.Same(site.Storage, site.App.GetService<IObjectStore>());
                 Assert.Null(site.Engine.GetInitializedConnectivityAdapter("Nope"));
