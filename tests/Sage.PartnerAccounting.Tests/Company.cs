@@ -4,20 +4,20 @@ using System.Linq;
 using BTCALL_VerX;
 using Xunit;
 
-// The modules keep their record handles in static fields, so tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Sage.PartnerAccounting.Tests
 {
-    /// <summary>A company folder in the temp folder with an empty record file for every record class.</summary>
-    public sealed class Company : IDisposable
+    /// <summary>
+    /// A company folder in the temp folder with an empty record file for every record class (also
+    /// compiled into the tests of 012, whose company derives from it).
+    /// </summary>
+    public class Company : IDisposable
     {
         public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pa-" + Guid.NewGuid().ToString("N"));
 
         public Company()
         {
             Directory.CreateDirectory(Path);
-            foreach (Type t in typeof(BtRecord).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BtRecord))))
+            foreach (Type t in typeof(BtRecord).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BtRecord)) && !t.IsAbstract))
             {
                 string name = ((BtRecord)Activator.CreateInstance(t)).FileName;
                 if (name != "") File.WriteAllText(System.IO.Path.Combine(Path, name), "");
@@ -45,7 +45,7 @@ namespace Sage.PartnerAccounting.Tests
             return r;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             try { Directory.Delete(Path, true); } catch (IOException) { }
         }

@@ -21,9 +21,8 @@ namespace TalvaLio.TestDataAdapter.Tests
     /// OneDrive folder, and the test app adapter initialised on an in-memory object store with the
     /// OneDrive adapter as its connectivity adapter.
     /// </summary>
-    public sealed class Company : IDisposable
+    public sealed class Company : Sage.PartnerAccounting.Tests.Company
     {
-        public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "co-" + Guid.NewGuid().ToString("N"));
         public readonly string OneDrive = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "od-" + Guid.NewGuid().ToString("N"));
         public readonly MemoryObjectStore Store = new MemoryObjectStore();
         public readonly ServiceProvider Services;
@@ -33,12 +32,6 @@ namespace TalvaLio.TestDataAdapter.Tests
 
         public Company()
         {
-            Directory.CreateDirectory(Path);
-            foreach (Type t in typeof(BtRecord).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BtRecord)) && !t.IsAbstract))
-            {
-                string name = ((BtRecord)Activator.CreateInstance(t)).FileName;
-                if (name != "") File.WriteAllText(System.IO.Path.Combine(Path, name), "");
-            }
             // A ledger (a bank with its cashbook, an expense account, tax type 1, project P1) and
             // the parameters the backup reads (periods, version).
             Add<GParmT>(GParmT_Fields.NumberPeriods_01, 12, GParmT_Fields.PerEDateThis_12, new DateTime(2026, 12, 31), GParmT_Fields.VERSION, (short)1234,
@@ -75,33 +68,12 @@ namespace TalvaLio.TestDataAdapter.Tests
 
         public IDataSyncAppService DataSync => Adapter.GetService<IDataSyncAppService>();
 
-        /// <summary>Inserts one record: pairs of field (a *_Fields member or a field number) and value.</summary>
-        public void Add<T>(params object[] fieldValues) where T : BtRecord, new()
-        {
-            T r = Open<T>();
-            for (int i = 0; i < fieldValues.Length; i += 2)
-            {
-                if (fieldValues[i] is Enum) r.set_Field((Enum)fieldValues[i], fieldValues[i + 1]);
-                else r.Set_FieldByIndex((int)fieldValues[i], fieldValues[i + 1]);
-            }
-            Assert.Equal(0, (int)r.INSERT());
-            r.CLOSE_();
-        }
-
-        public T Open<T>() where T : BtRecord, new()
-        {
-            T r = new T();
-            r.FileName = System.IO.Path.Combine(Path, r.FileName);
-            r.OPEN_();
-            return r;
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             Adapter.Uninitialise();
             Environment.SetEnvironmentVariable("TALVALIO_ONEDRIVE_FOLDER", null);
-            foreach (string folder in new[] { Path, OneDrive })
-                try { Directory.Delete(folder, true); } catch (IOException) { }
+            base.Dispose();
+            try { Directory.Delete(OneDrive, true); } catch (IOException) { }
         }
     }
 }
