@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using TalvaLio.Framework;
+using TalvaLio.Engine.Configuration;
 using TalvaLio.Model;
 using Sage.PartnerAccounting.Modules;
 using TorlaLinInterfaces;
@@ -12,8 +13,12 @@ namespace TalvaLio.TestAdapter.Configuration
     /// Ties this provider to TestAppAdapter; Configure casts the adapter to that type.
     /// </summary>
     [CustomConfiguresAdapter(typeof(TestAppAdapter))]
-    public class CustomConfigurationProvider : ICustomConfiguration
+    [ConfiguresAdapter(typeof(TestAppAdapter))]
+    public class CustomConfigurationProvider : ICustomConfiguration, IAdapterConfigurationProvider
     {
+        // Configure without arguments (SydeMex's tile, TorlaLin without /appAdapterArgs): no company folder is given.
+        public bool Configure(IAdapter adapter) => Configure(adapter, null);
+
         public bool Configure(IAdapter adapter, object args)
         {
             // args must be a string array whose first entry is the company path; ConfigureForm

@@ -47,8 +47,9 @@ namespace SydeMex.Tests
                 Assert.IsAssignableFrom<IConnectivityAdapter>(tiles[1].Tag);
                 Assert.Equal(Color.FromArgb(0, 164, 207), tiles[1].BackColor);
                 Assert.Equal(((IAdapter)tiles[1].Tag).Name, tiles[1].Controls["lblName"].Text);
-                // Neither adapter has an IAdapterConfigurationProvider beside it, so Configure is off.
-                Assert.All(tiles, t => Assert.False(t.Controls["btnConfigure"].Enabled));
+                // 011 beside 012 configures the test adapter; OneDrive has no configuration provider.
+                Assert.True(tiles[0].Controls["btnConfigure"].Enabled);
+                Assert.False(tiles[1].Controls["btnConfigure"].Enabled);
 
                 // Each combo: "use dataset default" (no adapter), then the connectivity adapter.
                 var combo = Field<ComboBox>(form, "cboDataSyncAdapter");
@@ -58,6 +59,36 @@ namespace SydeMex.Tests
                 combo.SelectedIndex = 1;
                 Assert.Same(tiles[1].Tag, combo.SelectedValue);
                 Assert.Equal(0, Field<ComboBox>(form, "cboBackupAdapter").SelectedIndex);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void Configure_on_the_test_adapter_tile_says_not_registered_and_starts_no_job()
+        {
+            OnUiThread(() =>
+            {
+                MainForm form = OpenForm();
+                AppIcon tile = Field<FlowLayoutPanel>(form, "flowPanel").Controls.OfType<AppIcon>().First();
+                string caption = null;
+                // The message box runs its own loop; the timer ticks in it and presses OK.
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        if (box != null)
+                        {
+                            caption = box.Text;
+                            box.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    timer.Start();
+                    ((Button)tile.Controls["btnConfigure"]).PerformClick();
+                }
+
+                Assert.Equal("Not registered", caption);
+                Assert.Empty(Jobs(form, "RunningJobs"));
                 form.Close();
             });
         }

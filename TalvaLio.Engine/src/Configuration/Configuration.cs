@@ -13,6 +13,18 @@ namespace TalvaLio.Engine.Configuration
         bool Configure(IAdapter adapter);
     }
 
+    /// <summary>
+    /// Exports the class as IAdapterConfigurationProvider under the adapter type's full name, where
+    /// AdapterConfigurationProviderLoader looks for it.
+    /// </summary>
+    public class ConfiguresAdapterAttribute : System.ComponentModel.Composition.ExportAttribute
+    {
+        public ConfiguresAdapterAttribute(Type adapterType)
+            : base(adapterType.FullName, typeof(IAdapterConfigurationProvider))
+        {
+        }
+    }
+
     /// <summary>Loads the MEF exports of a contract from the assemblies of folders.</summary>
     public interface ITypeLoader
     {
