@@ -3,20 +3,14 @@ namespace SelmeVia.Kernal {
 	using System.Collections;
 	using System.Collections.Generic;
 	using SelmeVia.Kernal.DataLayer.Netcash;
-	using DataUtil;
 	using System.Net;
 	using System.Collections.Specialized;
-	using SelmeVia.Kernal.Encryption;
 	using SelmeVia.Comms.System;
 	using SelmeVia.Kernal.Reminders;
-	using SelmeVia.Kernal.Utils;
-	using FlexIntegrator;
 	using System.Net.Security;
 	using System.Security.Cryptography;
 	using SelmeVia.Kernal.Http;
 	using Newtonsoft.Json;
-	using Ess.Flex;
-	using Ess.Flex.DTO;
 
 	/// <summary>
 	/// COM-visible facade with no class interface generated, so COM callers bind only through
@@ -25,7 +19,7 @@ namespace SelmeVia.Kernal {
 	/// </summary>
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComVisibleAttribute(true)]
-    public class Communication : ICommunication
+    public partial class Communication : ICommunication
     {
 		/// <summary>
 		/// Shared by every instance because it is static.

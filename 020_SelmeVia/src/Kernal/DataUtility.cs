@@ -21,13 +21,21 @@ namespace SelmeVia.Kernal
             return null;
         }
         /// <summary>
-        /// Returns default(ClassType), which is null for reference types and zero-filled for value
-        /// types.
+        /// A new ClassType whose writable public properties take the values of the pairs of the same
+        /// names (a null or DBNull value leaves the property as it is); other pairs are ignored.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static public ClassType CopyValuesFrom<ClassType>(OrderedTable tbl)
         {
-            return default(ClassType);
+            ClassType obj = Activator.CreateInstance<ClassType>();
+            foreach (System.Reflection.PropertyInfo prop in typeof(ClassType).GetProperties())
+            {
+                object value = tbl[prop.Name];
+                if (!prop.CanWrite || prop.GetIndexParameters().Length > 0 || value == null || value is DBNull) continue;
+                Type type = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
+                prop.SetValue(obj, type.IsInstanceOfType(value) ? value : type == typeof(Guid) ? new Guid(value.ToString()) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture), null);
+            }
+            return obj;
         }
         /// <summary>
         /// The overloads that return a list return null, never an empty list.
@@ -53,12 +61,17 @@ namespace SelmeVia.Kernal
         }
 
         /// <summary>
-        /// Returns null, so whatever is built from this table must check for null first.
+        /// One pair per readable public property of obj, in declaration order, with its value.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static public OrderedTable CopyValuesFrom<ClassType>(ClassType obj)
         {
-            return null;
+            OrderedTable tbl = new OrderedTable();
+            foreach (System.Reflection.PropertyInfo prop in typeof(ClassType).GetProperties())
+            {
+                if (prop.CanRead && prop.GetIndexParameters().Length == 0) tbl.Add(prop.Name, prop.GetValue(obj, null));
+            }
+            return tbl;
         }
     }
 }

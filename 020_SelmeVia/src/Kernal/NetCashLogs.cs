@@ -1,6 +1,5 @@
 namespace SelmeVia.Kernal 
 {
-	using SelmeVia.Encryption;
 	using SelmeVia.Kernal.DataLayer.Netcash;
 
 	/// <summary>

@@ -106,6 +106,11 @@ namespace SelmeVia.Kernal
             this.m_List.RemoveAll(delegate(NameValuePair nvp) { return nvp._name == key; });
 		}
 
+		/// <summary>
+		/// The table whose row this is.
+		/// </summary>
+		public string TableName { get; set; }
+
 		public int Count 
 		{
 			get 

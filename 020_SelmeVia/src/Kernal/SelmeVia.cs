@@ -1,5 +1,6 @@
 using System;
-using Ess.Flex;
+using System.Collections.Generic;
+using System.Data.Common;
 using VistaDB;
 using VistaDB.DDA;
 using VistaDB.Provider;
@@ -260,12 +261,13 @@ namespace SelmeVia.Kernal
             {
                 get
                 {
-                    return null;
+                    return CurrentSettings;
                 }
             }
 
             public void UpdateUserSettings(SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition set)
             {
+                UpdateSettings(set);
             }
 
             public void UpdateUserSettingsAndRSSRowFilters(SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition set)
@@ -285,6 +287,7 @@ namespace SelmeVia.Kernal
 
             public void RefreshSettings()
             {
+                RefreshCurrentSettings();
             }
 
             /// <summary>
@@ -293,21 +296,38 @@ namespace SelmeVia.Kernal
             /// </summary>
             public static void RefreshCurrentSettings()
             {
+                using (DbConnection conn = Globals.DBConn)
+                {
+                    cachedSettings = DataUtility.CopyValuesFrom<SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition>(GetAllSettings(conn));
+                }
             }
 
             /// <summary>
-            /// Returns null as written, so callers must handle a null definition.
+            /// The settings of the local database, read once and then kept, so changes made to the
+            /// returned definition are what UpdateSettings(CurrentSettings) saves.
             /// </summary>
             public static SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition CurrentSettings
             {
                 get
                 {
-                    return null;
+                    if (cachedSettings == null) RefreshCurrentSettings();
+                    return cachedSettings;
                 }
             }
 
+            /// <summary>
+            /// Saves the definition into the settings table and makes it the current settings.
+            /// </summary>
             public static void UpdateSettings(SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition set)
             {
+                using (DbConnection conn = Globals.DBConn)
+                {
+                    GetAllSettings(conn);
+                    OrderedTable tbl = DataUtility.CopyValuesFrom(set);
+                    tbl.TableName = SettingsTableName;
+                    UpdateSettings(conn, tbl);
+                }
+                cachedSettings = set;
             }
 
             public static void UpdateSettingsAndRSSFilter(SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition set)
@@ -327,25 +347,69 @@ namespace SelmeVia.Kernal
             {
             }
 
+            const string SettingsTableName = "tblSettings";
+
+            const string CreateSettingsTableSql = "CREATE TABLE [tblSettings] ([CSIDURL] nvarchar(255) NULL, [CSURL] nvarchar(255) NULL, "
+                + "[EnableApplications] bit NOT NULL, [EnableApplicationsComm] bit NOT NULL, [EnableFeedsUpdate] bit NOT NULL, [EnableReminders] bit NOT NULL, [EnableRss] bit NOT NULL, "
+                + "[PollFeedsInterval] int NOT NULL, [PollRemindersInterval] int NOT NULL, [ProgramSerial] nvarchar(50) NULL, [ProxyPassword] nvarchar(100) NULL, [ProxyPort] int NOT NULL, "
+                + "[ProxyServer] nvarchar(255) NULL, [ProxyUser] nvarchar(100) NULL, [ProxyUseDefaultCredentials] bit NOT NULL, [ProxyUseSystemProxy] bit NOT NULL, "
+                + "[LastFeedPoll] datetime NULL, [RemindersLayout] image NULL, [RssLayout] image NULL, [RssRowFilter] ntext NULL, [SendErrCount] int NOT NULL, "
+                + "[Theme] nvarchar(50) NULL, [Version] nvarchar(20) NULL)";
+
             /// <summary>
-            /// The caller owns the connection: this takes it as a parameter and does not open it.
+            /// The one row of the settings table. The caller owns the connection, which is left
+            /// open. A missing table is made, and an empty one gets the default row.
             /// </summary>
             public static OrderedTable GetAllSettings(System.Data.Common.DbConnection conn)
             {
-                return null;
+                List<OrderedTable> rows;
+                try
+                {
+                    rows = SQLUtility.ExecuteReaderReturns(conn, "SELECT * FROM [" + SettingsTableName + "]", null, false);
+                }
+                catch (DbException)
+                {
+                    SQLUtility.ExecuteCommand(conn, CreateSettingsTableSql, false);
+                    rows = new List<OrderedTable>();
+                }
+                if (rows.Count == 0)
+                {
+                    OrderedTable defaults = CreateSettingsTable();
+                    SQLUtility.ExecuteCommand(conn, SQLUtility.CreateInsertQuery(SettingsTableName, defaults.HashTable), SQLUtility.GetDbParameters<DbParameter>(defaults, VistaDBProviderFactory.Instance, "@"), false);
+                    return defaults;
+                }
+                rows[0].TableName = SettingsTableName;
+                return rows[0];
             }
 
             /// <summary>
             /// This overload takes the caller's connection and table, unlike the instance
-            /// UpdateUserSettings.
+            /// UpdateUserSettings: the table's values replace those of the settings row.
             /// </summary>
             public static void UpdateSettings(System.Data.Common.DbConnection conn, OrderedTable tbl)
             {
+                SQLUtility.ExecuteCommand(conn, SQLUtility.CreateUpdateQuery(tbl.TableName ?? SettingsTableName, tbl.HashTable, null), SQLUtility.GetDbParameters<DbParameter>(tbl, VistaDBProviderFactory.Instance, "@"), false);
             }
 
+            /// <summary>
+            /// The default settings: every option off, feeds polled hourly and reminders every five
+            /// minutes, the system proxy with the default credentials.
+            /// </summary>
             private static OrderedTable CreateSettingsTable()
             {
-                return null;
+                OrderedTable tbl = DataUtility.CopyValuesFrom(new SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition
+                {
+                    PollFeedsInterval = 60,
+                    PollRemindersInterval = 5,
+                    ProxyUseSystemProxy = true,
+                    ProxyUseDefaultCredentials = true,
+                    LastFeedPoll = new DateTime(2000, 1, 1),
+                    RssRowFilter = string.Empty,
+                    Theme = string.Empty,
+                    Version = Globals.Version
+                });
+                tbl.TableName = SettingsTableName;
+                return tbl;
             }
 
             public void ShowOptionsWindow()

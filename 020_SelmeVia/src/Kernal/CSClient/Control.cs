@@ -1,16 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using Ess.Flex.Services.Messages.Services;
-using Ess.Flex.Services.Database;
-using Ess.Flex.Services.Messages.Services.Database;
 using SelmeVia.Kernal;
 using System.Management;
 using SelmeVia.Kernal.NotifierFunc;
-using SelmeVia.Kernal.DataLayer.BIE;
 using System.Net.NetworkInformation;
 using SelmeVia.Kernal.CSClient;
-using SelmeVia.Kernal.NotifierFunc.Reminders;
+using static SelmeVia.Kernal.NotifierFunc.Reminders;
 using SelmeVia.Kernal.DataLayer.NotifierFunc;
 
 namespace SelmeVia.Kernal.CSClient

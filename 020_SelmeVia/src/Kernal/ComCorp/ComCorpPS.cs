@@ -2,11 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using SelmeVia.Kernal.ComCorp;
-using Ess.Flex.Services.Messages.Services;
-using Integrator.Models.Entity;
 
 using Newtonsoft.Json;
-using SelmeVia.Kernal.Utils;
 
 namespace SelmeVia.Kernal.ComCorp
 {

@@ -1,6 +1,4 @@
 using SelmeVia.Kernal.DataLayer;
-using Integrator.JournalVouchers.Models;
-using Integrator.Approval.Models;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using System.Runtime.InteropServices;

@@ -1,16 +1,11 @@
 using System.Data;
 using System.Data.Entity;
 using System.Linq;
-using Integrator.Approval.Models;
-using Integrator.Library;
-using Integrator.JournalVouchers.Models;
 using SelmeVia.Kernal;
 using SelmeVia.Kernal.DataLayer;
-using SelmeVia.Library;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using SelmeVia.Kernal.Data;
-using Ess.SD.DbEntities;
 using SelmeVia.Models;
 
 namespace SelmeVia.Kernal.Flex

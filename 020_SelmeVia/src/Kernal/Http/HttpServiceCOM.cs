@@ -1,4 +1,3 @@
-using DataUtil;
 using Newtonsoft.Json;
 using SelmeVia.Kernal.Data.EFCore;
 using SelmeVia.Models;

@@ -1,4 +1,3 @@
-using SelmeVia.Ess;
 using SelmeVia.Kernal.DataLayer.NotifierFunc;
 
 namespace SelmeVia.Kernal.NotifierFunc

@@ -1,4 +1,3 @@
-using SelmeVia.Ess;
 
 namespace SelmeVia.Kernal.NotifierFunc
 {

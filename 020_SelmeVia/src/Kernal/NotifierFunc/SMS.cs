@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using Newtonsoft.Json;
-using SelmeVia.Library;
 
 namespace SelmeVia.Kernal.NotifierFunc
 {

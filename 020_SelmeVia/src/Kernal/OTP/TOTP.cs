@@ -2,8 +2,6 @@ using System;
 using System.Security.Cryptography;
 using SelmeVia.Kernal.DataLayer;
 using System.Runtime.InteropServices;
-using SelmeVia.Library;
-using SelmeVia.Integrator.Approval;
 using System.ServiceModel.Web;
 using Newtonsoft.Json.Linq;
 using SelmeVia.Models;

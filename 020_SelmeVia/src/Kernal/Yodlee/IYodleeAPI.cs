@@ -1,5 +1,4 @@
 using System;
-using SelmeVia.Ess;
 
 namespace SelmeVia.Kernal.Yodlee
 {

@@ -1,4 +1,3 @@
-using DataUtil;
 using Newtonsoft.Json;
 using SelmeVia.BRAVIRAYodleeServices;
 using SelmeVia.Kernal.Data.EFCore.SQLite;

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using SelmeVia.Kernal.DLWS.MasterService;
 
 
 namespace SelmeVia.Kernal.Yodlee

@@ -1,7 +1,5 @@
-using Ess.Flex.DataUtil;
 using SelmeVia.BRAVIRAYodleeServices;
 using SelmeVia.Models;
-using SelmeVia.Services;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

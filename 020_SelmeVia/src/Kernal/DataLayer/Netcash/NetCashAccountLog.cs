@@ -1,5 +1,4 @@
 using System;
-using System.Data.EntityClient;
 using System.Data.SqlClient;
 
 namespace SelmeVia.Kernal.DataLayer.Netcash

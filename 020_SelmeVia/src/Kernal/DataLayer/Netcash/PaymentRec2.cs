@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Config;
 
 namespace SelmeVia.Kernal.DataLayer.Netcash
 {

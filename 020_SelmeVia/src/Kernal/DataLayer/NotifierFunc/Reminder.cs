@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using SelmeVia.Kernal.NotifierFunc;
-using SelmeVia.Kernal.NotifierFunc.Reminders;
+using static SelmeVia.Kernal.NotifierFunc.Reminders;
 using System;
 using System.Runtime.InteropServices;
 

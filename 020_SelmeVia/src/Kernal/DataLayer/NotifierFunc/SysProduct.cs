@@ -1,4 +1,5 @@
 using System;
+using SelmeVia.Kernal.NotifierFunc;
 using System.Runtime.InteropServices;
 
 namespace SelmeVia.Kernal.DataLayer.NotifierFunc
