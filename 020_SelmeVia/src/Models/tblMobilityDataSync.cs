@@ -54,6 +54,11 @@ namespace SelmeVia.Models {
         /// </summary>
         private System.Nullable<System.DateTime> SyncErrorDateField;
         
+        /// <summary>
+        /// The row's key.
+        /// </summary>
+        public int ID { get; set; }
+        
         public int CompanyID {
             get {
                 return 0;

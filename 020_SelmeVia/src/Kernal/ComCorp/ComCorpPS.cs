@@ -13,7 +13,7 @@ namespace SelmeVia.Kernal.ComCorp
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
     [ComVisibleAttribute(true)]
     [SerializableAttribute]
-    public class ComCorpPS : IComCorpPS
+    public partial class ComCorpPS : IComCorpPS
     {
         /// <summary>
         /// Internal, so it is not visible to COM or to other assemblies.

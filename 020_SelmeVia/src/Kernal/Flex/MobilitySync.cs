@@ -18,9 +18,9 @@ namespace SelmeVia.Kernal.Flex
     {
         public void RegisterMobilityCompany(MobilityCompany company)
         {
-            // SingleOrDefault throws if more than one row shares an EntID, so EntID is expected to
-            // be unique per company.
-            tblMobilityDataSync mds = GDB.SDb.tblMobilityDataSyncs.SingleOrDefault(c => c.EntID == company.EntID);
+            // SingleOrDefault throws if more than one row shares a CompanyID, so CompanyID is expected
+            // to be unique.
+            tblMobilityDataSync mds = GDB.SDb.tblMobilityDataSyncs.SingleOrDefault(c => c.CompanyID == company.CompanyID);
             if (mds == null)
             {
                 GDB.SDb.tblMobilityDataSyncs.Add(company);
@@ -40,7 +40,7 @@ namespace SelmeVia.Kernal.Flex
         public void DeRegisterMobilityCompany(int CompanyID)
         {
             // An unknown CompanyID leaves the table untouched and nothing is saved.
-            tblMobilityDataSync mds = GDB.SDb.tblMobilityDataSyncs.Where(c => c.EntID == CompanyID).SingleOrDefault();
+            tblMobilityDataSync mds = GDB.SDb.tblMobilityDataSyncs.Where(c => c.CompanyID == CompanyID).SingleOrDefault();
             if (mds != null)
             {
                 GDB.SDb.Entry(mds).State = EntityState.Deleted;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using SelmeVia.Kernal.Data.EFCore;
 using SelmeVia.Models;
 using System;
 using System.Runtime.InteropServices;

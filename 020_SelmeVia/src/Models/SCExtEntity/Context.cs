@@ -43,7 +43,7 @@ namespace SelmeVia.Models.SCExtEntity
 
 
 
-        public DbSet<tblComCorp> tblComcorps { get; set; }
+        public DbSet<tblComCorp> tblComCorps { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
