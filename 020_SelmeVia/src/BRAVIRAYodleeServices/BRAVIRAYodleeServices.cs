@@ -187,7 +187,7 @@ namespace SelmeVia.BRAVIRAYodleeServices {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class YodleeServicesClient : System.ServiceModel.ClientBase<IYodleeServices>, IYodleeServices {
+    public class YodleeServicesClient : System.ServiceModel.ClientBase<IYodleeServices> {
         
         public YodleeServicesClient() {
         }

@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.InteropServices;
+using Microsoft.EntityFrameworkCore;
+
+namespace SelmeVia.Kernal.Data.EFCore.SQLite
+{
+    /// <summary>
+    /// The local SQLite database (Globals.LocalDBpath) through EF Core; its tables are made on first use.
+    /// </summary>
+    [ComVisible(false)]
+    public class SqliteDbContext : DbContext
+    {
+        readonly string path;
+
+        public SqliteDbContext() : this(Globals.LocalDBpath)
+        {
+        }
+
+        public SqliteDbContext(string path)
+        {
+            this.path = path;
+            Database.EnsureCreated();
+        }
+
+        public DbSet<tblYodleeAuditTrail> tblBankAuditTrails { get; set; }
+
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
+        {
+            optionsBuilder.UseSqlite("Data Source=" + path);
+        }
+    }
+
+    /// <summary>
+    /// One entry of the bank feed audit trail.
+    /// </summary>
+    [ComVisible(false)]
+    public class tblYodleeAuditTrail
+    {
+        public int ID { get; set; }
+        public string UserGuid { get; set; }
+        public string Type { get; set; }
+        public DateTime CreateDate { get; set; }
+        public string Description { get; set; }
+        public string Status { get; set; }
+    }
+}
