@@ -54,6 +54,8 @@ namespace VistaDB.Provider
             try
             {
                 Inner.Open();
+                // Extended codes tell a duplicate key from the other constraint failures.
+                Inner.SetExtendedResultCodes(true);
             }
             catch (SQLiteException ex)
             {

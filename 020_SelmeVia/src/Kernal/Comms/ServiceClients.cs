@@ -145,3 +145,27 @@ namespace SelmeVia.Kernal
         public static NetCashIDVerLog[] GetAllIDVerDataLogsForProduct(int productID) { throw new NotImplementedException(NotWritten); }
     }
 }
+
+namespace SelmeVia.Kernal.XID.stored_proceduresUtility
+{
+    [ComVisible(false)]
+    public static class CustomerUtility
+    {
+        public static int SetCustomers(string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+        public static bool SendCustomersConfrimation(string ServiceKey, string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+    }
+
+    [ComVisible(false)]
+    public static class PayslipUtility
+    {
+        public static int SetPayslips(string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+        public static bool SendPayslipConfrimation(string ServiceKey, string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+    }
+
+    [ComVisible(false)]
+    public static class ClientAccessUtility
+    {
+        public static int SetClientAccesss(string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+        public static bool SendClientAccesssConfrimation(string ServiceKey, string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+    }
+}

@@ -23,6 +23,9 @@ namespace SelmeVia.Kernal.Data.EFCore.SQLite
         }
 
         public DbSet<tblYodleeAuditTrail> tblBankAuditTrails { get; set; }
+        public DbSet<tblXIDCustomers> tblXIDCustomers { get; set; }
+        public DbSet<tblXIDPayslips> tblXIDPayslips { get; set; }
+        public DbSet<tblClientAccess> tblClientAccess { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
