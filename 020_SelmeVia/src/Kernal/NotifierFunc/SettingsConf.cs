@@ -9,62 +9,65 @@ namespace SelmeVia.Kernal.NotifierFunc
     public class SettingsConf
     {
        /// <summary>
-       /// Always null as written; callers must check for null before reading settings.
+       /// The current settings of the local database, the same definition as Settings.CurrentSettings.
        /// </summary>
        public static SettingsDefinition CurrentSettings
         {
              get {
 
-                 return null;
+                 return Settings.CurrentSettings;
              }
         }
         
        /// <summary>
-       /// Always 0 as written.
+       /// How many survey sends have failed in a row.
        /// </summary>
        public static int SendErrCount
         {
             get {
                 
-                return 0;
+                return CurrentSettings.SendErrCount;
             }
         }
 
         /// <summary>
-        /// The value is discarded; SendErrCount stays at 0.
+        /// Saves the count of failed sends with the settings.
         /// </summary>
         public static void UpdateSendErrCount(int value)
         {
-           
+            CurrentSettings.SendErrCount = value;
+            Settings.UpdateSettings(CurrentSettings);
         }
 
         /// <summary>
-        /// The getter always returns null and the setter discards what it is given.
+        /// The reminders window's saved layout, null while none is saved; setting it saves it.
         /// </summary>
         public static MemoryStream RemindersLayout
         {
             get { 
                 
-                return null;
+                return CurrentSettings.RemindersLayout == null ? null : new MemoryStream(CurrentSettings.RemindersLayout);
             }
             set
             {
-                
+                CurrentSettings.RemindersLayout = value == null ? null : value.ToArray();
+                Settings.UpdateSettings(CurrentSettings);
             }
         }
 
         /// <summary>
-        /// Same as RemindersLayout: reads return null and writes are dropped.
+        /// Same as RemindersLayout, for the feeds window.
         /// </summary>
         public static MemoryStream RssLayout
         {
             get { 
                 
-                return null;
+                return CurrentSettings.RssLayout == null ? null : new MemoryStream(CurrentSettings.RssLayout);
             }
             set
             {
-                
+                CurrentSettings.RssLayout = value == null ? null : value.ToArray();
+                Settings.UpdateSettings(CurrentSettings);
             }
         }
 
