@@ -1,6 +1,4 @@
-using DataUtil;
 using Newtonsoft.Json;
-using SelmeVia.Kernal.Data.EFCore;
 using SelmeVia.Models;
 using System;
 using System.Runtime.InteropServices;
