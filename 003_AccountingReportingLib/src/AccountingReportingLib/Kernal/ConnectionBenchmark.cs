@@ -1,6 +1,8 @@
 namespace AccountingReportingLib.Kernal
 {
     using System;
+    using System.Diagnostics;
+    using System.Net;
     using System.Runtime.InteropServices;
 
     [Guid("6D496E44-67C2-4930-9DFF-429EF11A3B0A")]
@@ -27,5 +29,51 @@ namespace AccountingReportingLib.Kernal
         /// </summary>
         [DispId(2)]
         void BenchmarkComplete(double Kbs, double TotalSeconds);
+    }
+
+    public delegate void DownloadProgressEventHandler(double BytesReceived, double TotalBytesToReceive, int ProgressPercentage);
+
+    public delegate void BenchmarkCompleteEventHandler(double Kbs, double TotalSeconds);
+
+    /// <summary>
+    /// Times a download from the given address. Its progress and its result reach COM clients as
+    /// the events of IConnectionBenchmarkCOMEvents; Kbs is kilobits per second.
+    /// </summary>
+    [ComVisible(true)]
+    [Guid("478B3528-FD07-486A-8D7A-52CD84579947")]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ComSourceInterfaces(typeof(IConnectionBenchmarkCOMEvents))]
+    public class ConnectionBenchmark : IConnectionBenchmark
+    {
+        public event DownloadProgressEventHandler DownloadProgress;
+
+        public event BenchmarkCompleteEventHandler BenchmarkComplete;
+
+        /// <summary>
+        /// Starts the download and returns; the events follow on another thread. A download that
+        /// fails completes with 0 Kbs.
+        /// </summary>
+        public void StratDownloadBechmark(string url)
+        {
+            var client = new WebClient();
+            Stopwatch watch = Stopwatch.StartNew();
+            client.DownloadProgressChanged += (sender, e) =>
+            {
+                DownloadProgressEventHandler handler = DownloadProgress;
+                if (handler != null)
+                    handler(e.BytesReceived, e.TotalBytesToReceive, e.ProgressPercentage);
+            };
+            client.DownloadDataCompleted += (sender, e) =>
+            {
+                watch.Stop();
+                double seconds = watch.Elapsed.TotalSeconds;
+                long bytes = e.Error == null && !e.Cancelled ? e.Result.Length : 0;
+                client.Dispose();
+                BenchmarkCompleteEventHandler handler = BenchmarkComplete;
+                if (handler != null)
+                    handler(bytes * 8 / 1000.0 / seconds, seconds);
+            };
+            client.DownloadDataAsync(new Uri(url));
+        }
     }
 }

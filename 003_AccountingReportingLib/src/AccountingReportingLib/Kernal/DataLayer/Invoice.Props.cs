@@ -146,7 +146,7 @@ namespace AccountingReportingLib.Kernal.DataLayer {
         
         /// <summary>
         /// Returns a fresh array on every read, so callers cannot change the internal list through
-        /// it; it is empty until AddBank or ClearBanks runs.
+        /// it; it is empty until PopulateBanks fills it.
         /// </summary>
         public NameValue[] EFTBanks {
             get {
@@ -154,14 +154,17 @@ namespace AccountingReportingLib.Kernal.DataLayer {
             }
         }
         /// <summary>
-        /// The backing list for EFTBanks; it is only filled through the internal AddBank and
+        /// The backing list for EFTBanks; it is only changed through the internal AddBank and
         /// ClearBanks.
         /// </summary>
         List<NameValue> banks = new List<NameValue>();
         /// <summary>
-        /// This leaves the array passed by reference and the internal list exactly as they were.
+        /// Replaces the bank list with the array's banks; the array itself is left as it is.
         /// </summary>
         public void PopulateBanks(ref NameValue[] banks) {
+            ClearBanks();
+            foreach (NameValue bank in banks)
+                AddBank(bank);
         }
         /// <summary>
         /// Duplicates are not checked, so adding the same bank twice lists it twice in EFTBanks.
@@ -170,12 +173,10 @@ namespace AccountingReportingLib.Kernal.DataLayer {
             banks.Add(bank);
         }
         /// <summary>
-        /// Despite its name, this removes nothing: it appends two fixed entries, so each call grows
-        /// the list by two and repeat calls give duplicates.
+        /// Empties the bank list.
         /// </summary>
         internal void ClearBanks() {
-            AddBank(new NameValue("STG","CBA"));
-            AddBank(new NameValue("MALSON","NAB"));
+            banks.Clear();
         }
         // For arbitrary messaging to the user.
         public string SupportMessage { get; set; }
