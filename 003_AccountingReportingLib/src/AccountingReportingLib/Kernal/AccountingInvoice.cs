@@ -48,7 +48,6 @@ namespace AccountingReportingLib.Kernal
         /// <summary>
         /// The margins and the template's height are in pixels (96 to the inch).
         /// </summary>
-
         public int leftPdfMargin
         {
             get { return _leftPdfMargin; }
