@@ -69,7 +69,7 @@ namespace Sage.PartnerAccounting.Tests
                 Assert.Equal(1, gl.GetCashbookNumber(2));
 
                 TaxTypeT tax = gl.GetTaxTypeList().Single();
-                Assert.Equal(new object[] { 1, "Standard", 0.15 }, new object[] { tax.Code, tax.Description, tax.Percentage });
+                Assert.Equal(new object[] { 1, "Standard", 15.0 }, new object[] { tax.Code, tax.Description, tax.Percentage });
             }
         }
 

@@ -60,7 +60,7 @@ namespace Sage.PartnerAccounting.Tests
                 var accounts = lists.GetAccountsList();
                 Assert.Equal(new[] { "3000/000 - Expenses", "3000/010 - Travel" }, lists.GetGLAccountsList(enmGLAccountTypes.enmAccTypeExpenses, accounts).Select(x => x.Description));
                 Assert.Equal(new[] { "8400000" }, lists.GetGLAccountsList(enmGLAccountTypes.enmAccTypeBankCashCard, accounts).Select(x => x.Code));
-                Assert.Equal(string.Format("01 - Standard ({0}%)", 0.15), lists.GetTaxTypesFormatted(gl.GetTaxTypeList()).Single().Description);
+                Assert.Equal("01 - Standard (15%)", lists.GetTaxTypesFormatted(gl.GetTaxTypeList()).Single().Description);
             }
         }
     }

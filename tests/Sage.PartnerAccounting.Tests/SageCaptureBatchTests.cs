@@ -25,6 +25,8 @@ namespace Sage.PartnerAccounting.Tests
             using (Company c = GeneralLedgerTests.MakeLedger())
             {
                 SageCaptureDAL dal = new SageCaptureDAL(c.Path, "");
+                // The ledger's tax type 1 is 15%.
+                Assert.Equal(1, dal.FirstTaxType(15));
                 string g1 = Guid.NewGuid().ToString(), g2 = Guid.NewGuid().ToString();
                 Assert.Equal(0, dal.InsertApprovalRow(Row(g1)));
                 Assert.Equal(0, dal.InsertApprovalRow(Row(g2)));
@@ -85,6 +87,8 @@ namespace Sage.PartnerAccounting.Tests
                 {
                     DataTable lines = gl.GetGLBatchTrnLines(2, 5);
                     Assert.Equal(new object[] { (short)1, "G", "3000010", 100.0, 15.0 }, new[] { "LineNum", "GDC", "Account", "Amount", "TaxAmount" }.Select(n => lines.Rows[0][n]));
+                    // The record's last field is read too (the import leaves it empty).
+                    Assert.Equal("", lines.Rows[0]["RoundFunny"]);
                     // Credits go in as negative amounts.
                     Assert.Equal(new object[] { (short)2, "D", "C001", -115.0 }, new[] { "LineNum", "GDC", "Account", "Amount" }.Select(n => lines.Rows[1][n]));
                 }

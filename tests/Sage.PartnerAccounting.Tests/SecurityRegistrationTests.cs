@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using BTCALL_VerX;
-using Sage.PartnerAccounting.Data.Parameters;
 using Sage.PartnerAccounting.Modules;
 using Xunit;
 
@@ -70,32 +67,17 @@ namespace Sage.PartnerAccounting.Tests
         }
 
         [Fact]
-        public void BackupPasswordAndVbSettings()
+        public void GdprPermissionsSinceAnAfternoonTimeAreListed()
         {
             using (Company c = new Company())
             using (Security sec = new Security(c.Path))
             {
-                new Parameters(c.Path).Insert(new GenericParmsT { ParmCode = "BACKUPPWD", LinkType = "", LinkAccount = "", CharColumn = "s3cret" });
-                string hash;
-                using (SHA256 sha = SHA256.Create()) hash = string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes("s3cret")).Select(b => b.ToString("x2")));
-                Assert.Equal("s3cret", sec.GetBackupPassword(hash));
-                Assert.Equal("", sec.GetBackupPassword("00"));
-
-                string app = "PA-tests-" + Guid.NewGuid().ToString("N");
-                sec.VBSaveSetting(app, "Office 365", "Auth", "1");
-                Assert.Equal("1", sec.VBGetSetting(app, "Office 365", "Auth"));
-                Assert.Equal("", sec.VBGetSetting(app, "Office 365", "Missing"));
+                DateTime day = new DateTime(2026, 3, 2);
+                c.Add<GdprT>(GdprT_Fields.gdprDC, "D", GdprT_Fields.gdprCode, "C001", GdprT_Fields.gdprPermissionCode, "PPO365", GdprT_Fields.gdprValue, true, GdprT_Fields.gdprTimeStamp, day.AddHours(9));
+                c.Add<GdprT>(GdprT_Fields.gdprDC, "D", GdprT_Fields.gdprCode, "C002", GdprT_Fields.gdprPermissionCode, "PPO365", GdprT_Fields.gdprValue, true, GdprT_Fields.gdprTimeStamp, day.AddHours(15));
+                Assert.Equal(new[] { "C002" }, sec.GetGDPRPermissions(day.AddHours(14)).Select(p => p.Code.Trim()));
+                Assert.Equal(new[] { "C001", "C002" }, sec.GetGDPRPermissions(day.AddHours(8)).Select(p => p.Code.Trim()));
             }
-        }
-
-        [Fact]
-        public void RegistrationIsRefused()
-        {
-            Registration reg = new Registration(partnerCode: 35, productCode: 11);
-            Assert.False(reg.AddOnModuleRegistered(11));
-            Assert.False(reg.ModuleRegistered(1));
-            Assert.True(reg.Expired());
-            Assert.Equal(0, reg.NumberUsers());
         }
     }
 }

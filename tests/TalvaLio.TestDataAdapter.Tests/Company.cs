@@ -47,7 +47,7 @@ namespace TalvaLio.TestDataAdapter.Tests
             using (Customer customers = new Customer(Path))
             {
                 Assert.Equal(0, customers.Insert(new CustomerMasterT { Code = "C001", Description = "Acme", CreditLimit = 1000 }));
-                Assert.Equal(0, customers.Insert(new DeliveryAddressT { CustomerCode = "C001", CustDelivCode = "", Contact = "Ann", Email = "ann@acme.example" }));
+                Assert.Equal(0, customers.Insert(new DeliveryAddressT { CustomerCode = "C001", CustDelivCode = "", Contact = "Ann", Email = "ann@acme.example", Fax = "021 555 0199" }));
                 Assert.Equal(0, customers.Insert(new CustomerMasterT { Code = "C002", Description = "Beta" }));
                 Assert.Equal(0, customers.Insert(new DeliveryAddressT { CustomerCode = "C002", CustDelivCode = "", Contact = "" }));
             }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using BTCALL_VerX;
 using Newtonsoft.Json.Linq;
 using Sage.PartnerAccounting.Modules;
 using TalvaLio.Model;
@@ -37,7 +38,7 @@ namespace TalvaLio.TestDataAdapter.Tests
                 Assert.Equal(new[] { "C-C001", "C-C002", "S-S001" }, Ids(first["contact"].NewJsonArray));
                 Assert.Equal(new[] { "3000000" }, Ids(first["account"].NewJsonArray));
                 Assert.Equal(new[] { "8400000" }, Ids(first["bank"].NewJsonArray));
-                Assert.Equal(0.15m, (decimal)JArray.Parse(first["tax"].NewJsonArray)[0]["rate"]);
+                Assert.Equal(15m, (decimal)JArray.Parse(first["tax"].NewJsonArray)[0]["rate"]);
                 Assert.Equal(new[] { "P1" }, Ids(first["project"].NewJsonArray));
                 Assert.Equal(new[] { company.Path }, Ids(first["company"].NewJsonArray));
 
@@ -57,6 +58,35 @@ namespace TalvaLio.TestDataAdapter.Tests
                 // company, ledger accounts, banks, taxes, settings), so their rows count as changed on every run.
                 Assert.Equal(new[] { "C-C001", "C-C002" }, Ids(second["contact"].ExistingJsonArray));
                 Assert.All(new[] { "account", "bank", "company", "setting", "tax" }, name => Assert.Equal(second[name].Count, JArray.Parse(second[name].ExistingJsonArray).Count));
+            }
+        }
+
+        [Fact]
+        public void BlockedAccountsGoOutInactiveAndADeletedCustomerGoesOutUnderItsCode()
+        {
+            using (var company = new Company())
+            {
+                using (var customers = new Customer(company.Path))
+                {
+                    var beta = customers.GetCustomerSummary("C002");
+                    beta.Blocked = true;
+                    customers.Update(beta);
+                }
+                CreditorT creditors = company.Open<CreditorT>();
+                Assert.Equal(0, ModuleHelper.Insert(new Sage.PartnerAccounting.Data.Suppliers.SupplierMasterT { Code = "S002", Description = "Old Co", Blocked = true }, creditors));
+                creditors.CLOSE_();
+                company.Add<GdprT>(GdprT_Fields.gdprDC, "C", GdprT_Fields.gdprCode, "S002", GdprT_Fields.gdprPermissionCode, "PPO365", GdprT_Fields.gdprValue, true, GdprT_Fields.gdprTimeStamp, System.DateTime.Now);
+                // Consent kept for an account that is no longer there: the customer was deleted.
+                company.Add<GdprT>(GdprT_Fields.gdprDC, "D", GdprT_Fields.gdprCode, "C009", GdprT_Fields.gdprPermissionCode, "PPO365", GdprT_Fields.gdprValue, true, GdprT_Fields.gdprTimeStamp, System.DateTime.Now);
+
+                Dictionary<string, DataQueryResult> result = Sync(company, null);
+                var customerRows = JArray.Parse(result["customer"].NewJsonArray).ToDictionary(o => (string)o["code"]);
+                Assert.True((bool)customerRows["C001"]["status.active"]);
+                Assert.False((bool)customerRows["C002"]["status.active"]);
+                Assert.True((bool)customerRows["C009"]["isDeleted"]);
+                var supplierRows = JArray.Parse(result["supplier"].NewJsonArray).ToDictionary(o => (string)o["code"]);
+                Assert.True((bool)supplierRows["S001"]["status.active"]);
+                Assert.False((bool)supplierRows["S002"]["status.active"]);
             }
         }
     }

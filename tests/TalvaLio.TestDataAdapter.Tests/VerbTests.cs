@@ -24,6 +24,9 @@ namespace TalvaLio.TestDataAdapter.Tests
             using (var company = new Company())
             {
                 Assert.Equal(VerbState.Success, Apply(company, "patchcustomer", new { id = "C001", description = "Acme Ltd" }).State);
+                // What the customer patch does not name, such as the fax, is kept.
+                using (var customers = new Customer(company.Path))
+                    Assert.Equal("021 555 0199", customers.GetDeliveryAddress("C001", "").Fax);
                 Assert.Equal(VerbState.Success, Apply(company, "patchsupplier", new { id = "S001", description = "Parts Ltd" }).State);
                 Assert.Equal(VerbState.Success, Apply(company, "patchcontact", new { id = "C-C001", email = "sales@acme.example", address_city = "Durban" }).State);
                 Assert.Equal(VerbState.Success, Apply(company, "patchcontact", new { id = "S-S001", telephone = "021 555 0100" }).State);

@@ -508,6 +508,7 @@ namespace Sage.PartnerAccounting.Modules
                         customer.Email = _delAdd.get_Field(BTCALL_VerX.DeliveryT_Fields.DELEmail, 0, 0);
                         customer.EmailDocs = _delAdd.get_Field(BTCALL_VerX.DeliveryT_Fields.DELEmailDocs, 0, 0);
                         customer.EmailStatement = _delAdd.get_Field(BTCALL_VerX.DeliveryT_Fields.DELEmailStmt, 0, 0);
+                        customer.Fax = _delAdd.get_Field(BTCALL_VerX.DeliveryT_Fields.DELFax, 0, 0);
                         customer.PhysicalAddress01 = _delAdd.get_Field(BTCALL_VerX.DeliveryT_Fields.DELAddress_01, 0, 0);
                         customer.PhysicalAddress02 = _delAdd.get_Field(BTCALL_VerX.DeliveryT_Fields.DELAddress_02, 0, 0);
                         customer.PhysicalAddress03 = _delAdd.get_Field(BTCALL_VerX.DeliveryT_Fields.DELAddress_03, 0, 0);

@@ -1102,8 +1102,8 @@ namespace Sage.PartnerAccounting.Modules
                     if (taxName != string.Empty)
                     {
                         fieldIndex = BTCALL_VerX.TParmT_Fields.TaxPercent_01.GetFieldIndex(i);
-                        // Stored rates are percentages, so 15 becomes 0.15.
-                        double taxRate = Convert.ToDouble(_tParm.Get_FieldByIndex(fieldIndex))/100;
+                        // Stored rates are percentages (15 for 15%).
+                        double taxRate = Convert.ToDouble(_tParm.Get_FieldByIndex(fieldIndex));
                         fieldIndex = BTCALL_VerX.TParmT_Fields.TaxSDate_01.GetFieldIndex(i);
                         DateTime taxSDate = _tParm.Get_FieldByIndex(fieldIndex);
                         fieldIndex = BTCALL_VerX.TParmT_Fields.TaxEDate_01.GetFieldIndex(i);

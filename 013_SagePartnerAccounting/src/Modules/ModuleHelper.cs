@@ -135,7 +135,7 @@ namespace Sage.PartnerAccounting.Modules
         internal static void AssignBtrieveObjectToRow(dynamic btObj, DataRow row)
         {
             int rowIndex = 0;
-            while (rowIndex < btObj.FieldCount - 1)
+            while (rowIndex < btObj.FieldCount)
             {
                 row[rowIndex] = btObj.Get_FieldByIndex(rowIndex + 1);
                 rowIndex++;

@@ -369,13 +369,11 @@ namespace Sage.PartnerAccounting.Modules
                 // archive being created.
                 tempFolderName = dbPath + "\\backuptemp";
 
-                // If the folder already exists it is deleted rather than emptied, so files copied
-                // later depend on it being recreated before use.
+                // A folder left by an earlier backup is deleted, then the folder is made afresh.
                 if (Directory.Exists(tempFolderName))
                 {
                     Directory.Delete(tempFolderName, true);
                 }
-                else
                 {
                     Directory.CreateDirectory(tempFolderName);
                 }
@@ -535,10 +533,8 @@ namespace Sage.PartnerAccounting.Modules
             {
                 _gdpr.Set_KeyNumberIndex(2);
 
-                // hh is the 12-hour clock, so an afternoon time makes a smaller key and the
-                // nearest-key search may start earlier than intended; the loop test on the
-                // timestamp decides which records are kept.
-                string key = fromDateTime.ToString("yyyyMMddhhmmss");
+                // The key is the timestamp on the 24-hour clock, as the records' keys are.
+                string key = fromDateTime.ToString("yyyyMMddHHmmss");
                 _gdpr.GET_NEAREST(key);
 
                 if (_gdpr.STATUS_ == (int)enmGBErrorNumber.OK)

@@ -76,10 +76,10 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
         private List<Customer> MakeDeletedCustomers(List<string> listOfIDs)
         {
             List<Customer> result = new List<Customer>();
-            // Each entry becomes the id, but code stays null, and code is the schema key.
+            // Each entry is a customer code, the schema key.
             foreach (string guid in listOfIDs)
             {
-                Customer addMe = new Customer() { id = guid, isDeleted = true};
+                Customer addMe = new Customer() { code = guid, isDeleted = true};
                 result.Add(addMe);
             }
             return result;
@@ -115,7 +115,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
                     extensionProperties = "",
                     code = cust.Code,
                     description = cust.Description,
-                    status_active = cust.Blocked,
+                    status_active = !cust.Blocked,
                     status_accountStatusId = (cust.Blocked)? "1" : "0",
                     status_creditPosition = "",
                     financial_balance = Convert.ToDecimal(cust.CurrentBalance),

@@ -146,8 +146,8 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
                 fromRow.extensionProperties = "";
                 fromRow.code = supplier.Code;
                 fromRow.description = supplier.Description;
-                // Status_active takes Blocked as it stands, not its negation.
-                fromRow.status_active = supplier.Blocked;
+                // A blocked supplier is not active.
+                fromRow.status_active = !supplier.Blocked;
                 //status_accountStatusId
                 fromRow.status_accountStatusId = supplier.Blocked ? "1" : "0";
                 //status_creditPosition
