@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 
 namespace GalviTia
@@ -25,11 +27,11 @@ namespace GalviTia
 
         private static int RunProgram(string filename, string[] args)
         {
-            // Arguments are joined with single spaces and no quoting, so an argument containing
-            // spaces reaches the launcher as several arguments.
+            // Each argument is quoted (a trailing backslash doubled, so it does not escape the
+            // quote), so an argument containing spaces reaches the launcher as one argument.
             var start = new ProcessStartInfo
             {
-                Arguments = string.Join(" ", args),
+                Arguments = string.Join(" ", args.Select(a => "\"" + Regex.Replace(a, @"(\\+)$", "$1$1") + "\"")),
                 FileName = Path.GetFullPath(filename),
                 WorkingDirectory = Path.GetDirectoryName(filename)
             };

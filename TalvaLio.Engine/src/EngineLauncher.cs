@@ -121,6 +121,8 @@ namespace TalvaLio.Engine
             WithEngine(Arguments.DatabasePath, Arguments.RequiredTags, engine =>
             {
                 IAppAdapter appAdapter = GetAppAdapter(engine, Arguments.AppAdapter);
+                if (Arguments.ConnectivityAdapter != null)
+                    GetConnectivityAdapter(engine, null);
                 if (Arguments.Operation == EngineOperation.Run)
                     RunJobs(engine, appAdapter);
                 else

@@ -56,7 +56,9 @@ namespace GalviTia.Tests
                 var result = Run(folder, $"/suppressShadowCopy:true /databasePath:{folder}/engine.db /engineCommandArgs:SYNCNOW /engineCommandArgs:Nope /engineCommandArgs:TalvaLio.OneDrive");
                 Assert.Equal(1, result.ExitCode);
                 Assert.Contains("There is no app adapter 'Nope'.", result.Output);
-                Assert.Equal(0, Run(folder, $"/suppressShadowCopy:true /databasePath:{folder}/engine.db /engineCommandArgs:STATE /engineCommandArgs:TalvaLio.TestAppAdapter").ExitCode);
+                // An argument holding a space reaches TorlaLin as one argument.
+                Assert.Equal(0, Run(folder, $"/suppressShadowCopy:true \"/databasePath:{folder}/engine db.sqlite\" /engineCommandArgs:STATE /engineCommandArgs:TalvaLio.TestAppAdapter").ExitCode);
+                Assert.True(File.Exists(Path.Combine(folder, "engine db.sqlite")));
             }
             finally
             {

@@ -64,13 +64,11 @@ namespace TorlaLin.Tests
             }
         }
 
-        [Theory]
-        [InlineData("GETAPPADAPTERCONFIG", Site.AppId)]
-        [InlineData("GETCONADAPTERCONFIG", Site.ConId)]
-        public void GetConfigPrintsNullJsonWhileRegistrationIsRefused(string command, string adapter)
+        [Fact]
+        public void GetAppAdapterConfigPrintsNullJsonWhileRegistrationIsRefused()
         {
             using (var site = new Site())
-                Assert.Equal((0, "null"), Command(site, command, adapter));
+                Assert.Equal((0, "null"), Command(site, "GETAPPADAPTERCONFIG", Site.AppId));
         }
 
         [Fact]
@@ -110,6 +108,9 @@ namespace TorlaLin.Tests
                 Assert.Equal(0, Command(site, "STATE", Site.AppId).ExitCode);
                 Assert.Throws<IOException>(() => site.Sync(new VerbStore { Down = true }));
                 Assert.Equal(1, Command(site, "STATE", Site.AppId).ExitCode);
+                // A job with no result yet (a first backup running) does not hide the failed one.
+                site.Storage.SetTaskState(new JobStatus { TaskId = Guid.NewGuid(), ProviderId = Site.AppId, Name = "Backup:company1", DatasetIdentifier = "company1", JobState = { CurrentPhase = "Running" } });
+                Assert.Equal(1, Command(site, "STATE", Site.AppId).ExitCode);
                 site.Sync();
                 Assert.Equal(0, Command(site, "STATE", Site.AppId).ExitCode);
             }
@@ -131,19 +132,31 @@ namespace TorlaLin.Tests
                 File.Delete(dest);
                 Assert.Equal((0, ""), Command(site, "DOWNLOAD", Site.AppId, Site.ConId, "C001/receipt/r1.txt", dest));
                 Assert.False(File.Exists(dest));
+
+                AssertError(Command(site, "DOWNLOAD", Site.AppId, Site.ConId, "customer/C001/receipt/missing.txt", dest), "System.IO.FileNotFoundException", null);
             }
         }
 
+        static void AssertError((int ExitCode, string Output) result, string type, string message)
+        {
+            Assert.Equal(1, result.ExitCode);
+            JObject error = JObject.Parse(result.Output);
+            Assert.Equal(type, (string)error["Type"]);
+            if (message != null)
+                Assert.Equal(message, (string)error["Message"]);
+        }
+
         [Fact]
-        public void AnErrorIsPrintedAsEngineErrorJsonWithExitCodeOne()
+        public void AnUnknownAdapterIsPrintedAsEngineErrorJsonWithExitCodeOneByEveryCommand()
         {
             using (var site = new Site())
             {
-                var result = Command(site, "SYNCNOW", "Nope", Site.ConId);
-                Assert.Equal(1, result.ExitCode);
-                JObject error = JObject.Parse(result.Output);
-                Assert.Equal("System.ArgumentException", (string)error["Type"]);
-                Assert.Equal("There is no app adapter 'Nope'.", (string)error["Message"]);
+                AssertError(Command(site, "SYNCNOW", "Nope", Site.ConId), "System.ArgumentException", "There is no app adapter 'Nope'.");
+                AssertError(Command(site, "SYNCNOW", Site.AppId, "Nope"), "System.ArgumentException", "There is no connectivity adapter 'Nope'.");
+                AssertError(Command(site, "RESET", Site.AppId, "Nope"), "System.ArgumentException", "There is no connectivity adapter 'Nope'.");
+                AssertError(Command(site, "DOWNLOAD", "Nope", Site.ConId, "customer/C001/receipt/r1.txt", site.Folder + "/r1.txt"), "System.ArgumentException", "There is no app adapter 'Nope'.");
+                AssertError(Command(site, "DOWNLOAD", Site.AppId, "Nope", "customer/C001/receipt/r1.txt", site.Folder + "/r1.txt"), "System.ArgumentException", "There is no connectivity adapter 'Nope'.");
+                AssertError(Run("/suppressShadowCopy:true /databasePath:" + site.DatabasePath + " /appAdapter:Nope", site.OneDrive), "System.ArgumentException", "There is no app adapter 'Nope'.");
             }
         }
 
@@ -169,7 +182,6 @@ namespace TorlaLin.Tests
             {
                 string db = "/suppressShadowCopy:true /databasePath:" + site.DatabasePath;
                 Assert.Equal((1, ""), Run(db + " /appAdapter:" + Site.ConId.ToLower(), site.OneDrive));
-                Assert.Equal((0, ""), Run(db + " /appAdapter:Nope", site.OneDrive));
             }
         }
 
@@ -179,8 +191,9 @@ namespace TorlaLin.Tests
             using (var site = new Site())
             {
                 // The copy writes to the same output, which is read to its end.
-                var result = Run($"/databasePath:{site.DatabasePath} /engineCommandArgs:GETCONADAPTERCONFIG /engineCommandArgs:{Site.ConId}", site.OneDrive, site.Folder);
-                Assert.Equal((0, "null"), result);
+                var result = Run($"/databasePath:{site.DatabasePath} /engineCommandArgs:SYNCNOW /engineCommandArgs:Nope /engineCommandArgs:{Site.ConId}", site.OneDrive, site.Folder);
+                Assert.Equal(0, result.ExitCode);
+                Assert.Equal("There is no app adapter 'Nope'.", (string)JObject.Parse(result.Output)["Message"]);
                 Assert.True(File.Exists(Path.Combine(site.Folder, "Sage", "ShadowCopies", "TalvaLio", "bin", "TorlaLin.ShadowCopy.exe")));
             }
         }

@@ -141,22 +141,20 @@ namespace TorlaLin
         }
 
         /// <summary>
-        /// This is async void, so the caller cannot await it. The caller may dispose the engine or
-        /// exit before the download finishes, and any exception escapes to the unhandled-exception
-        /// handler.
+        /// The caller waits for the returned task; an unknown adapter is an error.
         /// </summary>
-        internal async void Download(string appAdapterId, string conAdapterId, string sourcePath, string destPath)
+        internal async System.Threading.Tasks.Task Download(string appAdapterId, string conAdapterId, string sourcePath, string destPath)
         {
             IAdapter appAdapter = Adapters.FirstOrDefault(x => x.Id.ToUpper() == appAdapterId.ToUpper());
             if (appAdapter == null)
             {
-                return;
+                throw new ArgumentException(string.Format("There is no app adapter '{0}'.", appAdapterId));
             }
 
             IConnectivityAdapter conAdapter = Connectivity.FirstOrDefault(x => x.Id.ToUpper() == conAdapterId.ToUpper());
             if (conAdapter == null)
             {
-                return;
+                throw new ArgumentException(string.Format("There is no connectivity adapter '{0}'.", conAdapterId));
             }
 
             // The source path must have exactly four '/'-separated parts, for example
@@ -197,11 +195,11 @@ namespace TorlaLin
 
         private string GetCodeBaseDirectory(string rawCodeBase)
         {
-            // This strips the file URI prefix so that the rest can be treated as a local path;
-            // other code bases are used as they are.
+            // A file URI is turned into its local path (C:\... on Windows, /... elsewhere); other
+            // code bases are used as they are.
             if (rawCodeBase.StartsWith(@"file:///"))
             {
-                rawCodeBase = rawCodeBase.Substring(@"file://".Length);
+                rawCodeBase = new Uri(rawCodeBase).LocalPath;
             }
             return Path.GetDirectoryName(rawCodeBase);
         }

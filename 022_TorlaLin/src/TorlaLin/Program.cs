@@ -97,7 +97,7 @@ namespace TorlaLin
                 using (AdapterManager manager = new AdapterManager(processedArgs, storage))
                 {
                     // An id that matches no app adapter is then tried as a connectivity adapter.
-                    // If neither matches, the return code is still 0.
+                    // If neither matches, it is an error.
                     if (processedArgs.AppAdapter != null)
                     {
 
@@ -131,6 +131,10 @@ namespace TorlaLin
                                 {
                                     manager.ScheduleTasks(conAdapter);
                                 }
+                            }
+                            else
+                            {
+                                throw new ArgumentException(string.Format("There is no app adapter '{0}'.", processedArgs.AppAdapter));
                             }
                         }
                     }
@@ -190,10 +194,9 @@ namespace TorlaLin
                                     break;
                                 }
                                 AdapterStatus status = manager.GetAppAdapterState(engineCommands[1]);
-                                // The first job whose last run did not succeed is picked. Only an
-                                // explicit false fails; a null result, meaning it never ran, still
-                                // returns 0.
-                                var job = status?.JobStatuses.FirstOrDefault(x => x.JobState.LastRunSucceeded != true);
+                                // Any job whose last run failed fails; a null result, meaning it
+                                // never ran, does not.
+                                var job = status?.JobStatuses.FirstOrDefault(x => x.JobState.LastRunSucceeded == false);
                                 if (job?.JobState.LastRunSucceeded == false)
                                 {
                                     retCode = 1;
@@ -205,9 +208,8 @@ namespace TorlaLin
                                 {
                                     break;
                                 }
-                                // Download is async void, so the engine is disposed just below
-                                // while the download may still be running.
-                                manager.Download(engineCommands[1], engineCommands[2], engineCommands[3], engineCommands[4]);
+                                // The download is waited for, so its error is reported below.
+                                manager.Download(engineCommands[1], engineCommands[2], engineCommands[3], engineCommands[4]).Wait();
                                 break;
                         }
                     }
