@@ -40,7 +40,7 @@ namespace TalvaLio.OneDrive
 		public override Task OnUploadFile(string localFilePath, string storeFilePath)
 		{
 			string dest = Path.Combine(Common.GetFolder(BasePath), storeFilePath);
-			File.Copy(localFilePath, dest);
+			File.Copy(localFilePath, dest, true);
 			return Task.FromResult(false);
 		}
 

@@ -11,22 +11,24 @@ namespace TalvaLio.Engine
 {
     /// <summary>
     /// The services the engine hands to the adapters from its storage: the object store, the
-    /// storage itself and the task scheduler.
+    /// storage itself, the task scheduler and the log writer.
     /// </summary>
     public class DataExchangeRealServiceProvider : IServiceProvider
     {
         private readonly SQLiteStorage _storage;
         private readonly PersistentTaskScheduler _scheduler;
+        private readonly DbLogWriter _log;
 
         public DataExchangeRealServiceProvider(SQLiteStorage storage)
         {
             _storage = storage;
             _scheduler = new PersistentTaskScheduler(storage);
+            _log = new DbLogWriter(null, storage);
         }
 
         public TService GetService<TService>() where TService : class
         {
-            return _storage as TService ?? _scheduler as TService;
+            return _storage as TService ?? _scheduler as TService ?? _log as TService;
         }
     }
 

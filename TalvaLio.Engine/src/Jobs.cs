@@ -122,18 +122,42 @@ namespace TalvaLio.Engine
                 {
                     // The item's store path is the base of its file operation, so the store makes the folder.
                     IFileOperationContext files = await ConnectivityAdapter.CreateFileOperation(Dataset, item.StorePath ?? "");
+                    string name;
                     try
                     {
-                        await files.UploadFile(item.LocalPath, item.StoreFilename);
+                        name = await GetStoreFilename(files, item);
+                        if (name != null)
+                            await files.UploadFile(item.LocalPath, name);
                     }
                     finally
                     {
                         await files.DisposeAsync();
                     }
                     query.OnUploaded(Dataset, item);
-                    UploadedFiles.Add(item);
+                    if (name != null)
+                        UploadedFiles.Add(item);
                 }
             }
+        }
+
+        /// <summary>
+        /// The name a queued file is put in the store under, by its conflict mode when the store
+        /// already holds a file of its name: Skip gives null (the store's file stays), Rename the
+        /// first free "name (n).ext"; otherwise (Replace) the store's file is replaced.
+        /// </summary>
+        private static async Task<string> GetStoreFilename(IFileOperationContext files, IFileItem item)
+        {
+            string mode = (item as FileUploadItem)?.ConflictMode, name = item.StoreFilename;
+            if (mode != "Skip" && mode != "Rename")
+                return name;
+            var names = new HashSet<string>((await files.GetChildren("")).Select(e => e.Name), StringComparer.OrdinalIgnoreCase);
+            for (int n = 1; names.Contains(name); n++)
+            {
+                if (mode == "Skip")
+                    return null;
+                name = string.Format("{0} ({1}){2}", Path.GetFileNameWithoutExtension(item.StoreFilename), n, Path.GetExtension(item.StoreFilename));
+            }
+            return name;
         }
 
         private string PendingKey => "pendingVerbs/" + ConnectivityAdapter.Id;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using TalvaLio.Common;
 using TalvaLio.Model;
 
 namespace TalvaLio.Engine
@@ -43,7 +44,8 @@ namespace TalvaLio.Engine
             if (!Directory.Exists(folder))
                 Directory.CreateDirectory(folder);
             Execute(@"CREATE TABLE IF NOT EXISTS objects (domain TEXT NOT NULL, key TEXT NOT NULL, json TEXT NOT NULL, PRIMARY KEY (domain, key));
-CREATE TABLE IF NOT EXISTS log (id INTEGER PRIMARY KEY AUTOINCREMENT, time TEXT NOT NULL, level TEXT, source TEXT, message TEXT);
+CREATE TABLE IF NOT EXISTS log (id INTEGER PRIMARY KEY AUTOINCREMENT, time TEXT NOT NULL, level TEXT, source TEXT, message TEXT,
+  connectivityadapter TEXT, enginetype TEXT, operation TEXT, severity TEXT, dataset TEXT, stacktrace TEXT, duration TEXT);
 CREATE TABLE IF NOT EXISTS taskstate (id TEXT PRIMARY KEY, provider TEXT, name TEXT, dataset TEXT, phase TEXT, lastrun TEXT, succeeded INTEGER, message TEXT);");
         }
 
@@ -128,22 +130,33 @@ CREATE TABLE IF NOT EXISTS taskstate (id TEXT PRIMARY KEY, provider TEXT, name T
 
         public void WriteLog(LogEntry entry)
         {
-            Execute("INSERT INTO log (time, level, source, message) VALUES (@p0, @p1, @p2, @p3)",
-                entry.Time.ToString("o"), entry.Level, entry.Source, entry.Message);
+            Execute("INSERT INTO log (time, level, source, message, connectivityadapter, enginetype, operation, severity, dataset, stacktrace, duration) " +
+                "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10)",
+                entry.Time.ToString("o"), entry.Level, entry.Source, entry.Message, entry.ConnectivityAdapter, entry.EngineType, entry.Operation,
+                entry.Severity?.ToString(), entry.Dataset, entry.StackTrace, entry.Duration.ToString("c"));
         }
 
         /// <summary>The latest log entries, oldest first.</summary>
         public IList<LogEntry> GetLogEntries(int maximum = 1000)
         {
             var entries = new List<LogEntry>();
-            foreach (object[] row in Query("SELECT time, level, source, message FROM (SELECT * FROM log ORDER BY id DESC LIMIT @p0) ORDER BY id", maximum))
+            foreach (object[] row in Query("SELECT time, level, source, message, connectivityadapter, enginetype, operation, severity, dataset, stacktrace, duration " +
+                "FROM (SELECT * FROM log ORDER BY id DESC LIMIT @p0) ORDER BY id", maximum))
             {
+                string severity = Text(row[7]), duration = Text(row[10]);
                 entries.Add(new LogEntry
                 {
                     Time = DateTime.Parse(Text(row[0]), null, System.Globalization.DateTimeStyles.RoundtripKind),
                     Level = Text(row[1]),
                     Source = Text(row[2]),
-                    Message = Text(row[3])
+                    Message = Text(row[3]),
+                    ConnectivityAdapter = Text(row[4]),
+                    EngineType = Text(row[5]),
+                    Operation = Text(row[6]),
+                    Severity = severity == null ? (LogSeverity?)null : (LogSeverity)Enum.Parse(typeof(LogSeverity), severity),
+                    Dataset = Text(row[8]),
+                    StackTrace = Text(row[9]),
+                    Duration = duration == null ? TimeSpan.Zero : TimeSpan.Parse(duration, System.Globalization.CultureInfo.InvariantCulture)
                 });
             }
             return entries;

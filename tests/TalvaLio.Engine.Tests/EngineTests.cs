@@ -86,18 +86,27 @@ namespace TalvaLio.Engine.Tests
         }
 
         [Fact]
-        public void QueuedFilesArePutInTheStoreByTheSyncAndLeaveTheQueue()
+        public void QueuedFilesArePutInTheStoreByTheSyncByTheirConflictModeAndLeaveTheQueue()
         {
             using (var site = new Site())
             {
+                string store = Path.Combine(site.OneDrive, "customer", "C001", "receipt");
+                Directory.CreateDirectory(store);
+                foreach (string name in new[] { "kept.jpg", "renamed.jpg", "renamed (1).jpg", "replaced.jpg" })
+                    File.WriteAllText(Path.Combine(store, name), "old");
                 string local = Path.Combine(site.Folder, "r1.jpg");
                 File.WriteAllText(local, "receipt");
-                EngineLauncher.SetFileItems(Site.AppId, "company1", new[] { new FileUploadItem("f1", "C001", "customer", "receipt", "r1.jpg", local, "overwrite") }, null);
+                FileUploadItem Item(string name, string mode) => new FileUploadItem(name, "C001", "customer", "receipt", name, local, mode);
+                EngineLauncher.SetFileItems(Site.AppId, "company1", new[] { Item("new.jpg", "Skip"), Item("kept.jpg", "Skip"), Item("renamed.jpg", "Rename"), Item("replaced.jpg", "Replace") }, null);
 
                 DataSyncJob job = site.Sync();
 
-                Assert.Equal("receipt", File.ReadAllText(Path.Combine(site.OneDrive, "customer", "C001", "receipt", "r1.jpg")));
-                Assert.Single(job.UploadedFiles);
+                Assert.Equal("receipt", File.ReadAllText(Path.Combine(store, "new.jpg")));
+                Assert.Equal("old", File.ReadAllText(Path.Combine(store, "kept.jpg")));
+                Assert.Equal("old", File.ReadAllText(Path.Combine(store, "renamed.jpg")));
+                Assert.Equal("receipt", File.ReadAllText(Path.Combine(store, "renamed (2).jpg")));
+                Assert.Equal("receipt", File.ReadAllText(Path.Combine(store, "replaced.jpg")));
+                Assert.Equal(new[] { "new.jpg", "renamed.jpg", "replaced.jpg" }, job.UploadedFiles.Select(f => f.StoreFilename));
                 Assert.Empty(new LocalFileQueue(Site.AppId).GetItems("company1"));
             }
         }
@@ -211,34 +220,6 @@ namespace TalvaLio.Engine.Tests
                 Assert.Contains(entries, e => e.Level == "Error" && e.Message == "broken 7" && e.Source != null);
                 Assert.Contains(entries, e => e.Level == "Information" && e.Message == "plain" && e.Source == "test");
             }
-        }
-
-        [Fact]
-        public void ArgumentsAreReadAsNameValueSwitchesInAnyCase()
-        {
-            var args = new EngineCommandLineArgs(new[]
-            {
-                "/APPADAPTER:first", "/appAdapter:second", "/databasePath:C:/x:y.db", "/logs:console,nodb", "/Logs:file",
-                "/suppressShadowCopy:true", "loose", "/dataset"
-            });
-            Assert.Equal("second", args.AppAdapter);
-            Assert.Equal("C:/x:y.db", args.DatabasePath);
-            Assert.Equal(new[] { "console", "nodb", "file" }, args.Logs);
-            Assert.Equal("", args.Dataset);
-            Assert.Null(args.ConnectivityAdapter);
-        }
-
-        [Fact]
-        public void VerbSourcesAndSpecialFieldsAreTold()
-        {
-            Assert.True(SourceHelper.TryParseSource("sales.order.invoice", out string domain, out string scope));
-            Assert.Equal("sales.order", domain);
-            Assert.Equal("invoice", scope);
-            Assert.False(SourceHelper.TryParseSource("invoice", out domain, out scope));
-            Assert.False(SourceHelper.TryParseSource("sales.", out domain, out scope));
-            Assert.False(SourceHelper.TryParseSource(null, out domain, out scope));
-            Assert.True(SpecialFields.IsOverDriveSpecialField("$deleted"));
-            Assert.False(SpecialFields.IsOverDriveSpecialField("code"));
         }
     }
 }

@@ -117,8 +117,10 @@ namespace TalvaLio.OneDrive.Tests
                 var children = await files.GetChildren("");
                 Assert.Equal(new[] { "company1.zip:False:11", "old:True:0" }, children.Select(c => c.Name + ":" + c.IsFolder + ":" + c.Size).OrderBy(x => x));
                 Assert.Equal("backup data", Encoding.UTF8.GetString(await files.GetFile("", "company1.zip")));
-                // A file already in the store is not overwritten.
-                await Assert.ThrowsAsync<IOException>(() => files.UploadFile(local, "company1.zip"));
+                // A file already in the store is replaced (the file upload's Replace).
+                File.WriteAllText(local, "newer");
+                await files.UploadFile(local, "company1.zip");
+                Assert.Equal("newer", Encoding.UTF8.GetString(await files.GetFile("", "company1.zip")));
                 await files.DisposeAsync();
             }
             finally

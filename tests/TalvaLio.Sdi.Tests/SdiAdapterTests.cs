@@ -17,7 +17,8 @@ namespace TalvaLio.Sdi.Tests
 {
     /// <summary>
     /// The SDI connectivity adapter as the engine drives it (create upload / download contexts,
-    /// reset), against the stand-in SDI service started in-process on a free 127.0.0.1 port.
+    /// reset) with the services of an engine storage, against the stand-in SDI service started
+    /// in-process on a free 127.0.0.1 port.
     /// </summary>
     public class SdiAdapterTests : IDisposable
     {
@@ -31,15 +32,9 @@ namespace TalvaLio.Sdi.Tests
             public bool IsRoleEnabled => false;
         }
 
-        private class LogWriter : ILogWriter
-        {
-            public List<LogEntry> Entries = new List<LogEntry>();
-            public void Write(LogEntry entry) => Entries.Add(entry);
-        }
-
         private readonly SdiServer _server = new SdiServer();
-        private readonly MemoryObjectStore _store = new MemoryObjectStore();
-        private readonly LogWriter _log = new LogWriter();
+        private readonly string _databasePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sdi-" + Guid.NewGuid().ToString("N") + ".sqlite");
+        private readonly SQLiteStorage _storage;
         private readonly SdiConnectivityAdapter _adapter = new SdiConnectivityAdapter();
         private readonly DataContext _context;
 
@@ -47,11 +42,16 @@ namespace TalvaLio.Sdi.Tests
         {
             _server.Start();
             SdiClient.ServiceRoot = _server.ServiceRoot;
-            _adapter.Initialise(new ServiceProvider(null, _store, _log));
-            _context = new DataContext(new ServiceProvider(null, _store), new Dataset());
+            _storage = SQLiteStorage.GetNewInstance(_databasePath);
+            _adapter.Initialise(new DataExchangeRealServiceProvider(_storage));
+            _context = new DataContext(new DataExchangeRealServiceProvider(_storage), new Dataset());
         }
 
-        public void Dispose() => _server.Dispose();
+        public void Dispose()
+        {
+            _server.Dispose();
+            System.IO.File.Delete(_databasePath);
+        }
 
         private static ObjectSchema Schema(string name, string domain, params string[] properties) => new ObjectSchema
         {
@@ -143,7 +143,11 @@ namespace TalvaLio.Sdi.Tests
             Assert.Empty(await Download("orders.create"));
 
             Assert.Equal("badrequest", _server.Files[0].ResultStatus);
-            Assert.Equal(LogSeverity.Error, Assert.Single(_log.Entries).Severity);
+            // The entry is kept in the engine's log with the fields the adapter wrote.
+            LogEntry entry = Assert.Single(_storage.GetLogEntries());
+            Assert.Equal(new object[] { LogSeverity.Error, "TalvaLio.Sdi", "SdiDownloadContext", "CreateFileState", "company1" },
+                new object[] { entry.Severity, entry.ConnectivityAdapter, entry.EngineType, entry.Operation, entry.Dataset });
+            Assert.NotEmpty(entry.StackTrace);
             Assert.Empty(await Download("orders.create"));
         }
 

@@ -36,14 +36,18 @@ namespace TalvaLio.UI.Tests
             using (var engine = new DataExchangeCoreEngine(new DataExchangeRealServiceProvider(storage), empty, empty, null))
             using (var form = new LogViewerForm(engine))
             {
+                // An adapter logs through the log writer the engine hands it.
+                engine.GetService<ILogWriter>().Write(new LogEntry { Message = "Bad file.", ConnectivityAdapter = "TalvaLio.Sdi", Operation = "CreateFileState", Severity = TalvaLio.Common.LogSeverity.Error, Dataset = "company1" });
                 form.Show();
                 var grid = (DataGridView)form.Controls.Find("grdLog", true).Single();
                 var messages = grid.Rows.Cast<DataGridViewRow>().Select(r => ((LogEntry)r.DataBoundItem).Message).ToList();
                 var levels = grid.Rows.Cast<DataGridViewRow>().Select(r => ((LogEntry)r.DataBoundItem).Level).ToList();
 
-                Assert.Equal(new[] { "DataSync:company1 failed: no connection", "DataSync:company1 started." }, messages);
-                Assert.Equal(new[] { "Error", "Information" }, levels);
+                Assert.Equal(new[] { "Bad file.", "DataSync:company1 failed: no connection", "DataSync:company1 started." }, messages);
+                Assert.Equal(new[] { "Error", "Error", "Information" }, levels);
                 Assert.Contains(grid.Columns.Cast<DataGridViewColumn>(), c => c.DataPropertyName == "Time");
+                string Cell(string column) => Convert.ToString(grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == column).Index].Value);
+                Assert.Equal(new[] { "TalvaLio.Sdi", "CreateFileState", "company1" }, new[] { Cell("Source"), Cell("Operation"), Cell("Dataset") });
                 form.Close();
             }
         }
