@@ -41,7 +41,7 @@ namespace SydeMex.Tests
                 MainForm form = OpenForm();
                 var tiles = Field<FlowLayoutPanel>(form, "flowPanel").Controls.OfType<AppIcon>().ToList();
 
-                Assert.Equal(new[] { "TalvaLio.TestAppAdapter", "TalvaLio.OneDrive" }, tiles.Select(t => ((IAdapter)t.Tag).Id));
+                Assert.Equal(new[] { "TalvaLio.TestAppAdapter", "TalvaLio.OneDrive", "TalvaLio.Sdi" }, tiles.Select(t => ((IAdapter)t.Tag).Id));
                 Assert.IsAssignableFrom<IAppAdapter>(tiles[0].Tag);
                 Assert.Equal(Color.FromArgb(60, 66, 79), tiles[0].BackColor);
                 Assert.IsAssignableFrom<IConnectivityAdapter>(tiles[1].Tag);
@@ -51,9 +51,9 @@ namespace SydeMex.Tests
                 Assert.True(tiles[0].Controls["btnConfigure"].Enabled);
                 Assert.False(tiles[1].Controls["btnConfigure"].Enabled);
 
-                // Each combo: "use dataset default" (no adapter), then the connectivity adapter.
+                // Each combo: "use dataset default" (no adapter), then the connectivity adapters.
                 var combo = Field<ComboBox>(form, "cboDataSyncAdapter");
-                Assert.Equal(2, combo.Items.Count);
+                Assert.Equal(3, combo.Items.Count);
                 combo.SelectedIndex = 0;
                 Assert.Null(combo.SelectedValue);
                 combo.SelectedIndex = 1;
