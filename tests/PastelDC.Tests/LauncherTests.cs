@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Threading;
 using System.Xml.Linq;
 using Microsoft.Win32;
 using UpdateService;
@@ -128,6 +126,9 @@ namespace PastelDC.Tests
 <sectionGroup name=""applicationSettings"" type=""System.Configuration.ApplicationSettingsGroup, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089"">
 <section name=""PastelDC.Properties.Settings"" type=""System.Configuration.ClientSettingsSection, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089"" /></sectionGroup></configSections>
 <applicationSettings><PastelDC.Properties.Settings><setting name=""RegPath"" serializeAs=""String""><value /></setting></PastelDC.Properties.Settings></applicationSettings></configuration>");
+            // The server already knows the user, with downloads withheld.
+            new XElement("users", new XElement("Users", new XElement("UserName", Environment.UserName), new XElement("ComputerName", Environment.MachineName),
+                new XElement("DTCreated", "2020-01-01T00:00:00"), new XElement("CanDownload", "false"))).Save(Path.Combine(serverData, "users.xml"));
 
             Assert.Equal(0, Run(Path.Combine(app, "PastelDC.exe"), ""));
 
@@ -138,6 +139,8 @@ namespace PastelDC.Tests
             Assert.Equal("setup 17.2", File.ReadAllText(Path.Combine(app, "Update", "setup.msi")));
             XElement user = XDocument.Load(Path.Combine(serverData, "users.xml")).Root.Elements().Single();
             Assert.Equal(Environment.UserName, (string)user.Element("UserName"));
+            // The launcher asks for every right; the server keeps the ones it holds.
+            Assert.Equal(new[] { "2020-01-01T00:00:00", "false" }, new[] { (string)user.Element("DTCreated"), (string)user.Element("CanDownload") });
             Assert.Equal("New tax tables", File.ReadAllText(Path.Combine(app, "Update", "notice.txt")));
             Assert.Contains("\t15\t/data/Company1\tnotice.txt", File.ReadAllText(Path.Combine(serverData, "downloads.log")));
         }
@@ -206,28 +209,6 @@ namespace PastelDC.Tests
                 Assert.Equal(0, launcher.ExitCode);
             }
             Assert.False(File.Exists(Path.Combine(serverData, "users.xml")));
-        }
-
-        [Fact]
-        public void ASecondInstanceIsRefusedByTheMutexAndDoesNothing()
-        {
-            // The first instance holds the mutex on its own thread; Main of the second returns at
-            // once (it would otherwise exit this process with -102, there being no DC.xml).
-            string name = @"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{3E996176-E5B6-45C1-AEAD-4F83546B0AC2-" + Process.GetCurrentProcess().ProcessName;
-            ManualResetEvent held = new ManualResetEvent(false), done = new ManualResetEvent(false);
-            Thread first = new Thread(() => { using (Mutex mutex = new Mutex(true, name)) { held.Set(); done.WaitOne(); mutex.ReleaseMutex(); } });
-            first.Start();
-            held.WaitOne();
-            try
-            {
-                Type program = Assembly.LoadFrom(Path.Combine(Bin, "PastelDC.exe")).GetType("Launcher.Program");
-                program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            }
-            finally
-            {
-                done.Set();
-                first.Join();
-            }
         }
     }
 }

@@ -148,17 +148,34 @@ namespace Sage.Sdi.Client.Tests
         [Fact]
         public async Task Passcode_SubmitApproveRevoke()
         {
-            _server.AddPasscode("P1", "Dev", "App");
-            using (var client = new SdiPasscodeClient(new ApiKey(await Register())))
+            // The stand-in started as the README starts it, with a passcode and its names.
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SdiService.exe") + "\" --passcode P1 Dev App")
             {
-                var passcode = new Passcode("P1");
-                var consent = await client.SubmitPasscode(passcode);
-                Assert.Same(passcode, consent.Passcode);
-                Assert.Equal("App", consent.Application["name"]);
-                Assert.False(string.IsNullOrEmpty((await client.ApproveConsent(passcode)).IntegrationId));
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (var service = System.Diagnostics.Process.Start(start))
+            {
+                try
+                {
+                    SdiClient.ServiceRoot = service.StandardOutput.ReadLine().Split(' ').Last();
+                    using (var client = new SdiPasscodeClient(new ApiKey(await Register())))
+                    {
+                        var passcode = new Passcode("P1");
+                        var consent = await client.SubmitPasscode(passcode);
+                        Assert.Same(passcode, consent.Passcode);
+                        Assert.Equal("Dev", consent.Developer["name"]);
+                        Assert.Equal("App", consent.Application["name"]);
+                        Assert.False(string.IsNullOrEmpty((await client.ApproveConsent(passcode)).IntegrationId));
 
-                await client.RevokeConsent(passcode);
-                await Assert.ThrowsAsync<SdiApiException>(() => client.SubmitPasscode(passcode));
+                        await client.RevokeConsent(passcode);
+                        await Assert.ThrowsAsync<SdiApiException>(() => client.SubmitPasscode(passcode));
+                    }
+                }
+                finally
+                {
+                    service.Kill();
+                }
             }
         }
     }

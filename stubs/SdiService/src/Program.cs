@@ -8,7 +8,7 @@ namespace SdiService
     public static class Program
     {
         /// <summary>
-        /// SdiService.exe [--port N] [--file domain scope integrationId path]... [--passcode value]...
+        /// SdiService.exe [--port N] [--file domain scope integrationId path]... [--passcode value developer application]...
         /// Serves until killed; the service root to set as SdiServiceRoot is printed.
         /// </summary>
         public static int Main(string[] args)
@@ -27,10 +27,11 @@ namespace SdiService
                         i += 4;
                         break;
                     case "--passcode":
-                        server.AddPasscode(args[++i], "Developer", "Application");
+                        server.AddPasscode(args[i + 1], args[i + 2], args[i + 3]);
+                        i += 3;
                         break;
                     default:
-                        Console.Error.WriteLine("usage: SdiService.exe [--port N] [--file domain scope integrationId path]... [--passcode value]...");
+                        Console.Error.WriteLine("usage: SdiService.exe [--port N] [--file domain scope integrationId path]... [--passcode value developer application]...");
                         return 2;
                 }
             }

@@ -1,7 +1,8 @@
 // Stand-in for the maker's update server that DownloadComms talks to (not to be had).
 // Serves one data folder over HTTP on the given prefix (http://127.0.0.1:<port>/):
-//   POST users                      register an update user (Users XML); kept in users.xml, the
-//                                   first registration's DTCreated is kept; returns the stored user
+//   POST users                      register an update user (Users XML); kept in users.xml, a new
+//                                   user with the rights it asks for, a known one keeps its
+//                                   DTCreated and the rights users.xml gives it; returns the stored user
 //   POST update?product=&customer=&code=&access=&destination=
 //                                   records the installed instance in instances.xml and lists the
 //                                   product's update files (updates/<product>/*) as <update><file>
@@ -97,7 +98,8 @@ namespace UpdateService
                     (string)u.Element("ComputerName") == (string)user.Element("ComputerName"));
                 if (known != null)
                 {
-                    user.SetElementValue("DTCreated", (string)known.Element("DTCreated"));
+                    foreach (string kept in new[] { "DTCreated", "CanDownload", "CanViewDownloadMsg", "CanViewMsg" })
+                        user.SetElementValue(kept, (string)known.Element(kept));
                     known.Remove();
                 }
                 users.Root.Add(user);
