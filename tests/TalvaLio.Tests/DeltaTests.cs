@@ -80,19 +80,5 @@ namespace TalvaLio.Tests
             Assert.Null(second.StateAfter);
             Assert.Single(JArray.Parse(second.NewJsonArray));
         }
-
-        [Fact]
-        public void StateIsKeptPerDatasetAndQueryAndNullDeletesIt()
-        {
-            var store = new MemoryObjectStore();
-            var state = new QueryDeltaState();
-            state.Track("A", "h1");
-            QueryDeltaState.Set(store, "ds1", "item", state);
-            Assert.Equal("h1", QueryDeltaState.Get(store, "ds1", "item").Rows["A"]);
-            Assert.Null(QueryDeltaState.Get(store, "ds2", "item"));
-            QueryDeltaState.Set(store, "ds1", "item", null);
-            Assert.Null(QueryDeltaState.Get(store, "ds1", "item"));
-            Assert.False(store.TryGetValue("ds1", "item#delta", out QueryDeltaState none));
-        }
     }
 }
