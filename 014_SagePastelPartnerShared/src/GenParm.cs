@@ -82,6 +82,13 @@ namespace Sage.Pastel.Partner.Shared
 
         internal GenParm(PastelDatabaseConnection dbConn) { _dbConn = dbConn; }
 
+        private System.Data.Common.DbCommand Command(string sql)
+        {
+            System.Data.Common.DbCommand cmd = _dbConn.DBConnection.CreateCommand();
+            cmd.CommandText = sql;
+            return cmd;
+        }
+
         internal void SetParmValue(string parmCode, object value, enmGenParmLinkType LinkType = enmGenParmLinkType.ltNone, string LinkAccount = "", string Description = "", bool Encrypt = false, enmGenParmOverrideType OverrideDataType = enmGenParmOverrideType.otNone)
         {
             // The lookup uses ParmCode alone. Exactly one match is overwritten, and zero or
@@ -90,7 +97,7 @@ namespace Sage.Pastel.Partner.Shared
             string colType = OverrideTypeCode(OverrideDataType, Encrypt);
             if (colType == string.Empty)
                 colType = GetDataTypeCode(value);
-            PastelDatabaseConnection.PastelDataObject pdo = new PastelDatabaseConnection.PastelDataObject(sql);
+            PastelDatabaseConnection.PastelDataObject pdo = new PastelDatabaseConnection.PastelDataObject(Command(sql));
             DataRow dr = null;
 
             pdo.Fill();
@@ -165,7 +172,7 @@ namespace Sage.Pastel.Partner.Shared
                 sql += string.Format(" AND LinkType = '{0}'", LinkType);
             if (LinkAccount != string.Empty)
                 sql += string.Format(" AND LinkAccount = '{0}'", SqlQuote(LinkAccount.Trim()));
-            PastelDatabaseConnection.PastelDataObject pdo = new PastelDatabaseConnection.PastelDataObject(sql);
+            PastelDatabaseConnection.PastelDataObject pdo = new PastelDatabaseConnection.PastelDataObject(Command(sql));
             DataRow dr = null;
 
             pdo.Fill();

@@ -21,8 +21,8 @@ namespace Sage.Pastel.Partner.Shared {
             string SQLString = string.Format("Select {0} FROM {1} WHERE ID = 1", parmName, TableName(parmType));
 
             try {
-                if (dbConn.DatabaseType == enmDatabaseType.enmOdbcDatabase) {
-                    OdbcCommand ODBCCommand = new OdbcCommand(SQLString, dbConn.OdbcDBConnection);
+                if (dbConn.DatabaseType == enmDatabaseType.dbtPervasive) {
+                    OdbcCommand ODBCCommand = new OdbcCommand(SQLString, (OdbcConnection)dbConn.DBConnection);
                     OdbcDataReader ODBCDataReader = ODBCCommand.ExecuteReader();
                     // The result of Read is not checked, so if there is no row with ID 1, GetValue
                     // throws.
@@ -30,7 +30,7 @@ namespace Sage.Pastel.Partner.Shared {
                     Value = ODBCDataReader.GetValue(0);
                 }
                 else {
-                    SqlCommand SQLCommand = new SqlCommand(SQLString, dbConn.SqlDBConnection);
+                    SqlCommand SQLCommand = new SqlCommand(SQLString, (SqlConnection)dbConn.DBConnection);
                     SqlDataReader SQLDataReader = SQLCommand.ExecuteReader();
                     SQLDataReader.Read();
                     Value = SQLDataReader.GetValue(0);
@@ -91,14 +91,14 @@ namespace Sage.Pastel.Partner.Shared {
             }
 
             try {
-                if (dbConn.DatabaseType == enmDatabaseType.enmOdbcDatabase) {
-                    OdbcCommand ODBCCommand = new OdbcCommand(SQLString, dbConn.OdbcDBConnection);
+                if (dbConn.DatabaseType == enmDatabaseType.dbtPervasive) {
+                    OdbcCommand ODBCCommand = new OdbcCommand(SQLString, (OdbcConnection)dbConn.DBConnection);
                     OdbcDataReader ODBCDataReader = ODBCCommand.ExecuteReader();
                     ODBCDataReader.Read();
                     returnValue = ODBCDataReader.GetInt32(0);
                 }
                 else {
-                    SqlCommand SQLCommand = new SqlCommand(SQLString, dbConn.SqlDBConnection);
+                    SqlCommand SQLCommand = new SqlCommand(SQLString, (SqlConnection)dbConn.DBConnection);
                     SqlDataReader SQLDataReader = SQLCommand.ExecuteReader();
                     SQLDataReader.Read();
                     returnValue = SQLDataReader.GetInt32(0);
@@ -129,12 +129,12 @@ namespace Sage.Pastel.Partner.Shared {
 
             try {
                 if (dbConn.DatabaseType == 0) {
-                    OdbcCommand Command = new OdbcCommand(sql, dbConn.OdbcDBConnection);
+                    OdbcCommand Command = new OdbcCommand(sql, (OdbcConnection)dbConn.DBConnection);
                     OdbcDataAdapter dataAdapter = new OdbcDataAdapter(Command);
                     dataAdapter.Fill(dcParams);
                 }
                 else {
-                    SqlCommand Command = new SqlCommand(sql, dbConn.SqlDBConnection);
+                    SqlCommand Command = new SqlCommand(sql, (SqlConnection)dbConn.DBConnection);
                     SqlDataAdapter dataAdapter = new SqlDataAdapter(Command);
                     dataAdapter.Fill(dcParams);
                 }

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
-using PastelDatabaseConnection;
+using static Sage.Pastel.Partner.Shared.PastelDatabaseConnection;
 using Sage.Pastel.Partner.Shared.Properties;
 
 namespace Sage.Pastel.Partner.Shared;

@@ -10,7 +10,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using PastelDatabaseConnection;
+using static Sage.Pastel.Partner.Shared.PastelDatabaseConnection;
 
 namespace Sage.Pastel.Partner.Shared;
 

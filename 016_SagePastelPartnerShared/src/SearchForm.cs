@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using DevExpress.XtraRichEdit;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;

@@ -71,10 +71,9 @@ namespace Sage.Pastel.Partner.Shared
         public string ExportFilter { get; set; } = "Excel Workbook (*.Xlsx)|*.Xlsx";
         public string ExportTitle { get; set; } = "Save Current Grid data to Excel Workbook";
         /// <summary>
-        /// Uses "{}" as its count marker, unlike the numbered markers in UnableToOpenFileText. A
-        /// replacement text must keep the same marker.
+        /// "{0}" is replaced with the number of rows shown.
         /// </summary>
-        public string ShowingRecordsText { get; set; } = "Showing {} records.";
+        public string ShowingRecordsText { get; set; } = "Showing {0} records.";
         public string ExportSuccessText { get; set; } = "Data exported successfully. Would you like to view the file now?";
         public string ErrorLiteral { get; set; } = UndefinedLiteral;
         public string NothingSelectedText { get; set; } = "No item was selected.";

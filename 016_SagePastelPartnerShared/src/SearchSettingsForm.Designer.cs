@@ -308,7 +308,7 @@ namespace Sage.Pastel.Partner.Shared
             // btnOK
             // 
             this.btnOK.BackColor = System.Drawing.Color.FromArgb(37, 91, 199);
-            this.btnOK.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.Multicolored;
+            this.btnOK.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.Primary;
             this.btnOK.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(144, 148, 159);
             this.btnOK.FlatAppearance.BorderSize = 0;
             this.btnOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(29, 71, 156);
@@ -330,7 +330,7 @@ namespace Sage.Pastel.Partner.Shared
             // btnCancel
             // 
             this.btnCancel.BackColor = System.Drawing.Color.FromArgb(244, 245, 248);
-            this.btnCancel.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.WhiteAndGray;
+            this.btnCancel.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.Secondary;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(144, 148, 159);
             this.btnCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(224, 225, 226);
@@ -352,7 +352,7 @@ namespace Sage.Pastel.Partner.Shared
             // btnRestore
             // 
             this.btnRestore.BackColor = System.Drawing.Color.FromArgb(237, 28, 95);
-            this.btnRestore.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.Whitened;
+            this.btnRestore.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.Secondary;
             this.btnRestore.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(144, 148, 159);
             this.btnRestore.FlatAppearance.BorderSize = 0;
             this.btnRestore.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(184, 15, 69);

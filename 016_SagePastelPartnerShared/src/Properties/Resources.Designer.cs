@@ -596,5 +596,15 @@ namespace Sage.Pastel.Partner.Shared.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap Zoom3 {
+            get {
+                object obj = ResourceManager.GetObject("Zoom3", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
