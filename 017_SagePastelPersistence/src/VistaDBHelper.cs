@@ -248,7 +248,7 @@ namespace Sage.Pastel.Persistence
 
                     // If the store already holds feeds, nothing is migrated, so the copy happens
                     // at most once per store.
-                    if (comm.ExecuteNonQuery() > 0)
+                    if ((int)comm.ExecuteScalar() > 0)
                     {
                         conn.Close();
                         return;

@@ -14,6 +14,8 @@ namespace VistaDB.Provider
         {
             // The schema view: typeid 1 is a table.
             Rule(@"\[database schema\]", "(select name, case type when 'table' then 1 else 0 end as typeid from sqlite_master where name not like 'sqlite%')"),
+            // SQLite takes an expression as a column's default only in brackets.
+            Rule(@"\bdefault\s+getdate\s*\(\s*\)", "DEFAULT (getdate())"),
             Rule(@"\bgetdate\s*\(\s*\)", "datetime('now','localtime')"),
             Rule(@"\bisnull\s*\(", "ifnull("),
             // An identity key is SQLite's auto-incremented row id.
