@@ -102,11 +102,11 @@ namespace Sage.Providers.AutoBankFeeds.Models.DTO.Cloud
             {
                 // Uses the same BankFeedsTypes as appinfo, so that type and this nested enum must
                 // agree.
-                return appinfo.AllowedBankFeeds;
+                return (BankFeedsTypes)appinfo.AllowedBankFeeds;
             }
             set
             {
-                appinfo.AllowedBankFeeds = value;
+                appinfo.AllowedBankFeeds = (Sage.BankingCloud.Common.UI.BankFeedsTypes)value;
             }
         }
 
