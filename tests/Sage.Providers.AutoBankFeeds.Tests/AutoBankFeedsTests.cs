@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using BankingCloudService;
 using Quanefen.Pastel.Common.Importing.BankStatements;
 using Sage.Pastel.Persistence;
@@ -46,7 +47,7 @@ namespace Sage.Providers.AutoBankFeeds.Tests
                     {""datePosted"": ""2023-06-02"", ""transactionNarrative"": ""Interest"", ""transactionAmount"": 3.10, ""category"": {""topLevelCategory"": ""Income""}},
                     {""datePosted"": ""2023-06-03"", ""transactionNarrative"": ""Fees"", ""transactionAmount"": -19.99, ""category"": {""topLevelCategory"": ""Bank""}},
                     {""datePosted"": ""2023-06-04"", ""transactionNarrative"": ""Sale"", ""transactionAmount"": 450.00, ""category"": {""topLevelCategory"": ""Income""}}]},
-                  {""companyId"": ""co-1"", ""bankAccountId"": ""acc-2"", ""accountName"": ""Savings"", ""bankId"": ""b1"", ""status"": ""pending""}]}],
+                  {""companyId"": ""co-1"", ""bankAccountId"": ""acc-2"", ""accountName"": ""Savings"", ""bankId"": ""b1"", ""status"": ""pending"", ""requestedStartDate"": ""2023-01-15""}]}],
               ""banks"": [{""bankId"": ""b1"", ""name"": ""First Bank""}]}");
             Organisation.SaveToken(Org, Key);
         }
@@ -128,6 +129,36 @@ namespace Sage.Providers.AutoBankFeeds.Tests
             // Deregistering the organisation removes the rest.
             Assert.True(cloud.RemoveOrganisationBankAccounts());
             Assert.Empty(server.Organisations.Single().BankAccounts);
+        }
+
+        [Fact]
+        public void ABankAccountSetUpInTheSetupWindowComesBackWithItsBanksDetails()
+        {
+            var setup = Setup(null);
+            setup.Token = Key;
+            var cloud = new CloudUtil(setup, Server(), new DefaultSettings { ProductName = "Cashbook" });
+            Assert.Equal(CloudUtil.SetupMode.CreateNewBankAccount, cloud.CurSetupMode);
+            CloudSetupResult result;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                // The user types the bank account that the service set up, and confirms.
+                timer.Tick += delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible);
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    form.Controls["Bank account"].Text = "acc-2";
+                    ((Button)form.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                result = cloud.SetupBankAccount();
+            }
+            Assert.True(result.BankAccountCreated);
+            Assert.False(result.OrganisationCreated);
+            Assert.Equal("acc-2", result.NewBankAccountDetails.BankAccountID);
+            Assert.Equal("First Bank", result.NewBankAccountDetails.BankName);
+            Assert.Equal(new DateTime(2023, 1, 15), result.NewBankAccountDetails.RequestedStartDate);
         }
 
         [Fact]
