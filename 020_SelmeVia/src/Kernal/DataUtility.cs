@@ -13,12 +13,13 @@ namespace SelmeVia.Kernal
 	public class DataUtility
 	{
         /// <summary>
-        /// Returns null, so a caller listing enum values gets no list, not an empty one.
+        /// One ClassType per value of the enum, its first property the value and its second the
+        /// name; the body is that of the cashbook import's DataUtility (part 005), compiled here.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static public List<ClassType> GetEnumValuesAndNames<ClassType>(Enum enu)
         {
-            return null;
+            return CashbookImport.DataAccess.Data.DataUtility.GetEnumValuesAndNames<ClassType>(enu);
         }
         /// <summary>
         /// A new ClassType whose writable public properties take the values of the pairs of the same
@@ -33,7 +34,7 @@ namespace SelmeVia.Kernal
                 object value = tbl[prop.Name];
                 if (!prop.CanWrite || prop.GetIndexParameters().Length > 0 || value == null || value is DBNull) continue;
                 Type type = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
-                prop.SetValue(obj, type.IsInstanceOfType(value) ? value : type == typeof(Guid) ? new Guid(value.ToString()) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture), null);
+                prop.SetValue(obj, type.IsInstanceOfType(value) ? value : type.IsEnum ? Enum.ToObject(type, value) : type == typeof(Guid) ? new Guid(value.ToString()) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture), null);
             }
             return obj;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Linq;
 using VistaDB;
 using VistaDB.DDA;
 using VistaDB.Provider;
@@ -17,154 +18,262 @@ namespace SelmeVia.Kernal
         [System.Runtime.InteropServices.ComVisible(true)]
         public class Reminders : SelmeVia.Kernal.NotifierFunc.IReminders
         {
+            const string RemindersTable = "tblReminders", CategoriesTable = "tblCategories", SnoozesTable = "tblSnoozes";
+
+            const string CreateRemindersTableSql = "CREATE TABLE [tblReminders] ([ReminderID] nvarchar(50) NOT NULL PRIMARY KEY, [CompanyID] nvarchar(50) NULL, [EmployeeID] nvarchar(50) NULL, "
+                + "[CategoryID] nvarchar(50) NULL, [SnoozeID] nvarchar(50) NULL, [Subject] nvarchar(255) NULL, [DueDate] datetime NOT NULL, [StartDate] datetime NOT NULL, [EndDate] datetime NOT NULL, "
+                + "[Status] int NOT NULL, [Priority] int NOT NULL, [Occurrence] int NOT NULL, [Complete] smallint NOT NULL, [Description] ntext NULL, [LastReminded] datetime NOT NULL, "
+                + "[Dismissed] bit NOT NULL, [Link] nvarchar(255) NULL, [SyncDateCreated] datetime NOT NULL)";
+
+            const string CreateCategoriesTableSql = "CREATE TABLE [tblCategories] ([CategoryID] nvarchar(50) NOT NULL PRIMARY KEY, [CategoryName] nvarchar(255) NULL, [Static] bit NOT NULL, [PayrollActive] bit NOT NULL)";
+
+            const string CreateSnoozesTableSql = "CREATE TABLE [tblSnoozes] ([SnoozeID] nvarchar(50) NOT NULL PRIMARY KEY, [Min] int NOT NULL, [Description] nvarchar(100) NULL)";
+
             /// <summary>
-            /// Returns null as written, so callers must handle a null id.
+            /// The snoozes a new database starts with.
             /// </summary>
+            static readonly int[] DefaultSnoozeMinutes = { 5, 10, 15, 30, 60, 240, 1440 };
+
+            static T UseReminders<T>(Func<DbConnection, T> action)
+            {
+                return SelmeVia.Kernal.Data.LocalTables.Use(RemindersTable, CreateRemindersTableSql, action);
+            }
+
+            static T UseCategories<T>(Func<DbConnection, T> action)
+            {
+                return SelmeVia.Kernal.Data.LocalTables.Use(CategoriesTable, CreateCategoriesTableSql, action);
+            }
+
+            static T UseSnoozes<T>(Func<DbConnection, T> action)
+            {
+                return SelmeVia.Kernal.Data.LocalTables.Use(SnoozesTable, CreateSnoozesTableSql, action, conn =>
+                {
+                    foreach (int minutes in DefaultSnoozeMinutes)
+                        SelmeVia.Kernal.Data.LocalTables.Insert(conn, SnoozesTable, SelmeVia.Kernal.Data.LocalTables.Values("SnoozeID", Guid.NewGuid().ToString(), "Min", minutes,
+                            "Description", minutes < 60 ? minutes + " minutes" : minutes < 1440 ? minutes / 60 + (minutes == 60 ? " hour" : " hours") : minutes / 1440 + " day"));
+                });
+            }
+
+            /// <summary>
+            /// The columns of the reminder: its category and snooze are kept by their ids, and its
+            /// enums as their numbers.
+            /// </summary>
+            static OrderedTable ReminderRow(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind)
+            {
+                OrderedTable row = DataUtility.CopyValuesFrom(remind);
+                foreach (string name in new[] { "Category", "Snooze", "RunsInNextMinutes", "RunsInNextTimeSpan" }) row.Remove(name);
+                foreach (string name in new[] { "Status", "Priority", "Occurrence" }) row[name] = Convert.ToInt32(row[name]);
+                return row;
+            }
+
+            /// <summary>
+            /// The reminders whose columns equal the values (a null value matches any), by due date;
+            /// with their category and snooze unless NullCategoriesANDSnoozes.
+            /// </summary>
+            SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder[] SelectReminders(bool NullCategoriesANDSnoozes, params object[] nameValues)
+            {
+                List<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder> reminders = UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder>(conn, RemindersTable, SelmeVia.Kernal.Data.LocalTables.Values(nameValues), "[DueDate]"));
+                if (!NullCategoriesANDSnoozes)
+                {
+                    foreach (SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind in reminders)
+                    {
+                        remind.Category = GetCategory(remind.CategoryID);
+                        remind.Snooze = GetSnooze(remind.SnoozeID);
+                    }
+                }
+                return reminders.ToArray();
+            }
+
+            /// <summary>
+            /// A reminder is due once its due date has passed, unless it is dismissed or completed;
+            /// a snoozed one (shown, then given a snooze) again once its snooze time after it was
+            /// last shown has passed.
+            /// </summary>
+            public static bool IsDue(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind, SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze snooze, DateTime now)
+            {
+                if (remind.Dismissed || remind.Status == Status.Completed) return false;
+                DateTime next = remind.DueDate;
+                if (snooze != null && remind.LastReminded.AddMinutes(snooze.Min) > next) next = remind.LastReminded.AddMinutes(snooze.Min);
+                return next <= now;
+            }
+
             public string CreateNewGuid()
             {
-                return null;
+                return Guid.NewGuid().ToString();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category AddCategory(string CategoryName)
             {
-                return null;
+                return AddCategory(new SelmeVia.Kernal.DataLayer.NotifierFunc.Category { CategoryName = CategoryName });
             }
 
+            /// <summary>
+            /// Adds the category with a new id when it has none; a category of the same name is
+            /// not added twice, the one stored is returned instead.
+            /// </summary>
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category AddCategory(SelmeVia.Kernal.DataLayer.NotifierFunc.Category categ)
             {
-                return null;
+                SelmeVia.Kernal.DataLayer.NotifierFunc.Category stored = GetCategoryByName(categ.CategoryName);
+                if (stored != null) return stored;
+                if (string.IsNullOrEmpty(categ.CategoryID)) categ.CategoryID = CreateNewGuid();
+                UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Insert(conn, CategoriesTable, DataUtility.CopyValuesFrom(categ)));
+                return categ;
             }
 
+            /// <summary>
+            /// Adds the reminder with a new id when it has none; a category or snooze it carries
+            /// gives its id.
+            /// </summary>
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder AddReminder(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind)
             {
-                return null;
+                if (string.IsNullOrEmpty(remind.ReminderID)) remind.ReminderID = CreateNewGuid();
+                if (remind.Category != null) remind.CategoryID = AddCategory(remind.Category).CategoryID;
+                if (remind.Snooze != null) remind.SnoozeID = remind.Snooze.SnoozeID;
+                UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Insert(conn, RemindersTable, ReminderRow(remind)));
+                return remind;
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category GetCategory(object CategoryID)
             {
-                return null;
+                if (CategoryID == null) return null;
+                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, SelmeVia.Kernal.Data.LocalTables.Values("CategoryID", CategoryID.ToString()), null)).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category GetCategoryByName(string CategoryName)
             {
-                return null;
+                if (CategoryName == null) return null;
+                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, SelmeVia.Kernal.Data.LocalTables.Values("CategoryName", CategoryName), null)).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze GetSnooze(object SnoozeID)
             {
-                return null;
+                if (SnoozeID == null) return null;
+                return UseSnoozes(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze>(conn, SnoozesTable, SelmeVia.Kernal.Data.LocalTables.Values("SnoozeID", SnoozeID.ToString()), null)).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze GetSnoozeByMin(int minutes)
             {
-                return null;
+                return UseSnoozes(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze>(conn, SnoozesTable, SelmeVia.Kernal.Data.LocalTables.Values("Min", minutes), null)).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder GetReminder(object ReminderID)
             {
-                return null;
+                if (ReminderID == null) return null;
+                return SelectReminders(false, "ReminderID", ReminderID.ToString()).FirstOrDefault();
             }
 
+            /// <summary>
+            /// The count of reminders deleted, 0 when there was none of the id.
+            /// </summary>
             public int DeleteReminder(object ReminderID)
             {
-                return default;
+                return UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, RemindersTable, "ReminderID", ReminderID == null ? null : ReminderID.ToString()));
             }
 
             public int DeleteAllCompanyReminders(string CompanyID)
             {
-                return default;
+                return UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, RemindersTable, "CompanyID", CompanyID));
             }
 
             public int DeleteAllEmployeeReminders(string EmployeeID)
             {
-                return default;
+                return UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, RemindersTable, "EmployeeID", EmployeeID));
             }
 
             public int DeleteCategory(object CategoryID)
             {
-                return default;
+                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, CategoriesTable, "CategoryID", CategoryID == null ? null : CategoryID.ToString()));
             }
 
             public void UpdateReminder(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind)
             {
+                if (remind.Category != null) remind.CategoryID = remind.Category.CategoryID;
+                if (remind.Snooze != null) remind.SnoozeID = remind.Snooze.SnoozeID;
+                UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Update(conn, RemindersTable, ReminderRow(remind), "ReminderID"));
             }
 
             public void UpdateCategory(SelmeVia.Kernal.DataLayer.NotifierFunc.Category cat)
             {
+                UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Update(conn, CategoriesTable, DataUtility.CopyValuesFrom(cat), "CategoryID"));
             }
 
             /// <summary>
-            /// Every array-returning method here returns null, never an empty array, so callers
-            /// must check for null before reading Length or iterating.
+            /// Every array-returning method here returns an empty array when nothing matches.
             /// </summary>
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder[] GetAllReminders(bool NullCategoriesANDSnoozes)
             {
-                return null;
+                return SelectReminders(NullCategoriesANDSnoozes);
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder[] GetAllRemindersByCompanyID(string CompanyID, bool NullCategoriesANDSnoozes)
             {
-                return null;
+                return SelectReminders(NullCategoriesANDSnoozes, "CompanyID", CompanyID);
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder[] GetAllRemindersByEmployeeID(string EmployeeID, bool NullCategoriesANDSnoozes)
             {
-                return null;
+                return SelectReminders(NullCategoriesANDSnoozes, "EmployeeID", EmployeeID);
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder GetReminderByOne(string CompanyID, string EmployeeID, string CategoryID, bool NullCategoriesANDSnoozes)
             {
-                return null;
+                return GetRemindersPerCategory(CompanyID, EmployeeID, CategoryID, NullCategoriesANDSnoozes).FirstOrDefault();
             }
 
+            /// <summary>
+            /// A null key matches any.
+            /// </summary>
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder[] GetRemindersPerCategory(string CompanyID, string EmployeeID, string CategoryID, bool NullCategoriesANDSnoozes)
             {
-                return null;
+                return SelectReminders(NullCategoriesANDSnoozes, "CompanyID", CompanyID, "EmployeeID", EmployeeID, "CategoryID", CategoryID);
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder[] GetAllDueReminders(bool NullCategoriesANDSnoozes)
             {
-                return null;
+                DateTime now = DateTime.Now;
+                Dictionary<string, SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze> snoozes = GetAllReminderSnoozes().ToDictionary(snooze => snooze.SnoozeID);
+                return SelectReminders(NullCategoriesANDSnoozes).Where(remind => IsDue(remind, remind.SnoozeID != null && snoozes.ContainsKey(remind.SnoozeID) ? snoozes[remind.SnoozeID] : null, now)).ToArray();
             }
 
-            /// <summary>
-            /// Reads as 0 as written, so callers cannot tell "no due reminders" from any other
-            /// state by this count.
-            /// </summary>
             public int DueRemindersCount
             {
                 get
                 {
-                    return default;
+                    return GetAllDueReminders(true).Length;
                 }
             }
 
+            /// <summary>
+            /// The due reminder of the highest priority, the earliest due first; null when none is due.
+            /// </summary>
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder GetReminderToShow(bool NullCategoriesANDSnoozes)
             {
-                return null;
+                return GetAllDueReminders(NullCategoriesANDSnoozes).OrderByDescending(remind => remind.Priority).ThenBy(remind => remind.DueDate).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category[] GetAllReminderCategories()
             {
-                return null;
+                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, new OrderedTable(), "[CategoryName]")).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category[] GetAllStaticCategories()
             {
-                return null;
+                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, SelmeVia.Kernal.Data.LocalTables.Values("Static", true), "[CategoryName]")).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze[] GetAllReminderSnoozes()
             {
-                return null;
+                return UseSnoozes(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze>(conn, SnoozesTable, new OrderedTable(), "[Min]")).ToArray();
             }
 
             public void ShowRemindersWindow()
             {
+                new RemindersWindow(this).ShowDialog();
             }
 
             public void ShowStaticCategoriesWindow()
             {
+                new GridWindow("Static categories", GetAllStaticCategories()).ShowDialog();
             }
 
             /// <summary>
@@ -179,11 +288,12 @@ namespace SelmeVia.Kernal
                 {
                     get
                     {
-                        return default;
+                        return _Value;
                     }
 
                     set
                     {
+                        _Value = value;
                     }
                 }
 
@@ -193,11 +303,12 @@ namespace SelmeVia.Kernal
                 {
                     get
                     {
-                        return default;
+                        return _Name;
                     }
 
                     set
                     {
+                        _Name = value;
                     }
                 }
 
@@ -414,18 +525,22 @@ namespace SelmeVia.Kernal
 
             public void ShowOptionsWindow()
             {
+                new SettingsWindow("Options", SettingsWindow.OptionFields).ShowDialog();
             }
 
             public void ShowAccountLogWindow()
             {
+                new GridWindow("Account verification log", new NetCashLogs().GetAllAccountsLogs()).ShowDialog();
             }
 
             public void ShowCreditCheckLogWindow()
             {
+                new GridWindow("Credit check log", new NetCashLogs().GetAllCreditDataLogs()).ShowDialog();
             }
 
             public void ShowIDVerificationLogWindow()
             {
+                new GridWindow("ID verification log", new NetCashLogs().GetAllIDVerDataLogs()).ShowDialog();
             }
             #endregion
         }
@@ -437,19 +552,37 @@ namespace SelmeVia.Kernal
         [System.Runtime.InteropServices.ComVisible(true)]
         public class Notifier : SelmeVia.Kernal.NotifierFunc.INotifier
         {
+            /// <summary>
+            /// The notifier program, beside this library.
+            /// </summary>
+            public const string NotifierProgram = "SelmeViaNotifier.exe";
+
+            /// <summary>
+            /// The product code under which the installer registers the product (the one AlleTix removes).
+            /// </summary>
+            const string ProductCode = "{0FD05C0D-4086-42fd-8DC2-37E3B6BBA1F5}";
+
+            string NotifierPath
+            {
+                get { return System.IO.Path.Combine(ProgramDirectory, NotifierProgram); }
+            }
+
             public string CurrentDirectory
             {
                 get
                 {
-                    return null;
+                    return System.IO.Directory.GetCurrentDirectory();
                 }
             }
 
+            /// <summary>
+            /// The machine's data folder of an earlier installation, which AlleTix moves from.
+            /// </summary>
             public string OldDataDirectory
             {
                 get
                 {
-                    return null;
+                    return Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Sage\CS\" + CALLARELRegHelper.ESSDataPath, "CloudAppsDataPath", null) as string;
                 }
             }
 
@@ -457,7 +590,7 @@ namespace SelmeVia.Kernal
             {
                 get
                 {
-                    return null;
+                    return Globals.DataPath;
                 }
             }
 
@@ -465,31 +598,42 @@ namespace SelmeVia.Kernal
             {
                 get
                 {
-                    return null;
+                    return System.IO.Path.GetDirectoryName(typeof(Notifier).Assembly.Location);
                 }
             }
 
+            /// <summary>
+            /// The installation check: the installer registered the product and the notifier
+            /// program is beside this library.
+            /// </summary>
             public bool IsEnabled
             {
                 get
                 {
-                    return true;
+                    return Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + ProductCode, "UninstallString", null) != null
+                        && System.IO.File.Exists(NotifierPath);
                 }
             }
 
+            /// <summary>
+            /// The processes an uninstall ends first.
+            /// </summary>
             public string UninstallProcesses
             {
                 get
                 {
-                    return null;
+                    return System.IO.Path.GetFileNameWithoutExtension(NotifierProgram);
                 }
             }
 
+            /// <summary>
+            /// The command an uninstall runs first: the notifier asked to end.
+            /// </summary>
             public string UninstallCommands
             {
                 get
                 {
-                    return null;
+                    return "\"" + NotifierPath + "\" /exit";
                 }
             }
 
@@ -514,62 +658,87 @@ namespace SelmeVia.Kernal
             }
 
             /// <summary>
-            /// Returns default(StartStatus), which is Stopped.
+            /// Invalid_Installation while the installation check fails; else Started while the
+            /// notifier's service answers.
             /// </summary>
             public Notifier.StartStatus NotifierStatus
             {
                 get
                 {
-                    return default(Notifier.StartStatus);
+                    if (!IsEnabled) return StartStatus.Invalid_Installation;
+                    return IsRunningInstance() ? StartStatus.Started : StartStatus.Stopped;
                 }
             }
 
+            static bool WaitFor(Func<bool> done, int seconds)
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(seconds); !done(); System.Threading.Thread.Sleep(250))
+                    if (DateTime.Now > end) return false;
+                return true;
+            }
+
             /// <summary>
-            /// Returns Stopped, not Started, as written, so callers that check for Started will
-            /// treat the call as failed.
+            /// Starts the notifier program, unless it runs already, and waits for its service.
             /// </summary>
             public Notifier.StartStatus RunNotifier()
             {
-                return default(Notifier.StartStatus);
+                if (!IsEnabled) return StartStatus.Invalid_Installation;
+                if (!IsRunningInstance())
+                {
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(NotifierPath) { UseShellExecute = false, WorkingDirectory = ProgramDirectory });
+                    WaitFor(IsRunningInstance, 30);
+                }
+                return NotifierStatus;
             }
 
             /// <summary>
-            /// Returns default(StartStatus), which is Stopped.
+            /// Asks the notifier to end and waits for its service to stop answering.
             /// </summary>
             public Notifier.StartStatus StopNotifier()
             {
-                return default(Notifier.StartStatus);
+                SendMsgToExit();
+                WaitFor(() => !IsRunningInstance(), 10);
+                return NotifierStatus;
             }
 
             /// <summary>
-            /// Returns true for either AutoRunFor value.
+            /// Whether the notifier's entry is in the Run key of the target now.
             /// </summary>
             public bool RegisterForStartUp(Notifier.AutoRunFor RegStart)
             {
-                return true;
+                if (!SelmeVia.Kernal.AutoRun.AutoRunHelper.IsAutoRunAllowed(RegStart)) return false;
+                SelmeVia.Kernal.AutoRun.AutoRunHelper.SetAutoRun(NotifierPath, RegStart);
+                return IsStartUpShellRegistered(RegStart);
             }
 
+            /// <summary>
+            /// Removes the entry from both Run keys; whether none is left.
+            /// </summary>
             public bool UnRegisterFromStartUp()
             {
-                return true;
+                foreach (AutoRunFor target in new[] { AutoRunFor.CurrentUser, AutoRunFor.AllUsers })
+                    if (IsStartUpShellRegistered(target) && SelmeVia.Kernal.AutoRun.AutoRunHelper.IsAutoRunAllowed(target)) SelmeVia.Kernal.AutoRun.AutoRunHelper.SetAutoRun(null, target);
+                return !IsStartUpShellRegistered(AutoRunFor.CurrentUser) && !IsStartUpShellRegistered(AutoRunFor.AllUsers);
             }
 
             public bool IsStartUpShellRegistered(Notifier.AutoRunFor autor)
             {
-                return true;
+                return SelmeVia.Kernal.AutoRun.AutoRunHelper.GetAutoRun(autor) != null;
             }
 
             /// <summary>
-            /// Always true as written, so callers that wait for the instance to end will not see it
-            /// end.
+            /// Whether this user's notifier on this machine answers on its local HTTP service.
             /// </summary>
             public bool IsRunningInstance()
             {
-                return true;
+                SelmeVia.Kernal.CSClient.RemoteCom com = null;
+                return SelmeVia.Kernal.CSClient.RemoteCom.Send(ref com, "IsRunningInstance", null);
             }
 
             public void SendMsgToExit()
             {
+                SelmeVia.Kernal.CSClient.RemoteCom com = null;
+                SelmeVia.Kernal.CSClient.RemoteCom.Send(ref com, "Exit", null);
             }
         }
     }
@@ -789,11 +958,12 @@ namespace SelmeVia.Kernal.DataLayer
         {
             get
             {
-                return null;
+                return _LogonUser;
             }
 
             set
             {
+                _LogonUser = value;
             }
         }
 
@@ -802,27 +972,29 @@ namespace SelmeVia.Kernal.DataLayer
         {
             get
             {
-                return null;
+                return _MachineName;
             }
 
             set
             {
+                _MachineName = value;
             }
         }
 
         /// <summary>
-        /// Port has no range check. The setter ignores its value, and the getter returns 0.
+        /// Port has no range check.
         /// </summary>
         private int _Port;
         public int Port
         {
             get
             {
-                return default;
+                return _Port;
             }
 
             set
             {
+                _Port = value;
             }
         }
     }

@@ -21,16 +21,20 @@ namespace SelmeVia.Kernal.CSClient
     {
         RemoteCom com;
 
+        /// <summary>
+        /// False when the notifier's service does not answer or the sync fails.
+        /// </summary>
         public bool SyncMobility()
         {
-            return true;
+            return RemoteCom.Send(ref com, "SyncMobility", null);
         }
 
     }
 
     /// <summary>
     /// COM clients reach these members only through IControl. A public method not declared on that
-    /// interface is invisible to COM.
+    /// interface is invisible to COM. Each asks the notifier's local HTTP service to do it, and is
+    /// false when the service does not answer or the work fails.
     /// </summary>
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
     [ComVisibleAttribute(true)]
@@ -38,29 +42,34 @@ namespace SelmeVia.Kernal.CSClient
     {
         RemoteCom com;
 
+        static System.Collections.Specialized.NameValueCollection ForProduct(int ProductID)
+        {
+            return new System.Collections.Specialized.NameValueCollection { { "ProductID", ProductID.ToString() } };
+        }
+
         public bool RefreshSettings()
         {
-            return true;
+            return RemoteCom.Send(ref com, "RefreshSettings", null);
         }
 
         public bool SyncFlex()
         {
-            return true;
+            return RemoteCom.Send(ref com, "SyncFlex", null);
         }
 
         public bool ShowOptionsWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowOptionsWindow", null);
         }
 
         public bool ShowProxyWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowProxyWindow", null);
         }
 
         public bool ShowAccountLogWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowAccountLogWindow", null);
         }
 
         /// <summary>
@@ -70,42 +79,42 @@ namespace SelmeVia.Kernal.CSClient
         /// </summary>
         public bool ShowAccountLogWindow(int ProductID)
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowAccountLogWindow", ForProduct(ProductID));
         }
 
         public bool ShowCreditCheckLogWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowCreditCheckLogWindow", null);
         }
 
         public bool ShowCreditCheckLogWindow(int ProductID)
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowCreditCheckLogWindow", ForProduct(ProductID));
         }
 
         public bool ShowIDVerificationLogWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowIDVerificationLogWindow", null);
         }
 
         public bool ShowIDVerificationLogWindow(int ProductID)
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowIDVerificationLogWindow", ForProduct(ProductID));
         }
 
         public bool ShowFeedsWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowFeedsWindow", null);
         }
 
         public bool ShowRemindersWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowRemindersWindow", null);
         }
 
         public bool ShowStaticCategoriesWindow()
         {
-            return true;
+            return RemoteCom.Send(ref com, "ShowStaticCategoriesWindow", null);
         }
 
         public bool ShowYodleeSignup(string AccountID, string ProductID, int Port)
@@ -131,28 +140,71 @@ namespace SelmeVia.Kernal.CSClient
         public readonly int LocalHttpPort;
         public readonly string LocalHttpServer;
 
+        /// <summary>
+        /// The notifier's local HTTP service of this user on this machine, as its binding says;
+        /// port 0 while it has none.
+        /// </summary>
         public RemoteCom()
         {
+            LocalHttpServer = "localhost";
+            SelmeVia.Kernal.DataLayer.HttpPort binding = SelmeVia.Kernal.Data.HttpPorts.GetHttpPort(Environment.UserName, Environment.MachineName);
+            if (binding != null) LocalHttpPort = binding.Port;
+        }
+
+        /// <summary>
+        /// Whether the service answered the path with true; the client is made on first use.
+        /// </summary>
+        internal static bool Send(ref RemoteCom com, string Segments, System.Collections.Specialized.NameValueCollection col)
+        {
+            try
+            {
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<bool>((com ?? (com = new RemoteCom())).GetData(Segments, col));
+            }
+            catch (System.Net.WebException)
+            {
+                return false;
+            }
+        }
+
+        string Url(string NameAndQuery)
+        {
+            return "http://" + LocalHttpServer + ":" + LocalHttpPort + "/" + NameAndQuery;
+        }
+
+        static string NameAndQuery(String Segments, System.Collections.Specialized.NameValueCollection col)
+        {
+            System.Collections.Specialized.NameValueCollection query = System.Web.HttpUtility.ParseQueryString(string.Empty);
+            if (col != null) query.Add(col);
+            return query.Count > 0 ? Segments + "?" + query : Segments;
+        }
+
+        static System.Net.WebClient NewClient()
+        {
+            return new System.Net.WebClient { Proxy = null, Encoding = System.Text.Encoding.UTF8 };
         }
 
         public String GetData(String Segments, System.Collections.Specialized.NameValueCollection col)
         {
-            return "";
+            return GetData(NameAndQuery(Segments, col));
         }
 
         public String GetData(string NameAndQuery)
         {
-            return "";
+            using (System.Net.WebClient client = NewClient()) return client.DownloadString(Url(NameAndQuery));
         }
 
         public String PostData(String Segments, System.Collections.Specialized.NameValueCollection col, string data)
         {
-            return "";
+            return PostData(NameAndQuery(Segments, col), data);
         }
 
         public String PostData(string NameAndQuery, string data)
         {
-            return "";
+            using (System.Net.WebClient client = NewClient())
+            {
+                client.Headers.Add(System.Net.HttpRequestHeader.ContentType, Globals.JSSONContentType);
+                return client.UploadString(Url(NameAndQuery), data);
+            }
         }
     }
 }

@@ -11,8 +11,7 @@ namespace SelmeVia.Kernal.Data
     {
         public static bool FeedsUpdateEnabled {
             get {
-                // Always true, whatever the configuration.
-                return true;
+                return SelmeVia.Kernal.NotifierFunc.SettingsConf.CurrentSettings.EnableFeedsUpdate;
             }
         }
 

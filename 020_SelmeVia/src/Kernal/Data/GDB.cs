@@ -6,14 +6,14 @@ using SelmeVia.Kernal.DataLayer;
 namespace SelmeVia.Kernal.Data
 {
     /// <summary>
-    /// The library's shared Entity Framework contexts: the server tables (SDb) and the local HTTP
-    /// port bindings (RootDB), each made on first use and kept for the process.
+    /// The library's Entity Framework contexts: the server tables (SDb), made on first use and kept
+    /// for the process, and the local HTTP port bindings (RootDB), a new context each time so that
+    /// a binding another process changed is read as it is now.
     /// </summary>
     [ComVisible(false)]
     public static class GDB
     {
         static SelmeVia.Models.Context sdb;
-        static Root_DB rootDB;
 
         public static SelmeVia.Models.Context SDb
         {
@@ -22,23 +22,30 @@ namespace SelmeVia.Kernal.Data
 
         public static Root_DB RootDB
         {
-            get { return rootDB ?? (rootDB = new Root_DB()); }
+            get { return new Root_DB(); }
         }
     }
 
     /// <summary>
-    /// The HTTP port that each user on each machine listens on; connection string "Root_DB".
+    /// The HTTP port that each user on each machine listens on, in Root_DB.sqlite of the SDK's
+    /// data folder (EF Core); the table is made on first use.
     /// </summary>
     [ComVisible(false)]
-    public class Root_DB : DbContext
+    public class Root_DB : Microsoft.EntityFrameworkCore.DbContext
     {
-        public Root_DB() : base("Name=Root_DB")
+        public Root_DB()
         {
+            Database.EnsureCreated();
         }
 
-        public DbSet<HttpPort> HttpPorts { get; set; }
+        public Microsoft.EntityFrameworkCore.DbSet<HttpPort> HttpPorts { get; set; }
 
-        protected override void OnModelCreating(DbModelBuilder modelBuilder)
+        protected override void OnConfiguring(Microsoft.EntityFrameworkCore.DbContextOptionsBuilder optionsBuilder)
+        {
+            Microsoft.EntityFrameworkCore.SqliteDbContextOptionsBuilderExtensions.UseSqlite(optionsBuilder, "Data Source=" + System.IO.Path.Combine(Globals.DataPathSDK, "Root_DB.sqlite"));
+        }
+
+        protected override void OnModelCreating(Microsoft.EntityFrameworkCore.ModelBuilder modelBuilder)
         {
             modelBuilder.Entity<HttpPort>().HasKey(p => new { p.LogonUser, p.MachineName });
         }

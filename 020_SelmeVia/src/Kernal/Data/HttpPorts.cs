@@ -14,11 +14,15 @@ namespace SelmeVia.Kernal.Data
             // SingleOrDefault throw.
             HttpPort rPort = RootDB.HttpPorts.SingleOrDefault(c => c.LogonUser == hPort.LogonUser && c.MachineName == hPort.MachineName);
 
-            // An existing binding is never updated, so a changed port for the same user and
-            // machine is ignored.
+            // An existing binding takes the new port.
             if (rPort == null)
             {
                 RootDB.HttpPorts.Add(hPort);
+                RootDB.SaveChanges();
+            }
+            else if (rPort.Port != hPort.Port)
+            {
+                rPort.Port = hPort.Port;
                 RootDB.SaveChanges();
             }
         }

@@ -30,16 +30,20 @@ namespace SelmeVia.Kernal.Http
 
         private string ProcessPathRequest(HttpListenerContext objContext, string MessagePath)
         {
-            return HttpService.Instance.ProcessPathRequest(objContext, MessagePath);
+            string result = HttpService.Instance.ProcessPathRequest(objContext, MessagePath);
+            // The host hears of each message that the service answered, "Exit" among them.
+            if (result != null && MessageReceived != null) MessageReceived(MessagePath.Trim('/'));
+            return result;
         }
 
         private void httpListnerTask()
         {
             while (_httpListener.IsListening)
             {
+                HttpListenerContext objContext = null;
                 try
                 {
-                    var objContext = _httpListener.GetContext();
+                    objContext = _httpListener.GetContext();
                     var objRequest = objContext.Request;
 
                     var messagePath = objRequest.Url.AbsolutePath;
@@ -73,6 +77,16 @@ namespace SelmeVia.Kernal.Http
                 catch (Exception ex)
                 {
                     Debug.Print(ex.Message);
+                    // The client gets the error rather than waiting for an answer.
+                    if (objContext != null)
+                    {
+                        try
+                        {
+                            objContext.Response.StatusCode = 500;
+                            objContext.Response.Close();
+                        }
+                        catch (Exception) { }
+                    }
                 }
             }
         }
@@ -98,6 +112,10 @@ namespace SelmeVia.Kernal.Http
 
                     // Start the Http Service
                     _httpListener.Start();
+
+                    // Clients of this user on this machine find the service by this binding.
+                    SelmeVia.Kernal.Data.HttpPorts.AddSaveHttpPort(new SelmeVia.Kernal.DataLayer.HttpPort { LogonUser = Environment.UserName, MachineName = Environment.MachineName, Port = LocalHttpPort });
+                    HttpService.uiContext = SynchronizationContext.Current;
 
                     // so the UI is not frozen
                     _listnerThread = new Thread(new ThreadStart(httpListnerTask));
@@ -135,15 +153,22 @@ namespace SelmeVia.Kernal.Http
         {
             get
             {
-                return true;
+                return _httpListener != null && _httpListener.IsListening;
             }
         }
 
+        /// <summary>
+        /// A port of this machine that nothing listens on now.
+        /// </summary>
         public int FreePort
         {
             get
             {
-                return 8949;
+                System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                return port;
             }
         }
     }

@@ -13,17 +13,40 @@ namespace SelmeVia.Kernal.NotifierFunc
     [ClassInterface(ClassInterfaceType.None), ComVisible(true)]
     public partial class SysProducts:ISysProducts
     {
+        const string ProductsTable = "tblSysProducts";
+
+        const string CreateProductsTableSql = "CREATE TABLE [tblSysProducts] ([ProductID] int NOT NULL PRIMARY KEY, [SerialNo] nvarchar(50) NULL, [AppVersion] nvarchar(20) NULL, "
+            + "[Comment] nvarchar(255) NULL, [MaxSyncDateCreated] datetime NOT NULL)";
+
+        static T UseProducts<T>(System.Func<System.Data.Common.DbConnection, T> action)
+        {
+            return LocalTables.Use(ProductsTable, CreateProductsTableSql, action);
+        }
+
+        static SysProduct GetSysProduct(int ProductID)
+        {
+            return UseProducts(conn => LocalTables.Select<SysProduct>(conn, ProductsTable, LocalTables.Values("ProductID", ProductID), null)).Find(p => true);
+        }
+
+        /// <summary>
+        /// Stores the product's serial, version and comment (its sync date kept), then sends the
+        /// pending product updates.
+        /// </summary>
         public void AddUpdateProduct(int ProductID,string SerialNo, 
                 string AppVersion, string Comment)
         {
-            // None of the arguments are used; only pending retries are run.
+            SysProduct stored = GetSysProduct(ProductID);
+            SysProduct product = stored ?? new SysProduct { ProductID = ProductID };
+            product.SerialNo = SerialNo;
+            product.AppVersion = AppVersion;
+            product.Comment = Comment;
+            UseProducts(conn => stored != null ? LocalTables.Update(conn, ProductsTable, DataUtility.CopyValuesFrom(product), "ProductID") : LocalTables.Insert(conn, ProductsTable, DataUtility.CopyValuesFrom(product)));
             RetryProcess();
         }
 
         public SysProduct[] GetAllSysProducts()
         {
-            // Always an empty array, never null.
-            return new SysProduct[] {};
+            return UseProducts(conn => LocalTables.Select<SysProduct>(conn, ProductsTable, new OrderedTable(), "[ProductID]")).ToArray();
         }
 
         /// <summary>
@@ -33,10 +56,9 @@ namespace SelmeVia.Kernal.NotifierFunc
         /// <param name="MaxSyncDateCreated"></param>
         public void UpdateSysProductMaxSyncDate(int ProductID, DateTime MaxSyncDateCreated)
         {
-            // GetMaxSyncDateCreated returns DateTime.MinValue, so any later date passes this check
-            // and the update is always sent.
             if (GetMaxSyncDateCreated(ProductID) < MaxSyncDateCreated)
             {
+                UseProducts(conn => LocalTables.Update(conn, ProductsTable, LocalTables.Values("MaxSyncDateCreated", MaxSyncDateCreated, "ProductID", ProductID), "ProductID"));
                 // The update is queued first, then the retry pass sends it together with any
                 // earlier pending calls.
                 SerialRegistration.CallUpdateProduct("UpdateSysProduct", ProductID, MaxSyncDateCreated);
@@ -44,10 +66,13 @@ namespace SelmeVia.Kernal.NotifierFunc
             }
         }
         
+        /// <summary>
+        /// The product's latest sync date; DateTime.MinValue for a product not stored.
+        /// </summary>
         public DateTime GetMaxSyncDateCreated(int ProductID)
         {
-            // DateTime.MinValue, the default date.
-            return new DateTime();
+            SysProduct product = GetSysProduct(ProductID);
+            return product == null ? new DateTime() : product.MaxSyncDateCreated;
         }
     }
 }

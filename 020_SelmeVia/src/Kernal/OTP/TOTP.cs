@@ -36,12 +36,14 @@ namespace SelmeVia.Kernal.OTP
 
        
         /// <summary>
-        /// Always returns null as written, so callers must not rely on getting a key array back.
+        /// The secret's key: its text's bytes.
         /// </summary>
         private static byte[] convertStringToByteArray(string s)
         {
-            return null;
+            return System.Text.Encoding.UTF8.GetBytes(s);
         }
+
+        static readonly DateTime UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
 
         /// <summary>
@@ -53,12 +55,26 @@ namespace SelmeVia.Kernal.OTP
         /// <param name="stepSize"></param>
         /// <param name="stepType"></param>
         /// <returns></returns>
+        /// <remarks>
+        /// The code of the time step (stepSize seconds since 1970) that holds the time, or of the
+        /// step before or after it: HMAC-SHA1 of the step's number under the secret SiteCode,
+        /// truncated to otpLength digits (at most 8). The same secret and step give the same code.
+        /// </remarks>
         public OTPResultPackage GenerateOTP(string SiteCode, DateTime time, int otpLength, int stepSize, StepType stepType)
         {
-
-            // Always returns null as written; callers must handle a null result instead of reading
-            // OTP or ValidUntil.
-            return null;
+            long step = (long)Math.Floor((time.ToUniversalTime() - UnixEpoch).TotalSeconds / stepSize) + (int)stepType;
+            byte[] counter = BitConverter.GetBytes(step);
+            if (BitConverter.IsLittleEndian) Array.Reverse(counter);
+            byte[] hash;
+            using (HMACSHA1 hmac = new HMACSHA1(convertStringToByteArray(SiteCode))) hash = hmac.ComputeHash(counter);
+            int offset = hash[hash.Length - 1] & 0xf;
+            int binary = ((hash[offset] & 0x7f) << 24) | (hash[offset + 1] << 16) | (hash[offset + 2] << 8) | hash[offset + 3];
+            return new OTPResultPackage
+            {
+                OTPType = OTPResultPackage.OTPTypes.Time_TOTP,
+                OTP = (binary % digitsPower[otpLength]).ToString().PadLeft(otpLength, '0'),
+                ValidUntil = UnixEpoch.AddSeconds((step + 1) * stepSize).ToLocalTime()
+            };
         }
         /// <summary>
         /// Requests the OTP to be sent by email.
@@ -67,7 +83,7 @@ namespace SelmeVia.Kernal.OTP
         /// <param name="emailOTP"></param>
         public void SendCodeEmail(string Skey, EmailOTP emailOTP)
         {
-            
+            SelmeVia.Kernal.XID.ApiCaller.CallApiPost(ReqURL, PasswordUrl, Skey, emailOTP, null);
         }
     }
 }

@@ -81,7 +81,7 @@ namespace SelmeVia.Kernal.DataLayer.NotifierFunc
 
         public object Clone()
         {
-            return null;
+            return MemberwiseClone();
         }
     }
 }
