@@ -16,6 +16,15 @@ namespace SelmeVia
     public static class Globals
     {
         /// <summary>
+        /// EF Core's SQLite library (the XID store, the HTTP port bindings) is loaded first: under
+        /// Mono it no longer loads once the VistaDB database has loaded the system's SQLite.
+        /// </summary>
+        static Globals()
+        {
+            SQLitePCL.Batteries_V2.Init();
+        }
+
+        /// <summary>
         /// The user's key of the data folder, written by AlleTix (024).
         /// </summary>
         public const string UserRegPath = @"HKEY_CURRENT_USER\SOFTWARE\Sage\CS\" + CALLARELRegHelper.ESSDataPath;

@@ -45,6 +45,9 @@ namespace SelmeVia.Example
             try
             {
                 show();
+                // A window that the notifier's service opened shows on a thread of its own.
+                for (int i = 0; i < WindowSeconds * 10 && Application.OpenForms.Count == 0; i++) Thread.Sleep(100);
+                while (Application.OpenForms.Count > 0) Thread.Sleep(100);
                 Console.WriteLine(name + ": shown");
             }
             catch (Exception ex)
@@ -177,7 +180,6 @@ namespace SelmeVia.Example
             {
                 Console.WriteLine("a path the service does not serve: " + ex.Message);
             }
-            Thread.Sleep(WindowSeconds * 1000 + 500);
             service.StopHttpService();
             Console.WriteLine("stopped, running: " + service.IsListnerRunning + "; refresh settings: " + new Control().RefreshSettings());
         }

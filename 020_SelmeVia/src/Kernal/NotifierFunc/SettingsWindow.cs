@@ -35,7 +35,7 @@ namespace SelmeVia.Kernal.NotifierFunc
                 else if (prop.PropertyType == typeof(int)) field = new NumericUpDown { Minimum = name.StartsWith("Poll") ? 1 : 0, Maximum = name.StartsWith("Poll") ? 1440 : 65535, Value = Math.Max(name.StartsWith("Poll") ? 1 : 0, (int)prop.GetValue(edited, null)) };
                 else field = new TextBox { Text = (string)prop.GetValue(edited, null), Width = 250, UseSystemPasswordChar = name == "ProxyPassword" };
                 field.Name = name;
-                fields.Controls.Add(new Label { Text = name, AutoSize = true, Anchor = AnchorStyles.Left });
+                fields.Controls.Add(new Label { Text = name, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top, Margin = new Padding(3, 6, 3, 0) });
                 fields.Controls.Add(field);
             }
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
