@@ -38,13 +38,14 @@ namespace SelmeVia.Notifier
         readonly HttpServiceCOM service = new HttpServiceCOM();
         readonly System.Windows.Forms.Timer poll = new System.Windows.Forms.Timer();
         readonly Reminders reminders = new Reminders();
+        readonly SynchronizationContext ui;
         bool showing;
 
         public NotifierContext()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            SynchronizationContext ui = SynchronizationContext.Current;
-            service.MessageReceived += message => { if (message == "Exit") ui.Post(delegate { ExitThread(); }, null); };
+            ui = SynchronizationContext.Current;
+            service.MessageReceived += message => { if (message == "Exit") ui.Post(delegate { Exit(); }, null); };
             service.StartHttpService(service.FreePort);
             poll.Interval = Math.Max(1, Settings.CurrentSettings.PollRemindersInterval) * 60000;
             poll.Tick += delegate { ShowDueReminders(); };
@@ -59,6 +60,18 @@ namespace SelmeVia.Notifier
             showing = true;
             reminders.ShowRemindersWindow();
             showing = false;
+        }
+
+        /// <summary>
+        /// Ends the notifier, its open windows first.
+        /// </summary>
+        void Exit()
+        {
+            Form[] open = Application.OpenForms.Cast<Form>().Where(form => form.Visible).ToArray();
+            foreach (Form form in open) form.Close();
+            // A window's own loop would take the end of the run for its own: it ends once they are closed.
+            if (open.Length > 0) ui.Post(delegate { Exit(); }, null);
+            else ExitThread();
         }
 
         protected override void ExitThreadCore()

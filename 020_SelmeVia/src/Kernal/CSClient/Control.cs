@@ -158,7 +158,8 @@ namespace SelmeVia.Kernal.CSClient
         {
             try
             {
-                return Newtonsoft.Json.JsonConvert.DeserializeObject<bool>((com ?? (com = new RemoteCom())).GetData(Segments, col));
+                bool answer;
+                return bool.TryParse((com ?? (com = new RemoteCom())).GetData(Segments, col), out answer) && answer;
             }
             catch (System.Net.WebException)
             {
