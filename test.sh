@@ -10,11 +10,18 @@ rm -rf bin/TestResults && mkdir -p bin/TestResults
 # A fresh home for each run: Mono keeps its registry and the file dialog's history there.
 export HOME="$PWD/bin/TestHome"
 rm -rf "$HOME" && mkdir -p "$HOME"
+# One X server for every test assembly, on a display number no other server holds.
+d=90; while [ -e /tmp/.X$d-lock ] || [ -e /tmp/.X11-unix/X$d ]; do d=$((d+1)); done
+Xvfb :$d -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+xvfb=$!
+for i in $(seq 100); do [ -e /tmp/.X11-unix/X$d ] && break; sleep 0.1; done
+export DISPLAY=:$d
 status=0
 for dll in bin/*.Tests/*.Tests.dll; do
   name=$(basename "$dll" .dll)
-  xvfb-run -a mono "$runner" "$dll" -noshadow -xml "bin/TestResults/$name.xml" || status=1
+  mono "$runner" "$dll" -noshadow -xml "bin/TestResults/$name.xml" || status=1
 done
+kill $xvfb
 python3 - bin/*.Tests/*.Tests.dll <<'PY'
 import glob, os, sys, xml.etree.ElementTree as ET
 passed = failed = skipped = 0
