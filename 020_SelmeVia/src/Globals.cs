@@ -21,7 +21,11 @@ namespace SelmeVia
         public const string UserRegPath = @"HKEY_CURRENT_USER\SOFTWARE\Sage\CS\" + CALLARELRegHelper.ESSDataPath;
         const string DBPassword = "<vistadb-password>";
 
-        public static string ServerUrl = "https://services.selmevia.invalid/";
+        /// <summary>
+        /// The services' address: the application setting SelmeViaServerUrl of the host, else the
+        /// library's own.
+        /// </summary>
+        public static string ServerUrl = System.Configuration.ConfigurationManager.AppSettings["SelmeViaServerUrl"] ?? "https://services.selmevia.invalid/";
         public static string ServerUrlABSPath = ServerUrl + "Services/";
         public static string ServerRestUrl = ServerUrl + CALLARELRegHelper.ServerRestUrlFixedPart;
         public const string JSSONContentType = "application/json";

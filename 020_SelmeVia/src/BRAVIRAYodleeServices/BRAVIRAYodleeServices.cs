@@ -7,7 +7,7 @@ namespace SelmeVia.BRAVIRAYodleeServices {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="RefreshStatusInfo", Namespace="http://schemas.datacontract.org/2004/07/YodleeServAPI.Entities")]
     [System.SerializableAttribute()]
-    public class RefreshStatusInfo : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+    public partial class RefreshStatusInfo : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
@@ -35,63 +35,70 @@ namespace SelmeVia.BRAVIRAYodleeServices {
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
-                return null;
+                return this.extensionDataField;
             }
             set {
+                this.extensionDataField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool ChangeCredentials {
             get {
-                return true;
+                return this.ChangeCredentialsField;
             }
             set {
+                this.ChangeCredentialsField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool NeedsRefresh {
             get {
-                return true;
+                return this.NeedsRefreshField;
             }
             set {
+                this.NeedsRefreshField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public int StatusCode {
             get {
-                return 0;
+                return this.StatusCodeField;
             }
             set {
+                this.StatusCodeField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string StatusDecription {
             get {
-                return null;
+                return this.StatusDecriptionField;
             }
             set {
+                this.StatusDecriptionField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string StatusMessage {
             get {
-                return null;
+                return this.StatusMessageField;
             }
             set {
+                this.StatusMessageField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool Success {
             get {
-                return true;
+                return this.SuccessField;
             }
             set {
+                this.SuccessField = value;
             }
         }
         
@@ -110,7 +117,7 @@ namespace SelmeVia.BRAVIRAYodleeServices {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="FeedRequestInfo", Namespace="http://schemas.datacontract.org/2004/07/YodleeServAPI.Entities")]
     [System.SerializableAttribute()]
-    public class FeedRequestInfo : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+    public partial class FeedRequestInfo : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
@@ -132,45 +139,50 @@ namespace SelmeVia.BRAVIRAYodleeServices {
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
-                return null;
+                return this.extensionDataField;
             }
             set {
+                this.extensionDataField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string ErrCode {
             get {
-                return null;
+                return this.ErrCodeField;
             }
             set {
+                this.ErrCodeField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string ErrDescription {
             get {
-                return null;
+                return this.ErrDescriptionField;
             }
             set {
+                this.ErrDescriptionField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool RequiresMFA {
             get {
-                return true;
+                return this.RequiresMFAField;
             }
             set {
+                this.RequiresMFAField = value;
             }
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool Success {
             get {
-                return true;
+                return this.SuccessField;
             }
             set {
+                this.SuccessField = value;
             }
         }
         

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.Common;
 using VistaDB;
 using VistaDB.DDA;
@@ -631,32 +632,31 @@ namespace SelmeVia.Kernal
             #region INorsaToCheckResults Members
 
             /// <summary>
-            /// The startDate argument is not read, and the result is null.
+            /// The verified bank account checks of the log, checked since startDate.
             /// </summary>
             public SelmeVia.Kernal.DataLayer.Netcash.VerifiedAccount[] GetVerifiedAccounts(DateTime startDate)
             {
-                return null;
+                return GLClass.AccountLogs.Select("[Verified] = @p0 AND [LastChecked] >= @p1", true, startDate).Select(l => new SelmeVia.Kernal.DataLayer.Netcash.VerifiedAccount { AccountID = l.AccountID, EmployeeID = l.EmployeeID, AccValidationType = (SelmeVia.Kernal.Communication.AccountValidationType)(l.LogTypeID - 1) }).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.VerifiedCreditCheck[] GetVerifiedCreditCheck(DateTime startDate)
             {
-                return null;
+                return GLClass.CreditLogs.Select("[Verified] = @p0 AND [LastChecked] >= @p1", true, startDate).Select(l => new SelmeVia.Kernal.DataLayer.Netcash.VerifiedCreditCheck { CreditCheckID = l.CreditCheckID, EmployeeID = l.EmployeeID, CCValidationType = (SelmeVia.Kernal.Communication.CreditDataValidationType)l.ValidationType }).ToArray();
             }
 
             /// <summary>
-            /// Returns null rather than an empty array when nothing changed.
+            /// The employees whose bank account or credit checks got a result since startDate.
             /// </summary>
             public string[] GetChangedEmployeeIDs(DateTime startDate)
             {
-                return null;
+                return GetVerifiedAccounts(startDate).Select(a => a.EmployeeID).Concat(GetVerifiedCreditCheck(startDate).Select(c => c.EmployeeID)).Where(e => !string.IsNullOrEmpty(e)).Distinct().ToArray();
             }
 
             #endregion
         }
 
         /// <summary>
-        /// Both checks return null results, so callers must handle a null result before reading its
-        /// fields.
+        /// The checks of a whole request structure, as Communication's checks of its fields.
         /// </summary>
         [System.Runtime.InteropServices.ComVisible(true)]
         [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
@@ -664,106 +664,108 @@ namespace SelmeVia.Kernal
         {
             public SelmeVia.Kernal.DataLayer.Netcash.AccountValidationResult ValidateVerifyBankAccountADV(SelmeVia.Kernal.DataLayer.Netcash.AccountStructure acc)
             {
-                return null;
+                return GLClass.AccountValidationResult(GLClass.CheckAccount(acc));
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.CreditDataValidationResult CreditCheckADV(SelmeVia.Kernal.DataLayer.Netcash.CreditCheckStructure cc)
             {
-                return null;
+                return GLClass.CreditDataValidationResult(GLClass.CheckCredit(cc));
             }
 
         }
 
+        /// <summary>
+        /// The payments kept in the local database until Communication sends them; a payment is
+        /// unsent while its DateSent is DateTime.MinValue.
+        /// </summary>
         [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
         [System.Runtime.InteropServices.ComVisible(true)]
         public class NetcashPayments : SelmeVia.Kernal.Netcash.INetcashPayments
         {
-            /// <summary>
-            /// Returns null as written, so a payment created with this id has no key.
-            /// </summary>
+            static LocalTable<SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2> Payments { get { return SelmeVia.Comms.System.Netcash2.Payments; } }
+
             public string CreateNewGuid()
             {
-                return null;
+                return Guid.NewGuid().ToString();
             }
 
-            /// <summary>
-            /// Reads as 0 as written.
-            /// </summary>
             public int UnsentPaymentCount
             {
                 get
                 {
-                    return default;
+                    return SelmeVia.Comms.System.Netcash2.UnsentPayments().Length;
                 }
             }
 
             /// <summary>
-            /// Returns null, not the passed record, so callers must keep their own reference to
-            /// paym.
+            /// Stores the payment, with a new id when it has none, and returns it.
             /// </summary>
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2 AddPayment(SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2 paym)
             {
-                return null;
+                if (string.IsNullOrEmpty(paym.PaymentRecID)) paym.PaymentRecID = CreateNewGuid();
+                Payments.Save(paym);
+                return paym;
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2 GetPayment(object PaymentRecID)
             {
-                return null;
+                return Payments.Select("[PaymentRecID] = @p0", PaymentRecID + "").FirstOrDefault();
             }
 
             /// <summary>
-            /// Returns 0, so callers reading this as a deleted-row count will see 0.
+            /// Returns the number of payments deleted.
             /// </summary>
             public int DeletePayment(object PaymentRecID)
             {
-                return default;
+                return Payments.Delete("[PaymentRecID] = @p0", PaymentRecID + "");
             }
 
             public int DeleteAllCompanyPayments(string CompanyID)
             {
-                return default;
+                return Payments.Delete("[CompanyID] = @p0", CompanyID);
             }
 
             public int DeleteAllEmployeePayments(string EmployeeID)
             {
-                return default;
+                return Payments.Delete("[EmployeeID] = @p0", EmployeeID);
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[] GetAllPayments()
             {
-                return null;
+                return Payments.Select().ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[] GetAllUnSentPayments()
             {
-                return null;
+                return SelmeVia.Comms.System.Netcash2.UnsentPayments();
             }
 
             /// <summary>
-            /// Overload filtered by product and service key. It also returns null.
+            /// Overload filtered by product and service key.
             /// </summary>
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[] GetAllUnSentPayments(int ProductID, string ServiceKey)
             {
-                return null;
+                return GetAllUnSentPayments().Where(p => p.ProductID == ProductID && p.ServiceKey == ServiceKey).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[] GetAllSentPayments()
             {
-                return null;
+                return GetAllPayments().Where(p => p.DateSent != DateTime.MinValue).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[] GetAllPaymentsByCompanyID(string CompanyID)
             {
-                return null;
+                return Payments.Select("[CompanyID] = @p0", CompanyID).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[] GetAllPaymentsByEmployeeID(string EmployeeID)
             {
-                return null;
+                return Payments.Select("[EmployeeID] = @p0", EmployeeID).ToArray();
             }
 
             public void UpdatePayment(SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2 paym)
             {
+                Payments.Save(paym);
             }
 
             /// <summary>
@@ -771,6 +773,7 @@ namespace SelmeVia.Kernal
             /// </summary>
             public void UpdatePayments(SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[] pays)
             {
+                foreach (SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2 paym in pays ?? new SelmeVia.Kernal.DataLayer.Netcash.PaymentRec2[0]) Payments.Save(paym);
             }
         }
     }

@@ -29,26 +29,19 @@ namespace SelmeVia.Comms.System
     }
 
     [ComVisible(false)]
-    public static class Netcash2
+    public static partial class Netcash2
     {
-        const string NotWritten = "The payment and verification service client is not written yet.";
+        const string NotWritten = "Nothing calls this part of the payment service client.";
 
         public static string WritePaymentSchedule(PaymentRec2[] PaymentRecs, string RecPath, int iTotalRecs) { throw new NotImplementedException(NotWritten); }
-        public static string ProccessUnsentPayments() { throw new NotImplementedException(NotWritten); }
-        public static string[] ProccessUnsentPayments2(int ProductID, string ServiceKey) { throw new NotImplementedException(NotWritten); }
-        public static int ProccessStatusForSentPayments() { throw new NotImplementedException(NotWritten); }
-        public static void ProcessStatusForAccountsCreditData() { throw new NotImplementedException(NotWritten); }
         public static OrderedTable GetAccountFilename(string BankDetails) { throw new NotImplementedException(NotWritten); }
         public static void SaveAccountfile(OrderedTable BankDetails) { throw new NotImplementedException(NotWritten); }
         public static void FormatAccount(Hashtable RowHashTable) { throw new NotImplementedException(NotWritten); }
         public static List<Hashtable> GetNewAccountDataRows() { throw new NotImplementedException(NotWritten); }
-        public static void SendAccountsForVerification(string ServerPath) { throw new NotImplementedException(NotWritten); }
         public static OrderedTable GetCCCHecksFilename(string CCChecksDetails) { throw new NotImplementedException(NotWritten); }
         public static void SaveCCCHecksfile(OrderedTable CCChecksDetails) { throw new NotImplementedException(NotWritten); }
         public static void FormatCCChecks(Hashtable RowHashTable) { throw new NotImplementedException(NotWritten); }
         public static List<Hashtable> GetNewCCChecksDataRows() { throw new NotImplementedException(NotWritten); }
-        public static void SendCCHecksForVerification(string ServerPath) { throw new NotImplementedException(NotWritten); }
-        public static string SendPaymentsForVerification(string ServerPath, List<PaymentRec2> lstToSend, bool LastRecord, bool UnsentPayments, out string batchID, string ServiceKey, int ProductID) { throw new NotImplementedException(NotWritten); }
 
         /// <summary>
         /// Writes the bytes to the file, replacing it.
@@ -118,31 +111,6 @@ namespace SelmeVia.Kernal
     public static class Mobility
     {
         public static void SyncMobility() { throw new NotImplementedException("The mobility service client is not written yet."); }
-    }
-
-    [ComVisible(false)]
-    public static class GLClass
-    {
-        const string NotWritten = "The bank account, credit and ID check service client is not written yet.";
-
-        public static AccountStructure ValidateVerifyBankAccount(string ServiceKey, string AccountID, string CustomerAccount, string CompanyID, string EmployeeID, string AVSNumber, bool SA_ID, string BankAccountName, Communication.BankAccountType BankAccountType, string BankBranchCode, string BankAccountNo, Communication.AccountValidationType valType) { throw new NotImplementedException(NotWritten); }
-        public static CreditCheckStructure CreditCheck(string ServiceKey, string CreditCheckID, string CustomerAccount, string CompanyID, string EmployeeID, string IDNumber, string Name, string Surname, Communication.CreditDataValidationType cvalType) { throw new NotImplementedException(NotWritten); }
-        public static string ValidateCreditCard(Communication.CreditCardType CardType, int ExpiryMonth, int ExpiryYear, string CreditCardNo) { throw new NotImplementedException(NotWritten); }
-        public static IDValidationResult ValidateSAIDNumber(string SAIDNumber) { throw new NotImplementedException(NotWritten); }
-        public static AccountStructure GetBankAccountResult(string AccountID) { throw new NotImplementedException(NotWritten); }
-        public static AccountStructure GetBankAccountResult2(string AccountHolderName, string AVSNumber, bool SA_ID, Communication.BankAccountType BankAccountType, string BankBranchCode, string BankAccountNo, Communication.AccountValidationType valType) { throw new NotImplementedException(NotWritten); }
-        public static CreditCheckStructure GetCreditCheckResult(string CreditCheckID) { throw new NotImplementedException(NotWritten); }
-        public static CreditCheckStructure GetCreditCheckResult2(string IDNumber, Communication.CreditDataValidationType cvalType) { throw new NotImplementedException(NotWritten); }
-        public static CreditCheckStructure GetIDCreditCheck(string IDNumber, string Name, string Surname) { throw new NotImplementedException(NotWritten); }
-        public static AccountValidationResult AccountValidationResult(AccountStructure Structure) { throw new NotImplementedException(NotWritten); }
-        public static CreditDataValidationResult CreditDataValidationResult(CreditCheckStructure Structure) { throw new NotImplementedException(NotWritten); }
-        public static IDValidationResult IDValidationResult(IDValidationResult Result) { return Result; }
-        public static NetCashAccountLog[] GetAllAccountsLogs() { throw new NotImplementedException(NotWritten); }
-        public static NetCashAccountLog[] GetAllAccountsLogsForProduct(int productID) { throw new NotImplementedException(NotWritten); }
-        public static NetCashCCheckLog[] GetAllCreditDataLogs() { throw new NotImplementedException(NotWritten); }
-        public static NetCashCCheckLog[] GetAllCreditDataLogsForProduct(int productID) { throw new NotImplementedException(NotWritten); }
-        public static NetCashIDVerLog[] GetAllIDVerDataLogs() { throw new NotImplementedException(NotWritten); }
-        public static NetCashIDVerLog[] GetAllIDVerDataLogsForProduct(int productID) { throw new NotImplementedException(NotWritten); }
     }
 }
 

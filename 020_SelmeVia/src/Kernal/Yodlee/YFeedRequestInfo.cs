@@ -7,7 +7,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class YFeedRequestInfo : IYFeedRequestInfo
+    public partial class YFeedRequestInfo : IYFeedRequestInfo
     {
         public bool Success { get; set; }
         public  string ErrCode { get; set; }

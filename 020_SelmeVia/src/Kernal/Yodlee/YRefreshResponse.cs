@@ -7,7 +7,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(true)]
-    public class YRefreshResponse : IYRefreshResponse
+    public partial class YRefreshResponse : IYRefreshResponse
     {
         public bool Success { get; set; }
         public string ErrMessage { get; set; }

@@ -7,7 +7,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class YRefreshStatusInfo : IYRefreshStatusInfo
+    public partial class YRefreshStatusInfo : IYRefreshStatusInfo
     {
         public bool Success { get; set; }
         public int StatusCode { get; set; }

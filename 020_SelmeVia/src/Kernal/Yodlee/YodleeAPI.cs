@@ -1,6 +1,8 @@
 using Newtonsoft.Json;
 using SelmeVia.BRAVIRAYodleeServices;
+using SelmeVia.Kernal.Data.EFCore;
 using SelmeVia.Kernal.Data.EFCore.SQLite;
+using tblYodleeFeedsRequest = SelmeVia.Kernal.Data.EFCore.SQLite.tblYodleeFeedsRequest;
 using SelmeVia.Models;
 using System;
 using System.Collections.Generic;
@@ -36,12 +38,17 @@ namespace SelmeVia.Kernal.Yodlee
 
         public YBankDetail[] SearchBank(string SearchName)
         {
-            return null;
+            return ToBankDetails(YodleeUtility.SearchBank(SearchName));
         }
 
         public YBankDetail[] SearchBankByCountryCode(string SearchName, string CountryCode)
         {
-            return null;
+            return ToBankDetails(YodleeUtility.SearchBank(SearchName, CountryCode));
+        }
+
+        static YBankDetail[] ToBankDetails(BankDetail[] banks)
+        {
+            return (banks ?? new BankDetail[0]).Select(z => new YBankDetail { BankId = z.YDContentServID, YContentServiceID = z.YDContentServID, BankName = z.AccommodationProvider, OrganizationName = z.AccommodationProvider, Country = z.Country, NoOfLinkedAccounts = z.NoOfLinkedAccounts, LastModified = DateTime.Now }).ToArray();
         }
 
         public YBankDetail[] GetBankList(string UserGuid, string CompanyGuid)
@@ -136,7 +143,7 @@ namespace SelmeVia.Kernal.Yodlee
                 caption = x.caption,
                 balance = x.balance,
                 CashBookAccGuid = x.CashBookAccGuid,
-                CashBookAccNum = (short?)x.CashBookAccNum,
+                CashBookAccNum = ((short?)x.CashBookAccNum).ToString(),
                 BankAccGuid = x.BankAccGuid,
                 ImportLastLinkDT = x.ImportLastLinkDT,
                 LinkLastUpdated = x.LinkLastUpdated,
@@ -198,7 +205,7 @@ namespace SelmeVia.Kernal.Yodlee
                 balance = x.balance,
                 accountNumber = x.accountNumber,
                 CashBookAccGuid = x.CashBookAccGuid,
-                CashBookAccNum = (short)x.CashBookAccNum,
+                CashBookAccNum = ((short?)x.CashBookAccNum).ToString(),
                 ImportLastLinkDT = x.ImportLastLinkDT,
                 ImportStatus = x.ImportStatus,
                 LinkLastUpdated = x.LinkLastUpdated

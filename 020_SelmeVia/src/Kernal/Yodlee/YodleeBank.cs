@@ -12,7 +12,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisibleAttribute(true)]
-    public class YBankDetail : IYBankDetail
+    public partial class YBankDetail : IYBankDetail
     {
         #region Private Variables
         private string _YContentServiceID;
@@ -42,7 +42,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisibleAttribute(true)]
-    public class YBankLoginFields : IYBankLoginFields
+    public partial class YBankLoginFields : IYBankLoginFields
     {
         #region Private Variables
         private string _DisplayName;
@@ -82,7 +82,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisibleAttribute(true)]
-    public class YLinkedUserBankAccountType : IYLinkedUserBankAccountType
+    public partial class YLinkedUserBankAccountType : IYLinkedUserBankAccountType
     {
         #region Private Variables
 
@@ -134,7 +134,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisibleAttribute(true)]
-    public class YUserBank : IYUserBank
+    public partial class YUserBank : IYUserBank
     {
         #region Private Variables
 

@@ -2,6 +2,8 @@ using SelmeVia.BRAVIRAYodleeServices;
 using SelmeVia.Models;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using SelmeVia.Kernal.Data.EFCore;
 using System.Runtime.InteropServices;
 namespace SelmeVia.Kernal.Yodlee
 {
@@ -122,11 +124,68 @@ namespace SelmeVia.Kernal.Yodlee
         {
         }
         /// <summary>
-        /// Always reports true, so callers cannot detect a failed sync from this result.
+        /// Asks the bank feeds service how far each local feed request that is not imported yet
+        /// is, and reads the transactions of each completed one into the local store; false when
+        /// the service or the store failed.
         /// </summary>
         public bool SyncYodleeLiveTransactions()
         {
-            return true;
+            try
+            {
+                using (dbCSSDK db = new dbCSSDK(Globals.LocalDBpath))
+                {
+                    foreach (SelmeVia.Kernal.Data.EFCore.SQLite.tblYodleeFeedsRequest req in db.tblYodleeFeedsRequest.Where(r => r.Status != (int)RequestStatusEnum.Imported).ToList())
+                    {
+                        BankFeedsRequest live = YodleeUtility.GetBankFeedRequest(req.UserGuid, req.BankAccGuid, req.FeedRequestGuid);
+                        req.Status = live.Status;
+                        req.NoOfTransactions = live.NoOfTransactions;
+                        req.RequestEndDateTimeStamp = live.RequestEndDateTimeStamp;
+                        if (live.Status == (int)RequestStatusEnum.Completed)
+                        {
+                            BankTransactions[] transactions = YodleeUtility.GetBankFeedRequestTransactions(req.UserGuid, req.BankAccGuid, req.FeedRequestGuid, "", live.NoOfTransactions.ToString());
+                            foreach (BankTransactions t in transactions ?? new BankTransactions[0])
+                                db.tblYodleeBankTransactions.Add(new tblYodleeBankTransaction { FeedRequestID = new Guid(req.FeedRequestGuid), BankAccGuid = new Guid(req.BankAccGuid), UserGuid = new Guid(req.UserGuid), Description = t.description, Amount = t.amount, TransDate = t.transDate, dtStamp = t.dtStamp });
+                            req.NoOfImportedTransactions = transactions == null ? 0 : transactions.Length;
+                            req.Status = (int)RequestStatusEnum.Imported;
+                        }
+                    }
+                    db.SaveChanges();
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                YodleeUtility.InsertYodleeAuditTrail(null, ex.Message, "Error");
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Keeps a feed request that the service accepted, for SyncYodleeLiveTransactions.
+        /// </summary>
+        internal static void SaveFeedRequest(string UserGuid, FeedRequestInfo info)
+        {
+            using (dbCSSDK db = new dbCSSDK(Globals.LocalDBpath))
+            {
+                db.tblYodleeFeedsRequest.Add(new SelmeVia.Kernal.Data.EFCore.SQLite.tblYodleeFeedsRequest { FeedRequestGuid = info.FeedRequestGuid, UserGuid = UserGuid, BankAccGuid = info.BankAccGuid, ImportSource = info.ImportSource, ModifingUserGuid = info.ModifingUserGuid, NoOfTransactions = info.NoOfTransactions, ReqFromDateTimeStamp = info.ReqFromDateTimeStamp, RequestEndDateTimeStamp = info.RequestEndDateTimeStamp, Status = info.Status });
+                db.SaveChanges();
+            }
+        }
+
+        /// <summary>
+        /// Keeps which linked bank (ContentID) each of the user's bank accounts belongs to.
+        /// </summary>
+        internal static void SaveBankAccounts(string UserGuid, string ContentID, LinkedUserBankAccount[] accounts)
+        {
+            using (dbCSSDK db = new dbCSSDK(Globals.LocalDBpath))
+            {
+                foreach (LinkedUserBankAccount account in accounts ?? new LinkedUserBankAccount[0])
+                {
+                    if (db.tblYodleeBankAccounts.Find(UserGuid, account.BankAccGuid) == null)
+                        db.tblYodleeBankAccounts.Add(new SelmeVia.Kernal.Data.EFCore.SQLite.tblYodleeBankAccount { UserGuid = UserGuid, BankAccGuid = account.BankAccGuid, ContentId = ContentID });
+                }
+                db.SaveChanges();
+            }
         }
         public List<tblYodleeBankTransaction> GetBankTransactions(Guid UserGuid, Guid BankAccGuid)
         {

@@ -8,7 +8,7 @@ namespace SelmeVia.Kernal.Yodlee
     /// </summary>
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class YodleeFeedsRequest : IYodleeFeedsRequest
+    public partial class YodleeFeedsRequest : IYodleeFeedsRequest
     {
         public string FeedRequestID { get; set; }
         public string UserGuid { get; set; }

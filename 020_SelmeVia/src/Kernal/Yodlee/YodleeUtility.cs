@@ -25,7 +25,7 @@ namespace SelmeVia.Kernal.Yodlee
             if (yodService == null)
             {
                 System.ServiceModel.WSHttpBinding binding = new System.ServiceModel.WSHttpBinding();
-                binding.Security.Mode = System.ServiceModel.SecurityMode.Transport;
+                binding.Security.Mode = Globals.ServerUrlABSPath.StartsWith(Uri.UriSchemeHttps + ":") ? System.ServiceModel.SecurityMode.Transport : System.ServiceModel.SecurityMode.None;
                 binding.MaxReceivedMessageSize = int.MaxValue;
                 binding.MaxBufferPoolSize = int.MaxValue;
                 System.ServiceModel.EndpointAddress endpointAdd = new System.ServiceModel.EndpointAddress(Globals.ServerUrlABSPath + "/BRAVIRAYodleeServices.svc");
@@ -305,7 +305,9 @@ namespace SelmeVia.Kernal.Yodlee
             try
             {
                 yodService = GetYodServices();
-                return yodService.GetUserBankAccounts(ServerKey, UserGuid, ContentID, UnLinkedOnly);
+                LinkedUserBankAccount[] accounts = yodService.GetUserBankAccounts(ServerKey, UserGuid, ContentID, UnLinkedOnly);
+                YodleeData.SaveBankAccounts(UserGuid, ContentID, accounts);
+                return accounts;
 
 
             }
@@ -526,6 +528,7 @@ namespace SelmeVia.Kernal.Yodlee
             {
                 yodService = GetYodServices();
                 FeedRequestInfo feedRequestInfo = yodService.InsertNewBankRequestFeed(ServerKey, UserGuid, BankAccGuid, FromDateTrans, out refreshStatusInfo);
+                if (feedRequestInfo != null && feedRequestInfo.Success) YodleeData.SaveFeedRequest(UserGuid, feedRequestInfo);
 
                 return feedRequestInfo;
             }

@@ -26,6 +26,15 @@ namespace SelmeVia.Kernal.Data.EFCore.SQLite
         public DbSet<tblXIDCustomers> tblXIDCustomers { get; set; }
         public DbSet<tblXIDPayslips> tblXIDPayslips { get; set; }
         public DbSet<tblClientAccess> tblClientAccess { get; set; }
+        public DbSet<tblYodleeFeedsRequest> tblYodleeFeedsRequest { get; set; }
+        public DbSet<SelmeVia.Models.tblYodleeBankTransaction> tblYodleeBankTransactions { get; set; }
+        public DbSet<tblYodleeBankAccount> tblYodleeBankAccounts { get; set; }
+
+        protected override void OnModelCreating(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Entity<SelmeVia.Models.tblYodleeBankTransaction>().HasKey(t => t.UniqueID);
+            modelBuilder.Entity<tblYodleeBankAccount>().HasKey(a => new { a.UserGuid, a.BankAccGuid });
+        }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {

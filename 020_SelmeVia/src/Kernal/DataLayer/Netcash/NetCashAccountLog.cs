@@ -30,6 +30,11 @@ namespace SelmeVia.Kernal.DataLayer.Netcash
             }
         }
 
+        /// <summary>
+        /// The product that asked for the check.
+        /// </summary>
+        public int ProductID { get; set; }
+
         public string AccountID
         {
             get

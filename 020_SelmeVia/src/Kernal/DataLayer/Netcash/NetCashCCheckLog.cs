@@ -9,6 +9,7 @@ namespace SelmeVia.Kernal.DataLayer.Netcash
     public class NetCashCCheckLog
     {
         public int LogTypeID { get; set; }
+        public int ProductID { get; set; }
         public string CreditCheckID { get; set; }
         public string CompanyID { get; set; }
         public string EmployeeID { get; set; }
@@ -20,6 +21,7 @@ namespace SelmeVia.Kernal.DataLayer.Netcash
         public string IDVCodeDescription { get; set; }
         public string MatchingName { get; set; }
         public string MatchingSurname { get; set; }
+        public string DeceasedDate { get; set; }
         public string Result { get; set; }
         public string ServiceKey { get; set; }
         public object LastChecked { get; set; }
@@ -39,6 +41,7 @@ namespace SelmeVia.Kernal.DataLayer.Netcash
     public class NetCashIDVerLog
     {
         public int LogTypeID { get; set; }
+        public int ProductID { get; set; }
         public string IDNumber { get; set; }
         public string CompanyID { get; set; }
         public string EmployeeID { get; set; }
