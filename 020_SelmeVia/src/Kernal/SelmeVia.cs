@@ -31,19 +31,24 @@ namespace SelmeVia.Kernal
                 return null;
             }
 
+            static readonly LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Category> Categories = new LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>("tblCategories", "CategoryID");
+            static readonly LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder> RemindersTable = new LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder>("tblReminders", "ReminderID");
+
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category AddCategory(SelmeVia.Kernal.DataLayer.NotifierFunc.Category categ)
             {
-                return null;
+                Categories.Save(categ);
+                return categ;
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder AddReminder(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind)
             {
-                return null;
+                RemindersTable.Save(remind);
+                return remind;
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category GetCategory(object CategoryID)
             {
-                return null;
+                return Categories.Select("[CategoryID] = @p0", CategoryID + "").FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category GetCategoryByName(string CategoryName)
@@ -63,7 +68,7 @@ namespace SelmeVia.Kernal
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder GetReminder(object ReminderID)
             {
-                return null;
+                return RemindersTable.Select("[ReminderID] = @p0", ReminderID + "").FirstOrDefault();
             }
 
             public int DeleteReminder(object ReminderID)
@@ -88,6 +93,7 @@ namespace SelmeVia.Kernal
 
             public void UpdateReminder(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind)
             {
+                RemindersTable.Save(remind);
             }
 
             public void UpdateCategory(SelmeVia.Kernal.DataLayer.NotifierFunc.Category cat)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using VistaDB.Provider;
@@ -9,7 +10,8 @@ namespace SelmeVia.Kernal
 {
     /// <summary>
     /// A table of the local database (Globals.DBConn) that holds the rows of one data class, a
-    /// column per public property; the table is made on first use.
+    /// column per public property of a plain value (an enum as its number); the table is made on
+    /// first use.
     /// </summary>
     [ComVisible(false)]
     public class LocalTable<T> where T : new()
@@ -30,7 +32,7 @@ namespace SelmeVia.Kernal
         {
             using (DbConnection conn = Open())
             {
-                return SQLUtility.ExecuteReaderReturns<T>(conn, "SELECT * FROM [" + name + "]" + (where == null ? "" : " WHERE " + where), Parameters(values), false);
+                return SQLUtility.ExecuteReaderReturns(conn, "SELECT * FROM [" + name + "]" + (where == null ? "" : " WHERE " + where), Parameters(values), false).ConvertAll(FromRow);
             }
         }
 
@@ -39,7 +41,8 @@ namespace SelmeVia.Kernal
         /// </summary>
         public void Save(T row)
         {
-            OrderedTable tbl = DataUtility.CopyValuesFrom(row);
+            OrderedTable tbl = new OrderedTable();
+            foreach (PropertyInfo prop in Columns) tbl.Add(prop.Name, prop.PropertyType.IsEnum ? Convert.ToInt32(prop.GetValue(row, null)) : prop.GetValue(row, null));
             using (DbConnection conn = Open())
             {
                 if (SQLUtility.ExecuteCommand(conn, SQLUtility.CreateUpdateQuery(name, tbl.HashTable, key), SQLUtility.GetDbParameters<DbParameter>(tbl, VistaDBProviderFactory.Instance, "@"), false) == 0)
@@ -56,6 +59,27 @@ namespace SelmeVia.Kernal
             {
                 return SQLUtility.ExecuteCommand(conn, "DELETE FROM [" + name + "] WHERE " + where, Parameters(values), false);
             }
+        }
+
+        /// <summary>
+        /// The properties kept as columns: those of plain values (an object is a date).
+        /// </summary>
+        static IEnumerable<PropertyInfo> Columns
+        {
+            get { return typeof(T).GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && ColumnType(p.PropertyType) != null); }
+        }
+
+        static T FromRow(OrderedTable row)
+        {
+            T obj = new T();
+            foreach (PropertyInfo prop in Columns)
+            {
+                object value = row[prop.Name];
+                if (value == null || value is DBNull) continue;
+                Type type = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
+                prop.SetValue(obj, type.IsEnum ? Enum.ToObject(type, Convert.ToInt32(value)) : type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture), null);
+            }
+            return obj;
         }
 
         static DbParameter[] Parameters(object[] values)
@@ -79,12 +103,7 @@ namespace SelmeVia.Kernal
             }
             catch (DbException)
             {
-                List<string> columns = new List<string>();
-                foreach (PropertyInfo prop in typeof(T).GetProperties())
-                {
-                    if (prop.CanRead && prop.GetIndexParameters().Length == 0) columns.Add("[" + prop.Name + "] " + ColumnType(prop.PropertyType) + (prop.Name == key ? " NOT NULL PRIMARY KEY" : " NULL"));
-                }
-                SQLUtility.ExecuteCommand(conn, "CREATE TABLE [" + name + "] (" + string.Join(", ", columns) + ")", false);
+                SQLUtility.ExecuteCommand(conn, "CREATE TABLE [" + name + "] (" + string.Join(", ", Columns.Select(p => "[" + p.Name + "] " + ColumnType(p.PropertyType) + (p.Name == key ? " NOT NULL PRIMARY KEY" : " NULL"))) + ")", false);
             }
             return conn;
         }
@@ -98,7 +117,8 @@ namespace SelmeVia.Kernal
             if (type == typeof(double)) return "float";
             if (type == typeof(byte[])) return "image";
             if (type == typeof(DateTime) || type == typeof(object)) return "datetime";
-            return "nvarchar(4000)";
+            if (type == typeof(string)) return "nvarchar(4000)";
+            return null;
         }
     }
 }

@@ -1,7 +1,6 @@
-// The clients of the remote services that Communication and NetCashLogs hand their work to. The
-// calls that need a service (bank account, credit and ID checks, payments, serial numbers, commands,
-// upgrade path, live reminders, mobility) are written with the stand-in services; until then they
-// say so with NotImplementedException. The serial, auth-code and licence calls always refuse.
+// The clients of the remote services that Communication hands its work to (commands, upgrade path,
+// live reminders, XID records) over the REST address Globals.ServerRestUrl; the checks and payments
+// are in NetcashClients.cs. The serial, auth-code and licence calls always refuse.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,8 +10,14 @@ using System.Net;
 using System.Net.Security;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Newtonsoft.Json;
 using SelmeVia.Kernal;
+using SelmeVia.Kernal.DataLayer.NotifierFunc;
 using SelmeVia.Kernal.DataLayer.Netcash;
+using SelmeVia.Kernal.NotifierFunc;
 
 namespace SelmeVia.Comms.System
 {
@@ -55,7 +60,27 @@ namespace SelmeVia.Comms.System
     [ComVisible(false)]
     public static class Services
     {
-        public static string[] GetUpgradePath(string AppName, string SerialNo) { throw new NotImplementedException("The upgrade path service client is not written yet."); }
+        /// <summary>
+        /// The versions, in order, through which the product of the serial number is upgraded.
+        /// </summary>
+        public static string[] GetUpgradePath(string AppName, string SerialNo)
+        {
+            return Call<string[]>("UpgradePath?AppName=" + Uri.EscapeDataString(AppName ?? "") + "&SerialNo=" + Uri.EscapeDataString(SerialNo ?? ""), null);
+        }
+
+        /// <summary>
+        /// Calls the service's REST action (under ServerRestUrl): a POST of the body as JSON, or a
+        /// GET without one; the JSON answer as T.
+        /// </summary>
+        internal static T Call<T>(string action, object body)
+        {
+            using (WebClient client = CreateNewWebClient())
+            {
+                client.Headers.Add(HttpRequestHeader.ContentType, Globals.JSSONContentType);
+                string answer = body == null ? client.DownloadString(Globals.ServerRestUrl + action) : client.UploadString(Globals.ServerRestUrl + action, JsonConvert.SerializeObject(body));
+                return JsonConvert.DeserializeObject<T>(answer);
+            }
+        }
 
         /// <summary>
         /// A web client through the default proxy with the user's credentials.
@@ -77,7 +102,34 @@ namespace SelmeVia.Kernal.Reminders
     [ComVisible(false)]
     public static class Reminder
     {
-        public static void SyncLiveReminders(int ProductID, string SerialNo, string AppVersion) { throw new NotImplementedException("The live reminders service client is not written yet."); }
+        /// <summary>
+        /// Fetches the product's live reminders and their categories created since its last sync,
+        /// adds or updates them in the local reminders tables and records the sync date.
+        /// </summary>
+        public static void SyncLiveReminders(int ProductID, string SerialNo, string AppVersion)
+        {
+            SysProducts products = new SysProducts();
+            LiveReminders live = Comms.System.Services.Call<LiveReminders>("LiveReminders?ProductID=" + ProductID + "&SerialNo=" + Uri.EscapeDataString(SerialNo ?? "") + "&AppVersion=" + Uri.EscapeDataString(AppVersion ?? "") + "&Since=" + products.GetMaxSyncDateCreated(ProductID).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), null);
+            NotifierFunc.Reminders local = new NotifierFunc.Reminders();
+            foreach (Category category in live.Categories)
+            {
+                if (local.GetCategory(category.CategoryID) == null) local.AddCategory(category);
+            }
+            foreach (DataLayer.NotifierFunc.Reminder reminder in live.Reminders)
+            {
+                if (local.GetReminder(reminder.ReminderID) == null) local.AddReminder(reminder); else local.UpdateReminder(reminder);
+            }
+            if (live.Reminders.Length > 0) products.UpdateSysProductMaxSyncDate(ProductID, live.Reminders.Max(r => r.SyncDateCreated));
+        }
+
+        /// <summary>
+        /// The live reminders service's answer.
+        /// </summary>
+        class LiveReminders
+        {
+            public Category[] Categories = new Category[0];
+            public DataLayer.NotifierFunc.Reminder[] Reminders = new DataLayer.NotifierFunc.Reminder[0];
+        }
     }
 }
 
@@ -98,7 +150,15 @@ namespace SelmeVia.Kernal
     [ComVisible(false)]
     public static class ComCommands
     {
-        public static NameValueCollection GetComands() { throw new NotImplementedException("The commands service client is not written yet."); }
+        /// <summary>
+        /// The commands that the service has for this library, by name.
+        /// </summary>
+        public static NameValueCollection GetComands()
+        {
+            NameValueCollection commands = new NameValueCollection();
+            foreach (KeyValuePair<string, string> command in Comms.System.Services.Call<Dictionary<string, string>>("Commands?Version=" + Uri.EscapeDataString(Globals.Version), null)) commands.Add(command.Key, command.Value);
+            return commands;
+        }
     }
 
     [ComVisible(false)]
@@ -116,24 +176,43 @@ namespace SelmeVia.Kernal
 
 namespace SelmeVia.Kernal.XID.stored_proceduresUtility
 {
+    /// <summary>
+    /// The XID service's calls of one kind of record (ServerRestUrl + "XID/" + kind): Set hands it
+    /// the records and answers how many it took; the confirmation, under the service key, tells it
+    /// that they were sent.
+    /// </summary>
+    static class XIDService
+    {
+        internal static int Set(string kind, string json)
+        {
+            byte[] answer = ApiCaller.CallApiPost(Globals.ServerRestUrl, "XID/" + kind, null, JsonConvert.DeserializeObject(json), null);
+            return answer == null ? 0 : int.Parse(Encoding.UTF8.GetString(answer));
+        }
+
+        internal static bool Confirm(string kind, string ServiceKey, string json)
+        {
+            return ApiCaller.CallApiPost(Globals.ServerRestUrl, "XID/" + kind + "/Confirm", ServiceKey, JsonConvert.DeserializeObject(json), null) != null;
+        }
+    }
+
     [ComVisible(false)]
     public static class CustomerUtility
     {
-        public static int SetCustomers(string json) { throw new NotImplementedException("The XID service client is not written yet."); }
-        public static bool SendCustomersConfrimation(string ServiceKey, string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+        public static int SetCustomers(string json) { return XIDService.Set("Customers", json); }
+        public static bool SendCustomersConfrimation(string ServiceKey, string json) { return XIDService.Confirm("Customers", ServiceKey, json); }
     }
 
     [ComVisible(false)]
     public static class PayslipUtility
     {
-        public static int SetPayslips(string json) { throw new NotImplementedException("The XID service client is not written yet."); }
-        public static bool SendPayslipConfrimation(string ServiceKey, string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+        public static int SetPayslips(string json) { return XIDService.Set("Payslips", json); }
+        public static bool SendPayslipConfrimation(string ServiceKey, string json) { return XIDService.Confirm("Payslips", ServiceKey, json); }
     }
 
     [ComVisible(false)]
     public static class ClientAccessUtility
     {
-        public static int SetClientAccesss(string json) { throw new NotImplementedException("The XID service client is not written yet."); }
-        public static bool SendClientAccesssConfrimation(string ServiceKey, string json) { throw new NotImplementedException("The XID service client is not written yet."); }
+        public static int SetClientAccesss(string json) { return XIDService.Set("ClientAccesses", json); }
+        public static bool SendClientAccesssConfrimation(string ServiceKey, string json) { return XIDService.Confirm("ClientAccesses", ServiceKey, json); }
     }
 }
