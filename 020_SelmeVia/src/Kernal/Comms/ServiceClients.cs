@@ -170,7 +170,11 @@ namespace SelmeVia.Kernal
     [ComVisible(false)]
     public static class Mobility
     {
-        public static void SyncMobility() { throw new NotImplementedException("The mobility service client is not written yet."); }
+        /// <summary>
+        /// The companies that MobilitySync registers live in the server tables of Models.Context
+        /// (EF6 on SQL Server), and nothing in the library says what their sync sends.
+        /// </summary>
+        public static void SyncMobility() { throw new NotSupportedException("Mobility sync needs the server tables of Models.Context (SQL Server)."); }
     }
 }
 
