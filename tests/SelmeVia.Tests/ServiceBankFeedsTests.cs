@@ -19,6 +19,7 @@ namespace SelmeVia.Tests
             Assert.Equal(2, api.GetBankList(user, "CO1").Length);
             YBankLoginFields[] fields = api.GetBankLoginFields("1001");
             Assert.Equal(new[] { "Username", "Password" }, fields.Select(f => f.FieldName));
+            Assert.Equal(new[] { "PIN" }, api.GetBankLoginFields("1002").Select(f => f.FieldName));
             fields[0].Value = "owner";
             fields[1].Value = "wrong";
             Assert.Equal("The bank refused the login.", Assert.Throws<VellaLixException>(() => api.LinkBankServiceToUser(user, "CO1", "1001", ref fields)).ErrMsg);

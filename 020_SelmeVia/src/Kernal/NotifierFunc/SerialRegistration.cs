@@ -60,8 +60,8 @@ namespace SelmeVia.Kernal.NotifierFunc
 
         public OrderedTable[] GetAllAuthCodesByWhere(string WhereKeys, string WhereValues)
         {
-            // Always an empty array, never null.
-            OrderedTable[] oTables = new OrderedTable[]{};
+            // The codes of GetAuthCodesByWhere, which the auth code service answers.
+            OrderedTable[] oTables = new OrderedTable[]{ GetAuthCodesByWhere(WhereKeys, WhereValues) };
             return oTables;
         }
 

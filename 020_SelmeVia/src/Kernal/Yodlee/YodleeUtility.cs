@@ -166,7 +166,7 @@ namespace SelmeVia.Kernal.Yodlee
                 if (yodleecachepath == null)
                 {
                     var ServiceKey = ServerKey;
-                    yodleecachepath = Path.Combine(Globals.DataPathSDK + "_Cache_" + ServiceKey) + Method_GetString.fcvAcA8akt(27539);
+                    yodleecachepath = Path.Combine(Globals.DataPathSDK + "_Cache_" + ServiceKey + "_" + ContentId) + Method_GetString.fcvAcA8akt(27539);
                     if (!File.Exists(yodleecachepath))
                     {
                         yodService = GetYodServices();
@@ -192,7 +192,7 @@ namespace SelmeVia.Kernal.Yodlee
                 else
                 {
                     var ServiceKey = ServerKey;
-                    yodleecachepath = Path.Combine(Globals.DataPathSDK + "_Cache_" + ServiceKey) + Method_GetString.fcvAcA8akt(27531);
+                    yodleecachepath = Path.Combine(Globals.DataPathSDK + "_Cache_" + ServiceKey + "_" + ContentId) + Method_GetString.fcvAcA8akt(27531);
                     if (!File.Exists(yodleecachepath))
                     {
                         yodService = GetYodServices();
