@@ -1,7 +1,7 @@
 using System;
 
 
-namespace Integrator
+namespace Integrator.Data
 {
     /// <summary>
     /// Plain data record for one customer account; every property is auto-implemented, so nothing

@@ -411,7 +411,7 @@ namespace Integrator
 
         internal static void refreshDebtorPermission(string debtorID)
         {
-            List<DebtorPermission> eDebtorPermission = iPastel.getDebtorPermission(debtorID);
+            var eDebtorPermission = iPastel.getDebtorPermission(debtorID);
 
             // When Pastel returns no permissions, the debtor itself is flagged 'D' and no
             // permission rows are touched.
@@ -421,7 +421,7 @@ namespace Integrator
             }
             else
             {
-                foreach (DebtorPermission debtorPermission in eDebtorPermission)
+                foreach (var debtorPermission in eDebtorPermission)
                 {
                     // The UPDATE is tried first, and a row count of 0 means no such permission row
                     // exists yet, so it is then inserted as 'A'. Permission rows that exist
@@ -639,10 +639,10 @@ namespace Integrator
 
             // All debtors not marked 'S' are exported. A debtor becomes 'U' through refreshDebtor,
             // refreshDeliveryAddresses or getStatement.
-            var debtors = debtorConn.Query<Integrator.Data.Debtor>("SELECT * FROM eDebtor WHERE ActionIND <> 'S'");
+            var debtors = debtorConn.Query<Data.Debtor>("SELECT * FROM eDebtor WHERE ActionIND <> 'S'");
             bool delete = false;
             string allow = "";
-            foreach (Integrator.Data.Debtor debtori in debtors)
+            foreach (Data.Debtor debtori in debtors)
             {
                 // The delete flag is reset for each debtor.
                 if (debtori.ActionIND == "D") delete = true;
@@ -787,7 +787,7 @@ namespace Integrator
             if (debtorConn.State != ConnectionState.Open) debtorConn.Open();
 
             // Only this debtor's addresses that are not marked 'S' are sent.
-            var deliveryAddresses = debtorConn.Query<Integrator.Data.DeliveryAddress>("SELECT * FROM eDeliveryAddress WHERE ActionIND <> 'S' And DebtorID = @id", new { id = debtorID });
+            var deliveryAddresses = debtorConn.Query<Data.DeliveryAddress>("SELECT * FROM eDeliveryAddress WHERE ActionIND <> 'S' And DebtorID = @id", new { id = debtorID });
 
             bool delete = false;
             foreach (DeliveryAddress deliveryAddress in deliveryAddresses)

@@ -86,6 +86,9 @@ namespace Integrator
                 this.iPastel = new Evolution(this.pastelConnectionString, this.pastelDataPath);
             else
                 this.iPastel = new Partner(this.pastelConnectionString, this.pastelDataPath, this.pastelDataPath);
+            this._APIDestination = new Uri(this.destinationURL);
+            this.store = new Store();
+            this.store.PacketUploaded += store_PacketUploaded;
         }
 
         /// <summary>
@@ -183,6 +186,8 @@ ORDER BY RefreshID desc
 
         public void upgradeDB()
         {
+            if (!File.Exists(this.vistaDBLocationPath))
+                VistaDBEngine.Connections.OpenDDA().CreateDatabase(this.vistaDBLocationPath, false, null);
             List<string> updateSQL = this.getUpdateScript();
             // Each script runs on its own connection. Every statement guards itself with IF NOT
             // EXISTS or TRY/CATCH, so the whole list can run on every start.
@@ -210,7 +215,7 @@ ORDER BY RefreshID desc
                 bool pIntegration = false;
                 
                 try { 
-                    Type RegInfoType = Type.GetTypeFromProgID("BTCALL_VerX.RegInfoClass", true);
+                    Type RegInfoType = typeof(BTCALL_VerX.RegInfoClass);
                      dynamic RegInfo = Activator.CreateInstance(RegInfoType);
                      RegInfo.FetchRegInfo(35, 11);
                      pIntegration = RegInfo.AddOnModuleRegistered[(short)7];
@@ -629,7 +634,7 @@ UPDATE eDebtorPermission SET ActionIND = 'D';
 
             //Create new connection to vistaDB
             var conn = new VistaDBConnection(getConnString());
-            ProductUtility.productConn = conn;
+            ProductUtility.productConn = new VistaDBConnection(getConnString());
 
             ProductUtility._APIDestination = this._APIDestination;
             
@@ -1004,7 +1009,7 @@ UPDATE eDebtorPermission SET ActionIND = 'D';
                 NameValueCollection nvc = new NameValueCollection();
                 nvc.Add("StoreDetails", postData);
 
-                byte[] result = client.UploadValues("https://www.storeplatform.example/store/classic-api/createstore.asp", "POST", nvc);
+                byte[] result = client.UploadValues(new Uri(this._APIDestination, "createstore.asp"), "POST", nvc);
 
                 response = Encoding.UTF8.GetString(result);
             }
@@ -1048,7 +1053,7 @@ UPDATE eDebtorPermission SET ActionIND = 'D';
             using (var client = new WebClient())
             {
                 this.reportProgress("Validating store " + this.comID + " (" + this.userName + ")", true);
-                response = client.UploadString(new Uri("https://www.storeplatform.example/store/classic-api/validatestore.asp?UserName=ADMIN_USER&Password=ADMIN_PASSWORD&StoreID=" + this.comID + "&StoreUserName=" + this.userName + "&StorePassword=" + this.password), "");
+                response = client.UploadString(new Uri(this._APIDestination, "validatestore.asp?UserName=ADMIN_USER&Password=ADMIN_PASSWORD&StoreID=" + this.comID + "&StoreUserName=" + this.userName + "&StorePassword=" + this.password), "");
             }
 
             EdgeXmlResponseValues vr = new EdgeXmlResponseValues();
@@ -1398,8 +1403,106 @@ WHERE StoreID = @storeID
         {
             List<string> sqlScript = new List<string>();
 
-            // The order of this list matters. eSetup is created before the script that adds
-            // LastPacked to it, and getSetup reads both columns.
+            // The order of this list matters. The base tables come first, and eSetup is created
+            // before the script that adds LastPacked to it, and getSetup reads both columns.
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eRefreshLog')
+BEGIN
+	CREATE TABLE eRefreshLog (RefreshID int IDENTITY(1,1) PRIMARY KEY, ComID int, ComputerName varchar(50), Type varchar(20), ProcessStart datetime, LastUpdated datetime, Status varchar(50), ErrorMessage varchar(5000));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eStoreDetails')
+BEGIN
+	CREATE TABLE eStoreDetails (StoreID int, UserName varchar(50), Password varchar(50), FullStoreName varchar(100), Active bit);
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eDebtor')
+BEGIN
+	CREATE TABLE eDebtor (DebtorID varchar(50), Description varchar(100), DrCategory varchar(20), DebtorName varchar(100), DelAddress1 varchar(100), DelAddress2 varchar(100), DelAddress3 varchar(100), DelAddress4 varchar(100), DelAddress5 varchar(100), PosAddress1 varchar(100), PosAddress2 varchar(100), PosAddress3 varchar(100), PosAddress4 varchar(100), PosAddress5 varchar(100), CountryCode varchar(10), MobileNo varchar(40), FaxNo varchar(40), ContactNumber varchar(40), PriceList smallint, PaymentType int, EmailID varchar(200), VatOverrideFlag varchar(10), DocDiscount float, ForcePaymentType bit, ContactName varchar(100), CustomerTerms varchar(50), CreditLimit float, CurrentBalance float, ThirtyBalance float, SixtyBalance float, NinetyBalance float, OneTwentyBalance float, OneFiftyBalance float, OneEightyBalance float, Balance float, LastInvDate datetime, LastInvAmt float, LastPayDate datetime, LastPayAmt float, DateOfData datetime, SalesPerson varchar(20), UploadAccountResearch bit, Upload bit, Blocked bit, StatementType varchar(5), EmailSalesPerson bit, CurrencyCode varchar(10), ActionIND varchar(1), FreeShipping bit, UDF001 varchar(100), AllowBusinessPaymentMethod bit, BusAccount varchar(10), TaxReference varchar(50), SalesThis01 decimal(18,6), SalesThis02 decimal(18,6), SalesThis03 decimal(18,6), SalesThis04 decimal(18,6), SalesThis05 decimal(18,6), SalesThis06 decimal(18,6), SalesThis07 decimal(18,6), SalesThis08 decimal(18,6), SalesThis09 decimal(18,6), SalesThis10 decimal(18,6), SalesThis11 decimal(18,6), SalesThis12 decimal(18,6), SalesThis13 decimal(18,6), SalesLast01 decimal(18,6), SalesLast02 decimal(18,6), SalesLast03 decimal(18,6), SalesLast04 decimal(18,6), SalesLast05 decimal(18,6), SalesLast06 decimal(18,6), SalesLast07 decimal(18,6), SalesLast08 decimal(18,6), SalesLast09 decimal(18,6), SalesLast10 decimal(18,6), SalesLast11 decimal(18,6), SalesLast12 decimal(18,6), SalesLast13 decimal(18,6));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eDebtorCategory')
+BEGIN
+	CREATE TABLE eDebtorCategory (CatCode varchar(20), CatDesc varchar(100), ActionIND varchar(1));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eMobileGroup')
+BEGIN
+	CREATE TABLE eMobileGroup (ID int, Description varchar(100), ActionIND varchar(1));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eMobileUser')
+BEGIN
+	CREATE TABLE eMobileUser (ID int, GUID varchar(50), Description varchar(100), Email varchar(200), Mobile varchar(40), Active bit, GroupID int, ActionIND varchar(1), SalesCode varchar(20));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'ePastelDebtor')
+BEGIN
+	CREATE TABLE ePastelDebtor (DebtorID varchar(50));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'ePastelProduct')
+BEGIN
+	CREATE TABLE ePastelProduct (Sku varchar(50));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eProduct')
+BEGIN
+	CREATE TABLE eProduct (Code varchar(50), [Group] varchar(20), Description varchar(100), FullDescription varchar(255), AltDescription varchar(100), VatCode varchar(10), WeightKG decimal(18,6), DateCreated datetime, AllowDiscount bit, QtyOH float, AvgCost float, LastCost float, DateOfData datetime, StoreQtyOnHand float, NextPODate datetime, UnitOfMeasure varchar(20), ShowUnitOfMeasure bit, ActionIND varchar(1), ImageActionIND varchar(1), CurrencyCode varchar(10), ImagePath varchar(255), Barcode varchar(50), PageTitle varchar(100), QtyOnPO int, Upload bit);
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eProductCategory')
+BEGIN
+	CREATE TABLE eProductCategory (CatCode varchar(20), CatDesc varchar(100), ActionIND varchar(1));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eProductPrice')
+BEGIN
+	CREATE TABLE eProductPrice (Code varchar(50), PriceLevel int, ExclPrice decimal(18,6), InclPrice decimal(18,6), ActionIND varchar(1));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eProductPromotionPrice')
+BEGIN
+	CREATE TABLE eProductPromotionPrice (Code varchar(50), StartDate datetime, EndDate datetime, Price decimal(18,6), ActionIND varchar(1));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eSalesRep')
+BEGIN
+	CREATE TABLE eSalesRep (RepCode varchar(20), RepName varchar(100), ActionIND varchar(1));
+END;
+");
+
+            sqlScript.Add(@"
+IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 1 and name = 'eTaxRate')
+BEGIN
+	CREATE TABLE eTaxRate (TaxCode varchar(10), Description varchar(100), Rate float, ActionIND varchar(1));
+END;
+");
+
             sqlScript.Add(@"
 IF NOT EXISTS (SELECT name from [database schema] WHERE  typeid = 3 and name = 'WarehouseCode')
 BEGIN
@@ -1845,6 +1948,7 @@ END;");
         {
             // The store is removed on the server first, then its sync entry is deleted from the
             // local services database.
+            GeneralUtility._APIDestination = this._APIDestination;
             GeneralUtility.removeStoreOnServer(this.comID, this.userName, this.password);
 
             using (VistaDBConnection conn = new VistaDBConnection(getSCServicesConnString()))

@@ -65,6 +65,18 @@ namespace VistaDB.Provider
 
         public override int ExecuteNonQuery()
         {
+            // IF [NOT] EXISTS (query) BEGIN body END runs the body when the query's rows say so;
+            // BEGIN TRY a END TRY BEGIN CATCH b END CATCH runs b when a fails.
+            var block = VistaDBSql.IfExists.Match(CommandText ?? "");
+            if (block.Success)
+                return (Part(block.Groups["query"].Value).ExecuteScalar() != null) != block.Groups["not"].Success ? Part(block.Groups["body"].Value).ExecuteNonQuery() : 0;
+            block = VistaDBSql.TryCatch.Match(CommandText ?? "");
+            if (block.Success)
+            {
+                try { return Part(block.Groups["try"].Value).ExecuteNonQuery(); }
+                catch (VistaDBException) { return Part(block.Groups["catch"].Value).ExecuteNonQuery(); }
+            }
+            if (string.IsNullOrWhiteSpace(CommandText)) return 0;
             try
             {
                 using (var command = ToSQLite()) return command.ExecuteNonQuery();
@@ -73,6 +85,11 @@ namespace VistaDB.Provider
             {
                 throw VistaDBException.From(ex);
             }
+        }
+
+        VistaDBCommand Part(string text)
+        {
+            return new VistaDBCommand(text, connection) { Transaction = transaction };
         }
 
         public override object ExecuteScalar()

@@ -42,7 +42,9 @@ namespace VistaDB.Provider
         public override string Database { get { return string.Empty; } }
         public override string DataSource { get { return Inner.DataSource; } }
         public override string ServerVersion { get { return Inner.ServerVersion; } }
-        public override ConnectionState State { get { return Inner.State; } }
+        // A disposed connection is closed, as ADO.NET's connections say.
+        bool disposed;
+        public override ConnectionState State { get { return disposed ? ConnectionState.Closed : Inner.State; } }
 
         public override void ChangeDatabase(string databaseName)
         {
@@ -93,6 +95,7 @@ namespace VistaDB.Provider
         protected override void Dispose(bool disposing)
         {
             if (disposing) Inner.Dispose();
+            disposed = disposed || disposing;
             base.Dispose(disposing);
         }
     }

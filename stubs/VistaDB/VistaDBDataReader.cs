@@ -23,7 +23,18 @@ namespace VistaDB.Provider
 
         public override object GetValue(int ordinal)
         {
-            object value = inner.GetValue(ordinal);
+            object value;
+            try
+            {
+                value = inner.GetValue(ordinal);
+            }
+            catch (FormatException)
+            {
+                // Text written into a date column reads as T-SQL reads it: any date form, and the
+                // empty string as 1 January 1900.
+                string text = inner.GetString(ordinal).Trim();
+                return text == "" ? new DateTime(1900, 1, 1) : DateTime.Parse(text, CultureInfo.InvariantCulture);
+            }
             if (value == null || value is DBNull) return value;
             string declared;
             if (!computedTypes.TryGetValue(ordinal, out declared)) declared = inner.GetDataTypeName(ordinal);

@@ -1,6 +1,7 @@
 // Stand-in part: the constructs of VistaDB's T-SQL-like dialect that the callers' SQL uses and
 // SQLite refuses, each rewritten into SQLite's form. The callers' SQL itself stays as written.
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.SQLite;
 using System.Text.RegularExpressions;
 
@@ -12,12 +13,23 @@ namespace VistaDB.Provider
 
         static readonly KeyValuePair<Regex, string>[] Rules =
         {
-            // The schema view: typeid 1 is a table.
-            Rule(@"\[database schema\]", "(select name, case type when 'table' then 1 else 0 end as typeid from sqlite_master where name not like 'sqlite%')"),
+            // The schema view: typeid 1 is a table, 3 a column.
+            Rule(@"\[database schema\]", "(select name, case type when 'table' then 1 else 0 end as typeid from sqlite_master where name not like 'sqlite%' union all select c.name, 3 from sqlite_master t, pragma_table_info(t.name) c where t.type = 'table' and t.name not like 'sqlite%')"),
+            // DateDiff in minutes: whole minutes from the first date to the second.
+            Rule(@"\bdatediff\s*\(\s*mi\s*,\s*([\w.\[\]]+(?:\s*\(\s*\))?)\s*,\s*([\w.\[\]]+(?:\s*\(\s*\))?)\s*\)", "CAST((julianday($2) - julianday($1)) * 1440 AS INTEGER)"),
             Rule(@"\bgetdate\s*\(\s*\)", "datetime('now','localtime')"),
             Rule(@"\bisnull\s*\(", "ifnull("),
             // An identity key is SQLite's auto-incremented row id.
             Rule(@"\bint\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)\s*(not\s+null\s+)?primary\s+key", "INTEGER PRIMARY KEY AUTOINCREMENT"),
+            // The identity made last on this connection.
+            Rule(@"@@identity\b", "last_insert_rowid()"),
+            // SQLite has no clustered keys and no dbo schema; a column named Default is quoted.
+            Rule(@"\bclustered\b", ""),
+            Rule(@"\[dbo\]\.", ""),
+            Rule(@"(?<=[(,]\s*)default(?=\s+bit\b)", "[Default]"),
+            // An identity column whose key is a table constraint: the column becomes the key.
+            Rule(@"\[int\]\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)", "INTEGER PRIMARY KEY AUTOINCREMENT"),
+            Rule(@"(?<=AUTOINCREMENT.*),\s*constraint\s+\S+\s+primary\s+key\s*\([^)]*\)", ""),
             // Column types are not enforced by SQLite, so a change of a column's type has nothing to do.
             Rule(@"^\s*alter\s+table\s+\S+\s+alter\s+column\s+.*$", "select 0 where 0"),
             // TOP n of the first select becomes LIMIT n at the end.
@@ -33,8 +45,32 @@ namespace VistaDB.Provider
         {
             if (string.IsNullOrEmpty(sql)) return sql;
             foreach (var rule in Rules) sql = rule.Key.Replace(sql, rule.Value);
-            return sql;
+            return AddColumns.Replace(sql, m => string.Concat(Split(m.Groups[2].Value).Select(c => "ALTER TABLE " + m.Groups[1].Value + " ADD " + c.Trim() + ";")));
         }
+
+        // ALTER TABLE t ADD a ..., b ...: SQLite adds one column a statement.
+        static readonly Regex AddColumns = new Regex(@"\balter\s+table\s+(\S+)\s+add\s+([^;]*?,[^;]*?)\s*(;|$)", Options);
+
+        /// <summary>
+        /// The parts of a list at its commas outside parentheses.
+        /// </summary>
+        static List<string> Split(string list)
+        {
+            var parts = new List<string>();
+            int depth = 0, start = 0;
+            for (int i = 0; i < list.Length; i++)
+            {
+                if (list[i] == '(') depth++;
+                else if (list[i] == ')') depth--;
+                else if (list[i] == ',' && depth == 0) { parts.Add(list.Substring(start, i - start)); start = i + 1; }
+            }
+            parts.Add(list.Substring(start));
+            return parts;
+        }
+
+        // T-SQL blocks, which SQLite doesn't have: the command runs their parts itself.
+        public static readonly Regex IfExists = new Regex(@"^\s*if\s+(?<not>not\s+)?exists\s*\((?<query>.*?)\)\s*begin\b(?<body>.*)\bend\s*;?\s*$", Options);
+        public static readonly Regex TryCatch = new Regex(@"^\s*begin\s+try\b(?<try>.*?)\bend\s+try\s*begin\s+catch\b(?<catch>.*?)\bend\s+catch\s*;?\s*$", Options);
 
         static readonly Regex SelectFrom = new Regex(@"^\s*select\s+(.*?)\s+from\s+\[?(\w+)\]?", Options);
         static readonly Regex MaxMin = new Regex(@"^\s*(max|min)\s*\(\s*\[?(\w+)\]?\s*\)", Options);
