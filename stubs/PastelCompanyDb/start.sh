@@ -1,11 +1,12 @@
 #!/usr/bin/env bash
 # Stand-in for the accounting program's company database: starts a MariaDB server of its own on
 # this machine (data in $PASTEL_DB_DIR, default /tmp/pastel-companydb; port $PASTEL_DB_PORT, default
-# 3316), creates the database `pastel` (user pastel, password pastel) from schema.sql, and starts the
+# 3316), creates the database `pastel` (user pastel, password pastel) from schema.sql (again when the
+# file has changed), and starts the
 # dialect shim (bin/PastelCompanyDb/PastelCompanyDb.exe) on $PASTEL_SHIM_PORT (default 3317), where
 # ODBC connections are pointed:
 #   Driver={MariaDB Unicode};Server=127.0.0.1;Port=3317;Database=pastel;Uid=pastel;Pwd=pastel
-# Does nothing when the shim already answers. Needs mariadb-server, unixodbc, odbc-mariadb, mono.
+# When the shim already answers, only the schema is checked. Needs mariadb-server, unixodbc, odbc-mariadb, mono.
 set -u
 here="$(cd "$(dirname "$0")" && pwd)"
 root="$(cd "$here/../.." && pwd)"
@@ -13,7 +14,14 @@ dir="${PASTEL_DB_DIR:-/tmp/pastel-companydb}"
 port="${PASTEL_DB_PORT:-3316}"
 shim="${PASTEL_SHIM_PORT:-3317}"
 answers() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
-answers "$shim" && exit 0
+# The database is made again from schema.sql whenever that file has changed since it was loaded.
+schema() {
+  sum="$(cksum < "$here/schema.sql")"
+  [ "$(cat "$dir/schema.sum" 2>/dev/null)" = "$sum" ] && return 0
+  mariadb --no-defaults -S "$dir/mysqld.sock" -u root -e "DROP DATABASE IF EXISTS pastel; CREATE DATABASE pastel" &&
+    mariadb --no-defaults -S "$dir/mysqld.sock" -u root pastel < "$here/schema.sql" && echo "$sum" > "$dir/schema.sum"
+}
+answers "$shim" && { schema; exit $?; }
 mkdir -p "$dir"
 if ! answers "$port"; then
   fresh=0
@@ -34,9 +42,9 @@ CREATE USER 'pastel'@'localhost' IDENTIFIED BY 'pastel';
 GRANT ALL ON pastel.* TO 'pastel'@'%';
 GRANT ALL ON pastel.* TO 'pastel'@'localhost';
 SQL
-    mariadb --no-defaults -S "$dir/mysqld.sock" -u root pastel < "$here/schema.sql" || exit 1
   fi
 fi
+schema || exit 1
 exe="$root/bin/PastelCompanyDb/PastelCompanyDb.exe"
 [ -f "$exe" ] || dotnet build "$here/PastelCompanyDb.csproj" -v q -nologo >/dev/null || exit 1
 nohup mono "$exe" "$shim" 127.0.0.1 "$port" >"$dir/shim.log" 2>&1 &
