@@ -88,7 +88,7 @@ namespace Edge_Data
         }
 
         /// <summary>
-        /// The item's rows, one per store, and the quantity of it on sales orders (of that store).
+        /// The item with its rows of each store; none when the item is blocked or unknown.
         /// </summary>
         private DataTable getItemStores(string prodCode)
         {
@@ -96,6 +96,9 @@ namespace Edge_Data
                 new List<GenericParameter> { new GenericParameter("prodCode", prodCode) });
         }
 
+        /// <summary>
+        /// The quantity of the item on the store's sales orders.
+        /// </summary>
         private double getQtyOnSalesOrder(string prodCode, string storeCode)
         {
             object qty = PartnerDataAccessor.getSingle("SELECT SUM(Qty) FROM HistoryLines WHERE DocumentType = 2 AND ItemCode = ? AND MultiStore = ?",
