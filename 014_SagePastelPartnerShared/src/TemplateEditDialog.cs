@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
+using Sage.Pastel.Partner.Accounting;
 
 namespace Sage.Pastel.Partner.Shared
 {
@@ -79,7 +80,7 @@ namespace Sage.Pastel.Partner.Shared
             lueWeekDay.Left = lueMonthDay.Left;
             lueWeekDay.Visible = false;
             // Schedule Number
-            if (_formMode == EditDialogBase.enmFormMode.Add)  //  we cannot change the Id
+            if (_formMode == EditDialogBase.enmFormMode.fmNew)  //  we cannot change the Id
             {
 
                 // In Add mode the Id is not bound. The placeholder text is shown until the record

@@ -1,5 +1,5 @@
 using Sage.Pastel.Partner.Shared;
-using Sage.Pastel.Partner.Shared.PastelDatabaseConnection;
+using static Sage.Pastel.Partner.Shared.PastelDatabaseConnection;
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -142,7 +142,7 @@ namespace Sage.Pastel.Partner.Accounting
             //** Check that this customer doesn't already have a contract billing group,
             //** and that this is the Add form.
             
-            if (_formMode == enmFormMode.Add)
+            if (_formMode == enmFormMode.fmNew)
             {
                 if (_recInv.ContractExists(custcode, templateId))
                 {
@@ -188,7 +188,7 @@ namespace Sage.Pastel.Partner.Accounting
 
                 // Invoices left is reset to the template maximum only for a new schedule, so
                 // editing keeps the count already used.
-                if (_formMode == enmFormMode.Add)
+                if (_formMode == enmFormMode.fmNew)
                 {
                     spnInvoicesLeft.Value = recurMax;
                 }
@@ -303,7 +303,7 @@ namespace Sage.Pastel.Partner.Accounting
             spnInvoicesLeft.DataBindings.Add("Value", bindingSource1, "InvoicesLeft");
 
 
-            bool newContract = (_formMode == enmFormMode.Add);
+            bool newContract = (_formMode == enmFormMode.fmNew);
             // The template can be chosen only when adding; an existing schedule keeps its
             // template.
             lueTemplate.Enabled = newContract;

@@ -13,7 +13,6 @@ namespace Sage.Pastel.Partner.Accounting
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Base;
-    using DevExpress.XtraGrid.Views.Layout;
     using Sage.Pastel.Partner.Accounting;
     using System.Runtime.InteropServices;
 

@@ -859,7 +859,7 @@ namespace Sage.Pastel.Partner.Accounting
             // sees only the default row.
             templateDataObject.DataTable.Rows.Clear();
             templateDataObject.AddRow(newRow);
-            tf = new TemplateEditDialog(this, EditDialogBase.enmFormMode.frmmEditing, templateDataObject);
+            tf = new TemplateEditDialog(this, EditDialogBase.enmFormMode.fmNew, templateDataObject);
         }
 
         /// <summary>
@@ -878,7 +878,7 @@ namespace Sage.Pastel.Partner.Accounting
 
             templateDataObject = NewContractTemplateDataObject(templateCommand, "", false);
             templateDataObject.Fill("");
-            tf = new TemplateEditDialog(this, EditDialogBase.enmFormMode.frmmUpdating, templateDataObject);
+            tf = new TemplateEditDialog(this, EditDialogBase.enmFormMode.fmEdit, templateDataObject);
         }//UpdateTemplate
 
         #endregion
@@ -904,7 +904,7 @@ namespace Sage.Pastel.Partner.Accounting
             //Get a salesmancodes dataobject
             Customers helper = new Customers(DatabaseConnection, HelpFilePath);
             PastelDataObject salesmenDataObject = helper.NewSalesmanDataObject(true, "",_literals[50]);
-            cf = new ContractEditDialog(this, EditDialogBase.enmFormMode.frmmEditing, contractDataObject, templateDataObject,salesmenDataObject);
+            cf = new ContractEditDialog(this, EditDialogBase.enmFormMode.fmNew, contractDataObject, templateDataObject,salesmenDataObject);
             if (custCode == null)
             {
                 cf.EnableCustomerSelection = true;
@@ -939,7 +939,7 @@ namespace Sage.Pastel.Partner.Accounting
             //Get a salesmancodes dataobject
             Customers helper = new Customers(DatabaseConnection, HelpFilePath);
             PastelDataObject salesmenDataObject = helper.NewSalesmanDataObject(true, "",_literals[50]);
-            cf = new ContractEditDialog(this, EditDialogBase.enmFormMode.frmmUpdating, contractDataObject, templateDataObject, salesmenDataObject);
+            cf = new ContractEditDialog(this, EditDialogBase.enmFormMode.fmEdit, contractDataObject, templateDataObject, salesmenDataObject);
         }//UpdateContract
 
 
@@ -2181,11 +2181,13 @@ namespace Sage.Pastel.Partner.Accounting
             _db.ExecuteNonQuery(qry);
         }
         
-        public int GetNumberOfRecords(DbCommand selectCommand)
+        public int GetNumberOfRecords(string selectQry)
         {
             int result = 0;
             try
             {
+                DbCommand selectCommand = _db.DBConnection.CreateCommand();
+                selectCommand.CommandText = selectQry;
                 result = _db.GetInt32(selectCommand);
             }
             catch

@@ -208,6 +208,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public event RowObjectEventHandler RowUpdated;
 
         #region data
+        internal void SetDataSourceForList(object source) { SetDataSource(source); }
+
         internal void SetDataSource(object source)
         {
             DataView rows = source as DataView;
