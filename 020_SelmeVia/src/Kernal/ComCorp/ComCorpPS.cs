@@ -2,11 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using SelmeVia.Kernal.ComCorp;
-using Ess.Flex.Services.Messages.Services;
-using Integrator.Models.Entity;
 
 using Newtonsoft.Json;
-using SelmeVia.Kernal.Utils;
 
 namespace SelmeVia.Kernal.ComCorp
 {
@@ -16,7 +13,7 @@ namespace SelmeVia.Kernal.ComCorp
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
     [ComVisibleAttribute(true)]
     [SerializableAttribute]
-    public class ComCorpPS : IComCorpPS
+    public partial class ComCorpPS : IComCorpPS
     {
         /// <summary>
         /// Internal, so it is not visible to COM or to other assemblies.
