@@ -24,6 +24,7 @@ namespace Sage.Pastel.Partner.Shared
             public enum enmAction { New, Edit, Delete }
             public enmAction Action { get; set; }
             public int[] IDs { get; set; }
+            public string ParentCode { get; set; }
         }
 
         public delegate DataRow ActionEventHandler(object sender, SearchSelectionButtonClickedArgs e);
@@ -118,7 +119,7 @@ namespace Sage.Pastel.Partner.Shared
                 if (action == SearchSelectionButtonClickedArgs.enmAction.Delete &&
                     MessageBox.Show(ConfirmDeleteMessage, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
             }
-            var args = new SearchSelectionButtonClickedArgs { Action = action, IDs = ids };
+            var args = new SearchSelectionButtonClickedArgs { Action = action, IDs = ids, ParentCode = ParentCode };
             DataRow changed = CurrentRowEditAction?.Invoke(this, args);
             DataTable list = _dataObject.DataTable;
             if (action == SearchSelectionButtonClickedArgs.enmAction.Delete)

@@ -62,6 +62,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
 
+    /// <summary>The validation of a value edited in the grid's edit form: which column it is for.</summary>
+    public class EditFormValidateEditorEventArgs : BaseContainerValidateEditorEventArgs
+    {
+        public EditFormValidateEditorEventArgs(GridColumn column, object value) : base(value) { Column = column; }
+        public GridColumn Column { get; }
+    }
+
     public class PopupMenuShowingEventArgs : EventArgs
     {
         public bool Allow { get; set; } = true;
@@ -107,7 +114,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase
     {
-        public DevExpress.XtraGrid.Views.Grid.GridView View { get; } = new DevExpress.XtraGrid.Views.Grid.GridView();
+        public DevExpress.XtraGrid.Views.Grid.GridView View { get; set; } = new DevExpress.XtraGrid.Views.Grid.GridView();
 
         /// <summary>The list's view gets a column for each column of the data source.</summary>
         public void PopulateViewColumns()

@@ -231,7 +231,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
-        public bool AllowNullInput { get; set; } = true;
+        public DefaultBoolean AllowNullInput { get; set; }
         public DefaultBoolean CalendarTimeEditing { get; set; }
     }
 
@@ -243,7 +243,7 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayMember { get; set; } = string.Empty;
         public string ValueMember { get; set; } = string.Empty;
         public BestFitMode BestFitMode { get; set; }
-        public bool AllowNullInput { get; set; }
+        public DefaultBoolean AllowNullInput { get; set; }
         public bool ImmediatePopup { get; set; }
         public bool ShowFooter { get; set; }
         public int PopupWidth { get; set; }
@@ -284,6 +284,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool AllowFocused { get; set; } = true;
         public int SortColumnIndex { get; set; }
         public int DropDownRows { get; set; } = 7;
+        public SearchMode SearchMode { get; set; }
 
         /// <summary>A column for each column of the data source.</summary>
         public void PopulateColumns()

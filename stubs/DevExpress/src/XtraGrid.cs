@@ -216,6 +216,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (source is DataTable dt) rows = _rows != null && _rows.Table == dt ? _rows : new DataView(dt);
             if (source is BindingSource bs) rows = bs.List as DataView ?? (bs.DataSource as DataTable)?.DefaultView;
             if (source is DataSet ds && ds.Tables.Count > 0) rows = new DataView(ds.Tables[0]);
+            if (rows == null && source is System.Collections.IList list) rows = _objects == list && _rows != null ? _rows : new DataView(ObjectTable(list));
             if (rows != _rows)
             {
                 if (_rows != null) _rows.ListChanged -= Rows_ListChanged;
@@ -226,6 +227,46 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (_rows != null && Columns.Count == 0) PopulateColumns();
             Rebuild();
+        }
+
+        private System.Collections.IList _objects;
+
+        /// <summary>A list of objects is shown as a table of their public properties; an edit of a
+        /// cell is written to the object's property.</summary>
+        private DataTable ObjectTable(System.Collections.IList list)
+        {
+            _objects = list;
+            Type type = list.GetType().IsGenericType ? list.GetType().GetGenericArguments()[0] : list.Count > 0 ? list[0].GetType() : typeof(object);
+            var table = new DataTable(type.Name);
+            foreach (var p in type.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0))
+                table.Columns.Add(p.Name, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
+            foreach (object o in list) table.Rows.Add(table.NewRow());
+            ReadObjects(table);
+            table.AcceptChanges();
+            table.ColumnChanged += (s, e) =>
+            {
+                int i = table.Rows.IndexOf(e.Row);
+                var p = type.GetProperty(e.Column.ColumnName);
+                if (i >= 0 && i < _objects.Count && p.CanWrite) p.SetValue(_objects[i], e.ProposedValue is DBNull ? null : e.ProposedValue);
+            };
+            return table;
+        }
+
+        /// <summary>Reads the bound objects' properties into their rows again.</summary>
+        private void ReadObjects(DataTable table)
+        {
+            bool was = _writing;
+            _writing = true;
+            try
+            {
+                for (int i = 0; i < _objects.Count && i < table.Rows.Count; i++)
+                    foreach (DataColumn c in table.Columns)
+                    {
+                        object v = _objects[i].GetType().GetProperty(c.ColumnName).GetValue(_objects[i]) ?? DBNull.Value;
+                        if (!Equals(table.Rows[i][c], v)) table.Rows[i][c] = v;
+                    }
+            }
+            finally { _writing = was; }
         }
 
         /// <summary>A visible column for each column of the bound rows.</summary>
@@ -312,7 +353,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void DeleteRow(int rowHandle) { GetDataRow(rowHandle)?.Delete(); }
         public void DeleteSelectedRows() { foreach (DataRow r in GetSelectedRows().Select(GetDataRow).Where(r => r != null).ToList()) r.Delete(); }
-        public void RefreshData() { Rebuild(); }
+        public void RefreshData() { if (_objects != null && _rows != null) ReadObjects(_rows.Table); Rebuild(); }
         public void RefreshRow(int rowHandle) { int at = IndexOfHandle(rowHandle); if (at >= 0) ShowCells(at); }
         #endregion
 
@@ -808,6 +849,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 UpdateCount--;
                 Rebuild();
             };
+            g.CellMouseClick += (s, e) =>
+            {
+                if (e.RowIndex < 0 || e.RowIndex >= _shown.Count || _shown[e.RowIndex].Group != null || _shown[e.RowIndex].Detail || e.ColumnIndex < 0) return;
+                var c = (GridColumn)g.Columns[e.ColumnIndex].Tag;
+                ((GridView)this).RaiseRowCellClick(e, _shown[e.RowIndex].Handle, c, GetRowCellValue(_shown[e.RowIndex].Handle, c.FieldName));
+            };
             g.ColumnWidthChanged += (s, e) => { if (!_building && e.Column.Tag is GridColumn c) c.Width = e.Column.Width; };
             g.Scroll += (s, e) => TopRowChanged?.Invoke(this, EventArgs.Empty);
             g.SelectionChanged += (s, e) => { if (!_building) SelectionChanged?.Invoke(this, EventArgs.Empty); };
@@ -840,6 +887,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 try { value = value.ToString() == string.Empty && type != typeof(string) ? (object)DBNull.Value : Convert.ChangeType(value, type); } catch (Exception) { ShowCells(e.RowIndex); return; }
             }
+            if (!((GridView)this).ValidateEditor(ref value)) { ShowCells(e.RowIndex); return; }
             CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(s.Handle, c, value));
             _writing = true;
             try { s.Row[c.FieldName] = value ?? DBNull.Value; }
@@ -1092,6 +1140,34 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public int RowHeight { get; set; }
         public event RowStyleEventHandler RowStyle;
+        public event RowCellStyleEventHandler RowCellStyle;
+        public event RowCellClickEventHandler RowCellClick;
+        public event PopupMenuShowingEventHandler PopupMenuShowing;
+        public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
+        public event DevExpress.XtraEditors.Controls.InvalidValueExceptionEventHandler InvalidValueException;
+
+        /// <summary>A right click asks PopupMenuShowing (the stand-in has no menu to show).</summary>
+        internal void RaiseRowCellClick(MouseEventArgs e, int rowHandle, GridColumn column, object value)
+        {
+            RowCellClick?.Invoke(this, new RowCellClickEventArgs(e, rowHandle, column, value));
+            if (e.Button == MouseButtons.Right) PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs());
+        }
+
+        /// <summary>An edited value is posted only when ValidatingEditor leaves it valid; else
+        /// InvalidValueException is raised, and shows the error unless it is told otherwise.</summary>
+        internal bool ValidateEditor(ref object value)
+        {
+            if (ValidatingEditor == null) return true;
+            var e = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(value);
+            ValidatingEditor(this, e);
+            value = e.Value;
+            if (e.Valid) return true;
+            var x = new DevExpress.XtraEditors.Controls.InvalidValueExceptionEventArgs(e.ErrorText, e.Value);
+            InvalidValueException?.Invoke(this, x);
+            if (x.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError)
+                MessageBox.Show(x.ErrorText, x.WindowCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
 
         /// <summary>Colours a shown data row: even/odd appearance, format conditions, then RowStyle.</summary>
         internal void StyleRow(int rowHandle, DataGridViewRow shown)
@@ -1111,6 +1187,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             RowStyle?.Invoke(this, new RowStyleEventArgs(rowHandle, appearance));
             shown.DefaultCellStyle.BackColor = appearance.BackColor.IsEmpty ? Color.Empty : appearance.BackColor;
             shown.DefaultCellStyle.ForeColor = appearance.ForeColor.IsEmpty ? Color.Empty : appearance.ForeColor;
+            if (RowCellStyle == null) return;
+            foreach (DataGridViewCell cell in shown.Cells)
+            {
+                var a = new AppearanceObject { BackColor = appearance.BackColor, ForeColor = appearance.ForeColor };
+                RowCellStyle(this, new RowCellStyleEventArgs(rowHandle, (GridColumn)cell.OwningColumn.Tag, a));
+                cell.Style.BackColor = a.BackColor;
+                cell.Style.ForeColor = a.ForeColor;
+            }
         }
     }
 }
