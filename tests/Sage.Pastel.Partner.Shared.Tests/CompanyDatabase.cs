@@ -15,7 +15,7 @@ namespace Sage.Pastel.Partner.Shared.Tests
     /// the windows' thread.</summary>
     public static class CompanyDatabase
     {
-        public const string ConnectionString = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3317;Database=pastel;Uid=pastel;Pwd=pastel";
+        public static readonly string ConnectionString = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=" + (Environment.GetEnvironmentVariable("PASTEL_SHIM_PORT") ?? "3317") + ";Database=pastel;Uid=pastel;Pwd=pastel";
         private static bool _started;
 
         public static PastelDatabaseConnection Open()

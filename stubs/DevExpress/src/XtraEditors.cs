@@ -25,6 +25,17 @@ namespace DevExpress.XtraEditors
     {
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
+        private bool _activated;
+
+        protected override void OnActivated(EventArgs e) { _activated = true; base.OnActivated(e); }
+
+        /// <summary>A form that is shown is the active one, as on Windows, also where no window
+        /// manager activates it (a display such as Xvfb).</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (!_activated) OnActivated(EventArgs.Empty);
+        }
     }
 
     /// <summary>An editor: EditValue, its change events, the settings in Properties, and the
@@ -359,7 +370,8 @@ namespace DevExpress.XtraEditors
             DataView rows = Base.Rows;
             DataRowView row = Base.FindRow(_editValue);
             _filling = true;
-            Box.SelectedIndex = rows == null || row == null ? -1 : IndexOf(rows, row);
+            int index = rows == null || row == null ? -1 : IndexOf(rows, row);
+            Box.SelectedIndex = index < Box.Items.Count ? index : -1;
             _filling = false;
         }
 
@@ -448,8 +460,10 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
@@ -458,8 +472,10 @@ namespace DevExpress.XtraEditors
         public override string Text { get { return base.Text; } set { base.Text = value; } }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public new BorderStyles BorderStyle { get; set; }
     }

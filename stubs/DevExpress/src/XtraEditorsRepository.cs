@@ -240,8 +240,9 @@ namespace DevExpress.XtraEditors.Repository
     {
         private object _dataSource;
         public object DataSource { get { return _dataSource; } set { _dataSource = value; OnChanged(); } }
-        public string DisplayMember { get; set; } = string.Empty;
-        public string ValueMember { get; set; } = string.Empty;
+        private string _displayMember = string.Empty, _valueMember = string.Empty;
+        public string DisplayMember { get { return _displayMember; } set { _displayMember = value ?? string.Empty; OnChanged(); } }
+        public string ValueMember { get { return _valueMember; } set { _valueMember = value ?? string.Empty; OnChanged(); } }
         public BestFitMode BestFitMode { get; set; }
         public DefaultBoolean AllowNullInput { get; set; }
         public bool ImmediatePopup { get; set; }

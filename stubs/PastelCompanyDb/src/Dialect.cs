@@ -5,6 +5,7 @@
 //   ISNULL(x, y)                -> IFNULL(x, y)
 //   a + 'text' + RTRIM(b)       -> CONCAT(a, 'text', RTRIM(b))   (a + chain with a text operand)
 //   {CALL proc(?, ?)}           -> CALL proc(?, ?)
+//   Interval (a column)         -> `Interval`          (a name that MariaDB keeps as a keyword)
 // IF(c, a, b), @@IDENTITY and single-quoted aliases are MariaDB's too.
 using System;
 using System.Collections.Generic;
@@ -29,6 +30,9 @@ namespace PastelCompanyDb
         private static readonly HashSet<string> TextFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         { "RTRIM", "LTRIM", "TRIM", "LEFT", "RIGHT", "SUBSTRING", "SUBSTR", "UPPER", "LOWER", "UCASE", "LCASE", "CONCAT", "CHAR", "SPACE", "REPLACE" };
 
+        /// <summary>Column names of the accounting database that are keywords to MariaDB.</summary>
+        private static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "Interval" };
+
         private static readonly Dictionary<string, string> ConvertTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             { "SQL_CHAR", "CHAR" }, { "SQL_VARCHAR", "CHAR" }, { "SQL_WCHAR", "CHAR" }, { "SQL_WVARCHAR", "CHAR" }, { "SQL_LONGVARCHAR", "CHAR" },
@@ -43,6 +47,7 @@ namespace PastelCompanyDb
             List<Token> tokens = Tokenize(sql);
             tokens = CallEscape(tokens);
             tokens = Top(tokens);
+            foreach (Token t in tokens) if (t.Kind == Kind.Name && Keywords.Contains(t.Value)) t.Value = "`" + t.Value + "`";
             tokens = Level(tokens);
             return string.Concat(tokens.Select(t => t.Value));
         }

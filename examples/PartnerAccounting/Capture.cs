@@ -1,0 +1,7 @@
+namespace PartnerAccounting
+{
+    public static class Capture
+    {
+        public static int Run(string folder) { return 1; }
+    }
+}
