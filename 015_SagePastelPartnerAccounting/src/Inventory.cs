@@ -20,7 +20,7 @@ namespace Sage.Pastel.Partner.Accounting
     public class Inventory : IInteropInventory
     {
         private PastelDatabaseConnection _db;
-        public PastelDatabaseConnection DatabaseConnection { get; set; }
+        public PastelDatabaseConnection DatabaseConnection { get { return _db; } set { _db = value; } }
         /// <summary>
         /// The user ID stays 0 unless it is set elsewhere in the class, and it is passed to the
         /// search form as is.
@@ -37,8 +37,6 @@ namespace Sage.Pastel.Partner.Accounting
         /// </summary>
         internal PastelDatabaseConnection.PastelDataObject NewStoresListDataObject(string selectCommandText = "Select StoreCode, Description from MultiStore WHERE Blocked = 0", bool autoFill = true)
         {
-            // Both data objects use _db, so it must be set before either method is called; the
-            // public DatabaseConnection property is a separate field and does not feed them.
             System.Data.Common.DbCommand selectCommand = _db.DBConnection.CreateCommand();
             selectCommand.CommandText = selectCommandText;
             PastelDatabaseConnection.PastelDataObject returnObject = new PastelDatabaseConnection.PastelDataObject(selectCommand, null);

@@ -106,10 +106,11 @@ namespace Sage.Pastel.Partner.Shared
             LoadGridLayout(grdSelection, SearchEditID, UserID);
         }
 
-        /// <summary>Hands the action to the caller; Edit and Delete need a chosen row, and one only
-        /// unless several may be chosen. Delete asks first.</summary>
+        /// <summary>Hands the action to the caller, if one takes it; Edit and Delete need a chosen
+        /// row, and one only unless several may be chosen. Delete asks first.</summary>
         private void Act(SearchSelectionButtonClickedArgs.enmAction action)
         {
+            if (CurrentRowEditAction == null) return;
             int[] ids = vwSelection.GetSelectedRows().Select(h => vwSelection.GetDataRow(h)).Where(r => r != null)
                 .Select(r => Convert.ToInt32(r[IdColumnName])).ToArray();
             if (action != SearchSelectionButtonClickedArgs.enmAction.New)
