@@ -663,7 +663,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (GridControl != null)
             {
                 if (selected != null)
-                    for (int i = 0; i < _shown.Count; i++) if (!_shown[i].Detail && _shown[i].Row != null && selected.Contains(_shown[i].Row)) GridControl.Grid.Rows[i].Selected = true;
+                    for (int i = 0; i < _shown.Count && i < GridControl.Grid.Rows.Count; i++) if (!_shown[i].Detail && _shown[i].Row != null && selected.Contains(_shown[i].Row)) GridControl.Grid.Rows[i].Selected = true;
                 int at = IndexOfHandle(newHandle);
                 if (at < 0 && _shown.Count > 0) at = RowIndexes().FirstOrDefault();
                 if (at >= 0 && _shown.Count > 0) { _focused = focused; SetFocused(at); }
