@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Sage.Pastel.Partner.Shared;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Sage.Pastel.Partner.Accounting.Tests
+{
+    /// <summary>The company database stand-in (started once) holding the example's company data, and
+    /// the windows' thread with a script of what the user does in them.</summary>
+    public static class Host
+    {
+        private static bool _started;
+
+        public static PastelDatabaseConnection Seeded()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+            if (!_started)
+            {
+                var start = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "PastelCompanyDb", "start.sh") + "\"") { UseShellExecute = false });
+                start.WaitForExit();
+                Assert.Equal(0, start.ExitCode);
+                _started = true;
+            }
+            var db = new PastelDatabaseConnection { DatabaseType = enmDatabaseType.dbtPervasive, ConnectionString = global::PartnerAccounting.Program.CompanyDatabase };
+            db.ExecuteScript(Path.Combine(root, "examples", "PartnerAccounting", "company.sql"));
+            Assert.Equal(4, db.RecordCount("Select * From CustomerContracts"));
+            return db;
+        }
+
+        /// <summary>Runs the body on a window thread while the steps run in turn: each waits for its
+        /// window (a form of the type, or a message box) and acts on it. All steps must have run.</summary>
+        public static void Run(Action body, params Step[] steps)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var queue = new Queue<Step>(steps);
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    if (queue.Count == 0) return;
+                    Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && queue.Peek().Matches(f));
+                    if (form == null) return;
+                    Step step = queue.Dequeue();
+                    // Acted on from the message loop, not in the timer, which doesn't tick again
+                    // while its handler waits in a window that the step opens.
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        try { step.Act(form); }
+                        catch (Exception ex) { error = error ?? ex; queue.Clear(); foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); }
+                    }));
+                };
+                timer.Start();
+                try { body(); } catch (Exception ex) { error = error ?? ex; }
+                timer.Dispose();
+                if (queue.Count > 0 && error == null) error = new Exception(queue.Count + " step(s) not reached");
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the window did not close");
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        public class Step
+        {
+            public Func<Form, bool> Matches;
+            public Action<Form> Act;
+        }
+
+        public static Step When<T>(Action<T> act) where T : Form
+        {
+            return new Step { Matches = f => f is T, Act = f => act((T)f) };
+        }
+
+        /// <summary>Answers a message box whose text holds the given words.</summary>
+        public static Step Answer(string text, DialogResult answer)
+        {
+            return new Step
+            {
+                Matches = f => f.GetType().Name == "MessageBoxForm",
+                Act = f =>
+                {
+                    string shown = string.Join(" ", Texts(f));
+                    Assert.True(shown.Contains(text), "message box says: " + shown);
+                    f.DialogResult = answer;
+                }
+            };
+        }
+
+        private static IEnumerable<string> Texts(Control c)
+        {
+            yield return c.Text;
+            foreach (Control child in c.Controls) foreach (string t in Texts(child)) yield return t;
+            var field = c.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (field != null) yield return (string)field.GetValue(c);
+        }
+
+        public static TField Field<TField>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+                if (f != null) return (TField)f.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(owner, args);
+        }
+    }
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
+using Sage.Pastel.Partner.Shared;
+using Xunit;
+using static Sage.Pastel.Partner.Accounting.Tests.Host;
+
+namespace Sage.Pastel.Partner.Accounting.Tests
+{
+    public class RecurringInvoicesTests
+    {
+        private static void Click(Form form, string button) { Field<BarItem>(form, button).PerformClick(); }
+
+        private static DataRow Contract(PastelDatabaseConnection db, string custCode)
+        {
+            return db.FillNewDataTable("Select * From CustomerContracts Where CustCode = '" + custCode + "'").Rows[0];
+        }
+
+        [Fact]
+        public void Generating_writes_the_due_invoices_moves_their_contracts_on_and_lists_the_contract_in_error()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            bool generated = false;
+            DataTable errors = null;
+            Run(() => generated = recurring.ShowGenerateContractInvoices(),
+                When<GenerateInvoicesForm>(f =>
+                {
+                    // The contracts due first (today) are ticked; DUN001's is due next month.
+                    DataTable due = (DataTable)Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").DataSource;
+                    Assert.Equal(new[] { "ACK001", "CAP001", "CAP002" }, due.Select("Selected <> 0").Select(r => r["CustCode"].ToString()).OrderBy(c => c));
+                    Click(f, "btnSave");
+                }),
+                Answer("Create the invoices", DialogResult.Yes),
+                Answer("2 invoice(s) created", DialogResult.OK),
+                When<SelectionForm>(f => { errors = (DataTable)f.grdLookup.DataSource; f.Close(); }),
+                Answer("Keep the 2 invoice(s)", DialogResult.Yes));
+
+            Assert.True(generated);
+            // CAP002's customer is blocked: its contract is listed, not invoiced.
+            Assert.Equal("CAP002", errors.Rows.Cast<DataRow>().Single()["Code"]);
+            DataTable invoices = db.FillNewDataTable("Select DocumentNumber, CustomerCode, OrderNumber, SalesmanCode From HistoryHeader Where UserId = 1 ORDER BY DocumentNumber");
+            Assert.Equal(new[] { "01$00000 ACK001 Bread JB", "01$00001 CAP001 Tools" },
+                invoices.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray.Select(v => v.ToString().Trim()).Where(v => v != ""))));
+            Assert.Equal(1, db.RecordCount("Select * From HistoryLines Where UserId = 1 And DocumentNumber = '01$00000'"));
+
+            // Monthly on the same day, one invoice fewer; weekly and perpetual stays at 0 left.
+            DataRow bread = Contract(db, "ACK001"), tools = Contract(db, "CAP001"), tours = Contract(db, "CAP002");
+            Assert.Equal(DateTime.Today.AddMonths(1), bread["NextDate"]);
+            Assert.Equal(2, Convert.ToInt32(bread["InvoicesLeft"]));
+            Assert.Equal("01$00000", bread["LastInvoice"].ToString().Trim());
+            Assert.Equal(DateTime.Today.AddDays(7), tools["NextDate"]);
+            Assert.Equal(0, Convert.ToInt32(tools["InvoicesLeft"]));
+            Assert.Equal(DateTime.Today, tours["NextDate"]);
+            Assert.Equal(12, Convert.ToInt32(tours["InvoicesLeft"]));
+
+            // Deleting the temporary invoices leaves the recurring invoices.
+            recurring.DeleteTempRecurringInvoices(1);
+            Assert.Equal(0, db.RecordCount("Select * From HistoryHeader Where UserId = 1"));
+            Assert.Equal(3, db.RecordCount("Select * From HistoryHeader"));
+        }
+
+        [Fact]
+        public void Cancelling_the_kept_invoices_rolls_the_contracts_back()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            bool generated = true;
+            Run(() => generated = recurring.ShowGenerateContractInvoices(),
+                When<GenerateInvoicesForm>(f => Click(f, "btnSave")),
+                Answer("Create the invoices", DialogResult.Yes),
+                Answer("2 invoice(s) created", DialogResult.OK),
+                When<SelectionForm>(f => f.Close()),
+                Answer("Keep the 2 invoice(s)", DialogResult.No));
+
+            Assert.False(generated);
+            Assert.Equal(0, db.RecordCount("Select * From HistoryHeader Where UserId = 1"));
+            DataRow bread = Contract(db, "ACK001");
+            Assert.Equal(DateTime.Today, bread["NextDate"]);
+            Assert.Equal(3, Convert.ToInt32(bread["InvoicesLeft"]));
+            Assert.Equal(0, Convert.ToInt32(bread["Status"]));
+        }
+
+        [Fact]
+        public void A_schedule_in_use_cannot_be_deleted_and_an_unused_one_is()
+        {
+            PastelDatabaseConnection db = Seeded();
+            db.ExecuteNonQuery("INSERT INTO ContractTemplates (Id, Description, Invoice, `Interval`, Recur, BillDay, RecurMax) VALUES (4, 'Spare', 'REC003', 2, 1, 1, 0)");
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            Run(() => recurring.ShowEditInvoiceSchedulesForm(),
+                When<SearchEdit>(f => { f.vwSelection.FocusedRowHandle = 0; Click(f, "_delete"); }),
+                Answer("Delete this schedule", DialogResult.Yes),
+                Answer("used by customers", DialogResult.OK),
+                When<SearchEdit>(f =>
+                {
+                    Assert.Equal(4, f.vwSelection.DataRowCount);
+                    f.vwSelection.FocusedRowHandle = 3;
+                    Click(f, "_delete");
+                }),
+                Answer("Delete this schedule", DialogResult.Yes),
+                When<SearchEdit>(f => { Assert.Equal(3, f.vwSelection.DataRowCount); f.Close(); }));
+
+            Assert.Equal(new[] { 1, 2, 3 }, db.FillNewDataTable("Select Id From ContractTemplates ORDER BY Id").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+        }
+
+        [Fact]
+        public void Renumbering_gives_each_duplicate_recurring_invoice_the_next_number()
+        {
+            PastelDatabaseConnection db = Seeded();
+            db.ExecuteNonQuery("INSERT INTO HistoryHeader (DocumentType, DocumentNumber, UserId, CustomerCode) VALUES (203, 'REC002', 4, 'BLU001'), (203, 'REC003', 5, 'BLU001')");
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+
+            Assert.Equal(2, recurring.RenumberDuplicateRecurringInvoiceNumbers());
+            Assert.Equal(new[] { "REC001", "REC002", "REC003", "REC004", "REC005" },
+                db.FillNewDataTable("Select DocumentNumber From HistoryHeader Where DocumentType = 203 ORDER BY DocumentNumber").Rows.Cast<DataRow>().Select(r => r[0].ToString().Trim()));
+            Assert.Equal(0, recurring.RenumberDuplicateRecurringInvoiceNumbers());
+        }
+
+        [Theory]
+        [InlineData(0, 3, 0, "2026-01-31", "2026-02-03")]
+        [InlineData(1, 2, 1, "2026-01-31", "2026-02-14")]
+        [InlineData(2, 1, 31, "2026-01-31", "2026-02-28")]
+        [InlineData(2, 1, 32, "2026-02-28", "2026-03-31")]
+        [InlineData(2, 3, 15, "2026-11-15", "2027-02-15")]
+        [InlineData(3, 1, 1, "2024-02-29", "2025-02-28")]
+        public void The_next_date_moves_on_by_the_interval_and_recurrence(int interval, int recur, int billDay, string from, string next)
+        {
+            var recurring = new RecurringInvoices();
+            Assert.Equal(DateTime.Parse(next), Call(recurring, "GetNextInvoiceDate", DateTime.Parse(from), interval, recur, billDay));
+        }
+
+        [Fact]
+        public void Temporary_document_numbers_and_alphanumeric_increments_carry()
+        {
+            var recurring = new RecurringInvoices();
+            Assert.Equal("RI0100", Call(recurring, "IncrementAlphaNumeric", "RI0099"));
+            Assert.Equal("BA", Call(recurring, "IncrementAlphaNumeric", "AZ"));
+            Assert.Equal("A0", Call(recurring, "IncrementAlphaNumeric", "99"));
+        }
+    }
+}
