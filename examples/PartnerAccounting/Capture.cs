@@ -36,7 +36,7 @@ namespace PartnerAccounting
             return 0;
         }
 
-        private static void MakeCompany(string folder)
+        public static void MakeCompany(string folder)
         {
             Directory.CreateDirectory(folder);
             foreach (Type t in typeof(BtRecord).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BtRecord)) && !t.IsAbstract))

@@ -46,7 +46,8 @@ namespace Sage.PartnerAccounting.Modules
         AllRows,
         PendingApproval,
         Pending = PendingApproval,
-        Rejected,
+        // The capture record's status of a rejected document, which the data layer lists as processed.
+        Rejected = 2,
     }
     /// <summary>
     /// TreatWarningsAsCritical lets a Warning severity be handled the same as Critical.
