@@ -3,9 +3,44 @@
 -- into the database `pastel`; table names are case-insensitive (lower_case_table_names=1), as in
 -- the accounting database.
 
+-- Recurring invoice schedules (templates): Interval 0 days, 1 weeks, 2 months, 3 years; Recur the
+-- number of intervals between invoices; BillDay a weekday (0 Sunday) or a day of the month (32 the
+-- last); RecurMax the number of invoices (0 for ever); Invoice the recurring invoice they copy.
+CREATE TABLE ContractTemplates (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Code CHAR(5) NOT NULL DEFAULT '',
+  Description CHAR(40) NOT NULL DEFAULT '',
+  Invoice CHAR(8) NOT NULL DEFAULT '',
+  `Interval` INT NOT NULL DEFAULT 2,
+  Recur INT NOT NULL DEFAULT 1,
+  BillDay INT NOT NULL DEFAULT 1,
+  BillMonth INT NOT NULL DEFAULT 0,
+  RecurMax INT NOT NULL DEFAULT 0
+);
+
 CREATE TABLE CustomerCategories (
   CCCode SMALLINT NOT NULL PRIMARY KEY,
   CCDesc CHAR(30) NOT NULL DEFAULT ''
+);
+
+-- A customer's schedule (contract): its next invoice date, the invoices left (NumInvoices 0: for
+-- ever), Status 1 while the invoices of a generation run are not yet kept.
+CREATE TABLE CustomerContracts (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  CustCode CHAR(7) NOT NULL DEFAULT '',
+  TemplateId INT NOT NULL DEFAULT 0,
+  StartDate DATE NULL,
+  EndDate DATE NULL,
+  NextDate DATE NULL,
+  SalesCode CHAR(5) NOT NULL DEFAULT '',
+  Reference CHAR(25) NULL,
+  LastInvoice CHAR(8) NULL,
+  LastInvoiceDate DATE NULL,
+  NumInvoices INT NOT NULL DEFAULT 0,
+  InvoicesLeft INT NOT NULL DEFAULT 0,
+  Status INT NOT NULL DEFAULT 0,
+  Blocked BIT NOT NULL DEFAULT 0,
+  UserId INT NOT NULL DEFAULT 0
 );
 
 -- A customer's own prices of an item, at three quantity breaks, until ExpDate.
@@ -41,7 +76,7 @@ CREATE TABLE CustomerMaster (
   Ageing03 DECIMAL(15,2) NOT NULL DEFAULT 0,
   Ageing04 DECIMAL(15,2) NOT NULL DEFAULT 0,
   Ageing05 DECIMAL(15,2) NOT NULL DEFAULT 0,
-  CashAccount SMALLINT NOT NULL DEFAULT 0,
+  CashAccount BIT NOT NULL DEFAULT 0,
   Category SMALLINT NOT NULL DEFAULT 0,
   CreateDate DATE NULL,
   CreditLimit DECIMAL(15,2) NOT NULL DEFAULT 0,
@@ -192,6 +227,11 @@ CREATE TABLE InventoryCategory (
   ICDesc CHAR(30) NOT NULL DEFAULT ''
 );
 
+CREATE TABLE InventoryGroups (
+  InvGroup CHAR(3) NOT NULL PRIMARY KEY,
+  Description CHAR(30) NOT NULL DEFAULT ''
+);
+
 -- One row (ID 1); RegimeDesc01..10 name the ten price lists.
 CREATE TABLE InventoryParameters (
   ID INT NOT NULL PRIMARY KEY,
@@ -316,7 +356,7 @@ CREATE TABLE MultiStoreTrn (
   AmtSellThis13 DECIMAL(15,2) NOT NULL DEFAULT 0,
   CostThis13 DECIMAL(15,2) NOT NULL DEFAULT 0,
   LastPurchAmt DECIMAL(15,2) NOT NULL DEFAULT 0,
-  MaximumLevel INT NOT NULL DEFAULT 0,
+  MaximumLevel DECIMAL(15,3) NOT NULL DEFAULT 0,
   OpeningQty DECIMAL(15,3) NOT NULL DEFAULT 0,
   QtyAdjustThis01 DECIMAL(15,3) NOT NULL DEFAULT 0,
   QtyAdjustThis02 DECIMAL(15,3) NOT NULL DEFAULT 0,
@@ -357,7 +397,7 @@ CREATE TABLE MultiStoreTrn (
   QtySellThis11 DECIMAL(15,3) NOT NULL DEFAULT 0,
   QtySellThis12 DECIMAL(15,3) NOT NULL DEFAULT 0,
   QtySellThis13 DECIMAL(15,3) NOT NULL DEFAULT 0,
-  ReorderLevel INT NOT NULL DEFAULT 0,
+  ReorderLevel DECIMAL(15,3) NOT NULL DEFAULT 0,
   SellExcl01 DECIMAL(15,2) NOT NULL DEFAULT 0,
   SellExcl02 DECIMAL(15,2) NOT NULL DEFAULT 0,
   SellExcl03 DECIMAL(15,2) NOT NULL DEFAULT 0,
@@ -385,10 +425,22 @@ CREATE TABLE MultiStoreTrn (
   PRIMARY KEY (StoreCode, ItemCode)
 );
 
+CREATE TABLE PreferredSupplier (
+  ItemCode CHAR(15) NOT NULL,
+  StoreCode CHAR(3) NOT NULL,
+  SupplierCode CHAR(7) NOT NULL DEFAULT '',
+  PRIMARY KEY (ItemCode, StoreCode)
+);
+
 CREATE TABLE SalesmanMaster (
   Code CHAR(5) NOT NULL PRIMARY KEY,
   Description CHAR(30) NOT NULL DEFAULT '',
   Blocked SMALLINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE SupplierMaster (
+  SupplCode CHAR(7) NOT NULL PRIMARY KEY,
+  SupplDesc CHAR(40) NOT NULL DEFAULT ''
 );
 
 -- One row each: the descriptions and rates of the tax types 01 to 05; a type without a
@@ -408,6 +460,16 @@ CREATE TABLE TaxParameters (
   TaxPercent03 DECIMAL(7,2) NOT NULL DEFAULT 0,
   TaxPercent04 DECIMAL(7,2) NOT NULL DEFAULT 0,
   TaxPercent05 DECIMAL(7,2) NOT NULL DEFAULT 0
+);
+
+-- Quantities not yet posted: in open batches, on sales and on purchase orders.
+CREATE TABLE Unposted (
+  ItemCode CHAR(15) NOT NULL,
+  StoreCode CHAR(3) NOT NULL,
+  BatchQty DECIMAL(15,3) NULL,
+  SalesOrder DECIMAL(15,3) NULL,
+  PurchOrder DECIMAL(15,3) NULL,
+  PRIMARY KEY (ItemCode, StoreCode)
 );
 
 -- Copies document SourceDocNum (type 203, user 0) with its lines to NewDocNum for UserID: new
