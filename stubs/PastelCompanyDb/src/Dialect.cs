@@ -5,7 +5,7 @@
 //   ISNULL(x, y)                -> IFNULL(x, y)
 //   a + 'text' + RTRIM(b)       -> CONCAT(a, 'text', RTRIM(b))   (a + chain with a text operand)
 //   {CALL proc(?, ?)}           -> CALL proc(?, ?)
-//   Interval (a column)         -> `Interval`          (a name that MariaDB keeps as a keyword)
+//   Interval (a column)         -> `Interval`          (a name that MariaDB keeps as a keyword; not before a number)
 // IF(c, a, b), @@IDENTITY and single-quoted aliases are MariaDB's too.
 using System;
 using System.Collections.Generic;
@@ -47,7 +47,10 @@ namespace PastelCompanyDb
             List<Token> tokens = Tokenize(sql);
             tokens = CallEscape(tokens);
             tokens = Top(tokens);
-            foreach (Token t in tokens) if (t.Kind == Kind.Name && Keywords.Contains(t.Value)) t.Value = "`" + t.Value + "`";
+            // A keyword followed by a number is MariaDB's own (INTERVAL 10 DAY), not the column.
+            for (int i = 0; i < tokens.Count; i++)
+                if (tokens[i].Kind == Kind.Name && Keywords.Contains(tokens[i].Value) && !(Next(tokens, i + 1) is int n && n >= 0 && tokens[n].Kind == Kind.Number))
+                    tokens[i].Value = "`" + tokens[i].Value + "`";
             tokens = Level(tokens);
             return string.Concat(tokens.Select(t => t.Value));
         }
