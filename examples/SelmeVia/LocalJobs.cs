@@ -190,12 +190,8 @@ namespace SelmeVia.Example
             Feeds feeds = new Feeds();
             Console.WriteLine("new feeds: " + feeds.NewFeedsCount);
             // The feed poll's part: three news items land in the feeds table.
-            using (var conn = Globals.DBConn)
-            {
-                foreach (string[] item in new[] { new[] { "Partner", "Partner 2024 update" }, new[] { "Partner", "Year-end tips" }, new[] { "Payroll", "New tax tables" } })
-                    SelmeVia.Kernal.Data.LocalTables.Insert(conn, "tblFeeds", SelmeVia.Kernal.Data.LocalTables.Values("FeedID", Guid.NewGuid().ToString(), "ProductName", item[0], "Title", item[1],
-                        "Description", item[1] + ".", "Link", "http://localhost/news", "PubDate", DateTime.Now, "IsNew", true));
-            }
+            foreach (string[] item in new[] { new[] { "Partner", "Partner 2024 update" }, new[] { "Partner", "Year-end tips" }, new[] { "Payroll", "New tax tables" } })
+                Kernal.NotifierFunc.Feeds.FeedsTable.Save(new Feed { FeedID = Guid.NewGuid().ToString(), ProductName = item[0], Title = item[1], Description = item[1] + ".", Link = "http://localhost/news", PubDate = DateTime.Now, IsNew = true });
             Kernal.NotifierFunc.Settings.CurrentSettings.RssRowFilter = "Partner";
             Kernal.NotifierFunc.Settings.UpdateSettings(Kernal.NotifierFunc.Settings.CurrentSettings);
             Console.WriteLine("feed updates on: " + feeds.FeedsUpdateEnabled);

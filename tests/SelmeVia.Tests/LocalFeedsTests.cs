@@ -1,5 +1,5 @@
 using System;
-using SelmeVia.Kernal.Data;
+using SelmeVia.Kernal.DataLayer.NotifierFunc;
 using SelmeVia.Kernal.NotifierFunc;
 using Xunit;
 
@@ -12,11 +12,8 @@ namespace SelmeVia.Tests
         {
             Feeds feeds = new Feeds();
             Assert.Equal(0, feeds.NewFeedsCount);
-            using (var conn = Globals.DBConn)
-            {
-                foreach (string product in new[] { "Partner", "Partner", "Payroll" })
-                    LocalTables.Insert(conn, "tblFeeds", LocalTables.Values("FeedID", Guid.NewGuid().ToString(), "ProductName", product, "Title", "News", "PubDate", DateTime.Now, "IsNew", true));
-            }
+            foreach (string product in new[] { "Partner", "Partner", "Payroll" })
+                Feeds.FeedsTable.Save(new Feed { FeedID = Guid.NewGuid().ToString(), ProductName = product, Title = "News", PubDate = DateTime.Now, IsNew = true });
             Assert.Equal(3, feeds.NewFeedsCount);
             Settings.CurrentSettings.RssRowFilter = "Partner";
             Settings.CurrentSettings.EnableFeedsUpdate = true;

@@ -19,53 +19,18 @@ namespace SelmeVia.Kernal
         [System.Runtime.InteropServices.ComVisible(true)]
         public class Reminders : SelmeVia.Kernal.NotifierFunc.IReminders
         {
-            const string RemindersTable = "tblReminders", CategoriesTable = "tblCategories", SnoozesTable = "tblSnoozes";
-
-            const string CreateRemindersTableSql = "CREATE TABLE [tblReminders] ([ReminderID] nvarchar(50) NOT NULL PRIMARY KEY, [CompanyID] nvarchar(50) NULL, [EmployeeID] nvarchar(50) NULL, "
-                + "[CategoryID] nvarchar(50) NULL, [SnoozeID] nvarchar(50) NULL, [Subject] nvarchar(255) NULL, [DueDate] datetime NOT NULL, [StartDate] datetime NOT NULL, [EndDate] datetime NOT NULL, "
-                + "[Status] int NOT NULL, [Priority] int NOT NULL, [Occurrence] int NOT NULL, [Complete] smallint NOT NULL, [Description] ntext NULL, [LastReminded] datetime NOT NULL, "
-                + "[Dismissed] bit NOT NULL, [Link] nvarchar(255) NULL, [SyncDateCreated] datetime NOT NULL)";
-
-            const string CreateCategoriesTableSql = "CREATE TABLE [tblCategories] ([CategoryID] nvarchar(50) NOT NULL PRIMARY KEY, [CategoryName] nvarchar(255) NULL, [Static] bit NOT NULL, [PayrollActive] bit NOT NULL)";
-
-            const string CreateSnoozesTableSql = "CREATE TABLE [tblSnoozes] ([SnoozeID] nvarchar(50) NOT NULL PRIMARY KEY, [Min] int NOT NULL, [Description] nvarchar(100) NULL)";
-
             /// <summary>
             /// The snoozes a new database starts with.
             /// </summary>
             static readonly int[] DefaultSnoozeMinutes = { 5, 10, 15, 30, 60, 240, 1440 };
 
-            static T UseReminders<T>(Func<DbConnection, T> action)
-            {
-                return SelmeVia.Kernal.Data.LocalTables.Use(RemindersTable, CreateRemindersTableSql, action);
-            }
-
-            static T UseCategories<T>(Func<DbConnection, T> action)
-            {
-                return SelmeVia.Kernal.Data.LocalTables.Use(CategoriesTable, CreateCategoriesTableSql, action);
-            }
-
-            static T UseSnoozes<T>(Func<DbConnection, T> action)
-            {
-                return SelmeVia.Kernal.Data.LocalTables.Use(SnoozesTable, CreateSnoozesTableSql, action, conn =>
-                {
-                    foreach (int minutes in DefaultSnoozeMinutes)
-                        SelmeVia.Kernal.Data.LocalTables.Insert(conn, SnoozesTable, SelmeVia.Kernal.Data.LocalTables.Values("SnoozeID", Guid.NewGuid().ToString(), "Min", minutes,
-                            "Description", minutes < 60 ? minutes + " minutes" : minutes < 1440 ? minutes / 60 + (minutes == 60 ? " hour" : " hours") : minutes / 1440 + " day"));
-                });
-            }
-
             /// <summary>
-            /// The columns of the reminder: its category and snooze are kept by their ids, and its
-            /// enums as their numbers.
+            /// The local tables; a reminder keeps its category and snooze by their ids.
             /// </summary>
-            static OrderedTable ReminderRow(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind)
-            {
-                OrderedTable row = DataUtility.CopyValuesFrom(remind);
-                foreach (string name in new[] { "Category", "Snooze", "RunsInNextMinutes", "RunsInNextTimeSpan" }) row.Remove(name);
-                foreach (string name in new[] { "Status", "Priority", "Occurrence" }) row[name] = Convert.ToInt32(row[name]);
-                return row;
-            }
+            static readonly LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder> RemindersTable = new LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder>("tblReminders", "ReminderID");
+            static readonly LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Category> CategoriesTable = new LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>("tblCategories", "CategoryID");
+            static readonly LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze> SnoozesTable = new LocalTable<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze>("tblSnoozes", "SnoozeID", DefaultSnoozeMinutes.Select(minutes => new SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze { SnoozeID = Guid.NewGuid().ToString(), Min = minutes,
+                Description = minutes < 60 ? minutes + " minutes" : minutes < 1440 ? minutes / 60 + (minutes == 60 ? " hour" : " hours") : minutes / 1440 + " day" }).ToArray());
 
             /// <summary>
             /// The reminders whose columns equal the values (a null value matches any), by due date;
@@ -73,7 +38,15 @@ namespace SelmeVia.Kernal
             /// </summary>
             SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder[] SelectReminders(bool NullCategoriesANDSnoozes, params object[] nameValues)
             {
-                List<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder> reminders = UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder>(conn, RemindersTable, SelmeVia.Kernal.Data.LocalTables.Values(nameValues), "[DueDate]"));
+                List<string> conditions = new List<string>();
+                List<object> values = new List<object>();
+                for (int i = 0; i < nameValues.Length; i += 2)
+                {
+                    if (nameValues[i + 1] == null) continue;
+                    conditions.Add("[" + nameValues[i] + "] = @p" + values.Count);
+                    values.Add(nameValues[i + 1]);
+                }
+                List<SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder> reminders = RemindersTable.Select(conditions.Count == 0 ? null : string.Join(" AND ", conditions), values.ToArray()).OrderBy(remind => remind.DueDate).ToList();
                 if (!NullCategoriesANDSnoozes)
                 {
                     foreach (SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind in reminders)
@@ -117,7 +90,7 @@ namespace SelmeVia.Kernal
                 SelmeVia.Kernal.DataLayer.NotifierFunc.Category stored = GetCategoryByName(categ.CategoryName);
                 if (stored != null) return stored;
                 if (string.IsNullOrEmpty(categ.CategoryID)) categ.CategoryID = CreateNewGuid();
-                UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Insert(conn, CategoriesTable, DataUtility.CopyValuesFrom(categ)));
+                CategoriesTable.Save(categ);
                 return categ;
             }
 
@@ -130,31 +103,31 @@ namespace SelmeVia.Kernal
                 if (string.IsNullOrEmpty(remind.ReminderID)) remind.ReminderID = CreateNewGuid();
                 if (remind.Category != null) remind.CategoryID = AddCategory(remind.Category).CategoryID;
                 if (remind.Snooze != null) remind.SnoozeID = remind.Snooze.SnoozeID;
-                UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Insert(conn, RemindersTable, ReminderRow(remind)));
+                RemindersTable.Save(remind);
                 return remind;
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category GetCategory(object CategoryID)
             {
                 if (CategoryID == null) return null;
-                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, SelmeVia.Kernal.Data.LocalTables.Values("CategoryID", CategoryID.ToString()), null)).FirstOrDefault();
+                return CategoriesTable.Select("[CategoryID] = @p0", CategoryID.ToString()).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category GetCategoryByName(string CategoryName)
             {
                 if (CategoryName == null) return null;
-                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, SelmeVia.Kernal.Data.LocalTables.Values("CategoryName", CategoryName), null)).FirstOrDefault();
+                return CategoriesTable.Select("[CategoryName] = @p0", CategoryName).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze GetSnooze(object SnoozeID)
             {
                 if (SnoozeID == null) return null;
-                return UseSnoozes(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze>(conn, SnoozesTable, SelmeVia.Kernal.Data.LocalTables.Values("SnoozeID", SnoozeID.ToString()), null)).FirstOrDefault();
+                return SnoozesTable.Select("[SnoozeID] = @p0", SnoozeID.ToString()).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze GetSnoozeByMin(int minutes)
             {
-                return UseSnoozes(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze>(conn, SnoozesTable, SelmeVia.Kernal.Data.LocalTables.Values("Min", minutes), null)).FirstOrDefault();
+                return SnoozesTable.Select("[Min] = @p0", minutes).FirstOrDefault();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder GetReminder(object ReminderID)
@@ -168,34 +141,34 @@ namespace SelmeVia.Kernal
             /// </summary>
             public int DeleteReminder(object ReminderID)
             {
-                return UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, RemindersTable, "ReminderID", ReminderID == null ? null : ReminderID.ToString()));
+                return RemindersTable.Delete("[ReminderID] = @p0", ReminderID == null ? null : ReminderID.ToString());
             }
 
             public int DeleteAllCompanyReminders(string CompanyID)
             {
-                return UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, RemindersTable, "CompanyID", CompanyID));
+                return RemindersTable.Delete("[CompanyID] = @p0", CompanyID);
             }
 
             public int DeleteAllEmployeeReminders(string EmployeeID)
             {
-                return UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, RemindersTable, "EmployeeID", EmployeeID));
+                return RemindersTable.Delete("[EmployeeID] = @p0", EmployeeID);
             }
 
             public int DeleteCategory(object CategoryID)
             {
-                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Delete(conn, CategoriesTable, "CategoryID", CategoryID == null ? null : CategoryID.ToString()));
+                return CategoriesTable.Delete("[CategoryID] = @p0", CategoryID == null ? null : CategoryID.ToString());
             }
 
             public void UpdateReminder(SelmeVia.Kernal.DataLayer.NotifierFunc.Reminder remind)
             {
                 if (remind.Category != null) remind.CategoryID = remind.Category.CategoryID;
                 if (remind.Snooze != null) remind.SnoozeID = remind.Snooze.SnoozeID;
-                UseReminders(conn => SelmeVia.Kernal.Data.LocalTables.Update(conn, RemindersTable, ReminderRow(remind), "ReminderID"));
+                RemindersTable.Save(remind);
             }
 
             public void UpdateCategory(SelmeVia.Kernal.DataLayer.NotifierFunc.Category cat)
             {
-                UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Update(conn, CategoriesTable, DataUtility.CopyValuesFrom(cat), "CategoryID"));
+                CategoriesTable.Save(cat);
             }
 
             /// <summary>
@@ -254,17 +227,17 @@ namespace SelmeVia.Kernal
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category[] GetAllReminderCategories()
             {
-                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, new OrderedTable(), "[CategoryName]")).ToArray();
+                return CategoriesTable.Select().OrderBy(cat => cat.CategoryName).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Category[] GetAllStaticCategories()
             {
-                return UseCategories(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Category>(conn, CategoriesTable, SelmeVia.Kernal.Data.LocalTables.Values("Static", true), "[CategoryName]")).ToArray();
+                return CategoriesTable.Select("[Static] = @p0", true).OrderBy(cat => cat.CategoryName).ToArray();
             }
 
             public SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze[] GetAllReminderSnoozes()
             {
-                return UseSnoozes(conn => SelmeVia.Kernal.Data.LocalTables.Select<SelmeVia.Kernal.DataLayer.NotifierFunc.Snooze>(conn, SnoozesTable, new OrderedTable(), "[Min]")).ToArray();
+                return SnoozesTable.Select().OrderBy(snooze => snooze.Min).ToArray();
             }
 
             public void ShowRemindersWindow()

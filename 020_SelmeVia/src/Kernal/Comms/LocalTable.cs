@@ -11,18 +11,20 @@ namespace SelmeVia.Kernal
     /// <summary>
     /// A table of the local database (Globals.DBConn) that holds the rows of one data class, a
     /// column per public property of a plain value (an enum as its number); the table is made on
-    /// first use.
+    /// first use, with the rows it starts with.
     /// </summary>
     [ComVisible(false)]
     public class LocalTable<T> where T : new()
     {
         readonly string name;
         readonly string key;
+        readonly T[] seed;
 
-        public LocalTable(string name, string key)
+        public LocalTable(string name, string key, params T[] seed)
         {
             this.name = name;
             this.key = key;
+            this.seed = seed;
         }
 
         /// <summary>
@@ -104,6 +106,7 @@ namespace SelmeVia.Kernal
             catch (DbException)
             {
                 SQLUtility.ExecuteCommand(conn, "CREATE TABLE [" + name + "] (" + string.Join(", ", Columns.Select(p => "[" + p.Name + "] " + ColumnType(p.PropertyType) + (p.Name == key ? " NOT NULL PRIMARY KEY" : " NULL"))) + ")", false);
+                foreach (T row in seed) Save(row);
             }
             return conn;
         }

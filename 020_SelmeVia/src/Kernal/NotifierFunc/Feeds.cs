@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using SelmeVia.Kernal.Data;
+using SelmeVia.Kernal.DataLayer.NotifierFunc;
 using System.Runtime.InteropServices;
 
 namespace SelmeVia.Kernal.NotifierFunc
@@ -7,25 +10,19 @@ namespace SelmeVia.Kernal.NotifierFunc
     [ComVisible(true),ClassInterface(ClassInterfaceType.None)]
     public class Feeds:IFeeds
     {
-        internal const string FeedsTable = "tblFeeds";
+        /// <summary>
+        /// The news items of the products, kept as the feed poll brings them.
+        /// </summary>
+        public static readonly LocalTable<Feed> FeedsTable = new LocalTable<Feed>("tblFeeds", "FeedID");
 
         /// <summary>
-        /// The news items of the products, kept as the feed poll brings them; IsNew until the feeds
-        /// window has shown them.
+        /// The feeds of the products named in the filter (names parted by commas); every product's
+        /// when it is empty.
         /// </summary>
-        internal const string CreateFeedsTableSql = "CREATE TABLE [tblFeeds] ([FeedID] nvarchar(50) NOT NULL PRIMARY KEY, [ProductName] nvarchar(100) NULL, [Title] nvarchar(255) NULL, "
-            + "[Description] ntext NULL, [Link] nvarchar(255) NULL, [PubDate] datetime NULL, [IsNew] bit NOT NULL)";
-
-        /// <summary>
-        /// The condition of the feeds of the products named in the filter (names parted by commas);
-        /// every product's when it is empty.
-        /// </summary>
-        static string ProductCondition(string ProductNameFilter, OrderedTable values)
+        static List<Feed> SelectFeeds(string ProductNameFilter)
         {
-            if (string.IsNullOrEmpty(ProductNameFilter)) return "1 = 1";
-            string[] names = ProductNameFilter.Split(',');
-            for (int i = 0; i < names.Length; i++) values.Add("Product" + i, names[i].Trim());
-            return "[ProductName] IN (@Product" + string.Join(", @Product", System.Linq.Enumerable.Range(0, names.Length)) + ")";
+            object[] names = string.IsNullOrEmpty(ProductNameFilter) ? new object[0] : ProductNameFilter.Split(',').Select(name => (object)name.Trim()).ToArray();
+            return FeedsTable.Select(names.Length == 0 ? null : "[ProductName] IN (@p" + string.Join(", @p", Enumerable.Range(0, names.Length)) + ")", names);
         }
 
         /// <summary>
@@ -41,9 +38,7 @@ namespace SelmeVia.Kernal.NotifierFunc
 
         public int GetNewFeedsCount(string ProductNameFilter)
         {
-            OrderedTable values = new OrderedTable();
-            string sql = "SELECT COUNT(*) FROM [" + FeedsTable + "] WHERE [IsNew] = 1 AND " + ProductCondition(ProductNameFilter, values);
-            return LocalTables.Use(FeedsTable, CreateFeedsTableSql, conn => System.Convert.ToInt32(SQLUtility.ExecuteCommandScaler(conn, sql, LocalTables.Parameters(values), false)));
+            return SelectFeeds(ProductNameFilter).Count(feed => feed.IsNew);
         }
 
         /// <summary>
@@ -51,12 +46,15 @@ namespace SelmeVia.Kernal.NotifierFunc
         /// </summary>
         public void ShowFeedsWindow()
         {
-            OrderedTable values = new OrderedTable();
-            string condition = ProductCondition(SettingsConf.CurrentSettings.RssRowFilter, values);
-            System.Data.DataTable feeds = LocalTables.Use(FeedsTable, CreateFeedsTableSql, conn => SQLUtility.ExecuteCommandDA(conn,
-                "SELECT [IsNew], [PubDate], [ProductName], [Title], [Description], [Link] FROM [" + FeedsTable + "] WHERE " + condition + " ORDER BY [PubDate] DESC", LocalTables.Parameters(values), false));
-            LocalTables.Use(FeedsTable, CreateFeedsTableSql, conn => SQLUtility.ExecuteCommand(conn, "UPDATE [" + FeedsTable + "] SET [IsNew] = 0 WHERE " + condition, LocalTables.Parameters(values), false));
-            new GridWindow("Feeds", feeds).ShowDialog();
+            List<Feed> feeds = SelectFeeds(SettingsConf.CurrentSettings.RssRowFilter).OrderByDescending(feed => feed.PubDate).ToList();
+            foreach (Feed feed in SelectFeeds(SettingsConf.CurrentSettings.RssRowFilter).Where(feed => feed.IsNew))
+            {
+                feed.IsNew = false;
+                FeedsTable.Save(feed);
+            }
+            GridWindow window = new GridWindow("Feeds", feeds);
+            window.Hidden.Add("FeedID");
+            window.ShowDialog();
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.Web;
@@ -13,19 +14,11 @@ namespace SelmeVia.Kernal.NotifierFunc
     [ClassInterface(ClassInterfaceType.None), ComVisible(true)]
     public partial class SysProducts:ISysProducts
     {
-        const string ProductsTable = "tblSysProducts";
-
-        const string CreateProductsTableSql = "CREATE TABLE [tblSysProducts] ([ProductID] int NOT NULL PRIMARY KEY, [SerialNo] nvarchar(50) NULL, [AppVersion] nvarchar(20) NULL, "
-            + "[Comment] nvarchar(255) NULL, [MaxSyncDateCreated] datetime NOT NULL)";
-
-        static T UseProducts<T>(System.Func<System.Data.Common.DbConnection, T> action)
-        {
-            return LocalTables.Use(ProductsTable, CreateProductsTableSql, action);
-        }
+        static readonly LocalTable<SysProduct> ProductsTable = new LocalTable<SysProduct>("tblSysProducts", "ProductID");
 
         static SysProduct GetSysProduct(int ProductID)
         {
-            return UseProducts(conn => LocalTables.Select<SysProduct>(conn, ProductsTable, LocalTables.Values("ProductID", ProductID), null)).Find(p => true);
+            return ProductsTable.Select("[ProductID] = @p0", ProductID).Find(p => true);
         }
 
         /// <summary>
@@ -40,13 +33,13 @@ namespace SelmeVia.Kernal.NotifierFunc
             product.SerialNo = SerialNo;
             product.AppVersion = AppVersion;
             product.Comment = Comment;
-            UseProducts(conn => stored != null ? LocalTables.Update(conn, ProductsTable, DataUtility.CopyValuesFrom(product), "ProductID") : LocalTables.Insert(conn, ProductsTable, DataUtility.CopyValuesFrom(product)));
+            ProductsTable.Save(product);
             RetryProcess();
         }
 
         public SysProduct[] GetAllSysProducts()
         {
-            return UseProducts(conn => LocalTables.Select<SysProduct>(conn, ProductsTable, new OrderedTable(), "[ProductID]")).ToArray();
+            return ProductsTable.Select().OrderBy(p => p.ProductID).ToArray();
         }
 
         /// <summary>
@@ -56,9 +49,14 @@ namespace SelmeVia.Kernal.NotifierFunc
         /// <param name="MaxSyncDateCreated"></param>
         public void UpdateSysProductMaxSyncDate(int ProductID, DateTime MaxSyncDateCreated)
         {
+            SysProduct product = GetSysProduct(ProductID);
             if (GetMaxSyncDateCreated(ProductID) < MaxSyncDateCreated)
             {
-                UseProducts(conn => LocalTables.Update(conn, ProductsTable, LocalTables.Values("MaxSyncDateCreated", MaxSyncDateCreated, "ProductID", ProductID), "ProductID"));
+                if (product != null)
+                {
+                    product.MaxSyncDateCreated = MaxSyncDateCreated;
+                    ProductsTable.Save(product);
+                }
                 // The update is queued first, then the retry pass sends it together with any
                 // earlier pending calls.
                 SerialRegistration.CallUpdateProduct("UpdateSysProduct", ProductID, MaxSyncDateCreated);
