@@ -39,7 +39,8 @@ namespace SelmeVia.Notifier
         readonly System.Windows.Forms.Timer poll = new System.Windows.Forms.Timer();
         readonly Reminders reminders = new Reminders();
         readonly SynchronizationContext ui;
-        bool showing;
+        bool showing, exiting;
+        Form[] closed = new Form[0];
 
         public NotifierContext()
         {
@@ -48,7 +49,7 @@ namespace SelmeVia.Notifier
             service.MessageReceived += message => { if (message == "Exit") ui.Post(delegate { Exit(); }, null); };
             service.StartHttpService(service.FreePort);
             poll.Interval = Math.Max(1, Settings.CurrentSettings.PollRemindersInterval) * 60000;
-            poll.Tick += delegate { ShowDueReminders(); };
+            poll.Tick += delegate { if (exiting) Exit(); else ShowDueReminders(); };
             poll.Start();
             ui.Post(delegate { ShowDueReminders(); }, null);
         }
@@ -67,10 +68,13 @@ namespace SelmeVia.Notifier
         /// </summary>
         void Exit()
         {
+            exiting = true;
             Form[] open = Application.OpenForms.Cast<Form>().Where(form => form.Visible).ToArray();
             foreach (Form form in open) form.Close();
-            // A window's own loop would take the end of the run for its own: it ends once they are closed.
-            if (open.Length > 0) ui.Post(delegate { Exit(); }, null);
+            closed = closed.Concat(open).ToArray();
+            // A window's own loop would take the end of the run for its own, and it ends on a message
+            // that is not a posted call: the poll looks again until the closed windows' loops have returned.
+            if (closed.Any(form => form.Modal)) poll.Interval = 100;
             else ExitThread();
         }
 
