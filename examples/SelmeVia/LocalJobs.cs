@@ -18,8 +18,8 @@ namespace SelmeVia.Example
 {
     /// <summary>
     /// SelmeVia's local jobs as its host drives them, on a data folder the example makes (the
-    /// second argument, else SelmeViaData in the current folder) and names in the user's key as
-    /// AlleTix does. Windows close by themselves after a few seconds.
+    /// second argument, else the one the user's key names already, where the service jobs work)
+    /// and names in the user's key as AlleTix does. Windows close by themselves after a few seconds.
     /// </summary>
     static class LocalJobs
     {
@@ -27,7 +27,7 @@ namespace SelmeVia.Example
 
         static void UseDataFolder(string[] args)
         {
-            string folder = Path.GetFullPath(args.Length > 1 ? args[1] : "SelmeViaData");
+            string folder = Path.GetFullPath(args.Length > 1 ? args[1] : Globals.DataPath);
             Directory.CreateDirectory(folder);
             Registry.SetValue(Globals.UserRegPath, "ESSDataPath", folder);
             Console.WriteLine("data folder: " + Globals.DataPath);

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using SelmeVia.Kernal.NotifierFunc;
 using Xunit;
@@ -29,27 +31,28 @@ namespace SelmeVia.Tests
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
 
-        // Windows Forms' open windows, reached by name: the project references only 020.
-        static System.Collections.ICollection OpenForms
-        {
-            get { return (System.Collections.ICollection)Type.GetType("System.Windows.Forms.Application, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089").GetProperty("OpenForms").GetValue(null, null); }
-        }
-
         /// <summary>
-        /// Runs the call that shows windows, closing each window it opens.
+        /// Runs the call that shows windows, closing each window it opens; the rows that its grid
+        /// windows showed.
         /// </summary>
-        protected static void CloseWindows(Action show)
+        internal static List<object> CloseWindows(Action show)
         {
-            using (new Timer(delegate
+            List<object> rows = new List<object>();
+            using (new System.Threading.Timer(delegate
             {
-                foreach (object form in OpenForms.Cast<object>().ToArray())
-                    form.GetType().GetMethod("BeginInvoke", new[] { typeof(Delegate) }).Invoke(form, new object[] { (Action)(() => form.GetType().GetMethod("Close").Invoke(form, null)) });
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    form.BeginInvoke((Action)delegate
+                    {
+                        if (form is GridWindow) rows.AddRange(((GridWindow)form).Grid.Rows.Cast<DataGridViewRow>().Select(row => row.DataBoundItem));
+                        form.Close();
+                    });
             }, null, 500, 500))
             {
                 show();
-                for (int i = 0; i < 50 && OpenForms.Count == 0; i++) Thread.Sleep(100);
-                while (OpenForms.Count > 0) Thread.Sleep(100);
+                for (int i = 0; i < 50 && Application.OpenForms.Count == 0; i++) Thread.Sleep(100);
+                while (Application.OpenForms.Count > 0) Thread.Sleep(100);
             }
+            return rows;
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Text;
 using SelmeVia.Kernal;
 using SelmeVia.Kernal.DataLayer.Netcash;
 using SelmeVia.Kernal.Netcash;
+using SelmeVia.Kernal.NotifierFunc;
 using Xunit;
 
 namespace SelmeVia.Tests
@@ -28,6 +29,18 @@ namespace SelmeVia.Tests
             Assert.Equal(verified.AccountID, comm.GetBankAccountResult2("J Smith", "8001015009087", true, Communication.BankAccountType.Current_Checking, "250655", "6200-1234-567", Communication.AccountValidationType.Verification).AccountID);
             Assert.Equal(2, new NetCashLogs().GetAllAccountsLogs().Count(l => l.CompanyID == company && l.Validated));
             Assert.Contains("E1", new NorsaToCheckResults().GetChangedEmployeeIDs(DateTime.Today));
+        }
+
+        [Fact]
+        public void TheSettingsLogWindowsShowTheLoggedChecks()
+        {
+            string company = Guid.NewGuid().ToString();
+            comm.ValidateVerifyBankAccount(ServiceFixture.Key, null, "C1", company, "E1", "8001015009087", true, "J Smith", Communication.BankAccountType.Current_Checking, "250655", "62001234567", Communication.AccountValidationType.Verification);
+            comm.CreditCheck(ServiceFixture.Key, null, "C1", company, "E2", "7506150123080", "Mary", "Jones", Communication.CreditDataValidationType.IDOnly);
+            Settings settings = new Settings();
+            Assert.Contains(LocalDataFolder.CloseWindows(settings.ShowAccountLogWindow).Cast<NetCashAccountLog>(), l => l.CompanyID == company && l.Verified);
+            Assert.Contains(LocalDataFolder.CloseWindows(settings.ShowCreditCheckLogWindow).Cast<NetCashCCheckLog>(), l => l.CompanyID == company && l.IDVCode == "2");
+            Assert.Contains(LocalDataFolder.CloseWindows(settings.ShowIDVerificationLogWindow).Cast<NetCashIDVerLog>(), l => l.CompanyID == company && l.IDVCodeDescription == "Deceased");
         }
 
         [Fact]
