@@ -192,8 +192,10 @@ namespace SelmeVia.Example
             // The feed poll's part: three news items land in the feeds table.
             foreach (string[] item in new[] { new[] { "Partner", "Partner 2024 update" }, new[] { "Partner", "Year-end tips" }, new[] { "Payroll", "New tax tables" } })
                 Kernal.NotifierFunc.Feeds.FeedsTable.Save(new Feed { FeedID = Guid.NewGuid().ToString(), ProductName = item[0], Title = item[1], Description = item[1] + ".", Link = "http://localhost/news", PubDate = DateTime.Now, IsNew = true });
-            Kernal.NotifierFunc.Settings.CurrentSettings.RssRowFilter = "Partner";
-            Kernal.NotifierFunc.Settings.UpdateSettings(Kernal.NotifierFunc.Settings.CurrentSettings);
+            Settings settings = new Settings();
+            settings.AddUserRSSFilter(15, "Partner", "17.1", "SN-15-0001");
+            settings.AddUserRSSFilter(15, "Partner", "17.2", "SN-15-0001");
+            Console.WriteLine("RSS filter after adding Partner twice: " + settings.CurrentUserSettings.RssRowFilter);
             Console.WriteLine("feed updates on: " + feeds.FeedsUpdateEnabled);
             Console.WriteLine("new feeds of the filter (Partner): " + feeds.NewFeedsCount + ", of Payroll: " + feeds.GetNewFeedsCount("Payroll") + ", of both: " + feeds.GetNewFeedsCount("Partner,Payroll") + ", of none: " + feeds.GetNewFeedsCount("Evolution"));
             Window("feeds window", feeds.ShowFeedsWindow);

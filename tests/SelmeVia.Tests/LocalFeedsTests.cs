@@ -15,7 +15,10 @@ namespace SelmeVia.Tests
             foreach (string product in new[] { "Partner", "Partner", "Payroll" })
                 Feeds.FeedsTable.Save(new Feed { FeedID = Guid.NewGuid().ToString(), ProductName = product, Title = "News", PubDate = DateTime.Now, IsNew = true });
             Assert.Equal(3, feeds.NewFeedsCount);
-            Settings.CurrentSettings.RssRowFilter = "Partner";
+            Settings settings = new Settings();
+            settings.AddUserRSSFilter(15, "Partner", "17.1", "SN-15");
+            settings.AddUserRSSFilter(15, "Partner", "17.2", "SN-15");
+            Assert.Equal("Partner", settings.CurrentUserSettings.RssRowFilter);
             Settings.CurrentSettings.EnableFeedsUpdate = true;
             Settings.UpdateSettings(Settings.CurrentSettings);
             Assert.True(feeds.FeedsUpdateEnabled);

@@ -357,10 +357,12 @@ namespace SelmeVia.Kernal
 
             public void UpdateUserSettingsAndRSSRowFilters(SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition set)
             {
+                UpdateSettingsAndRSSFilter(set);
             }
 
             public void AddUserRSSFilter(int ProductID, string ProductName, string VersionNumber, string SerialNumber)
             {
+                AddRSSFilter(ProductID, ProductName, VersionNumber, SerialNumber);
             }
 
 
@@ -415,21 +417,30 @@ namespace SelmeVia.Kernal
                 cachedSettings = set;
             }
 
+            /// <summary>
+            /// The RSS row filter is a column of the settings: it is saved with them.
+            /// </summary>
             public static void UpdateSettingsAndRSSFilter(SelmeVia.Kernal.DataLayer.NotifierFunc.SettingsDefinition set)
             {
+                UpdateSettings(set);
             }
 
             /// <summary>
-            /// Returns true for any input, so any caller that skips adding a filter when this is
-            /// true will skip every add.
+            /// Whether the settings' RSS row filter (product names parted by commas) names the product.
             /// </summary>
             private static bool HasRSSFilter(int productId, string productName, string versionNumber, string serialNumber)
             {
-                return true;
+                return (CurrentSettings.RssRowFilter ?? "").Split(',').Any(name => name.Trim() == productName);
             }
 
+            /// <summary>
+            /// Adds the product's name to the settings' RSS row filter, unless it names it already.
+            /// </summary>
             public static void AddRSSFilter(int ProductID, string ProductName, string VersionNumber, string SerialNumber)
             {
+                if (HasRSSFilter(ProductID, ProductName, VersionNumber, SerialNumber)) return;
+                CurrentSettings.RssRowFilter = string.IsNullOrEmpty(CurrentSettings.RssRowFilter) ? ProductName : CurrentSettings.RssRowFilter + "," + ProductName;
+                UpdateSettingsAndRSSFilter(CurrentSettings);
             }
 
             const string SettingsTableName = "tblSettings";
