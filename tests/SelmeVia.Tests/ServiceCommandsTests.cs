@@ -35,6 +35,24 @@ namespace SelmeVia.Tests
         }
 
         [Fact]
+        public void AMobilityStoreIsSyncedWithItsCredentialsAndDueAfterItsInterval()
+        {
+            SelmeVia.Models.tblMobilityDataSync store = new SelmeVia.Models.tblMobilityDataSync { CompanyID = 7, UserName = "store7", Password = "secret7", PollingInterval = 30 };
+            Assert.True(Mobility.IsDue(store, DateTime.Now));
+            Mobility.SyncCompany(store);
+            Assert.Null(store.SyncError);
+            Assert.False(Mobility.IsDue(store, DateTime.Now.AddMinutes(29)));
+            Assert.True(Mobility.IsDue(store, DateTime.Now.AddMinutes(31)));
+
+            DateTime synced = store.LastSyncDate.Value;
+            store.Password = "wrong";
+            Mobility.SyncCompany(store);
+            Assert.Contains("not valid", store.SyncError);
+            Assert.NotNull(store.SyncErrorDate);
+            Assert.Equal(synced, store.LastSyncDate);
+        }
+
+        [Fact]
         public void XIDRecordsAreSentAndLeaveTheLocalStore()
         {
             Customers customers = new Customers();

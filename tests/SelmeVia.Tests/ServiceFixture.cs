@@ -58,6 +58,7 @@ namespace SelmeVia.Tests
         { 'accountNumber': '5678', 'caption': 'Savings', 'balance': 9000, 'transactions': [ { 'date': '2026-11-30', 'description': 'Interest', 'amount': 35.5 } ] } ] },
     { 'id': '1002', 'name': 'Second Test Bank', 'country': 'NA', 'loginFields': ['PIN'], 'login': { 'PIN': '2' }, 'accounts': [] } ],
   'upgradePaths': { 'Partner': ['17.1', '18.0'] },
+  'mobilityStores': [ { 'CompanyID': 7, 'UserName': 'store7', 'Password': 'secret7' } ],
   'commands': { 'RefreshSettings': '1' },
   'categories': [ { 'CategoryID': 'T-CAT', 'CategoryName': 'Tax deadlines', 'Static': true } ],
   'reminders': [

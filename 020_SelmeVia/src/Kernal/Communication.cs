@@ -371,11 +371,11 @@ namespace SelmeVia.Kernal {
 
 		#region "Mobility"
 		/// <summary>
-		/// ForceSync is accepted but is not passed on to Mobility.SyncMobility.
+		/// Syncs the registered mobility companies that are due; every one when ForceSync.
 		/// </summary>
 		public void SyncMobility(bool ForceSync)
 		{
-			Mobility.SyncMobility();
+			Mobility.SyncMobility(ForceSync);
 		}
 		#endregion
 

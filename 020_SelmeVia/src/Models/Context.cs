@@ -35,49 +35,59 @@ namespace SelmeVia.Models {
         
         public DbSet<tblYodleeBankTransaction> tblYodleeBankTransactions {
             get {
-                return null;
+                return tblYodleeBankTransactionsField;
             }
             set {
+                tblYodleeBankTransactionsField = value;
             }
         }
         
         public DbSet<tblYodleeFeedsRequest> tblYodleeFeedsRequests {
             get {
-                return null;
+                return tblYodleeFeedsRequestsField;
             }
             set {
+                tblYodleeFeedsRequestsField = value;
             }
         }
         
         public DbSet<tblYodleeUserAccount> tblYodleeUserAccounts {
             get {
-                return null;
+                return tblYodleeUserAccountsField;
             }
             set {
+                tblYodleeUserAccountsField = value;
             }
         }
         
         public DbSet<tblYodleeUser> tblYodleeUsers {
             get {
-                return null;
+                return tblYodleeUsersField;
             }
             set {
+                tblYodleeUsersField = value;
             }
         }
         
         public DbSet<tblMobilityDataSync> tblMobilityDataSyncs {
             get {
-                return null;
+                return tblMobilityDataSyncsField;
             }
             set {
+                tblMobilityDataSyncsField = value;
             }
         }
         
         /// <summary>
-        /// Nothing is configured here, so the default Entity Framework conventions decide the table
-        /// and column mapping.
+        /// The bank feed tables by their maps; the mobility companies in tblMobilityDataSync, keyed
+        /// by ID, their columns named as their properties.
         /// </summary>
         protected override void OnModelCreating(DbModelBuilder modelBuilder) {
+            modelBuilder.Configurations.Add(new Mapping.tblYodleeBankTransactionMap());
+            modelBuilder.Configurations.Add(new Mapping.tblYodleeFeedsRequestMap());
+            modelBuilder.Configurations.Add(new Mapping.tblYodleeUserAccountMap());
+            modelBuilder.Configurations.Add(new Mapping.tblYodleeUserMap());
+            modelBuilder.Entity<tblMobilityDataSync>().ToTable("tblMobilityDataSync", "dbo");
         }
         private void ImportTable(DataTable table) {
         }

@@ -61,105 +61,118 @@ namespace SelmeVia.Models {
         
         public int CompanyID {
             get {
-                return 0;
+                return CompanyIDField;
             }
             set {
+                CompanyIDField = value;
             }
         }
 
         public string UserName {
             get {
-                return null;
+                return UserNameField;
             }
             set {
+                UserNameField = value;
             }
         }
 
         public string Password {
             get {
-                return null;
+                return PasswordField;
             }
             set {
+                PasswordField = value;
             }
         }
 
         public string VistaDBLocationPath {
             get {
-                return null;
+                return VistaDBLocationPathField;
             }
             set {
+                VistaDBLocationPathField = value;
             }
         }
 
         public string WebStoreSchemaPath {
             get {
-                return null;
+                return WebStoreSchemaPathField;
             }
             set {
+                WebStoreSchemaPathField = value;
             }
         }
 
         public string PastelDataPath {
             get {
-                return null;
+                return PastelDataPathField;
             }
             set {
+                PastelDataPathField = value;
             }
         }
 
         public string PastelConnectionString {
             get {
-                return null;
+                return PastelConnectionStringField;
             }
             set {
+                PastelConnectionStringField = value;
             }
         }
 
         public string DefaultStore {
             get {
-                return null;
+                return DefaultStoreField;
             }
             set {
+                DefaultStoreField = value;
             }
         }
 
         public int PollingInterval {
             get {
-                return 0;
+                return PollingIntervalField;
             }
             set {
+                PollingIntervalField = value;
             }
         }
 
         public System.Nullable<System.DateTime> StartSyncDate {
             get {
-                return null;
+                return StartSyncDateField;
             }
             set {
+                StartSyncDateField = value;
             }
         }
 
         public System.Nullable<System.DateTime> LastSyncDate {
             get {
-                return null;
+                return LastSyncDateField;
             }
             set {
+                LastSyncDateField = value;
             }
         }
 
         public string SyncError {
             get {
-                return null;
+                return SyncErrorField;
             }
             set {
+                SyncErrorField = value;
             }
         }
 
         public System.Nullable<System.DateTime> SyncErrorDate {
             get {
-                return null;
+                return SyncErrorDateField;
             }
             set {
+                SyncErrorDateField = value;
             }
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the REST actions of SelmeVia's services (under api/): text messages and their
 // status, the surveys and XID records that are sent (counted by kind, read back at "Received"), the
-// commands and upgrade paths it was seeded with, the live reminders since a date, and product sync
-// dates.
+// commands and upgrade paths it was seeded with, the live reminders since a date, product sync
+// dates, and the mobility sync of a store whose seeded credentials it is sent.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -89,6 +89,11 @@ namespace SelmeViaServices
                 case "AppStats":
                 case "InstallationSurvey":
                     return Count(action, body is JArray ? body.Count() : 1);
+                case "Mobility/Sync":
+                    if (!seed.mobilityStores.Any(m => (int)m["CompanyID"] == (int)body["CompanyID"] && (string)m["UserName"] == (string)body["UserName"] && (string)m["Password"] == (string)body["Password"]))
+                        return new { ErrorNumber = "1", ErrorDescription = "The store's user name or password is not valid." };
+                    Count(action, 1);
+                    return new { ErrorNumber = "0", ErrorDescription = "" };
                 case "Received":
                     return received;
             }

@@ -21,6 +21,10 @@ namespace SelmeViaServices
         /// Live reminders as the library reads them, with the ProductID they are for (0: every product).
         /// </summary>
         public List<JObject> reminders = new List<JObject>();
+        /// <summary>
+        /// The stores that mobility sync is taken for (CompanyID, UserName, Password).
+        /// </summary>
+        public List<JObject> mobilityStores = new List<JObject>();
     }
 
     class BankAccount

@@ -1,6 +1,6 @@
 // The clients of the remote services that Communication hands its work to (commands, upgrade path,
-// live reminders, XID records) over the REST address Globals.ServerRestUrl; the checks and payments
-// are in NetcashClients.cs. The serial, auth-code and licence calls always refuse.
+// live reminders, XID records, mobility sync) over the REST address Globals.ServerRestUrl; the
+// checks and payments are in NetcashClients.cs. The serial, auth-code and licence calls always refuse.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -171,10 +171,48 @@ namespace SelmeVia.Kernal
     public static class Mobility
     {
         /// <summary>
-        /// The companies that MobilitySync registers live in the server tables of Models.Context
-        /// (EF6 on SQL Server), and nothing in the library says what their sync sends.
+        /// Syncs the companies that MobilitySync registered (the server table of Models.Context)
+        /// that are due, or every one when forced, and saves each one's sync state.
         /// </summary>
-        public static void SyncMobility() { throw new NotSupportedException("Mobility sync needs the server tables of Models.Context (SQL Server)."); }
+        public static void SyncMobility(bool ForceSync)
+        {
+            DateTime now = DateTime.Now;
+            foreach (Models.tblMobilityDataSync company in Data.GDB.SDb.tblMobilityDataSyncs.ToList())
+                if (ForceSync || IsDue(company, now)) SyncCompany(company);
+            Data.GDB.SDb.SaveChanges();
+        }
+
+        /// <summary>
+        /// A company is due once its polling interval (minutes) has passed since its last sync; one
+        /// never synced is due.
+        /// </summary>
+        public static bool IsDue(Models.tblMobilityDataSync company, DateTime now)
+        {
+            return company.LastSyncDate == null || company.LastSyncDate.Value.AddMinutes(company.PollingInterval) <= now;
+        }
+
+        /// <summary>
+        /// Hands the company's store and credentials to the mobility service, which answers
+        /// ErrorNumber 0 once the store is synced, else the error; the sync's start and end, or its
+        /// error and when it came, are kept on the company.
+        /// </summary>
+        public static void SyncCompany(Models.tblMobilityDataSync company)
+        {
+            company.StartSyncDate = DateTime.Now;
+            try
+            {
+                Dictionary<string, string> answer = Comms.System.Services.Call<Dictionary<string, string>>("Mobility/Sync", new { company.CompanyID, company.UserName, company.Password, company.DefaultStore, company.LastSyncDate });
+                if (answer["ErrorNumber"] != "0") throw new InvalidOperationException(answer["ErrorDescription"]);
+                company.LastSyncDate = DateTime.Now;
+                company.SyncError = null;
+                company.SyncErrorDate = null;
+            }
+            catch (Exception ex) when (ex is WebException || ex is InvalidOperationException)
+            {
+                company.SyncError = ex.Message;
+                company.SyncErrorDate = DateTime.Now;
+            }
+        }
     }
 }
 
