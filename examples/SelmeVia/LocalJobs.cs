@@ -18,8 +18,8 @@ namespace SelmeVia.Example
 {
     /// <summary>
     /// SelmeVia's local jobs as its host drives them, on a data folder the example makes (the
-    /// second argument, else SelmeViaData in the current folder) and names in the user's key as
-    /// AlleTix does. Windows close by themselves after a few seconds.
+    /// second argument, else the one the user's key names already, where the service jobs work)
+    /// and names in the user's key as AlleTix does. Windows close by themselves after a few seconds.
     /// </summary>
     static class LocalJobs
     {
@@ -27,7 +27,7 @@ namespace SelmeVia.Example
 
         static void UseDataFolder(string[] args)
         {
-            string folder = Path.GetFullPath(args.Length > 1 ? args[1] : "SelmeViaData");
+            string folder = Path.GetFullPath(args.Length > 1 ? args[1] : Globals.DataPath);
             Directory.CreateDirectory(folder);
             Registry.SetValue(Globals.UserRegPath, "ESSDataPath", folder);
             Console.WriteLine("data folder: " + Globals.DataPath);
@@ -190,14 +190,12 @@ namespace SelmeVia.Example
             Feeds feeds = new Feeds();
             Console.WriteLine("new feeds: " + feeds.NewFeedsCount);
             // The feed poll's part: three news items land in the feeds table.
-            using (var conn = Globals.DBConn)
-            {
-                foreach (string[] item in new[] { new[] { "Partner", "Partner 2024 update" }, new[] { "Partner", "Year-end tips" }, new[] { "Payroll", "New tax tables" } })
-                    SelmeVia.Kernal.Data.LocalTables.Insert(conn, "tblFeeds", SelmeVia.Kernal.Data.LocalTables.Values("FeedID", Guid.NewGuid().ToString(), "ProductName", item[0], "Title", item[1],
-                        "Description", item[1] + ".", "Link", "http://localhost/news", "PubDate", DateTime.Now, "IsNew", true));
-            }
-            Kernal.NotifierFunc.Settings.CurrentSettings.RssRowFilter = "Partner";
-            Kernal.NotifierFunc.Settings.UpdateSettings(Kernal.NotifierFunc.Settings.CurrentSettings);
+            foreach (string[] item in new[] { new[] { "Partner", "Partner 2024 update" }, new[] { "Partner", "Year-end tips" }, new[] { "Payroll", "New tax tables" } })
+                Kernal.NotifierFunc.Feeds.FeedsTable.Save(new Feed { FeedID = Guid.NewGuid().ToString(), ProductName = item[0], Title = item[1], Description = item[1] + ".", Link = "http://localhost/news", PubDate = DateTime.Now, IsNew = true });
+            Settings settings = new Settings();
+            settings.AddUserRSSFilter(15, "Partner", "17.1", "SN-15-0001");
+            settings.AddUserRSSFilter(15, "Partner", "17.2", "SN-15-0001");
+            Console.WriteLine("RSS filter after adding Partner twice: " + settings.CurrentUserSettings.RssRowFilter);
             Console.WriteLine("feed updates on: " + feeds.FeedsUpdateEnabled);
             Console.WriteLine("new feeds of the filter (Partner): " + feeds.NewFeedsCount + ", of Payroll: " + feeds.GetNewFeedsCount("Payroll") + ", of both: " + feeds.GetNewFeedsCount("Partner,Payroll") + ", of none: " + feeds.GetNewFeedsCount("Evolution"));
             Window("feeds window", feeds.ShowFeedsWindow);
