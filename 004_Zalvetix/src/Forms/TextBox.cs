@@ -34,8 +34,19 @@ namespace Zalvetix.Forms
         [DllImport("user32.dll")]
         private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
-        [DllImport("user32.dll")]
-        private static extern bool RedrawWindow(IntPtr hWnd, IntPtr lprc, IntPtr hrgn, uint flags);
+        [DllImport("user32.dll", EntryPoint = "RedrawWindow")]
+        private static extern bool RedrawWindowNative(IntPtr hWnd, IntPtr lprc, IntPtr hrgn, uint flags);
+
+        /// <summary>
+        /// user32.dll is Windows' own: where it is missing (Mono on Linux) the frame keeps the
+        /// system's look.
+        /// </summary>
+        private static bool RedrawWindow(IntPtr hWnd, IntPtr lprc, IntPtr hrgn, uint flags)
+        {
+            try { return RedrawWindowNative(hWnd, lprc, hrgn, flags); }
+            catch (DllNotFoundException) { return false; }
+            catch (EntryPointNotFoundException) { return false; }
+        }
         #endregion
 
         #region Constructors
@@ -79,6 +90,7 @@ namespace Zalvetix.Forms
             if (m.Msg == WM_NCPAINT && BorderColor != Color.Transparent)
             {
                 if (BorderStyle == BorderStyle.Fixed3D)
+                try
                 {
                     // The window DC includes the non-client area, so (0, 0) is the outer corner. A
                     // 1-pixel pen on a Width-1 by Height-1 rectangle covers exactly the outermost
@@ -94,6 +106,8 @@ namespace Zalvetix.Forms
                     // Released after the using block has disposed the Graphics.
                     ReleaseDC(this.Handle, hdc);
                 }
+                catch (DllNotFoundException) { }
+                catch (EntryPointNotFoundException) { }
             }
         }
 

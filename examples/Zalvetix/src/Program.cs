@@ -1,7 +1,6 @@
 // Example of part 004: a Zalvetix window holding each of its controls, as a program built on it
 // would lay them out. Its buttons and tabs draw through visual styles (under Mono, set
-// MONO_VISUAL_STYLES=gtkplus). The text box draws its border through user32.dll, which only Windows
-// has, so elsewhere the window holds the other controls.
+// MONO_VISUAL_STYLES=gtkplus).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -31,8 +30,7 @@ namespace Zalvetix.Example
             var combo = new Forms.ComboBox { Location = new Point(16, 56), Width = 200 };
             combo.Items.AddRange(new object[] { "First", "Second" });
             combo.SelectedIndex = 0;
-            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-                page.Controls.Add(new Forms.TextBox { Location = new Point(16, 16), Width = 200, Text = "Text box" });
+            page.Controls.Add(new Forms.TextBox { Location = new Point(16, 16), Width = 200, Text = "Text box" });
             page.Controls.Add(combo);
             int x = 16;
             foreach (Forms.Button.ZalvetixButtonType type in Enum.GetValues(typeof(Forms.Button.ZalvetixButtonType)))
