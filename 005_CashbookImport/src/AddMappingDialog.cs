@@ -5,12 +5,10 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Quanefen.Pastel.Common;
-using Quanefen.Pastel.Common.Enums;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using CashbookImport.Controls;
-using CashbookImport.ComStructures;
 using CashbookImport.Models.DTO.ComStructures;
 using CashbookImport.Enumerations;
 

@@ -19,7 +19,6 @@ using DevExpress.LookAndFeel;
 using CashbookImport.DataAccess;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using DevExpress.XtraCharts;
 using System.Reflection;
 using Sage.Providers.AutoBankFeeds.Models.DTO.Cloud;
 using CashbookImport.Models.DTO.ComStructures;
@@ -29,7 +28,6 @@ using Sage.Providers.AutoBankFeeds.DataAccess.Data;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-using CashbookImport.Models.DTO.ProviderFeeds;
 
 namespace CashbookImport
 {
@@ -321,14 +319,14 @@ namespace CashbookImport
             // The nested NewBankAccountDetails is left out of the shallow copy and is copied on
             // its own below when an account was created.
             var dtoRes = DataAccess.Data.DataUtility.CopyObject<Models.DTO.Cloud.CloudSetupResultCom>(res, "NewBankAccountDetails");
-            // In BackwardPullEnabled mode, NewBankAccountDetails is never filled in.
-            if (cloudUtil.CurSetupMode != Sage.Providers.AutoBankFeeds.DataAccess.Cloud.CloudUtil.SetupMode.BackwardPullEnabled)
+            // In ProcessBankAccount mode, NewBankAccountDetails is never filled in.
+            if (cloudUtil.CurSetupMode != Sage.Providers.AutoBankFeeds.DataAccess.Cloud.CloudUtil.SetupMode.ProcessBankAccount)
             {
                 if (res.BankAccountCreated)
                     dtoRes.NewBankAccountDetails = DataAccess.Data.DataUtility.CopyObject<Models.DTO.Cloud.NewBankAccountCom>(res.NewBankAccountDetails, null);
             }
-            // A token for a new organisation is saved only in ForwardPushAndPull mode.
-            if (cloudUtil.CurSetupMode == Sage.Providers.AutoBankFeeds.DataAccess.Cloud.CloudUtil.SetupMode.ForwardPushAndPull)
+            // A token for a new organisation is saved only in CreateNewOrganisation mode.
+            if (cloudUtil.CurSetupMode == Sage.Providers.AutoBankFeeds.DataAccess.Cloud.CloudUtil.SetupMode.CreateNewOrganisation)
             {
                 if (dtoRes.OrganisationCreated)
                     Sage.Providers.AutoBankFeeds.DataAccess.Data.Organisation.SaveToken(res.OrganisationID, res.Token);

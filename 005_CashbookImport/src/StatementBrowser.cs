@@ -126,10 +126,10 @@ namespace CashbookImport
 
                         bool setupMode = false;
                         var cloudUtil = new CloudUtil(Util.CurCloudSetup, Util.CurCloudServer, Util.CurCloudSettings);
-                        // Any setup mode other than OrganisationSetup is treated as not ready,
+                        // Any setup mode other than ProcessBankAccount is treated as not ready,
                         // including a server or settings object that exists but is only partly
                         // configured.
-                        setupMode = cloudUtil.CurSetupMode == CloudUtil.SetupMode.OrganisationSetup;
+                        setupMode = cloudUtil.CurSetupMode == CloudUtil.SetupMode.ProcessBankAccount;
 
                         if(!setupMode)
                         {

@@ -214,8 +214,6 @@ namespace CashbookImport
                         if (!showSummary()) return false;
 
                     cloneColumns();
-
-                    Show();
                 }
 
                 // When modal, the batch is popped after OK. When modeless, VisibleChanged pops it
@@ -744,14 +742,14 @@ namespace CashbookImport
                         tran.SetColumnError(statementDataSet.Statement.AccountColumn, "An account is required");
                         valid = false;
                     }
-                    else if ((tran.Module == (int)CashBookTransactionAccountModule.GLAccount && GLAccountList.Where(a => a.Code == tran.Account.ToUpper()).Count() == 0)
+                    else if ((tran.Module == (int)CashBookTransactionAccountModule.GL && GLAccountList.Where(a => a.Code == tran.Account.ToUpper()).Count() == 0)
                         || (tran.Module == (int)CashBookTransactionAccountModule.Customers && CustomerList.Where(a => a.Code == tran.Account.ToUpper()).Count() == 0)
                         || (tran.Module == (int)CashBookTransactionAccountModule.Suppliers && SupplierList.Where(a => a.Code == tran.Account.ToUpper()).Count() == 0))
                     {
                         tran.SetColumnError(statementDataSet.Statement.AccountColumn, "Account not found.");
                         valid = false;
                     }
-                    else if (tran.Module == (int)CashBookTransactionAccountModule.GLAccount && Util.GetGLAccountHasSubAccounts(tran.Account))
+                    else if (tran.Module == (int)CashBookTransactionAccountModule.GL && Util.GetGLAccountHasSubAccounts(tran.Account))
                     {
                         tran.SetColumnError(statementDataSet.Statement.AccountColumn, "This account has sub-accounts");
                         valid = false;

@@ -15,12 +15,7 @@ using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Sage.Pastel.Persistence.Extensions;
-using Sage.Pastel.Persistence.Models.Security;
-using Sage.PastelUI.Common.Input;
-using Sage.Providers.AutoBankFeeds.CaptureResultService;
 using Quanefen.Pastel.Common.Importing.BankStatements;
-using Quanefen.Pastel.Common.Importing.BankStatements.Models;
 using Sage.Pastel.Persistence;
 using Sage.Providers.AutoBankFeeds;
 using System.Runtime.CompilerServices;
@@ -28,9 +23,7 @@ using System.Runtime.CompilerServices;
 namespace CashbookImport
 {
     using CashbookImport.Controls;
-    using CashbookImport.EnumHelpers;
     using CashbookImport.Models.DTO;
-    using CashbookImport.Models.Secure;
     using DevExpress.XtraGrid.Columns;
 
     public partial class StatementWorkspace : BaseForm

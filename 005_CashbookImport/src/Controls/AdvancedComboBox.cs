@@ -165,6 +165,16 @@ namespace CashbookImport.Controls
         /// <summary>
         /// Painting depends on the hover, focus and drop-down flags, so each change invalidates.
         /// </summary>
+        /// <summary>
+        /// Lists the data source again, as Windows' combo box does when its DisplayMember changes
+        /// (Mono's keeps the items it had), so items added to the list since are shown.
+        /// </summary>
+        protected override void OnDisplayMemberChanged(EventArgs e)
+        {
+            base.OnDisplayMemberChanged(e);
+            DataManager?.Refresh();
+        }
+
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);

@@ -49,8 +49,19 @@ namespace CashbookImport.Controls
             {
                 normalBorderColor = value;
                 borderColor = normalBorderColor;
-                RedrawWindow(this.Handle, IntPtr.Zero, IntPtr.Zero, RDW_FRAME | RDW_INVALIDATE | RDW_IUPDATENOW);
+                Redraw();
             }
+        }
+
+        /// <summary>
+        /// Repaints the frame. user32.dll is Windows' own: where it is missing (Mono on Linux)
+        /// the frame keeps the system's colour.
+        /// </summary>
+        private void Redraw()
+        {
+            try { RedrawWindow(this.Handle, IntPtr.Zero, IntPtr.Zero, RDW_FRAME | RDW_INVALIDATE | RDW_IUPDATENOW); }
+            catch (EntryPointNotFoundException) { }
+            catch (DllNotFoundException) { }
         }
 
         public Color HoverBorderColor { get; set; }
@@ -66,6 +77,7 @@ namespace CashbookImport.Controls
                 if (BorderColor != Color.Transparent)
                 {
                     if (this.BorderStyle == BorderStyle.Fixed3D)
+                    try
                     {
                         // The window DC covers the non-client area, so (0,0) is the outer corner.
                         // It is released only after the Graphics is disposed.
@@ -81,6 +93,8 @@ namespace CashbookImport.Controls
                         }
                         ReleaseDC(this.Handle, hDC);
                     }
+                    catch (EntryPointNotFoundException) { }
+                    catch (DllNotFoundException) { }
                 }
             }
         }
@@ -88,7 +102,7 @@ namespace CashbookImport.Controls
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
-            RedrawWindow(this.Handle, IntPtr.Zero, IntPtr.Zero, RDW_FRAME | RDW_INVALIDATE | RDW_IUPDATENOW);
+            Redraw();
         }
         protected override void OnMouseEnter(EventArgs e)
         {
@@ -96,7 +110,7 @@ namespace CashbookImport.Controls
             // Focus colour takes precedence, so hover is ignored while focused.
             if (this.Focused) return;
             borderColor = HoverBorderColor;
-            RedrawWindow(this.Handle, IntPtr.Zero, IntPtr.Zero, RDW_FRAME | RDW_INVALIDATE | RDW_IUPDATENOW);
+            Redraw();
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -104,21 +118,21 @@ namespace CashbookImport.Controls
             base.OnMouseLeave(e);
             if (this.Focused) return;
             borderColor = normalBorderColor;
-            RedrawWindow(this.Handle, IntPtr.Zero, IntPtr.Zero, RDW_FRAME | RDW_INVALIDATE | RDW_IUPDATENOW);
+            Redraw();
         }
 
         protected override void OnGotFocus(EventArgs e)
         {
             base.OnGotFocus(e);
             borderColor = FocusBorderColor;
-            RedrawWindow(this.Handle, IntPtr.Zero, IntPtr.Zero, RDW_FRAME | RDW_INVALIDATE | RDW_IUPDATENOW);
+            Redraw();
         }
 
         protected override void OnLostFocus(EventArgs e)
         {
             base.OnLostFocus(e);
             borderColor = normalBorderColor;
-            RedrawWindow(this.Handle, IntPtr.Zero, IntPtr.Zero, RDW_FRAME | RDW_INVALIDATE | RDW_IUPDATENOW);
+            Redraw();
         }
     }
 }

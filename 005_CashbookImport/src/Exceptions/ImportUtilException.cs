@@ -11,6 +11,10 @@ namespace CashbookImport.Exceptions
         public ImportUtilException(string message) : base(message)
         {
         }
+
+        public ImportUtilException(string format, params object[] args) : base(string.Format(format, args))
+        {
+        }
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace DevExpress.Utils
         public bool UseTextOptions { get; set; }
     }
 
-    public class AppearanceObject
+    public partial class AppearanceObject
     {
         public Color BackColor { get; set; }
         public Color ForeColor { get; set; }

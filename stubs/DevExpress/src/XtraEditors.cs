@@ -29,7 +29,7 @@ namespace DevExpress.XtraEditors
 
     /// <summary>An editor: EditValue, its change events, the settings in Properties, and the
     /// inner control's keys, focus and text passed on as the editor's own.</summary>
-    public abstract class BaseEdit : Control, ISupportInitialize
+    public abstract partial class BaseEdit : Control, ISupportInitialize
     {
         internal readonly RepositoryItem props;
         protected Control Inner;
@@ -128,7 +128,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A text editor with buttons at its right; a click raises ButtonClick with the button.</summary>
-    public class ButtonEdit : TextEdit
+    public partial class ButtonEdit : TextEdit
     {
         private readonly FlowLayoutPanel _buttons = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, WrapContents = false, Margin = Padding.Empty };
 
@@ -145,6 +145,7 @@ namespace DevExpress.XtraEditors
         /// <summary>Raises ButtonClick as a click on the button would.</summary>
         public void PerformClick(EditorButton button)
         {
+            ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(button));
             ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
             Properties.RaiseButtonClick(this, button);
         }
@@ -309,7 +310,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A drop-down list of the DataSource rows: shows DisplayMember, its EditValue is ValueMember.</summary>
-    public class LookUpEdit : BaseEdit
+    public partial class LookUpEdit : BaseEdit
     {
         private object _editValue;
         private bool _filling;
@@ -326,6 +327,7 @@ namespace DevExpress.XtraEditors
                 EditValue = rows != null && i >= 0 && i < rows.Count ? rows[i][ValueMember] : null;
             };
             Box.DropDown += (s, e) => QueryPopUp?.Invoke(this, new CancelEventArgs());
+            Box.DropDownClosed += (s, e) => RaiseClosed();
         }
 
         private ComboBox Box { get { return (ComboBox)Inner; } }

@@ -98,7 +98,7 @@ namespace DevExpress.XtraEditors.Controls
         public new void Clear() { base.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
     }
 
-    public class LookUpColumnInfo
+    public partial class LookUpColumnInfo
     {
         public LookUpColumnInfo() { }
         public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
@@ -228,22 +228,22 @@ namespace DevExpress.XtraEditors.Repository
         public bool ImmediatePopup { get; set; }
     }
 
-    public class RepositoryItemDateEdit : RepositoryItemButtonEdit
+    public partial class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
-        public bool AllowNullInput { get; set; } = true;
+        public DefaultBoolean AllowNullInput { get; set; }
         public DefaultBoolean CalendarTimeEditing { get; set; }
     }
 
     /// <summary>A list to pick from: DataSource rows, the value from ValueMember, the text from DisplayMember.</summary>
-    public class RepositoryItemLookUpEditBase : RepositoryItemButtonEdit
+    public partial class RepositoryItemLookUpEditBase : RepositoryItemButtonEdit
     {
         private object _dataSource;
         public object DataSource { get { return _dataSource; } set { _dataSource = value; OnChanged(); } }
         public string DisplayMember { get; set; } = string.Empty;
         public string ValueMember { get; set; } = string.Empty;
         public BestFitMode BestFitMode { get; set; }
-        public bool AllowNullInput { get; set; }
+        public DefaultBoolean AllowNullInput { get; set; }
         public bool ImmediatePopup { get; set; }
         public bool ShowFooter { get; set; }
         public int PopupWidth { get; set; }
@@ -254,7 +254,7 @@ namespace DevExpress.XtraEditors.Repository
             {
                 if (_dataSource is DataView dv) return dv;
                 if (_dataSource is DataTable dt) return dt.DefaultView;
-                return null;
+                return ListRows(_dataSource);
             }
         }
 

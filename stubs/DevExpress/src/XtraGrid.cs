@@ -145,7 +145,7 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     /// <summary>A view of columns over bound rows; see the file's head for how rows are kept.</summary>
-    public class ColumnView : BaseView
+    public partial class ColumnView : BaseView
     {
         internal class ShownRow
         {
@@ -204,12 +204,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler TopRowChanged;
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor;
-        public event EventHandler SelectionChanged;
+        public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
         public event RowObjectEventHandler RowUpdated;
 
         #region data
         internal void SetDataSource(object source)
         {
+            BoundSource = source as BindingSource;
             DataView rows = source as DataView;
             if (source is DataTable dt) rows = _rows != null && _rows.Table == dt ? _rows : new DataView(dt);
             if (source is BindingSource bs) rows = bs.List as DataView ?? (bs.DataSource as DataTable)?.DefaultView;
@@ -344,7 +345,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public string GroupPanelText { get; set; } = string.Empty;
-        public FormatInfo GroupFormat { get; } = new FormatInfo();
+        public string GroupFormat { get; set; } = "{0}: [#image]{1} {2}";
         public event EventHandler EndGrouping;
 
         internal void OnGroupingChanged()
@@ -536,7 +537,7 @@ namespace DevExpress.XtraGrid.Views.Base
             int at = IndexOfHandle(rowHandle);
             if (at < 0 || GridControl == null) return;
             GridControl.Grid.Rows[at].Selected = selected;
-            SelectionChanged?.Invoke(this, EventArgs.Empty);
+            SelectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs());
         }
 
         public void SelectRows(int startRowHandle, int endRowHandle)
@@ -544,11 +545,11 @@ namespace DevExpress.XtraGrid.Views.Base
             int a = IndexOfHandle(startRowHandle), b = IndexOfHandle(endRowHandle);
             if (a < 0 || b < 0 || GridControl == null) return;
             for (int i = Math.Min(a, b); i <= Math.Max(a, b); i++) if (!_shown[i].Detail) GridControl.Grid.Rows[i].Selected = true;
-            SelectionChanged?.Invoke(this, EventArgs.Empty);
+            SelectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs());
         }
 
-        public void SelectAll() { GridControl?.Grid.SelectAll(); SelectionChanged?.Invoke(this, EventArgs.Empty); }
-        public void ClearSelection() { GridControl?.Grid.ClearSelection(); SelectionChanged?.Invoke(this, EventArgs.Empty); }
+        public void SelectAll() { GridControl?.Grid.SelectAll(); SelectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs()); }
+        public void ClearSelection() { GridControl?.Grid.ClearSelection(); SelectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs()); }
         public void BeginSelection() { }
         public void EndSelection() { }
         #endregion
@@ -600,7 +601,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 List<GridColumn> groups = GroupedColumns();
                 if (_rows != null)
                 {
-                    string filter = _filterEnabled ? CriteriaToWhereClauseHelper.GetDataSetWhere(new CriteriaOperator(_filter)) : string.Empty;
+                    string filter = WithBindingFilter(_filterEnabled ? CriteriaToWhereClauseHelper.GetDataSetWhere(new CriteriaOperator(_filter)) : string.Empty);
                     try { _rows.RowFilter = filter; } catch (Exception) { _rows.RowFilter = string.Empty; }
                     IEnumerable<string> sort = groups.Select(c => "[" + c.FieldName + "]" + (c.SortOrder == ColumnSortOrder.Descending ? " DESC" : ""))
                         .Concat(Columns.Cast<GridColumn>().Where(c => c.GroupIndex < 0 && c.SortOrder != ColumnSortOrder.None)
@@ -750,9 +751,10 @@ namespace DevExpress.XtraGrid.Views.Base
                     var c = (GridColumn)col.Tag;
                     object v = s.Row.Table.Columns.Contains(c.FieldName) ? s.Row[c.FieldName] : null;
                     if (col is DataGridViewCheckBoxColumn) shown.Cells[col.Index].Value = v != null && !(v is DBNull) && Convert.ToBoolean(v);
-                    else shown.Cells[col.Index].Value = DisplayText(c, v);
+                    else shown.Cells[col.Index].Value = CellText(s.Row, c, v);
                 }
                 ((GridView)this).StyleRow(s.Handle, shown);
+                StyleCells(s.Handle, shown);
             }
             finally { _building = wasBuilding; }
         }
@@ -808,7 +810,7 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             g.ColumnWidthChanged += (s, e) => { if (!_building && e.Column.Tag is GridColumn c) c.Width = e.Column.Width; };
             g.Scroll += (s, e) => TopRowChanged?.Invoke(this, EventArgs.Empty);
-            g.SelectionChanged += (s, e) => { if (!_building) SelectionChanged?.Invoke(this, EventArgs.Empty); };
+            g.SelectionChanged += (s, e) => { if (!_building) SelectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs()); };
             Rebuild();
         }
 
@@ -1020,8 +1022,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AllowAddRows { get; set; }
-        public bool AllowDeleteRows { get; set; }
+        public DefaultBoolean AllowAddRows { get; set; }
+        public DefaultBoolean AllowDeleteRows { get; set; }
         public bool AllowIncrementalSearch { get; set; }
         public DevExpress.Utils.EditorShowMode EditorShowMode { get; set; }
     }
@@ -1070,7 +1072,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ColumnAutoWidth { get; set; } = true;
     }
 
-    public class GridView : ColumnView
+    public partial class GridView : ColumnView
     {
         public GridView() { }
         public GridView(GridControl grid) { GridControl = grid; }

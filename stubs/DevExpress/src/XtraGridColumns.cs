@@ -26,16 +26,16 @@ namespace DevExpress.XtraGrid.Columns
         public bool ShowInCustomizationForm { get; set; } = true;
     }
 
-    public class OptionsColumnFilter
+    public partial class OptionsColumnFilter
     {
         public bool AllowAutoFilter { get; set; } = true;
-        public bool AllowFilterModeChanging { get; set; } = true;
-        public bool FilterBySortField { get; set; }
-        public bool ShowBlanksFilterItems { get; set; } = true;
+        public DefaultBoolean AllowFilterModeChanging { get; set; }
+        public DefaultBoolean FilterBySortField { get; set; }
+        public DefaultBoolean ShowBlanksFilterItems { get; set; }
     }
 
     /// <summary>One column of a grid view. A change of what it shows is shown at once.</summary>
-    public class GridColumn : Component
+    public partial class GridColumn : Component
     {
         private string _caption = string.Empty;
         private bool _visible;

@@ -96,7 +96,7 @@ namespace CashbookImport.DataAccess.Data
         }
 
         //Copy Object Properties To Other
-        public static T CopyObject<T>(object sourceObject, string[] IgnoreNames = null)
+        public static T CopyObject<T>(object sourceObject, params string[] IgnoreNames)
         {
             // A null source gives default(T), not an empty instance.
             if (sourceObject == null) return default(T);

@@ -17,7 +17,7 @@ namespace CashbookImport.Models.DTO.Cloud
         /// <summary>
         /// The enum type crosses COM, so its values must stay stable for COM callers.
         /// </summary>
-        CashbookImport.Enumerations.BankFeedsType IDefaultSettingsCom.AllowedBankFeeds { get { return base.AllowedBankFeeds; } set { base.AllowedBankFeeds = value; } }
+        CashbookImport.Enumerations.BankFeedsType IDefaultSettingsCom.AllowedBankFeeds { get { return (CashbookImport.Enumerations.BankFeedsType)base.AllowedBankFeeds; } set { base.AllowedBankFeeds = (DefaultSettings.BankFeedsTypes)value; } }
 
         string IDefaultSettingsCom.AppIcon { get { return base.AppIcon; } set { base.AppIcon = value; } }
 

@@ -1,0 +1,237 @@
+// Stand-in for DevExpress WinForms (DevExpress.XtraGrid): what the cashbook import (005) calls on
+// the grid. A view bound to a BindingSource keeps the binding's filter under its own; each shown
+// cell's text passes CustomColumnDisplayText, and its colours RowCellStyle and CustomDrawCell.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridSummaryItem
+    {
+        public SummaryItemType SummaryType { get; set; }
+        public string FieldName { get; set; }
+        public string DisplayFormat { get; set; }
+    }
+
+    public class GridColumnSummaryItem : GridSummaryItem
+    {
+        public GridColumnSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat)
+        {
+            SummaryType = summaryType;
+            FieldName = fieldName;
+            DisplayFormat = displayFormat;
+        }
+    }
+
+    public class GridColumnSummaryItemCollection : List<GridSummaryItem> { }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith }
+
+    public partial class OptionsColumnFilter
+    {
+        public AutoFilterCondition AutoFilterCondition { get; set; }
+    }
+
+    public partial class GridColumn
+    {
+        public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
+
+        /// <summary>The column's place among the sorted columns; 0 and up sorts it ascending, -1 not at all.</summary>
+        public int SortIndex
+        {
+            get { return SortOrder == ColumnSortOrder.None || View == null ? -1 : View.Columns.Cast<GridColumn>().Where(c => c.SortOrder != ColumnSortOrder.None).ToList().IndexOf(this); }
+            set { SortOrder = value < 0 ? ColumnSortOrder.None : ColumnSortOrder.Ascending; }
+        }
+    }
+
+    public class GridColumnSortInfoCollection : List<GridColumnSortInfo>
+    {
+        public void AddRange(GridColumnSortInfo[] sortInfo)
+        {
+            base.AddRange(sortInfo);
+            foreach (GridColumnSortInfo s in sortInfo) s.Column.SortOrder = s.SortOrder;
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class ColumnEventArgs : EventArgs
+    {
+        public ColumnEventArgs(GridColumn column) { Column = column; }
+        public GridColumn Column { get; }
+    }
+    public delegate void ColumnEventHandler(object sender, ColumnEventArgs e);
+
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int listSourceRowIndex)
+        {
+            Column = column; Value = value; DisplayText = displayText; ListSourceRowIndex = listSourceRowIndex;
+        }
+        public GridColumn Column { get; }
+        public object Value { get; }
+        public string DisplayText { get; set; }
+        public int ListSourceRowIndex { get; }
+    }
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) { RowHandle = rowHandle; Column = column; Appearance = appearance; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public AppearanceObject Appearance { get; }
+        public bool Handled { get; set; }
+    }
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
+    public class RowObjectCustomDrawEventArgs : EventArgs
+    {
+        public RowObjectCustomDrawEventArgs(DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, object info)
+        {
+            Cache = cache; Bounds = bounds; Appearance = appearance; Info = info;
+        }
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; }
+        public Rectangle Bounds { get; }
+        public AppearanceObject Appearance { get; }
+        public object Info { get; }
+        public bool Handled { get; set; }
+    }
+    public delegate void RowObjectCustomDrawEventHandler(object sender, RowObjectCustomDrawEventArgs e);
+
+    public partial class ColumnView
+    {
+        private BindingSource _boundSource;
+
+        /// <summary>The binding the view is bound to: when its list is made anew (at the end of its
+        /// initialisation, or for another data source), the view shows the new list.</summary>
+        internal BindingSource BoundSource
+        {
+            get { return _boundSource; }
+            set
+            {
+                if (_boundSource == value) return;
+                if (_boundSource != null) _boundSource.ListChanged -= BoundSource_ListChanged;
+                _boundSource = value;
+                if (value != null) value.ListChanged += BoundSource_ListChanged;
+            }
+        }
+
+        private void BoundSource_ListChanged(object sender, System.ComponentModel.ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == System.ComponentModel.ListChangedType.Reset && _boundSource.List is DataView rows && rows != _rows) SetDataSource(_boundSource);
+        }
+
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+
+        internal bool Building { get { return _building; } }
+
+        /// <summary>The filter of the binding the view is bound to, and the view's own.</summary>
+        private string WithBindingFilter(string filter)
+        {
+            string bound = BoundSource?.Filter;
+            if (string.IsNullOrWhiteSpace(bound)) return filter;
+            return string.IsNullOrEmpty(filter) ? bound : "(" + bound + ") AND (" + filter + ")";
+        }
+
+        private string CellText(DataRow row, GridColumn column, object value)
+        {
+            string text = DisplayText(column, value);
+            if (CustomColumnDisplayText == null) return text;
+            var e = new CustomColumnDisplayTextEventArgs(column, value, text, row.Table.Rows.IndexOf(row));
+            CustomColumnDisplayText(this, e);
+            return e.DisplayText;
+        }
+
+        internal virtual void StyleCells(int rowHandle, DataGridViewRow shown) { }
+
+        /// <summary>The editor of the cell being edited. The grid edits its cells in text boxes of
+        /// its own, so this is none of the editors.</summary>
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return null; } }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public class RowCellStyleEventArgs : EventArgs
+    {
+        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) { RowHandle = rowHandle; Column = column; Appearance = appearance; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public AppearanceObject Appearance { get; }
+    }
+    public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
+
+    public partial class GridView
+    {
+        public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
+
+        public event RowCellStyleEventHandler RowCellStyle;
+
+        /// <summary>Focuses the row and the column's cell.</summary>
+        public void SelectCell(int rowHandle, GridColumn column)
+        {
+            FocusedRowHandle = rowHandle;
+            if (GridControl == null || !IsDataRow(rowHandle)) return;
+            DataGridViewColumn shown = GridControl.Grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == column);
+            DataGridViewRow row = GridControl.Grid.CurrentRow;
+            if (shown != null && row != null) GridControl.Grid.CurrentCell = row.Cells[shown.Index];
+        }
+        public event RowCellCustomDrawEventHandler CustomDrawCell;
+        public event RowObjectCustomDrawEventHandler CustomDrawGroupRow;
+        public event ColumnEventHandler ColumnWidthChanged;
+        public event EventHandler ColumnPositionChanged;
+
+        /// <summary>Colours each cell of a shown data row: the column's cell appearance, then
+        /// RowCellStyle, then CustomDrawCell.</summary>
+        internal override void StyleCells(int rowHandle, DataGridViewRow shown)
+        {
+            if (RowCellStyle == null && CustomDrawCell == null && !Columns.Cast<GridColumn>().Any(c => c.AppearanceCell.Options.UseBackColor || c.AppearanceCell.Options.UseForeColor)) return;
+            foreach (DataGridViewCell cell in shown.Cells)
+            {
+                var column = (GridColumn)cell.OwningColumn.Tag;
+                var appearance = new AppearanceObject();
+                if (column.AppearanceCell.Options.UseBackColor) appearance.BackColor = column.AppearanceCell.BackColor;
+                if (column.AppearanceCell.Options.UseForeColor) appearance.ForeColor = column.AppearanceCell.ForeColor;
+                RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(rowHandle, column, appearance));
+                CustomDrawCell?.Invoke(this, new RowCellCustomDrawEventArgs(rowHandle, column, appearance));
+                if (!appearance.BackColor.IsEmpty) cell.Style.BackColor = appearance.BackColor;
+                if (!appearance.ForeColor.IsEmpty) cell.Style.ForeColor = appearance.ForeColor;
+            }
+        }
+
+        protected override void OnAttached()
+        {
+            base.OnAttached();
+            DataGridView g = GridControl.Grid;
+            g.ColumnWidthChanged += (s, e) => { if (!Building && e.Column.Tag is GridColumn c) ColumnWidthChanged?.Invoke(this, new ColumnEventArgs(c)); };
+            g.ColumnDisplayIndexChanged += (s, e) =>
+            {
+                if (Building || !(e.Column.Tag is GridColumn c)) return;
+                c.VisibleIndex = e.Column.DisplayIndex;
+                ColumnPositionChanged?.Invoke(c, EventArgs.Empty);
+            };
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    /// <summary>A group row being drawn: EditValue is the value its rows share.</summary>
+    public class GridGroupRowInfo
+    {
+        public object EditValue { get; set; }
+    }
+}
