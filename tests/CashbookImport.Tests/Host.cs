@@ -8,6 +8,9 @@ using CashbookImport;
 using CashbookImport.Enumerations;
 using Xunit;
 
+// ImportUtil keeps its workspace in a static field, so one test runs at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CashbookImport.Tests
 {
     /// <summary>

@@ -835,6 +835,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var c = (GridColumn)g.Columns[e.ColumnIndex].Tag;
             ShownRow s = _shown[e.RowIndex];
             object value = g.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+            if (!ParseEdit(s.Row, c, ref value)) return;
             Type type = ColumnTypeOf(c.FieldName);
             if (type != null && value != null && !(value is DBNull) && value.GetType() != type)
             {

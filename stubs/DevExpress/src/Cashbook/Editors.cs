@@ -82,6 +82,12 @@ namespace DevExpress.XtraEditors.Repository
             return row;
         }
 
+        /// <summary>The row of the list that shows this text.</summary>
+        internal DataRowView FindByText(string text)
+        {
+            return DisplayMember == string.Empty ? null : Rows?.Cast<DataRowView>().FirstOrDefault(r => r[DisplayMember]?.ToString() == text);
+        }
+
         /// <summary>A list of objects as rows of their public properties; made again when the list changes.</summary>
         private DataView ListRows(object source)
         {

@@ -157,6 +157,23 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void StyleCells(int rowHandle, DataGridViewRow shown) { }
 
+        /// <summary>
+        /// A cell shows the text of its value: the text it already showed, committed again, changes
+        /// nothing; with a look-up editor, an edited text is read back as the value of the list row
+        /// showing it (or else as a value itself).
+        /// </summary>
+        private bool ParseEdit(DataRow row, GridColumn column, ref object value)
+        {
+            string text = value == null || value is DBNull ? string.Empty : value.ToString();
+            object current = row.Table.Columns.Contains(column.FieldName) ? row[column.FieldName] : null;
+            if (text == (current is bool ? current.ToString() : DisplayText(column, current))) return false;
+            var lookUp = column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase;
+            if (lookUp == null) return true;
+            DataRowView match = lookUp.FindByText(text);
+            if (match != null) value = match[lookUp.ValueMember == string.Empty ? lookUp.DisplayMember : lookUp.ValueMember];
+            return true;
+        }
+
         /// <summary>The editor of the cell being edited. The grid edits its cells in text boxes of
         /// its own, so this is none of the editors.</summary>
         public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return null; } }
@@ -194,10 +211,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event ColumnEventHandler ColumnWidthChanged;
         public event EventHandler ColumnPositionChanged;
 
-        /// <summary>Colours each cell of a shown data row: the column's cell appearance, then
-        /// RowCellStyle, then CustomDrawCell.</summary>
+        /// <summary>Colours each cell of a shown data row, once its values are shown: the column's
+        /// cell appearance, then RowCellStyle, then CustomDrawCell.</summary>
         internal override void StyleCells(int rowHandle, DataGridViewRow shown)
         {
+            // The cell being edited shows its new value too.
+            DataGridView g = shown.DataGridView;
+            if (g.IsCurrentCellInEditMode && g.CurrentCell.RowIndex == shown.Index) g.RefreshEdit();
             if (RowCellStyle == null && CustomDrawCell == null && !Columns.Cast<GridColumn>().Any(c => c.AppearanceCell.Options.UseBackColor || c.AppearanceCell.Options.UseForeColor)) return;
             foreach (DataGridViewCell cell in shown.Cells)
             {

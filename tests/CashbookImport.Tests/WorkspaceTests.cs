@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using Xunit;
+
+namespace CashbookImport.Tests
+{
+    public class WorkspaceTests
+    {
+        private static Button Button(Form form, string text)
+        {
+            return form.Controls.OfType<Button>().First(b => b.Text == text);
+        }
+
+        [Fact]
+        public void A_rule_added_in_the_rules_window_allocates_a_line_which_is_split_and_the_summary_shows_the_totals()
+        {
+            using (var host = new Host())
+            {
+                string file = host.Write("may.sta", Host.Mt940);
+                DataRow[] lines = null;
+                DataTable totals = null;
+                Host.OnUiThread(() =>
+                {
+                    host.Start();
+                    StatementDataSet.MatchRulesRow rule = null;
+                    using (var user = new User()
+                        .On<StatementBrowser>(b => ImportTests.Browse(b, "MT940", file))
+                        .On<SummaryView>(s => s.DialogResult = DialogResult.OK)
+                        .On<StatementWorkspace>(w => User.Field<ToolStripButton>(w, "btnMappingConfig").PerformClick())
+                        .On<RulesWorkspace>(r =>
+                        {
+                            var rules = User.Field<StatementDataSet>(r, "statementDataSet").MatchRules;
+                            rule = rules.NewMatchRulesRow();
+                            rule.Keywords = string.Empty;
+                            rule.Module = 0;
+                            rule.Account = "3000";
+                            rule.LedgerDescription = "Salaries";
+                            rule.Reference = string.Empty;
+                            rule.Project = string.Empty;
+                            rule.Priority = 1;
+                            rule.Effect = 0;
+                            rule.CashbookID = 0;
+                            rules.AddMatchRulesRow(rule);
+                            User.Field<CheckBox>(r, "chkApply").Checked = true;
+                            User.Field<Button>(r, "btnOK").PerformClick();
+                        })
+                        .Answer("failed validation", DialogResult.OK)
+                        .On<RulesWorkspace>(r =>
+                        {
+                            rule.Keywords = "salary";
+                            User.Field<Button>(r, "btnOK").PerformClick();
+                        })
+                        .On<StatementWorkspace>(w =>
+                        {
+                            GridView view = User.Field<GridView>(w, "vwStatement");
+                            view.FocusedRowHandle = 0;
+                            User.Field<ToolStripMenuItem>(w, "splitTransactionToolStripMenuItem").PerformClick();
+                        })
+                        .On<SplitDialog>(d =>
+                        {
+                            Button(d, "Add").PerformClick();
+                            var parts = d.PopTransactions();
+                            parts[1].Account = "6000";
+                            parts[1].LedgerDescription = "Bonus";
+                            parts[1].Debit = 234.56;
+                            Button(d, "OK").PerformClick();
+                        })
+                        .Answer("must add up", DialogResult.OK)
+                        .On<SplitDialog>(d =>
+                        {
+                            d.PopTransactions()[0].Debit = 1000;
+                            Button(d, "OK").PerformClick();
+                        })
+                        .On<StatementWorkspace>(w =>
+                        {
+                            lines = ImportTests.Lines(w);
+                            User.Field<ToolStripButton>(w, "btnSummary").PerformClick();
+                        })
+                        .On<SummaryView>(s => { totals = s.Totals; s.DialogResult = DialogResult.OK; })
+                        .On<StatementWorkspace>(w => w.Close())
+                        .Answer("save your changes", DialogResult.No))
+                    {
+                        host.Util.ShowPreview();
+                        user.AssertDone();
+                    }
+                });
+                var salary = lines.Where(l => (string)l["Description"] == "Salary May").OrderBy(l => (string)l["Account"]).ToArray();
+                Assert.Equal(new[] { "3000", "6000" }, salary.Select(l => l["Account"]));
+                Assert.Equal(new[] { 1000.0, 234.56 }, salary.Select(l => (double)l["Debit"]));
+                Assert.Equal(new[] { "Salaries", "Bonus" }, salary.Select(l => l["LedgerDescription"]));
+                Assert.Equal(4, lines.Length);
+                DataRow total = totals.Rows[totals.Rows.Count - 1];
+                Assert.Equal("Total", total["Period"]);
+                Assert.Equal(1234.56, (double)total["Receipts"], 2);
+                Assert.Equal(119.99, (double)total["Payments"], 2);
+            }
+        }
+    }
+}
