@@ -145,7 +145,7 @@ namespace DevExpress.XtraEditors.Repository
     using DevExpress.XtraEditors.Mask;
 
     /// <summary>An editor's settings. Those of every editor kind the project uses sit here once.</summary>
-    public class RepositoryItem : Component, ISupportInitialize
+    public partial class RepositoryItem : Component, ISupportInitialize
     {
         internal event EventHandler Changed;
         protected internal void OnChanged() { Changed?.Invoke(this, EventArgs.Empty); }
@@ -271,7 +271,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string GetDisplayText(object value)
         {
             DataRowView row = FindRow(value);
-            return row == null ? NullText : row[DisplayMember].ToString();
+            return RaiseCustomDisplayText(value, row == null ? NullText : row[DisplayMember].ToString());
         }
     }
 

@@ -62,7 +62,7 @@ namespace DevExpress.XtraGrid.Columns
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
         public bool ShowUnboundExpressionMenu { get; set; }
-        public RepositoryItem ColumnEdit { get { return _columnEdit; } set { _columnEdit = value; Changed(); } }
+        public RepositoryItem ColumnEdit { get { return _columnEdit; } set { Watch(_columnEdit, value); _columnEdit = value; Changed(); } }
         public Type ColumnType { get { return View?.ColumnTypeOf(FieldName) ?? typeof(object); } }
 
         /// <summary>A visible column has a place (VisibleIndex 0 and up); a hidden one has -1.</summary>

@@ -57,6 +57,18 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCalcEdit : RepositoryItemButtonEdit { }
 
+    public partial class RepositoryItem
+    {
+        /// <summary>The text to show for a value, as CustomDisplayText leaves it.</summary>
+        protected string RaiseCustomDisplayText(object value, string text)
+        {
+            if (CustomDisplayText == null) return text;
+            var e = new CustomDisplayTextEventArgs(value, text);
+            CustomDisplayText(this, e);
+            return e.DisplayText;
+        }
+    }
+
     public partial class RepositoryItemLookUpEditBase
     {
         private IList _list;

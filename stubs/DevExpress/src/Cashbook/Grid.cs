@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid
@@ -32,6 +33,17 @@ namespace DevExpress.XtraGrid
     }
 
     public class GridColumnSummaryItemCollection : List<GridSummaryItem> { }
+
+    public partial class GridControl
+    {
+        /// <summary>Shown, the grid lays its rows out again, so their texts pass the display
+        /// events that its window subscribed to on loading.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible) (MainView as ColumnView)?.Rebuild();
+        }
+    }
 }
 
 namespace DevExpress.XtraGrid.Columns
@@ -45,6 +57,15 @@ namespace DevExpress.XtraGrid.Columns
 
     public partial class GridColumn
     {
+        /// <summary>A change of the column's editor (its list, for a look-up) shows the cells again.</summary>
+        private void Watch(RepositoryItem previous, RepositoryItem editor)
+        {
+            if (previous != null) previous.Changed -= ColumnEdit_Changed;
+            if (editor != null) editor.Changed += ColumnEdit_Changed;
+        }
+
+        private void ColumnEdit_Changed(object sender, EventArgs e) { Changed(); }
+
         public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
 
         /// <summary>The column's place among the sorted columns; 0 and up sorts it ascending, -1 not at all.</summary>
