@@ -16,12 +16,25 @@ namespace SelmeVia
     public static class Globals
     {
         /// <summary>
+        /// EF Core's SQLite library (the XID store, the HTTP port bindings) is loaded first: under
+        /// Mono it no longer loads once the VistaDB database has loaded the system's SQLite.
+        /// </summary>
+        static Globals()
+        {
+            SQLitePCL.Batteries_V2.Init();
+        }
+
+        /// <summary>
         /// The user's key of the data folder, written by AlleTix (024).
         /// </summary>
         public const string UserRegPath = @"HKEY_CURRENT_USER\SOFTWARE\Sage\CS\" + CALLARELRegHelper.ESSDataPath;
         const string DBPassword = "<vistadb-password>";
 
-        public static string ServerUrl = "https://services.selmevia.invalid/";
+        /// <summary>
+        /// The services' address: the application setting SelmeViaServerUrl of the host, else the
+        /// library's own.
+        /// </summary>
+        public static string ServerUrl = System.Configuration.ConfigurationManager.AppSettings["SelmeViaServerUrl"] ?? "https://services.selmevia.invalid/";
         public static string ServerUrlABSPath = ServerUrl + "Services/";
         public static string ServerRestUrl = ServerUrl + CALLARELRegHelper.ServerRestUrlFixedPart;
         public const string JSSONContentType = "application/json";

@@ -122,10 +122,8 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    /// <summary>A look-up whose list is a grid view.</summary>
-    public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase
+    public partial class RepositoryItemGridLookUpEdit
     {
-        public DevExpress.XtraGrid.Views.Grid.GridView View { get; set; } = new DevExpress.XtraGrid.Views.Grid.GridView();
         public PopupFilterMode PopupFilterMode { get; set; }
         public bool AutoComplete { get; set; } = true;
         public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
@@ -202,13 +200,6 @@ namespace DevExpress.XtraEditors
         }
 
         public void SelectAll() { }
-    }
-
-    public class GridLookUpEdit : LookUpEdit
-    {
-        public GridLookUpEdit() : base(new RepositoryItemGridLookUpEdit()) { }
-        public new RepositoryItemGridLookUpEdit Properties { get { return (RepositoryItemGridLookUpEdit)props; } }
-        public void ShowPopup() { ((ComboBox)Inner).DroppedDown = true; }
     }
 
     /// <summary>A splitter between two docked controls.</summary>

@@ -203,20 +203,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public class RowCellStyleEventArgs : EventArgs
-    {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) { RowHandle = rowHandle; Column = column; Appearance = appearance; }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public AppearanceObject Appearance { get; }
-    }
-    public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
-
     public partial class GridView
     {
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
 
-        public event RowCellStyleEventHandler RowCellStyle;
 
         /// <summary>Focuses the row and the column's cell.</summary>
         public void SelectCell(int rowHandle, GridColumn column)
@@ -232,21 +222,20 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event ColumnEventHandler ColumnWidthChanged;
         public event EventHandler ColumnPositionChanged;
 
-        /// <summary>Colours each cell of a shown data row, once its values are shown: the column's
-        /// cell appearance, then RowCellStyle, then CustomDrawCell.</summary>
+        /// <summary>Colours each cell of a shown data row, once its values are shown (and its row and
+        /// RowCellStyle have coloured it): the column's cell appearance, then CustomDrawCell.</summary>
         internal override void StyleCells(int rowHandle, DataGridViewRow shown)
         {
             // The cell being edited shows its new value too.
             DataGridView g = shown.DataGridView;
             if (g.IsCurrentCellInEditMode && g.CurrentCell.RowIndex == shown.Index) g.RefreshEdit();
-            if (RowCellStyle == null && CustomDrawCell == null && !Columns.Cast<GridColumn>().Any(c => c.AppearanceCell.Options.UseBackColor || c.AppearanceCell.Options.UseForeColor)) return;
+            if (CustomDrawCell == null && !Columns.Cast<GridColumn>().Any(c => c.AppearanceCell.Options.UseBackColor || c.AppearanceCell.Options.UseForeColor)) return;
             foreach (DataGridViewCell cell in shown.Cells)
             {
                 var column = (GridColumn)cell.OwningColumn.Tag;
                 var appearance = new AppearanceObject();
                 if (column.AppearanceCell.Options.UseBackColor) appearance.BackColor = column.AppearanceCell.BackColor;
                 if (column.AppearanceCell.Options.UseForeColor) appearance.ForeColor = column.AppearanceCell.ForeColor;
-                RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(rowHandle, column, appearance));
                 CustomDrawCell?.Invoke(this, new RowCellCustomDrawEventArgs(rowHandle, column, appearance));
                 if (!appearance.BackColor.IsEmpty) cell.Style.BackColor = appearance.BackColor;
                 if (!appearance.ForeColor.IsEmpty) cell.Style.ForeColor = appearance.ForeColor;
