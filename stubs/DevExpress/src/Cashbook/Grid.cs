@@ -179,12 +179,14 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual void StyleCells(int rowHandle, DataGridViewRow shown) { }
 
         /// <summary>
-        /// A cell shows the text of its value: the text it already showed, committed again, changes
-        /// nothing; with a look-up editor, an edited text is read back as the value of the list row
-        /// showing it (or else as a value itself).
+        /// A cell shows the text of its value: a cell the user did not change, or the text it already
+        /// showed, committed again, changes nothing; with a look-up editor, an edited text is read
+        /// back as the value of the list row showing it (or else as a value itself).
         /// </summary>
         private bool ParseEdit(DataRow row, GridColumn column, ref object value)
         {
+            DataGridView g = GridControl.Grid;
+            if (g.IsCurrentCellInEditMode && !g.IsCurrentCellDirty) return false;
             string text = value == null || value is DBNull ? string.Empty : value.ToString();
             object current = row.Table.Columns.Contains(column.FieldName) ? row[column.FieldName] : null;
             if (text == (current is bool ? current.ToString() : DisplayText(column, current))) return false;
@@ -222,13 +224,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event ColumnEventHandler ColumnWidthChanged;
         public event EventHandler ColumnPositionChanged;
 
-        /// <summary>Colours each cell of a shown data row, once its values are shown (and its row and
-        /// RowCellStyle have coloured it): the column's cell appearance, then CustomDrawCell.</summary>
+        /// <summary>Colours each cell of a shown data row (once its row and RowCellStyle have
+        /// coloured it): the column's cell appearance, then CustomDrawCell.</summary>
         internal override void StyleCells(int rowHandle, DataGridViewRow shown)
         {
-            // The cell being edited shows its new value too.
-            DataGridView g = shown.DataGridView;
-            if (g.IsCurrentCellInEditMode && g.CurrentCell.RowIndex == shown.Index) g.RefreshEdit();
             if (CustomDrawCell == null && !Columns.Cast<GridColumn>().Any(c => c.AppearanceCell.Options.UseBackColor || c.AppearanceCell.Options.UseForeColor)) return;
             foreach (DataGridViewCell cell in shown.Cells)
             {
