@@ -5,6 +5,7 @@ using System.IO;
 using CashbookImport;
 using CashbookImport.Enumerations;
 using CashbookImport.Helpers;
+using CashbookImport.Models.DTO.Cloud;
 using CashbookImport.Models.DTO.ComStructures;
 
 namespace CashbookImportExample
@@ -22,10 +23,13 @@ namespace CashbookImportExample
             "Date,Description,Amount,Reference\r\n2023/05/10,Rent May,-8500.00,R1\r\n2023/05/11,Deposit client ABC,1200.50,D7\r\n2023/05/11,Card payment SHOP 40,-40.00,\r\n";
 
         /// <summary>
-        /// CashbookImportExample.exe [folder] [accept|reject]: writes an MT940 and a CSV statement
-        /// into the folder, sets ImportUtil up on folder/Settings, shows the workspace (import a
-        /// statement, work on it, create the batches) and prints the batch, then accepts it (the
-        /// lines are posted) or rejects it (they stay, with their errors).
+        /// CashbookImportExample.exe [folder] [accept|reject] [banking cloud address]: writes an MT940
+        /// and a CSV statement into the folder, sets ImportUtil up on folder/Settings, shows the
+        /// workspace (import a statement, work on it, create the batches) and prints the batch, then
+        /// accepts it (the lines are posted) or rejects it (they stay, with their errors). With an
+        /// address, the cashbook's bank account in the banking cloud (the stand-in seeded with
+        /// examples/BankStatements/bankingcloud.json) is set up first and deleted, with its
+        /// organisation, at the end. The product is not registered, so the feed is not offered.
         /// </summary>
         [STAThread]
         public static int Main(string[] args)
@@ -60,8 +64,19 @@ namespace CashbookImportExample
             util.ImportMapping("Salary", "Salaries May", CashBookTransactionAccountModule.GL, "3000", "1", 1, "P1", "LET00012.DAT");
             util.ImportMapping("SHOP", "Shop supplies", CashBookTransactionAccountModule.Suppliers, "SUP001", "0", 1, string.Empty, "LET00012.DAT");
 
+            string cloud = args.Length > 2 ? args[2] : null;
+            if (cloud != null)
+            {
+                var setup = new CloudSetupCom { OrganisationID = "5f1c2a8e-3b7d-4c09-9e61-2d4b8a7f0c13", CompanyID = "co-1", BankAccountID = "acc-1", AdminUserID = "admin@example.com", Token = "b7e21f0c94d84a51" };
+                var address = new ServerCom { BankingCloudUrl = cloud.TrimEnd('/') + "/", TokenServiceUrl = cloud.TrimEnd('/') + "/token/" };
+                CloudSetupResultCom result = util.SetCloudDetails(setup, address, new DefaultSettingsCom { ProductName = "Cashbook" });
+                Console.WriteLine("Banking cloud: organisation {0}, company {1}, bank account {2}", result.OrganisationID, result.CompanyID, result.BankAccountID);
+            }
+
             bool submitted = util.ShowPreview();
             Console.WriteLine("ShowPreview: {0}", submitted);
+            if (cloud != null)
+                Console.WriteLine("Bank account deleted: {0}; organisation deregistered: {1}", util.DeleteBankAccount(), util.DeregisterOrganisation());
             if (!submitted) return 1;
 
             CashBookTransactionArray batch = util.FinalBatch;
