@@ -112,7 +112,7 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase
+    public partial class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase
     {
         public DevExpress.XtraGrid.Views.Grid.GridView View { get; set; } = new DevExpress.XtraGrid.Views.Grid.GridView();
 

@@ -98,7 +98,7 @@ namespace DevExpress.XtraEditors.Controls
         public new void Clear() { base.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
     }
 
-    public class LookUpColumnInfo
+    public partial class LookUpColumnInfo
     {
         public LookUpColumnInfo() { }
         public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
@@ -145,7 +145,7 @@ namespace DevExpress.XtraEditors.Repository
     using DevExpress.XtraEditors.Mask;
 
     /// <summary>An editor's settings. Those of every editor kind the project uses sit here once.</summary>
-    public class RepositoryItem : Component, ISupportInitialize
+    public partial class RepositoryItem : Component, ISupportInitialize
     {
         internal event EventHandler Changed;
         protected internal void OnChanged() { Changed?.Invoke(this, EventArgs.Empty); }
@@ -228,7 +228,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ImmediatePopup { get; set; }
     }
 
-    public class RepositoryItemDateEdit : RepositoryItemButtonEdit
+    public partial class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
         public DefaultBoolean AllowNullInput { get; set; }
@@ -236,7 +236,7 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     /// <summary>A list to pick from: DataSource rows, the value from ValueMember, the text from DisplayMember.</summary>
-    public class RepositoryItemLookUpEditBase : RepositoryItemButtonEdit
+    public partial class RepositoryItemLookUpEditBase : RepositoryItemButtonEdit
     {
         private object _dataSource;
         public object DataSource { get { return _dataSource; } set { _dataSource = value; OnChanged(); } }
@@ -255,7 +255,7 @@ namespace DevExpress.XtraEditors.Repository
             {
                 if (_dataSource is DataView dv) return dv;
                 if (_dataSource is DataTable dt) return dt.DefaultView;
-                return null;
+                return ListRows(_dataSource);
             }
         }
 
@@ -272,7 +272,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string GetDisplayText(object value)
         {
             DataRowView row = FindRow(value);
-            return row == null ? NullText : row[DisplayMember].ToString();
+            return RaiseCustomDisplayText(value, row == null ? NullText : row[DisplayMember].ToString());
         }
     }
 
