@@ -24,10 +24,12 @@ namespace SelmeVia.Models {
         /// <summary>
         /// Passing null turns off the Entity Framework initializer, so this context never creates,
         /// drops or migrates the database. The tables must already exist and match these entity
-        /// classes, or queries fail at run time.
+        /// classes, or queries fail at run time. Without the host's connection string "Context", the
+        /// connection comes from ModelConnectionFactory.
         /// </summary>
         static Context() {
             Database.SetInitializer<Context>(null);
+            Database.DefaultConnectionFactory = new Infrastructure.ModelConnectionFactory();
         }
         
         public Context() {

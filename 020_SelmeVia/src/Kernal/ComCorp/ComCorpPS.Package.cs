@@ -70,14 +70,16 @@ namespace SelmeVia.Kernal.ComCorp
     public partial class ComCorpComm
     {
         /// <summary>
-        /// Runs the server's stored procedure with the parameters on SQLUtility's server connection.
+        /// Runs the server's stored procedure with the parameters on the database that holds the
+        /// packages' table (the connection of their context).
         /// </summary>
         static void TransferQuery(string Query, SqlParameter[] pms)
         {
-            using (SqlCommand command = new SqlCommand(Query, (SqlConnection)SQLUtility.Conn) { CommandType = CommandType.StoredProcedure })
+            using (SelmeVia.Models.SCExtEntity.Context db = new SelmeVia.Models.SCExtEntity.Context())
+            using (SqlCommand command = new SqlCommand(Query, (SqlConnection)db.Database.Connection) { CommandType = CommandType.StoredProcedure })
             {
                 command.Parameters.AddRange(pms);
-                if (command.Connection.State != ConnectionState.Open) command.Connection.Open();
+                command.Connection.Open();
                 command.ExecuteNonQuery();
             }
         }

@@ -7,8 +7,8 @@ using SelmeVia.Models;
 namespace SelmeVia.Kernal.Flex
 {
     /// <summary>
-    /// NotMapped keeps Entity Framework from treating this subclass as a separate entity, so it can
-    /// be added wherever a tblMobilityDataSync is expected.
+    /// NotMapped keeps Entity Framework from treating this subclass as a separate entity; its set
+    /// takes only tblMobilityDataSync, so MobilitySync copies the company's values into one.
     /// </summary>
     [ClassInterface(ClassInterfaceType.None), ComVisible(true), NotMapped]
     public class MobilityCompany: tblMobilityDataSync, IMobilityCompany

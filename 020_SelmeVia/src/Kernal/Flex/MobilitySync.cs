@@ -23,7 +23,8 @@ namespace SelmeVia.Kernal.Flex
             tblMobilityDataSync mds = GDB.SDb.tblMobilityDataSyncs.SingleOrDefault(c => c.CompanyID == company.CompanyID);
             if (mds == null)
             {
-                GDB.SDb.tblMobilityDataSyncs.Add(company);
+                // The set takes only its own entity type, so the company's values go into a new row.
+                GDB.SDb.Entry(GDB.SDb.tblMobilityDataSyncs.Add(new tblMobilityDataSync())).CurrentValues.SetValues(company);
             }
             else
             {

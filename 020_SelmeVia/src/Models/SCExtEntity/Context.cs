@@ -38,7 +38,7 @@ namespace SelmeVia.Models.SCExtEntity
 
         public override int SaveChanges()
         {			
-			return 0;
+			return base.SaveChanges();
         }
 
 
@@ -47,8 +47,7 @@ namespace SelmeVia.Models.SCExtEntity
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-
-
+            modelBuilder.Configurations.Add(new tblComcorpMap());
         }
 
 

@@ -16,17 +16,15 @@ namespace SelmeVia.Models.SCExtEntity
 
         public tblComCorp()
         {
-
-
-
+            this.ID = Guid.NewGuid();
+            this.DateCreated = DateTime.Now;
         }
 
 
 
 
         /// <summary>
-        /// By Entity Framework convention, a property named ID becomes the primary key. Here it is
-        /// a Guid, so the code must set it; it is not a database counter.
+        /// The key (tblComcorpMap): a Guid that the constructor sets, not a database counter.
         /// </summary>
         public System.Guid ID { get; set; }
 

@@ -7,13 +7,13 @@ namespace SelmeVia.Models.SCExtEntity.Mapping
     public partial class tblComcorpMap : EntityTypeConfiguration<tblComCorp>
     {
         /// <summary>
-        /// Fluent configuration type for tblComCorp entities.
+        /// Fluent configuration type for tblComCorp entities: the server table dbo.tblComCorp,
+        /// keyed by ID.
         /// </summary>
         public tblComcorpMap()
         {
-
-
-
+            this.HasKey(t => t.ID);
+            this.ToTable("tblComCorp", "dbo");
         }
     }
 }
