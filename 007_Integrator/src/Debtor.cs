@@ -70,7 +70,7 @@ namespace Integrator.Data
         public string CurrencyCode { get; set; }
         public string ActionIND { get; set; }
         public string UDF001 { get; set; }
-        public bool AllowBusinessPayment { get; set; }
+        public bool AllowBusinessPaymentMethod { get; set; }
         public string BusAccount { get; set; }
         public string TaxReference { get; set; }
 

@@ -648,7 +648,7 @@ namespace Integrator
                 if (debtori.ActionIND == "D") delete = true;
                 else delete = false;
                 // The store receives the business-payment permission as the text "1" or "0".
-                if (debtori.AllowBusinessPayment) allow = "1";
+                if (debtori.AllowBusinessPaymentMethod) allow = "1";
                 else allow = "0";
                 //span 72	salesPrice			num	Use to force this sales price type when entering the debtor's invoices (sales prices present on Item Master or price configuration).
 

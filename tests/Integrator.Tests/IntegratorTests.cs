@@ -103,6 +103,8 @@ namespace Integrator.Tests
                 Assert.Equal("001", (string)acker.Attribute("strDebtorCategoryID"));
                 Assert.Equal("920", (string)acker.Attribute("dblBalanceCurrent"));
                 Assert.Equal("460", (string)acker.Attribute("dblBalance30"));
+                // A customer that is no cash account may pay on account.
+                Assert.Equal("1", (string)acker.Attribute("strblnAllowBusinessPaymentMethods"));
                 XElement staff = acker.Element("DebtorStaff");
                 Assert.Equal("anna@acker.example", (string)staff.Attribute("strEmailAddress"));
                 Assert.Equal("5 Station Road", (string)staff.Attribute("strShippingAddressLine1"));
