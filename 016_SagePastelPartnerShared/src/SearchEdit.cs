@@ -106,19 +106,25 @@ namespace Sage.Pastel.Partner.Shared
             LoadGridLayout(grdSelection, SearchEditID, UserID);
         }
 
+        /// <summary>The text of a description column, which ConfirmDeleteMessage shows as {0} and {1}.</summary>
+        private static string Describe(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) ? row[column].ToString().Trim() : string.Empty;
+        }
+
         /// <summary>Hands the action to the caller, if one takes it; Edit and Delete need a chosen
         /// row, and one only unless several may be chosen. Delete asks first.</summary>
         private void Act(SearchSelectionButtonClickedArgs.enmAction action)
         {
             if (CurrentRowEditAction == null) return;
-            int[] ids = vwSelection.GetSelectedRows().Select(h => vwSelection.GetDataRow(h)).Where(r => r != null)
-                .Select(r => Convert.ToInt32(r[IdColumnName])).ToArray();
+            DataRow[] rows = vwSelection.GetSelectedRows().Select(h => vwSelection.GetDataRow(h)).Where(r => r != null).ToArray();
+            int[] ids = rows.Select(r => Convert.ToInt32(r[IdColumnName])).ToArray();
             if (action != SearchSelectionButtonClickedArgs.enmAction.New)
             {
                 if (ids.Length == 0) return;
                 if (ids.Length > 1 && !AllowMultiSelect) { MessageBox.Show(TooManyRowsSelectedMessageText, Text); return; }
                 if (action == SearchSelectionButtonClickedArgs.enmAction.Delete &&
-                    MessageBox.Show(ConfirmDeleteMessage, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+                    MessageBox.Show(string.Format(ConfirmDeleteMessage, Describe(rows[0], DescriptionColumnName), Describe(rows[0], DescriptionColumnName2)), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
             }
             var args = new SearchSelectionButtonClickedArgs { Action = action, IDs = ids, ParentCode = ParentCode };
             DataRow changed = CurrentRowEditAction?.Invoke(this, args);
@@ -130,7 +136,8 @@ namespace Sage.Pastel.Partner.Shared
                 return;
             }
             if (changed == null) return;
-            DataRow target = list.Select(IdColumnName + " = " + Convert.ToInt32(changed[IdColumnName])).FirstOrDefault();
+            // A new row has no Id yet: it is added, and HandleSpecificChanges gives it its Id.
+            DataRow target = changed[IdColumnName] is DBNull ? null : list.Select(IdColumnName + " = " + Convert.ToInt32(changed[IdColumnName])).FirstOrDefault();
             if (target == null) { target = list.NewRow(); list.Rows.Add(target); }
             foreach (DataColumn c in list.Columns)
                 if (changed.Table.Columns.Contains(c.ColumnName) && !c.ReadOnly && c.DataType == changed.Table.Columns[c.ColumnName].DataType) target[c] = changed[c.ColumnName];

@@ -52,7 +52,7 @@ namespace PartnerAccounting
                 parm.AddRange(new object[] { Field("PerSDateThis_", p), start, Field("PerEDateThis_", p), start.AddMonths(1).AddDays(-1),
                     Field("PerSDateLast_", p), start.AddYears(-1), Field("PerEDateLast_", p), start.AddYears(-1).AddMonths(1).AddDays(-1), Field("PerDescThis_", p), start.ToString("MMM") });
             }
-            parm.AddRange(new object[] { GParmT_Fields.TypeDesc_01, "Receipts", GParmT_Fields.TypeDrCr_01, "D", GParmT_Fields.TypeDesc_02, "Payments", GParmT_Fields.TypeDrCr_02, "C",
+            parm.AddRange(new object[] { GParmT_Fields.TypeDesc_01, "Receipts", GParmT_Fields.TypeDrCr_01, "D", GParmT_Fields.AllowGDC_01, "4", GParmT_Fields.TypeDesc_02, "Payments", GParmT_Fields.TypeDrCr_02, "C", GParmT_Fields.AllowGDC_02, "4",
                 GParmT_Fields.TypeDesc_05, "Journals", GParmT_Fields.AllowGDC_05, "1", GParmT_Fields.CBFirstEntryType_01, 1, GParmT_Fields.CBBank_01, "8400000" });
             Add<GParmT>(folder, parm.ToArray());
             Add<FinCodeFileT>(folder, 1, 60, 2, "Bank");
@@ -62,8 +62,9 @@ namespace PartnerAccounting
             ModuleHelper.Insert(new LedgerMasterT { Code = "3000010", Description = "Travel", FinancialCategory = 105 }, accounts);
             ModuleHelper.Insert(new LedgerMasterT { Code = "3050000", Description = "Meals", FinancialCategory = 105 }, accounts);
             accounts.CLOSE_();
-            Add<TParmTaxBoxDescT>(folder, TParmTaxBoxDescT_Fields.TaxDesc_01, "Standard");
-            Add<TParmT>(folder, TParmT_Fields.TaxPercent_01, 15.0, TParmT_Fields.TaxSDate_01, new DateTime(2020, 1, 1), TParmT_Fields.TaxEDate_01, new DateTime(2040, 12, 31));
+            Add<TParmTaxBoxDescT>(folder, TParmTaxBoxDescT_Fields.TaxDesc_01, "Standard", TParmTaxBoxDescT_Fields.TaxDesc_01.GetFieldIndex(2), "Exempt");
+            Add<TParmT>(folder, TParmT_Fields.TaxPercent_01, 15.0, TParmT_Fields.TaxSDate_01, new DateTime(2020, 1, 1), TParmT_Fields.TaxEDate_01, new DateTime(2040, 12, 31),
+                TParmT_Fields.TaxPercent_01.GetFieldIndex(2), 0.0, TParmT_Fields.TaxSDate_01.GetFieldIndex(2), new DateTime(2020, 1, 1), TParmT_Fields.TaxEDate_01.GetFieldIndex(2), new DateTime(2040, 12, 31));
 
             string images = Path.Combine(folder, "images", "Office365");
             Directory.CreateDirectory(images);
@@ -102,7 +103,7 @@ namespace PartnerAccounting
             for (int i = 0; i < fieldValues.Length; i += 2)
             {
                 if (fieldValues[i] is Enum) r.set_Field((Enum)fieldValues[i], fieldValues[i + 1]);
-                else r.Set_FieldByIndex((int)fieldValues[i], fieldValues[i + 1]);
+                else r.Set_FieldByIndex(Convert.ToInt32(fieldValues[i]), fieldValues[i + 1]);
             }
             r.INSERT();
             r.CLOSE_();
@@ -124,10 +125,13 @@ namespace PartnerAccounting
             { 14, "Tax" }, { 15, "Amount" }, { 16, "Tax Amount" }, { 17, "Job" }, { 18, "Sender" }, { 19, "Expense Account" },
             { 20, "Paid From" }, { 21, "Bank Account" },
             { 22, "No default entry type is set. Open the settings?" }, { 23, "errors in" }, { 24, "rows." }, { 25, "Approve" },
-            { 26, "Reject" }, { 29, "Undo" }, { 32, "Choose one row to delete." }, { 33, "Delete" }, { 41, "Set Account" },
+            { 26, "Reject" }, { 29, "Undo" }, { 32, "Choose one row to delete." }, { 33, "Delete" }, { 36, "Capture Settings" },
+            { 37, "Default Entry Type" }, { 38, "Default Tax Type" }, { 39, "Choose the reimbursement account." },
+            { 40, "Use the reimbursement account" }, { 41, "Set Account" },
             { 42, "Select Highlighted" }, { 43, "Deselect Highlighted" }, { 44, "Select All" }, { 45, "Deselect All" },
             { 46, "Cancel Grouping" }, { 47, "Settings" }, { 48, "Refresh" }, { 49, "Drag a column here to group by it" },
-            { 50, "Documents" }, { 51, "Selection" }, { 55, "Older Than" }, { 56, "Highlight the documents uploaded before:" },
+            { 50, "Documents" }, { 51, "Selection" }, { 52, "Do not post to the bank" }, { 53, "Use the sender's last account" },
+            { 54, "Do not override" }, { 55, "Older Than" }, { 56, "Highlight the documents uploaded before:" },
             { 57, "Date" }, { 58, "OK" }, { 59, "Cancel" }, { 60, "Delete Selected" }, { 61, "Select Older" },
             { 62, "Show in folder" }, { 63, "Reject Document" }, { 64, "Reason:" }, { 65, "OK" }, { 66, "Cancel" },
             { 69, "Tick the documents to approve." }, { 70, "Reject" }, { 71, "Tick the document to reject." },

@@ -98,6 +98,7 @@ namespace DevExpress.XtraEditors
     public class TextEdit : BaseEdit
     {
         private string _accepted = string.Empty;
+        private bool _setInCode;
 
         public TextEdit() : this(new RepositoryItemTextEdit()) { }
 
@@ -112,7 +113,8 @@ namespace DevExpress.XtraEditors
         private void Box_TextChanged(object sender, EventArgs e)
         {
             if (Box.Text == _accepted) return;
-            if (!Properties.Mask.Accepts(Box.Text) || !RaiseEditValueChanging(_accepted, Box.Text))
+            // The mask holds what the user types; a value set in code is shown as it is.
+            if (!(_setInCode || Properties.Mask.Accepts(Box.Text)) || !RaiseEditValueChanging(_accepted, Box.Text))
             {
                 int at = Math.Max(0, Box.SelectionStart - 1);
                 Box.Text = _accepted;
@@ -124,7 +126,7 @@ namespace DevExpress.XtraEditors
             RaiseEditValueChanged();
         }
 
-        public override string Text { get { return Box.Text; } set { Box.Text = value ?? string.Empty; } }
+        public override string Text { get { return Box.Text; } set { _setInCode = true; Box.Text = value ?? string.Empty; _setInCode = false; } }
         public override object EditValue { get { return Text; } set { Text = value == null || value is DBNull ? string.Empty : value.ToString(); } }
         public int SelectionStart { get { return Box.SelectionStart; } set { Box.SelectionStart = Math.Min(value, Box.Text.Length); } }
         public void SelectAll() { Box.SelectAll(); }

@@ -262,8 +262,8 @@ namespace DevExpress.XtraEditors.Repository
         internal DataRowView FindRow(object value)
         {
             DataView rows = Rows;
-            if (rows == null || value == null || value is DBNull) return null;
             string member = ValueMember == string.Empty ? DisplayMember : ValueMember;
+            if (rows == null || value == null || value is DBNull || member == string.Empty) return null;
             foreach (DataRowView r in rows)
                 if (Equals(r[member]?.ToString(), value.ToString())) return r;
             return null;
