@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
 using Sage.PartnerAccounting.Modules;
 using Sage.Pastel.Partner.Accounting.SageCapture;
 using Xunit;
@@ -54,6 +55,74 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 // A cash book batch: the expense line; the bank is the cash book's own account.
                 Assert.Equal(new[] { "3000010" }, gl.GetGLBatchTrnLines(1, dal.GetEntryType("8400000", 5)).Rows.Cast<DataRow>().Select(r => r["Account"].ToString()).OrderBy(a => a));
             dal.Dispose();
+        }
+    }
+
+    public class CaptureWindowsTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "capture-" + Guid.NewGuid().ToString("N"));
+        private readonly SageCaptureDAL _dal;
+
+        public CaptureWindowsTests()
+        {
+            global::PartnerAccounting.Capture.MakeCompany(_folder);
+            _dal = new SageCaptureDAL(_folder, string.Empty);
+            _dal.Literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.DalLiterals, 100);
+        }
+
+        public void Dispose() { _dal.Dispose(); try { Directory.Delete(_folder, true); } catch (IOException) { } }
+
+        private void ShowCaptureForm()
+        {
+            new SageCaptureForm(_dal, SageCaptureForm.enmSageCaptureFormMode.modeEditAndProcess, "", (int)enmSageCaptureTransactionType.sageCaptureExpense,
+                1, global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.FormLiterals, 100)).ShowDialog();
+        }
+
+        [Fact]
+        public void The_settings_window_asks_for_the_reimbursement_account_and_keeps_the_settings()
+        {
+            Run(ShowCaptureForm,
+                When<SageCaptureForm>(f => Field<BarItem>(f, "btnSettings").PerformClick()),
+                When<SageCaptureSettingsForm>(f =>
+                {
+                    Assert.Equal("Journals", Field<LookUpEdit>(f, "lueEntryTypes").Text);
+                    var account = Field<LookUpEdit>(f, "lueAccounts");
+                    Field<RadioButton>(f, "optOverride2").Checked = true;
+                    Field<Button>(f, "btnOk").PerformClick();
+                    Assert.Equal("Choose the reimbursement account.", account.ErrorText);
+                    Enter(account, () => account.EditValue = "8400000");
+                    Field<Button>(f, "btnOk").PerformClick();
+                }),
+                When<SageCaptureForm>(f => f.Close()));
+
+            DataRow settings = _dal.GetSageCaptureSettingsDataSet(1).Tables["Settings"].Rows[0];
+            Assert.Equal("2 8400000", settings["OverrideMethod"] + " " + settings["AccNum"]);
+        }
+
+        [Fact]
+        public void A_documents_image_opens_in_a_window_of_its_own()
+        {
+            PictureBox picture = null;
+            Run(ShowCaptureForm,
+                When<SageCaptureForm>(f =>
+                {
+                    // A click on the second document's description.
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "vwItems");
+                    view.FocusedColumn = view.Columns["Description"];
+                    view.FocusedRowHandle = 1;
+                    picture = Field<PictureBox>(f, "picImage");
+                    Field<Button>(f, "btnPop").PerformClick();
+                }),
+                When<ImageForm>(f =>
+                {
+                    // The window shows the document's picture, which the capture window loads from its file.
+                    Assert.EndsWith("receipt2.png", picture.ImageLocation);
+                    Assert.Equal(picture.ImageLocation, f.Text);
+                    Assert.Same(picture.Image, f.pictureBox1.Image);
+                    Assert.True(File.Exists(f.Text));
+                    f.Close();
+                }),
+                When<SageCaptureForm>(f => f.Close()));
         }
     }
 

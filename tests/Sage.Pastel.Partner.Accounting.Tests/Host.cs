@@ -79,6 +79,21 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             return new Step { Matches = f => f is T, Act = f => act((T)f) };
         }
 
+        /// <summary>A step for a window whose class the test can't name (an internal one).</summary>
+        public static Step When(string formClass, Action<Form> act)
+        {
+            return new Step { Matches = f => f.GetType().Name == formClass, Act = act };
+        }
+
+        /// <summary>Gives the editor a value as the user does: it has the focus while it changes,
+        /// and leaving it writes the value to what it is bound to.</summary>
+        public static void Enter(Control editor, Action change)
+        {
+            editor.Focus();
+            change();
+            editor.Parent.SelectNextControl(editor, true, true, false, true);
+        }
+
         /// <summary>Answers a message box whose text holds the given words.</summary>
         public static Step Answer(string text, DialogResult answer)
         {

@@ -3,6 +3,8 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Views.Grid;
 using Sage.Pastel.Partner.Shared;
 using Xunit;
@@ -104,6 +106,116 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 When<SearchEdit>(f => { Assert.Equal(3, f.vwSelection.DataRowCount); f.Close(); }));
 
             Assert.Equal(new[] { 1, 2, 3 }, db.FillNewDataTable("Select Id From ContractTemplates ORDER BY Id").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+        }
+
+        [Fact]
+        public void A_customer_is_added_to_a_schedule_and_a_next_date_off_the_bill_day_is_refused()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            DateTime next = DateTime.Today.AddMonths(1);
+            Run(() => recurring.ShowEditCustomerScheduledInvoicesForm("ACK001"),
+                When<SearchEdit>(f => Click(f, "_new")),
+                When("ContractEditDialog", f =>
+                {
+                    Assert.Equal("Acker Bakery", Field<TextEdit>(f, "txtCustDesc").Text);
+                    var template = Field<GridLookUpEdit>(f, "lueTemplate");
+                    Enter(template, () => template.EditValue = 3);
+                    var reference = Field<TextEdit>(f, "txtReference");
+                    Enter(reference, () => reference.Text = "RENT");
+                    Click(f, "btnSaveAndClose");
+                }),
+                When<SearchEdit>(f =>
+                {
+                    Assert.Equal(new[] { "Monthly bread", "Board rental" }, Enumerable.Range(0, 2).Select(h => f.vwSelection.GetRowCellValue(h, "Description")));
+                    f.vwSelection.FocusedRowHandle = 0;
+                    Click(f, "_edit");
+                }),
+                When("ContractEditDialog", f =>
+                {
+                    var date = Field<DateEdit>(f, "dtNextInvoiceDate");
+                    Enter(date, () => date.DateTime = next.AddDays(1));
+                    Click(f, "btnSaveAndClose");
+                    Assert.True(Field<DXErrorProvider>(f, "dxErrorProvider1").HasErrors);
+                    Enter(date, () => date.DateTime = next);
+                    Click(f, "btnSaveAndClose");
+                }),
+                When<SearchEdit>(f => f.Close()));
+
+            DataTable contracts = db.FillNewDataTable("Select TemplateId, NextDate, Reference, InvoicesLeft From CustomerContracts Where CustCode = 'ACK001' ORDER BY TemplateId");
+            Assert.Equal(next, contracts.Rows[0]["NextDate"]);
+            Assert.Equal("3 1 RENT 6", string.Join(" ", contracts.Rows[1]["TemplateId"], ((DateTime)contracts.Rows[1]["NextDate"]).Day,
+                contracts.Rows[1]["Reference"].ToString().Trim(), contracts.Rows[1]["InvoicesLeft"]));
+        }
+
+        [Fact]
+        public void Removing_a_scheduled_invoice_names_its_customer_and_deletes_the_contract()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            Run(() => recurring.EditScheduledInvoices(false, 1000),
+                When<SearchEdit>(f => { f.vwSelection.FocusedRowHandle = 3; Click(f, "_delete"); }),
+                Answer("Delete the scheduled invoice of 'DUN001 Dune Surf Shop'", DialogResult.Yes),
+                When<SearchEdit>(f => { Assert.Equal(3, f.vwSelection.DataRowCount); f.Close(); }));
+
+            Assert.Equal(0, db.RecordCount("Select * From CustomerContracts Where CustCode = 'DUN001'"));
+            Assert.Equal(3, db.RecordCount("Select * From CustomerContracts"));
+        }
+
+        [Fact]
+        public void Linking_customers_to_a_schedule_adds_their_contracts_and_skips_those_already_on_it()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            Run(() => recurring.ShowLinkUnlinkScheduledInvoicesForm(0),
+                When<LinkUnlinkScheduledInvoicesForm>(f => { Field<GridLookUpEdit>(f, "lueTemplate").EditValue = 3; Click(f, "btnSave"); }),
+                Answer("No customers are selected", DialogResult.OK),
+                When<LinkUnlinkScheduledInvoicesForm>(f =>
+                {
+                    foreach (DataRow r in ((DataTable)f.CustomerSelectionGrid.DataSource).Rows)
+                        r["Selected"] = r["CustomerCode"].ToString() == "BLU001" || r["CustomerCode"].ToString() == "DUN001";
+                    Field<TextEdit>(f, "txtReference").Text = "RENT";
+                    Click(f, "btnSave");
+                }),
+                Answer("Add 2 customer(s) to 'Board rental'?", DialogResult.Yes),
+                Answer("1 customer(s) already on the schedule were skipped", DialogResult.OK),
+                When<LinkUnlinkScheduledInvoicesForm>(f => f.Close()));
+
+            DataRow blue = Contract(db, "BLU001");
+            Assert.Equal("3 1 RENT 6", string.Join(" ", blue["TemplateId"], ((DateTime)blue["NextDate"]).Day, blue["Reference"].ToString().Trim(), blue["InvoicesLeft"]));
+            Assert.Equal(1, db.RecordCount("Select * From CustomerContracts Where CustCode = 'DUN001'"));
+        }
+
+        [Fact]
+        public void The_reference_window_gives_the_highlighted_contracts_their_references_which_the_invoices_carry()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            Run(() => recurring.ShowGenerateContractInvoices(),
+                When<GenerateInvoicesForm>(f => { Field<GridView>(f, "vwContracts").ClearSelection(); Click(f, "btnRef"); }),
+                Answer("Highlight the contracts first", DialogResult.OK),
+                When<GenerateInvoicesForm>(f =>
+                {
+                    GridView view = Field<GridView>(f, "vwContracts");
+                    DataTable due = (DataTable)Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").DataSource;
+                    foreach (string code in new[] { "ACK001", "CAP002" })
+                        view.SelectRow(view.GetRowHandle(due.Rows.IndexOf(due.Select("CustCode = '" + code + "'")[0])));
+                    Click(f, "btnRef");
+                }),
+                When<ReferenceForm>(f =>
+                {
+                    Field<TextEdit>(f, "txtInput").Text = "DEC01";
+                    Field<CheckEdit>(f, "chkIncremental").Checked = true;
+                    Field<Button>(f, "btnOK").PerformClick();
+                }),
+                When<GenerateInvoicesForm>(f => Click(f, "btnSave")),
+                Answer("Create the invoices", DialogResult.Yes),
+                Answer("2 invoice(s) created", DialogResult.OK),
+                When<SelectionForm>(f => f.Close()),
+                Answer("Keep the 2 invoice(s)", DialogResult.Yes));
+
+            Assert.Equal("DEC02", Contract(db, "CAP002")["Reference"].ToString().Trim());
+            Assert.Equal("DEC01", db.FillNewDataTable("Select OrderNumber From HistoryHeader Where DocumentNumber = '01$00000'").Rows[0][0].ToString().Trim());
         }
 
         [Fact]
