@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using BTCALL_VerX;
 using Sage.PartnerAccounting.Data.Customers;
 using Sage.PartnerAccounting.Modules;
@@ -44,6 +46,32 @@ namespace Sage.PartnerAccounting.Tests
                 Assert.Equal("Retail", cust.GetCustomersSummaryTable().Select("Code = 'C001'")[0]["CategoryDescription"]);
                 // Every write stamps the last-edit parameter of the account.
                 Assert.NotNull(new Parameters(c.Path).GetLastEditRecord(Parameters.enmLinkTypes.ltCustomers, "C001"));
+            }
+        }
+
+        [Fact]
+        public void LookupCacheRefreshesOnlyAccountsEditedAfterItWasLoaded()
+        {
+            using (Company c = MakeCompany())
+            using (Customer cust = new Customer(c.Path))
+            using (Lookup look = new Lookup(cust, Lookup.enmLookupType.Customers, "Code"))
+            {
+                var columns = new List<string> { "Description" };
+                Assert.Equal(1, look.GetMatching(columns, Lookup.enmSearchType.Wildcard, "Beta").Rows.Count);
+                // The cache is taken as loaded at 15:00; Beta is edited an hour before that, Acme an hour after.
+                DateTime loaded = DateTime.Today.AddHours(15);
+                object cache = typeof(Lookup).GetField("_cache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(look);
+                cache.GetType().GetField("LastCacheTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cache, loaded);
+                foreach (var edit in new[] { Tuple.Create("C002", "Beta Two", -1), Tuple.Create("C001", "Acme Ltd", 1) })
+                {
+                    CustomerSummaryT s = cust.GetCustomerSummary(edit.Item1, "", 13);
+                    s.Description = edit.Item2;
+                    cust.Update(s);
+                    new Parameters(c.Path).SetLastUpdate(Parameters.enmLinkTypes.ltCustomers, edit.Item1, loaded.AddHours(edit.Item3));
+                }
+
+                Assert.Equal("C001", look.GetMatching(columns, Lookup.enmSearchType.Wildcard, "Acme Ltd").Rows[0]["Code"]);
+                Assert.Null(look.GetMatching(columns, Lookup.enmSearchType.Wildcard, "Beta Two"));
             }
         }
 

@@ -138,13 +138,14 @@ namespace Sage.PartnerAccounting.Modules
             string charColumn = string.Empty;
             string linkAccount = string.Empty;
 
+            bool openedHere = ModuleHelper.OpenBtrieveFile(_genParm);
             _genParm.Set_KeyNumberIndex(1);
             _genParm.MoveFirst();
 
             // The cache time is formatted as fixed-width digit text because GPCharColumn is
             // compared as a string below. With equal widths, ordinal text order follows the digit
             // order.
-            var cacheDate = cache.LastCacheTime.ToString("yyyyMMddhhmmss");
+            var cacheDate = cache.LastCacheTime.ToString("yyyyMMddHHmmss");
             _genParm.set_Field(BTCALL_VerX.GenParmT_Fields.GPParmCode, 0, 0, useLastEdit);
             _genParm.set_Field(BTCALL_VerX.GenParmT_Fields.GPLinkType, 0, 0, lastEditLink);
             _genParm.set_Field(BTCALL_VerX.GenParmT_Fields.GPCharColumn, 0, 0, cacheDate);
@@ -180,6 +181,8 @@ namespace Sage.PartnerAccounting.Modules
                     }
                 }
             }
+            if (openedHere)
+                ModuleHelper.CloseBtrieveFile(_genParm);
         }
 
         private void UpdateCache(LookupCache cache, IPastelModule module, string code)
