@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Odbc;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -18,20 +17,12 @@ namespace Integrator.Tests
     {
         public static readonly string Port = Environment.GetEnvironmentVariable("PASTEL_SHIM_PORT") ?? "3317";
         public static readonly string ConnectionString = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=" + Port + ";Database=pastel;Uid=pastel;Pwd=pastel";
-        private static bool _started;
 
         /// <summary>Customers ACK001 and BLU001 are on the web with an email address, CAP001 has none,
         /// DUN001 is not on the web; items TENT01 and BAG01 are on the web, STOVE1 is not.</summary>
         public static void Seed()
         {
-            if (!_started)
-            {
-                string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
-                var start = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "PastelCompanyDb", "start.sh") + "\"") { UseShellExecute = false });
-                start.WaitForExit();
-                Assert.Equal(0, start.ExitCode);
-                _started = true;
-            }
+            CompanyDatabaseStandIn.Start();
             foreach (string table in new[] { "CustomerCategories", "CustomerMaster", "DeliveryAddresses", "GDPRPermissions", "HistoryHeader", "HistoryLines", "Inventory",
                 "InventoryCategory", "InventoryParameters", "LedgerParameters", "MobileGroups", "MultiStore", "MultiStoreTrn", "SalesmanMaster", "TaxDescription", "TaxParameters" })
                 Sql("DELETE FROM " + table);

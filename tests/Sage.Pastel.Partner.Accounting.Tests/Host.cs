@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -16,20 +15,12 @@ namespace Sage.Pastel.Partner.Accounting.Tests
     /// the windows' thread with a script of what the user does in them.</summary>
     public static class Host
     {
-        private static bool _started;
 
         public static PastelDatabaseConnection Seeded()
         {
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
-            if (!_started)
-            {
-                var start = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "PastelCompanyDb", "start.sh") + "\"") { UseShellExecute = false });
-                start.WaitForExit();
-                Assert.Equal(0, start.ExitCode);
-                _started = true;
-            }
+            CompanyDatabaseStandIn.Start();
             var db = new PastelDatabaseConnection { DatabaseType = enmDatabaseType.dbtPervasive, ConnectionString = global::PartnerAccounting.Program.CompanyDatabase };
-            db.ExecuteScript(Path.Combine(root, "examples", "PartnerAccounting", "company.sql"));
+            db.ExecuteScript(Path.Combine(CompanyDatabaseStandIn.Root, "examples", "PartnerAccounting", "company.sql"));
             Assert.Equal(4, db.RecordCount("Select * From CustomerContracts"));
             return db;
         }

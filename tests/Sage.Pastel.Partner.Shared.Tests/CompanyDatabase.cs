@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -16,18 +15,10 @@ namespace Sage.Pastel.Partner.Shared.Tests
     public static class CompanyDatabase
     {
         public static readonly string ConnectionString = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=" + (Environment.GetEnvironmentVariable("PASTEL_SHIM_PORT") ?? "3317") + ";Database=pastel;Uid=pastel;Pwd=pastel";
-        private static bool _started;
 
         public static PastelDatabaseConnection Open()
         {
-            if (!_started)
-            {
-                string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
-                var start = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "PastelCompanyDb", "start.sh") + "\"") { UseShellExecute = false });
-                start.WaitForExit();
-                Assert.Equal(0, start.ExitCode);
-                _started = true;
-            }
+            CompanyDatabaseStandIn.Start();
             var db = new PastelDatabaseConnection();
             db.DatabaseType = enmDatabaseType.dbtPervasive;
             db.ConnectionString = ConnectionString;
