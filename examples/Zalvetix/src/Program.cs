@@ -24,9 +24,9 @@ namespace Zalvetix.Example
             var tools = new Forms.ToolStrip();
             tools.Items.Add("New");
             var tabs = new Forms.TabControl { Dock = DockStyle.Fill };
-            var page = new TabPage("Controls");
+            var page = new TabPage("Controls") { BackColor = Colors.White };
             tabs.TabPages.Add(page);
-            tabs.TabPages.Add(new TabPage("Other"));
+            tabs.TabPages.Add(new TabPage("Other") { BackColor = Colors.White });
             var combo = new Forms.ComboBox { Location = new Point(16, 56), Width = 200 };
             combo.Items.AddRange(new object[] { "First", "Second" });
             combo.SelectedIndex = 0;
@@ -35,7 +35,7 @@ namespace Zalvetix.Example
             int x = 16;
             foreach (Forms.Button.ZalvetixButtonType type in Enum.GetValues(typeof(Forms.Button.ZalvetixButtonType)))
             {
-                page.Controls.Add(new Forms.Button(type) { Text = type.ToString(), Location = new Point(x, 100) });
+                page.Controls.Add(new Forms.Button(type) { Text = type.ToString(), Location = new Point(x, 100), FlatStyle = FlatStyle.Flat });
                 x += 100;
             }
             window.Controls.Add(tabs);
