@@ -352,7 +352,7 @@ namespace Sage.Pastel.Partner.Shared
             // btnRestore
             // 
             this.btnRestore.BackColor = System.Drawing.Color.FromArgb(237, 28, 95);
-            this.btnRestore.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.Secondary;
+            this.btnRestore.ButtonType = Zalvetix.Forms.Button.ZalvetixButtonType.Accent;
             this.btnRestore.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(144, 148, 159);
             this.btnRestore.FlatAppearance.BorderSize = 0;
             this.btnRestore.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(184, 15, 69);
