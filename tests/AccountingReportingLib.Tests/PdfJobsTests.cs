@@ -87,6 +87,8 @@ namespace AccountingReportingLib.Tests
 
             Assert.Throws<InvalidOperationException>(() => PdfFiles.Run("pdfinfo", "\"" + pdf + "\""));
             Assert.Contains("Encrypted:       yes (" + permissions, PdfFiles.Run("pdfinfo", "-upw s3cret \"" + pdf + "\""));
+            // The password is no owner password, which would grant every permission.
+            Assert.Throws<InvalidOperationException>(() => PdfFiles.Run("pdfinfo", "-opw s3cret \"" + pdf + "\""));
         }
 
         [Fact]

@@ -23,14 +23,16 @@ namespace Syncfusion.Pdf.Security
 
         public PdfPermissionsFlags Permissions { get; set; }
 
-        /// <summary>A document without a password is saved unencrypted.</summary>
+        /// <summary>
+        /// A document without a password is saved unencrypted. Without an owner password, a random
+        /// one is set, so the user password opens the document with only the permissions given.
+        /// </summary>
         internal void ApplyTo(PdfSecuritySettings settings)
         {
             if (string.IsNullOrEmpty(UserPassword) && string.IsNullOrEmpty(OwnerPassword))
                 return;
             settings.UserPassword = UserPassword ?? "";
-            if (!string.IsNullOrEmpty(OwnerPassword))
-                settings.OwnerPassword = OwnerPassword;
+            settings.OwnerPassword = string.IsNullOrEmpty(OwnerPassword) ? Guid.NewGuid().ToString("N") : OwnerPassword;
             settings.PermitPrint = (Permissions & PdfPermissionsFlags.Print) != 0;
             settings.PermitFullQualityPrint = settings.PermitPrint;
             settings.PermitModifyDocument = (Permissions & PdfPermissionsFlags.EditContent) != 0;
