@@ -60,8 +60,7 @@ namespace BankStatements
 
         /// <summary>
         /// What the cashbook import (005, DBUtil) does with its database at its start: an SQL CE cache
-        /// of an earlier version is moved into a new cashbook database, which is then upgraded.
-        /// Then a ledger account is mapped and unmapped, and a Netcash feed is kept.
+        /// of an earlier version is moved into a new cashbook database. Then a Netcash feed is kept.
         /// </summary>
         private static void CashbookDatabase(string settings)
         {
@@ -102,37 +101,8 @@ namespace BankStatements
             helper.InitializeSettings();
             Console.WriteLine("  migrated from SQL CE: version {0}, {1} statement lines, {2} rule(s), {3} import(s), {4} reference sequences",
                 helper.GetDBVersion(), Count(helper, "Statement"), Count(helper, "MatchRules"), Count(helper, "ImportHistory"), Count(helper, "ReferenceSequences"));
-
-            int version = helper.GetDBVersion();
-            if (version < 18)
-            {
-                helper.AddNorsaToTransactionTypes();
-                helper.AlterTable("ALTER TABLE [Statement] ADD [TransactionType] nvarchar(3) NULL");
-                helper.AlterTable("ALTER TABLE [MatchRules] ADD [TransactionType] nvarchar(3) NULL");
-            }
-            if (version < 19)
-            {
-                helper.DropNorsaToTransactionTypes();
-                helper.AddNorsaToTransactionTypes();
-                helper.AlterTable("ALTER TABLE [Statement] ADD [NorsaToLedgerAccount] nvarchar(100) not null NULL DEFAULT ''");
-                helper.AlterTable("ALTER TABLE [MatchRules] ADD [NorsaToLedgerAccount] nvarchar(100) NULL not null DEFAULT ''");
-            }
-            if (version < 20)
-            {
-                helper.AlterTable("ALTER TABLE [Statement] DROP COLUMN [NorsaToLedgerAccount]");
-                helper.AlterTable("ALTER TABLE [MatchRules] DROP COLUMN [NorsaToLedgerAccount]");
-                helper.AlterTable("ALTER TABLE [Statement] ADD [NorsaToLedgerAccount] nvarchar(100) not null DEFAULT ''");
-                helper.AlterTable("ALTER TABLE [MatchRules] ADD [NorsaToLedgerAccount] nvarchar(100) not null DEFAULT ''");
-            }
-            if (version < 21)
-                helper.ExecuteSql("CREATE TABLE CloudOrganisation (OrganisationID uniqueidentifier NOT NULL PRIMARY KEY, Token varchar(100) NULL, TokenModifiedDate datetime NULL, DateCreated datetime NOT NULL DEFAULT GETDATE())");
-            helper.UpdateVersion(21);
-            Console.WriteLine("  upgraded: version {0}, {1} Netcash transaction types", helper.GetDBVersion(), helper.GetNorsaToTransactionTypeDictionary().Count);
-
-            Console.WriteLine("  mapped Debtors: {0} types; unmapped Salaries: {1} types; mapped an unknown account: {2} types",
-                helper.MapLedgerAccount("Debtors"), helper.UnmapLedgerAccount("Salaries"), helper.MapLedgerAccount("No such account"));
-            foreach (var type in helper.GetNorsaToTransactionTypes().Where(t => t.Item2 == "Debtors" || t.Item2 == "Salaries").GroupBy(t => t.Item2).Select(g => g.First()))
-                Console.WriteLine("    {0}  {1,-10} mapped: {2}", type.Item1, type.Item2, type.Item3);
+            // The organisations' table that 005's upgrade adds last, where the bank feed keeps its keys.
+            helper.ExecuteSql("CREATE TABLE CloudOrganisation (OrganisationID uniqueidentifier NOT NULL PRIMARY KEY, Token varchar(100) NULL, TokenModifiedDate datetime NULL, DateCreated datetime NOT NULL DEFAULT GETDATE())");
 
             string key = "3d0f6c57-1e3a-4b8e-a2f4-77c1d9e0b5a6";
             Console.WriteLine("  last import before any feed: {0:yyyy-MM-dd} (100 days back)", helper.GetLastImportDate(key));

@@ -94,14 +94,12 @@ namespace System.Data.SqlServerCe
 
     public class SqlCeEngine : IDisposable
     {
-        public SqlCeEngine() { }
-
         public SqlCeEngine(string localConnectionString)
         {
             LocalConnectionString = localConnectionString;
         }
 
-        public string LocalConnectionString { get; set; }
+        public string LocalConnectionString { get; }
 
         /// <summary>
         /// Makes the empty database file that LocalConnectionString names.

@@ -18,11 +18,6 @@ namespace VistaDB.Provider
 
         public VistaDBCommand() { }
 
-        public VistaDBCommand(string commandText)
-        {
-            CommandText = commandText;
-        }
-
         public VistaDBCommand(string commandText, VistaDBConnection connection)
         {
             CommandText = commandText;

@@ -137,16 +137,6 @@ namespace VistaDB.Provider
     {
         public VistaDBDataAdapter() { }
 
-        public VistaDBDataAdapter(VistaDBCommand selectCommand)
-        {
-            SelectCommand = selectCommand;
-        }
-
-        public VistaDBDataAdapter(string selectCommandText, VistaDBConnection connection)
-        {
-            SelectCommand = new VistaDBCommand(selectCommandText, connection);
-        }
-
         public new VistaDBCommand SelectCommand { get { return (VistaDBCommand)base.SelectCommand; } set { base.SelectCommand = value; } }
         public new VistaDBCommand InsertCommand { get { return (VistaDBCommand)base.InsertCommand; } set { base.InsertCommand = value; } }
         public new VistaDBCommand UpdateCommand { get { return (VistaDBCommand)base.UpdateCommand; } set { base.UpdateCommand = value; } }

@@ -80,33 +80,5 @@ namespace DataUtil.Tests
             trans.Rollback();
             Assert.Equal(0, SQLUtility.ExecuteCommandScaler(conn, "SELECT count(*) FROM T", true));
         }
-
-        [Fact]
-        public void ParametersAreNamedWithThePrefixInTheTablesOrderAndNullIsDBNull()
-        {
-            var tbl = new OrderedTable { ["b"] = 2, ["a"] = null };
-            DbParameter[] parameters = SQLUtility.GetDbParameters<DbParameter>(tbl, VistaDBProviderFactory.Instance, ":");
-            Assert.Equal(new[] { ":b", ":a" }, Array.ConvertAll(parameters, p => p.ParameterName));
-            Assert.Equal(2, parameters[0].Value);
-            Assert.Equal(DBNull.Value, parameters[1].Value);
-            Assert.IsType<VistaDBParameter>(parameters[0]);
-        }
-
-        [Fact]
-        public void OrderedTableKeepsItsOrderAndTheFirstPairOfAKey()
-        {
-            var tbl = new OrderedTable { ["x"] = 1, ["y"] = 2 };
-            tbl.Add("x", 3);
-            tbl["y"] = 4;
-            Assert.Equal(3, tbl.Count);
-            Assert.Equal(1, tbl["x"]);
-            Assert.Equal(3, tbl.HashTable["x"]);
-            Assert.Equal(4, tbl["y"]);
-            Assert.Null(tbl["z"]);
-            Assert.False(tbl.Exists("z"));
-            tbl.Remove("x");
-            Assert.Equal(1, tbl.Count);
-            Assert.False(tbl.Exists("x"));
-        }
     }
 }

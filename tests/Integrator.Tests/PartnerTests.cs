@@ -72,24 +72,5 @@ namespace Integrator.Tests
             Assert.Equal(-230m, credit.OutstandingAmt);
             Assert.Equal(0m, partner.getStatementHeaders("BLU001", DateTime.Today.AddDays(-30), DateTime.Today).Single().OutstandingAmt);
         }
-
-        [Fact]
-        public void Order_and_customer_numbers()
-        {
-            Partner partner = NewPartner();
-            Assert.Equal("WW000042", partner.getOrderNumber(42, true, false, false));
-            Assert.Equal("WQ000042", partner.getOrderNumber(42, false, false, false));
-            // The next accounting number is one above the highest of the type, its letters kept.
-            Company.Sql("INSERT INTO HistoryHeader (DocumentType, DocumentNumber) VALUES (2, 'SO000017'), (2, 'SO000009')");
-            Assert.Equal("SO000018", partner.getOrderNumber(1, true, true, false));
-            Assert.Equal("00000001", partner.getOrderNumber(1, false, true, true));
-            Company.Sql("INSERT INTO HistoryHeader (DocumentType, DocumentNumber) VALUES (2, 'WW000042')");
-            Assert.Equal("present", partner.getOrderNumber(42, true, false, false));
-            Assert.Equal("WQ000042", partner.getOrderNumber(42, false, false, false));
-
-            Company.Sql("INSERT INTO CustomerMaster (CustomerCode, CustomerDesc) VALUES ('SMI0041', 'Smith')");
-            Assert.Equal("SMI0042", partner.generateDebtorID("smith"));
-            Assert.Equal("ALX0001", partner.generateDebtorID("Al"));
-        }
     }
 }

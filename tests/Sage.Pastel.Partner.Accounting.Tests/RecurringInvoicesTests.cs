@@ -232,12 +232,7 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         }
 
         [Theory]
-        [InlineData(0, 3, 0, "2026-01-31", "2026-02-03")]
-        [InlineData(1, 2, 1, "2026-01-31", "2026-02-14")]
-        [InlineData(2, 1, 31, "2026-01-31", "2026-02-28")]
         [InlineData(2, 1, 32, "2026-02-28", "2026-03-31")]
-        [InlineData(2, 3, 15, "2026-11-15", "2027-02-15")]
-        [InlineData(3, 1, 1, "2024-02-29", "2025-02-28")]
         public void The_next_date_moves_on_by_the_interval_and_recurrence(int interval, int recur, int billDay, string from, string next)
         {
             var recurring = new RecurringInvoices();

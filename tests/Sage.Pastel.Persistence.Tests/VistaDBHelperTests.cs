@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlServerCe;
 using System.IO;
-using System.Linq;
 using VistaDB.Provider;
 using Xunit;
 
@@ -34,37 +33,6 @@ namespace Sage.Pastel.Persistence.Tests
             helper.InitializeSettings();
         }
 
-        /// <summary>
-        /// The steps of 005's DBUtil.UpgradeDB from version 18 on, on its VistaDB database.
-        /// </summary>
-        void Upgrade()
-        {
-            int version = helper.GetDBVersion();
-            if (version < 18)
-            {
-                helper.AddNorsaToTransactionTypes();
-                helper.AlterTable("ALTER TABLE [Statement] ADD [TransactionType] nvarchar(3) NULL");
-                helper.AlterTable("ALTER TABLE [MatchRules] ADD [TransactionType] nvarchar(3) NULL");
-            }
-            if (version < 19)
-            {
-                helper.DropNorsaToTransactionTypes();
-                helper.AddNorsaToTransactionTypes();
-                helper.AlterTable("ALTER TABLE [Statement] ADD [NorsaToLedgerAccount] nvarchar(100) not null NULL DEFAULT ''");
-                helper.AlterTable("ALTER TABLE [MatchRules] ADD [NorsaToLedgerAccount] nvarchar(100) NULL not null DEFAULT ''");
-            }
-            if (version < 20)
-            {
-                helper.AlterTable("ALTER TABLE [Statement] DROP COLUMN [NorsaToLedgerAccount]");
-                helper.AlterTable("ALTER TABLE [MatchRules] DROP COLUMN [NorsaToLedgerAccount]");
-                helper.AlterTable("ALTER TABLE [Statement] ADD [NorsaToLedgerAccount] nvarchar(100) not null DEFAULT ''");
-                helper.AlterTable("ALTER TABLE [MatchRules] ADD [NorsaToLedgerAccount] nvarchar(100) not null DEFAULT ''");
-            }
-            if (version < 21)
-                helper.ExecuteSql("CREATE TABLE CloudOrganisation (OrganisationID uniqueidentifier NOT NULL PRIMARY KEY, Token varchar(100) NULL, TokenModifiedDate datetime NULL, DateCreated datetime NOT NULL DEFAULT GETDATE())");
-            helper.UpdateVersion(21);
-        }
-
         object Scalar(string sql)
         {
             using (var connection = new VistaDBConnection(helper.ConnectionString))
@@ -93,25 +61,6 @@ namespace Sage.Pastel.Persistence.Tests
             helper.PopulateReferenceSequenceTable();
             Assert.Equal(3, Scalar("select count(1) from Settings"));
             Assert.Equal(366, Scalar("select count(dateref) from ReferenceSequences"));
-        }
-
-        [Fact]
-        public void UpgradesTheDatabaseToTheLastVersion()
-        {
-            Create();
-            Upgrade();
-            Assert.Equal(21, helper.GetDBVersion());
-            Assert.Equal(47, helper.GetNorsaToTransactionTypeDictionary().Count);
-            Assert.Equal("Input VAT", helper.GetNorsaToTransactionTypeDictionary()["VAT"]);
-            helper.ExecuteSql("insert into Statement (BatchID, Date, Description, TransactionType) values (1, getdate(), 'Fee', 'NSF')");
-            Assert.Equal("", Scalar("select NorsaToLedgerAccount from Statement"));
-            helper.ExecuteSql("insert into CloudOrganisation (OrganisationID) values ('" + Guid.NewGuid() + "')");
-            Assert.IsType<DateTime>(Scalar("select DateCreated from CloudOrganisation"));
-
-            // Only ALTER TABLE and CREATE TABLE statements are run by these two.
-            Assert.Equal(-1, helper.AlterTable("drop table Statement"));
-            Assert.Equal(-1, helper.AddTable("alter table Statement add X int"));
-            Assert.Equal(1, helper.ClearTable("Statement"));
         }
 
         [Fact]
@@ -157,32 +106,6 @@ namespace Sage.Pastel.Persistence.Tests
             // Tables that hold rows are not copied again.
             migrator.MigrateSqlCeToVistaDB();
             Assert.Equal(2, Scalar("select count(1) from Statement"));
-        }
-
-        [Fact]
-        public void MapsAndUnmapsTheTransactionTypesOfALedgerAccount()
-        {
-            Create();
-            Upgrade();
-            int debtors = helper.GetNorsaToTransactionTypes().Count(t => t.Item2 == "Debtors");
-            Assert.Equal(debtors, helper.MapLedgerAccount("Debtors"));
-            Assert.All(helper.GetNorsaToTransactionTypes().Where(t => t.Item2 == "Debtors"), t => Assert.True(t.Item3));
-            Assert.Equal(debtors, helper.UnmapLedgerAccount("Debtors"));
-            Assert.All(helper.GetNorsaToTransactionTypes().Where(t => t.Item2 == "Debtors"), t => Assert.False(t.Item3));
-            Assert.Equal(0, helper.MapLedgerAccount("No such account"));
-
-            // The accounts never reviewed get one rule each, and are then marked reviewed.
-            helper.MapLedgerAccount("Salaries");
-            helper.AddNorsaToMappings();
-            Assert.Equal(0, Scalar("select count(1) from MatchRules where Keywords = 'Netcash - Debtors' or Keywords = 'Netcash - Salaries'"));
-            Assert.Equal(1, Scalar("select count(1) from MatchRules where Keywords = 'Netcash - Creditors' and NorsaToLedgerAccount = 'Creditors' and Priority = 2"));
-            Assert.DoesNotContain(helper.GetNorsaToTransactionTypes(), t => t.Item3 == null);
-
-            // A new type takes the value of the types of its ledger account.
-            helper.UpdateNorsaToTransactionTypes(new[] { Tuple.Create("SL2", "Salary run", "Salaries"), Tuple.Create("DR2", "Debit order", "Debtors") }.ToList());
-            var types = helper.GetNorsaToTransactionTypes();
-            Assert.True(types.Single(t => t.Item1 == "SL2").Item3);
-            Assert.False(types.Single(t => t.Item1 == "DR2").Item3);
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Common;
-using System.Linq;
 using VistaDB;
 using VistaDB.DDA;
 using VistaDB.Provider;

@@ -7,10 +7,10 @@ using System.Linq;
 
 namespace ADODB
 {
-    public enum DataTypeEnum { adEmpty = 0, adInteger = 3, adDouble = 5, adDate = 7, adBoolean = 11, adChar = 129, adVarChar = 200, adVarWChar = 202 }
-    public enum FieldAttributeEnum { adFldUnspecified = -1, adFldMayBeNull = 64, adFldIsNullable = 32 }
-    public enum CursorTypeEnum { adOpenUnspecified = -1, adOpenForwardOnly = 0, adOpenKeyset = 1, adOpenDynamic = 2, adOpenStatic = 3 }
-    public enum LockTypeEnum { adLockUnspecified = -1, adLockReadOnly = 1, adLockPessimistic = 2, adLockOptimistic = 3, adLockBatchOptimistic = 4 }
+    public enum DataTypeEnum { adChar = 129 }
+    public enum FieldAttributeEnum { adFldUnspecified = -1 }
+    public enum CursorTypeEnum { adOpenUnspecified = -1 }
+    public enum LockTypeEnum { adLockUnspecified = -1 }
 
     public class Field
     {
@@ -27,7 +27,7 @@ namespace ADODB
             set
             {
                 object v = value;
-                if (v is string s && (Type == DataTypeEnum.adChar || Type == DataTypeEnum.adVarChar) && DefinedSize > 0 && s.Length > DefinedSize) v = s.Substring(0, DefinedSize);
+                if (v is string s && Type == DataTypeEnum.adChar && DefinedSize > 0 && s.Length > DefinedSize) v = s.Substring(0, DefinedSize);
                 _owner.Current[_owner.Fields.IndexOf(this)] = v;
             }
         }
@@ -61,7 +61,6 @@ namespace ADODB
         internal bool IsOpen { get; private set; }
         public int RecordCount { get { return IsOpen ? _rows.Count : -1; } }
         public bool EOF { get { return _position >= _rows.Count || _rows.Count == 0; } }
-        public bool BOF { get { return _position < 0 || _rows.Count == 0; } }
 
         internal object[] Current
         {
@@ -87,6 +86,5 @@ namespace ADODB
 
         public void MoveFirst() { _position = 0; }
         public void MoveNext() { if (_position < _rows.Count) _position++; }
-        public void Close() { IsOpen = false; }
     }
 }

@@ -6,7 +6,6 @@ namespace PostSharp.Aspects
 {
     public class MethodExecutionArgs
     {
-        public MethodExecutionArgs(Exception exception) { Exception = exception; }
         public Exception Exception { get; set; }
     }
 

@@ -30,7 +30,6 @@ namespace Syncfusion.Pdf.Graphics
         {
             Name = familyName + ((style & PdfFontStyle.Bold) != 0 ? " Bold" : "") + ((style & PdfFontStyle.Italic) != 0 ? " Italic" : "");
             Size = size;
-            Style = style;
             XFont = new XFont(familyName, size, (XFontStyleEx)(int)style);
         }
 
@@ -38,8 +37,6 @@ namespace Syncfusion.Pdf.Graphics
         public string Name { get; private set; }
 
         public float Size { get; private set; }
-
-        public PdfFontStyle Style { get; private set; }
 
         internal XFont XFont { get; private set; }
 
