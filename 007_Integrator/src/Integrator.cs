@@ -721,11 +721,17 @@ UPDATE eDebtorPermission SET ActionIND = 'D';
 
         public void syncMobileData()
         {
-            reportProgress("Refreshing Mobile Groups", true);
-            GeneralUtility.refreshMobileGroups();
+            GeneralUtility.iPastel = this.iPastel;
+            using (GeneralUtility.generalConn = new VistaDBConnection(getConnString()))
+            {
+                GeneralUtility.generalConn.Open();
 
-            reportProgress("Refreshing Mobile Users", true);
-            GeneralUtility.refreshMobileUsers();
+                reportProgress("Refreshing Mobile Groups", true);
+                GeneralUtility.refreshMobileGroups();
+
+                reportProgress("Refreshing Mobile Users", true);
+                GeneralUtility.refreshMobileUsers();
+            }
         }
 
         public void syncSupportingData()

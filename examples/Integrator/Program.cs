@@ -81,6 +81,7 @@ namespace IntegratorExample
             Sync();
             Console.WriteLine("Store holds: " + Contents("Records"));
             Console.WriteLine("The packet carried: " + Contents("LastPacket"));
+            Console.WriteLine("Statement lines on the store: " + string.Join(", ", Records("DebtorStatementLines").Select(l => l["strDocumentNumber"] + " " + l["strItemCode"] + " tax " + l["dblTaxAmount"])));
             Console.WriteLine("A second sync, after a price and a customer's phone number change:");
             RunSql(connection, "UPDATE MultiStoreTrn SET SellExcl01 = 850, SellIncl01 = 977.5 WHERE ItemCode = 'TENT01' AND StoreCode = '001'");
             RunSql(connection, "UPDATE DeliveryAddresses SET Telephone = '021 555 0199' WHERE CustomerCode = 'BLU001' AND CustDelivCode = ''");
@@ -90,6 +91,12 @@ namespace IntegratorExample
             Console.WriteLine("With the store inactive:");
             integrator.UploadData();
             integrator.setStoreActiveStatus(true);
+
+            Console.WriteLine("== Mobile data");
+            integrator.syncMobileData();
+            Console.WriteLine("syncMobileData keeps for the store: groups " + Rows("SELECT ID, Description, ActionIND FROM eMobileGroup") + "; users " + Rows("SELECT ID, Description, GroupID, ActionIND FROM eMobileUser"));
+            integrator.UploadData();
+            Console.WriteLine("The store's mobile users: " + ((Dictionary<string, object>)Store()["Posted"])["users/postusers"]);
 
             Console.WriteLine("== Import orders");
             AddOrders();
@@ -143,12 +150,34 @@ namespace IntegratorExample
             return client;
         }
 
-        static string Contents(string part)
+        static Dictionary<string, object> Store()
         {
             using (HttpClient client = Client())
+                return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(client.GetStringAsync("store/contents/?CompanyID=" + integrator.comID).Result);
+        }
+
+        static string Contents(string part)
+        {
+            return new JavaScriptSerializer().Serialize(Store()[part]);
+        }
+
+        /// <summary>The store's records of an element, each with its values.</summary>
+        static List<Dictionary<string, string>> Records(string element)
+        {
+            using (HttpClient client = Client())
+                return new JavaScriptSerializer().Deserialize<List<Dictionary<string, string>>>(client.GetStringAsync("store/contents/?CompanyID=" + integrator.comID + "&Element=" + element).Result);
+        }
+
+        /// <summary>The rows of a query on the Integrator's local database, "a b c" each.</summary>
+        static string Rows(string sql)
+        {
+            using (var conn = new VistaDBConnection("data source='" + integrator.vistaDBLocationPath + "'"))
             {
-                string json = client.GetStringAsync("store/contents/?CompanyID=" + integrator.comID).Result;
-                return new JavaScriptSerializer().Serialize(new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(json)[part]);
+                conn.Open();
+                var rows = new List<string>();
+                using (var reader = new VistaDBCommand(sql, conn).ExecuteReader())
+                    while (reader.Read()) rows.Add(string.Join(" ", Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetValue(i))));
+                return rows.Count == 0 ? "none" : string.Join(", ", rows);
             }
         }
 

@@ -1,6 +1,7 @@
 -- The example's company: four customers (CAP001 has no email address, DUN001 is not on the web),
 -- four items (STOVE1 is not on the web, LAMP01 is blocked) in two stores, invoices and a credit
--- note of the last two months, and the customers' permissions.
+-- note of the last two months (one line with a fractional tax amount), and the customers'
+-- permissions.
 DELETE FROM CustomerCategories; DELETE FROM CustomerMaster; DELETE FROM DeliveryAddresses; DELETE FROM GDPRPermissions;
 DELETE FROM HistoryHeader; DELETE FROM HistoryLines; DELETE FROM Inventory; DELETE FROM InventoryCategory;
 DELETE FROM InventoryParameters; DELETE FROM LedgerParameters; DELETE FROM MobileGroups; DELETE FROM MultiStore;
@@ -27,10 +28,11 @@ INSERT INTO GDPRPermissions (DC, Code, PermissionCode, Value) VALUES ('D', 'ACK0
 INSERT INTO HistoryHeader (DocumentType, DocumentNumber, CustomerCode, DocumentDate, ClosingDate, OrderNumber, SalesmanCode, Contact, DelAddress01, DelAddress02, Total, TotalTax)
   VALUES (3, 'IN000101', 'ACK001', CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 20 DAY, 'PO 77', 'S1', 'Anna Acker', '5 Station Road', 'Observatory', 1150, 150),
          (3, 'IN000095', 'ACK001', CURDATE() - INTERVAL 45 DAY, CURDATE() - INTERVAL 15 DAY, 'PO 70', 'S1', 'Anna Acker', '5 Station Road', 'Observatory', 460, 60),
-         (4, 'CN000012', 'BLU001', CURDATE() - INTERVAL 5 DAY, CURDATE() - INTERVAL 5 DAY, 'Return', 'S2', 'Ben Crane', 'Unit 4, Harbour Park', 'Foreshore', 230, 30);
+         (4, 'CN000012', 'BLU001', CURDATE() - INTERVAL 5 DAY, CURDATE() - INTERVAL 5 DAY, 'Return', 'S2', 'Ben Crane', 'Unit 4, Harbour Park', 'Foreshore', 230, 30),
+         (3, 'IN000103', 'BLU001', CURDATE() - INTERVAL 2 DAY, CURDATE() + INTERVAL 58 DAY, 'PO 12', 'S2', 'Ben Crane', 'Unit 4, Harbour Park', 'Foreshore', 1207.5, 157.5);
 INSERT INTO HistoryLines (DocumentType, DocumentNumber, LineNumber, ItemCode, Description, Qty, UnitPrice, InclusivePrice, TaxType, TaxAmt, Unit)
   VALUES (3, 'IN000101', 1, 'TENT01', 'Dome tent', 1, 800, 920, 1, 120, 'each'), (3, 'IN000101', 2, 'BAG01', 'Sleeping bag', 1, 200, 230, 1, 30, 'each'),
-         (4, 'CN000012', 1, 'BAG01', 'Sleeping bag', 1, 200, 230, 1, 30, 'each');
+         (4, 'CN000012', 1, 'BAG01', 'Sleeping bag', 1, 200, 230, 1, 30, 'each'), (3, 'IN000103', 1, 'BAG01', 'Sleeping bag', 7, 150, 172.5, 1, 157.5, 'each');
 INSERT INTO InventoryCategory (ICCode, ICDesc) VALUES ('CAMP', 'Camping'), ('COOK', 'Cooking');
 INSERT INTO Inventory (ItemCode, Description, Category, Barcode, UnitSize, DiscountType, LinkWeb, Nettmass, SalesTaxType, Blocked, UpdatedOn)
   VALUES ('TENT01', 'Dome tent', 'CAMP', '6001234000011', 'each', 1, 1, 4.2, 1, 0, NOW()), ('BAG01', 'Sleeping bag', 'CAMP', '6001234000028', 'each', 0, 1, 1.5, 1, 0, NOW()),

@@ -32,6 +32,9 @@ namespace VistaDB.Provider
             // An identity column whose key is a table constraint: the column becomes the key.
             Rule(@"\[int\]\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)", "INTEGER PRIMARY KEY AUTOINCREMENT"),
             Rule(@"(?<=AUTOINCREMENT.*),\s*constraint\s+\S+\s+primary\s+key\s*\([^)]*\)", ""),
+            // A bracketed type name after a column's name, as [TaxAmount] [decimal](18, 6): SQLite
+            // would keep "decimal](18, 6" as the type; as decimal(18, 6) it reads back as decimal.
+            Rule(@"(?<=[(,]\s*\[?\w+\]?\s+)\[(\w+)\]", "$1"),
             // Column types are not enforced by SQLite, so a change of a column's type has nothing to do.
             Rule(@"^\s*alter\s+table\s+\S+\s+alter\s+column\s+.*$", "select 0 where 0"),
             // TOP n of the first select becomes LIMIT n at the end.

@@ -165,6 +165,9 @@ namespace WebStoreService
                     account.Deleted = true;
                     break;
                 case "store/contents":
+                    // With Element= the records of that element, each with its values.
+                    if (query["Element"] != null)
+                        return json.Serialize(account.Of(query["Element"]).Values.Select(r => r.Attributes().ToDictionary(a => a.Name.LocalName, a => a.Value)));
                     return json.Serialize(new
                     {
                         account.StoreID, account.Name, account.Imports, account.UploadsCompleted,

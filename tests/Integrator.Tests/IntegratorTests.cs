@@ -137,6 +137,20 @@ namespace Integrator.Tests
         }
 
         [Fact]
+        public void Sync_sends_a_statement_line_with_a_fractional_amount_beside_whole_ones()
+        {
+            Company.Seed();
+            Company.Sql("UPDATE HistoryLines SET TaxAmt = 27.5 WHERE ItemCode = 'BAG01'");
+            using (WebStore web = Company.NewWebStore())
+            {
+                Integrator integrator = Company.NewIntegrator(web, new List<string>());
+                Assert.True(integrator.createStoreOnServer());
+                Sync(integrator);
+                Assert.Equal(new[] { "120", "27.5" }, web.Stores[integrator.comID].Of("DebtorStatementLines").Values.Select(l => (string)l.Attribute("dblTaxAmount")).OrderBy(t => t));
+            }
+        }
+
+        [Fact]
         public void Orders_become_sales_orders_with_their_customers_once()
         {
             Company.Seed();
