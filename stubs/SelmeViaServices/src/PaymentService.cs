@@ -1,6 +1,8 @@
 // Stand-in for the payment service's batch file calls that SelmeVia (020) makes: a file of bank
 // account checks, credit checks or payments is taken, checked against the seeded accounts and
-// people, and its report is kept under the token that the upload answers.
+// people, and its report is kept under the token that the upload answers. Also the merchant
+// statement that the cashbook import's Netcash feed (Quanefen.Pastel.Common) asks for: the seeded
+// lines of the service key from the date asked, kept under the polling id that the request answers.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,6 +22,10 @@ namespace SelmeViaServices
         string[] RequestCreditDataReport(string ServiceKey, string FileToken);
         [OperationContract(Action = "http://tempuri.org/INIWS_NIF/RequestFileUploadReport", ReplyAction = "http://tempuri.org/INIWS_NIF/RequestFileUploadReportResponse")]
         string RequestFileUploadReport(string ServiceKey, string FileToken);
+        [OperationContract(Action = "http://tempuri.org/INIWS_NIF/RequestMerchantStatement", ReplyAction = "http://tempuri.org/INIWS_NIF/RequestMerchantStatementResponse")]
+        string RequestMerchantStatement(string ServiceKey, string FromActionDate);
+        [OperationContract(Action = "http://tempuri.org/INIWS_NIF/RetrieveMerchantStatement", ReplyAction = "http://tempuri.org/INIWS_NIF/RetrieveMerchantStatementResponse")]
+        string RetrieveMerchantStatement(string ServiceKey, string PollingId);
     }
 
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
@@ -63,6 +69,26 @@ namespace SelmeViaServices
         public string RequestAVSReport(string ServiceKey, string FileToken) { return string.Join("\n", Report(ServiceKey, FileToken, "VerifyBank")); }
         public string[] RequestCreditDataReport(string ServiceKey, string FileToken) { return Report(ServiceKey, FileToken, "VerifyCredit").ToArray(); }
         public string RequestFileUploadReport(string ServiceKey, string FileToken) { return string.Join("\n", Report(ServiceKey, FileToken, "Payment")); }
+
+        /// <summary>
+        /// The key's lines dated on or after FromActionDate (yyyy-MM-dd), as a CSV statement with
+        /// a header line; an unknown key or a date that doesn't read is refused.
+        /// </summary>
+        public string RequestMerchantStatement(string ServiceKey, string FromActionDate)
+        {
+            List<StatementLine> lines;
+            DateTime from;
+            if (ServiceKey == null || !seed.merchantStatements.TryGetValue(ServiceKey, out lines)) return "ERROR: The service key is not valid.";
+            if (!DateTime.TryParseExact(FromActionDate, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out from)) return "ERROR: The from action date is not a date.";
+            string token = Guid.NewGuid().ToString("N");
+            files[token] = Tuple.Create(ServiceKey, "MerchantStatement", new[] { "Date,Description,Amount,Reference,TransactionType" }
+                .Concat(lines.Where(l => l.date >= from).OrderBy(l => l.date).Select(l => string.Join(",", l.date.ToString("yyyy-MM-dd"), Quoted(l.description), l.amount.ToString(CultureInfo.InvariantCulture), Quoted(l.reference), l.transactionType))).ToList());
+            return token;
+        }
+
+        public string RetrieveMerchantStatement(string ServiceKey, string PollingId) { return string.Join("\n", Report(ServiceKey, PollingId, "MerchantStatement")); }
+
+        static string Quoted(string s) { return "\"" + (s ?? "").Replace("\"", "\"\"") + "\""; }
 
         List<string> Report(string key, string token, string instruction)
         {

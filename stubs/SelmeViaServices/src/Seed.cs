@@ -25,6 +25,10 @@ namespace SelmeViaServices
         /// The stores that mobility sync is taken for (CompanyID, UserName, Password).
         /// </summary>
         public List<JObject> mobilityStores = new List<JObject>();
+        /// <summary>
+        /// The merchant statement lines of each service key that has a Netcash merchant account.
+        /// </summary>
+        public Dictionary<string, List<StatementLine>> merchantStatements = new Dictionary<string, List<StatementLine>>();
     }
 
     class BankAccount
@@ -53,6 +57,13 @@ namespace SelmeViaServices
         public string accountNumber, caption;
         public double balance;
         public List<FeedTransaction> transactions = new List<FeedTransaction>();
+    }
+
+    class StatementLine
+    {
+        public DateTime date;
+        public string description, reference, transactionType;
+        public decimal amount;
     }
 
     class FeedTransaction

@@ -1,18 +1,26 @@
-// The Netcash feed provider; its statement service is a plain stand-in (see the class comment).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using System.Globalization;
+using System.Linq;
+using System.ServiceModel;
+using NifServiceContracts;
+using Sage.Pastel.Persistence;
 
 namespace Quanefen.Pastel.Common.Importing.BankStatements.Providers.NorsaToFeeds
 {
     /// <summary>
-    /// The Netcash feeds: statements that Netcash's service sends for the product's service key.
-    /// That service can't be had here and nothing names its address, so a request is answered
-    /// with the service's refusal and an empty statement.
+    /// The Netcash feeds: the merchant statement that the payment service (NorsaToNIF.INIWS_NIF, the
+    /// host's configured endpoint "BasicHttpBinding_INIWS_NIF") keeps for the product's service key.
+    /// A statement is asked for from the day after the last statement date of the key's feeds in
+    /// the cashbook database, and fetched by the polling id that the request answers. Its text is a
+    /// Netcash CSV statement (see CsvImporter); an answer that starts with "ERROR" is the
+    /// service's refusal.
     /// </summary>
     [Export(typeof(IBankStatementImportProvider))]
     public sealed class AutoNorsaToFeedsImporter : BankStatementImportProviderBase
     {
+        private const string Refused = "ERROR";
         private string norsaToGuid;
 
         public override string Title { get { return "(Netcash Feeds)"; } }
@@ -34,9 +42,43 @@ namespace Quanefen.Pastel.Common.Importing.BankStatements.Providers.NorsaToFeeds
             norsaToGuid = guid;
         }
 
+        /// <summary>
+        /// The statement's lines carry their Netcash transaction type and its ledger account; the
+        /// feed is recorded with the date of its newest line.
+        /// </summary>
         public BankStatement GetBankStatement()
         {
-            throw new NorsaToStatementException(string.Format("The Netcash statement service is not available for key '{0}'.", norsaToGuid), new BankStatement(), true);
+            var helper = new VistaDBHelper();
+            string fromDate = helper.GetLastStatementImportDate(norsaToGuid).AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            string answer;
+            try
+            {
+                using (var factory = new ChannelFactory<INorsaToNifContract>("BasicHttpBinding_INIWS_NIF"))
+                {
+                    INorsaToNifContract service = factory.CreateChannel();
+                    answer = service.RequestMerchantStatement(norsaToGuid, fromDate);
+                    if (!answer.StartsWith(Refused))
+                        answer = service.RetrieveMerchantStatement(norsaToGuid, answer);
+                }
+            }
+            catch (Exception e) when (e is CommunicationException || e is TimeoutException)
+            {
+                throw new NorsaToStatementException(e.Message, new BankStatement(), false);
+            }
+            if (answer.StartsWith(Refused))
+                throw new NorsaToStatementException(answer, new BankStatement(), true);
+
+            BankStatement statement = new CsvImporter.CsvParser(CsvImporter.DateFormats, norsaToGuid, true).ParseContent(answer);
+            Dictionary<string, string> ledgers = helper.GetNorsaToTransactionTypeDictionary();
+            foreach (SageBankStatementTransaction tran in statement.Transactions)
+            {
+                string ledger;
+                ledgers.TryGetValue(tran.TransactionType ?? "", out ledger);
+                tran.NorsaToLedgerAccount = ledger;
+            }
+            if (statement.Transactions.Count > 0)
+                helper.SaveFeed(norsaToGuid, statement.Transactions.Max(t => t.Date), DateTime.Now);
+            return statement;
         }
 
         /// <summary>

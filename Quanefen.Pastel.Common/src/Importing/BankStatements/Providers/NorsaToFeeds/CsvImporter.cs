@@ -18,6 +18,7 @@ namespace Quanefen.Pastel.Common.Importing.BankStatements.Providers.NorsaToFeeds
     {
         private const string NetcashTitle = "Netcash";
         private const string InvalidFormatMessage = "File format is invalid";
+        internal static readonly string[] DateFormats = { "yyyy-MM-dd", "yyyy/MM/dd", "dd/MM/yyyy" };
         private readonly BankStatementFormat netcashFormat;
         private string norsaToGuid;
 
@@ -36,7 +37,7 @@ namespace Quanefen.Pastel.Common.Importing.BankStatements.Providers.NorsaToFeeds
 
         public CsvImporter()
         {
-            DefaultFormat.DateFormats = new[] { "yyyy-MM-dd", "yyyy/MM/dd", "dd/MM/yyyy" };
+            DefaultFormat.DateFormats = DateFormats;
             netcashFormat = new BankStatementFormat(this)
             {
                 Title = NetcashTitle,
@@ -71,7 +72,10 @@ namespace Quanefen.Pastel.Common.Importing.BankStatements.Providers.NorsaToFeeds
             }
         }
 
-        private class CsvParser : ParserBase
+        /// <summary>
+        /// Also reads the statements of the Netcash feed (AutoNorsaToFeedsImporter).
+        /// </summary>
+        internal class CsvParser : ParserBase
         {
             private readonly string[] dateFormats;
             private readonly string accountId;
