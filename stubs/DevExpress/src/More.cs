@@ -82,8 +82,9 @@ namespace DevExpress.XtraEditors
     public class GridLookUpEdit : LookUpEdit
     {
         public GridLookUpEdit() : base(new RepositoryItemGridLookUpEdit()) { }
+        internal GridLookUpEdit(RepositoryItemGridLookUpEdit properties) : base(properties) { }
         public new RepositoryItemGridLookUpEdit Properties { get { return (RepositoryItemGridLookUpEdit)props; } }
-        public void ShowPopup() { }
+        public void ShowPopup() { ((ComboBox)Inner).DroppedDown = true; }
     }
 
     public class SplitGroupPanel : Panel

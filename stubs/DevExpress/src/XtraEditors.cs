@@ -102,7 +102,7 @@ namespace DevExpress.XtraEditors
 
         public TextEdit() : this(new RepositoryItemTextEdit()) { }
 
-        protected TextEdit(RepositoryItemTextEdit properties) : base(properties, new TextBox { BorderStyle = BorderStyle.FixedSingle })
+        protected internal TextEdit(RepositoryItemTextEdit properties) : base(properties, new TextBox { BorderStyle = BorderStyle.FixedSingle })
         {
             Box.TextChanged += Box_TextChanged;
         }
@@ -147,7 +147,7 @@ namespace DevExpress.XtraEditors
 
         public ButtonEdit() : this(new RepositoryItemButtonEdit()) { }
 
-        protected ButtonEdit(RepositoryItemButtonEdit properties) : base(properties)
+        protected internal ButtonEdit(RepositoryItemButtonEdit properties) : base(properties)
         {
             Controls.Add(_buttons);
         }
@@ -330,7 +330,7 @@ namespace DevExpress.XtraEditors
 
         public LookUpEdit() : this(new RepositoryItemLookUpEdit()) { }
 
-        protected LookUpEdit(RepositoryItemLookUpEditBase properties) : base(properties, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList })
+        protected internal LookUpEdit(RepositoryItemLookUpEditBase properties) : base(properties, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList })
         {
             Box.SelectedIndexChanged += (s, e) =>
             {

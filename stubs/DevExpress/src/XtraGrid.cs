@@ -99,9 +99,12 @@ namespace DevExpress.XtraGrid.Views.Base
     public abstract class BaseView : Component, ISupportInitialize
     {
         private GridControl _grid;
+        private bool _attached;
         internal int UpdateCount;
 
-        public GridControl GridControl { get { return _grid; } set { if (_grid == value) return; _grid = value; OnAttached(); } }
+        /// <summary>The grid the view shows in. Only the grid's main view acts on it; another view
+        /// of its ViewCollection, given the grid too, leaves it alone.</summary>
+        public GridControl GridControl { get { return _attached ? _grid : null; } set { _grid = value; if (!_attached && value?.MainView == this) { _attached = true; OnAttached(); } } }
         public string Name { get; set; }
         public string PaintStyleName { get; set; }
         public bool IsEditing { get { return _grid != null && _grid.Grid.IsCurrentCellInEditMode; } }
@@ -659,7 +662,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (GridControl != null) Show(gv);
             }
             finally { _building = false; }
-            // The focused row stays on the same data row where it is still shown.
+            // The focused row stays on the same data row where it is still shown, with no
+            // FocusedRowChanged, though a sort moves its handle.
             int newHandle = focusedRow != null ? _data.FindIndex(r => r.Row == focusedRow) : focused;
             if (GridControl != null)
             {
@@ -667,7 +671,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     for (int i = 0; i < _shown.Count && i < GridControl.Grid.Rows.Count; i++) if (!_shown[i].Detail && _shown[i].Row != null && selected.Contains(_shown[i].Row)) GridControl.Grid.Rows[i].Selected = true;
                 int at = IndexOfHandle(newHandle);
                 if (at < 0 && _shown.Count > 0) at = RowIndexes().FirstOrDefault();
-                if (at >= 0 && _shown.Count > 0) { _focused = focused; SetFocused(at); }
+                if (at >= 0 && _shown.Count > 0) { _focused = focusedRow != null && _shown[at].Row == focusedRow ? _shown[at].Handle : focused; SetFocused(at); }
                 else if (_focused != GridControl.InvalidRowHandle) { int prev = _focused; _focused = GridControl.InvalidRowHandle; FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, _focused)); }
             }
             if (_data.Count != oldCount || _lastDataRowCount != _data.Count) { _lastDataRowCount = _data.Count; RowCountChanged?.Invoke(this, EventArgs.Empty); }
@@ -718,6 +722,9 @@ namespace DevExpress.XtraGrid.Views.Base
             DataGridView g = GridControl.Grid;
             List<GridColumn> columns = ShownColumns();
             g.SuspendLayout();
+            // No cell is edited while the rows are laid out: its editor would keep the text the
+            // cell had before it was filled.
+            g.EditMode = DataGridViewEditMode.EditProgrammatically;
             g.Rows.Clear();
             g.Columns.Clear();
             g.MultiSelect = gv.OptionsSelection.MultiSelect;
@@ -743,6 +750,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (g.Columns.Count > 0)
                 for (int i = 0; i < _shown.Count; i++) { g.Rows.Add(); ShowCells(i); }
+            g.EditMode = DataGridViewEditMode.EditOnEnter;
             g.ResumeLayout();
         }
 
@@ -795,6 +803,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     object v = s.Row.Table.Columns.Contains(c.FieldName) ? s.Row[c.FieldName] : null;
                     if (col is DataGridViewCheckBoxColumn) shown.Cells[col.Index].Value = v != null && !(v is DBNull) && Convert.ToBoolean(v);
                     else shown.Cells[col.Index].Value = CellText(s.Row, c, v);
+                    shown.Cells[col.Index].ErrorText = v == null ? string.Empty : s.Row.GetColumnError(c.FieldName);
                 }
                 ((GridView)this).StyleRow(s.Handle, shown);
                 StyleCells(s.Handle, shown);
@@ -822,15 +831,21 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             g.CellBeginEdit += (s, e) =>
             {
+                _editStart = g[e.ColumnIndex, e.RowIndex].Value;
                 if (_building) return;
                 var a = new CancelEventArgs();
                 ShowingEditor?.Invoke(this, a);
                 e.Cancel = a.Cancel;
-                if (!a.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty);
+                if (a.Cancel) return;
+                OpenEditor(_shown[e.RowIndex].Row, (GridColumn)g.Columns[e.ColumnIndex].Tag);
+                ShownEditor?.Invoke(this, EventArgs.Empty);
             };
-            g.CurrentCellDirtyStateChanged += (s, e) =>
+            g.EditingControlShowing += (s, e) => { if (e.Control is TextBox box) OfferList(box); };
+            g.CellEndEdit += (s, e) => _activeEditor = null;
+            // A tick is posted at once: Mono's grid raises no dirty state for it, only the click (or Space).
+            g.CellContentClick += (s, e) =>
             {
-                if (g.IsCurrentCellDirty && g.CurrentCell is DataGridViewCheckBoxCell) g.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                if (g.CurrentCell is DataGridViewCheckBoxCell) g.CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
             g.CellValueChanged += Grid_CellValueChanged;
             g.DataError += (s, e) => e.ThrowException = false;
@@ -871,10 +886,14 @@ namespace DevExpress.XtraGrid.Views.Base
             FocusedColumn = g.CurrentCell.OwningColumn.Tag as GridColumn;
             if (prevColumn != FocusedColumn) FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prevColumn, FocusedColumn));
             int at = g.CurrentCell.RowIndex;
-            if (at >= _shown.Count || _shown[at].Handle == _focused) return;
-            int prev = _focused;
-            _focused = _shown[at].Handle;
-            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, _focused));
+            if (at < _shown.Count && _shown[at].Handle != _focused)
+            {
+                int prev = _focused;
+                _focused = _shown[at].Handle;
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, _focused));
+            }
+            // A column's AllowEdit, which FocusedRowChanged may set for the row, holds for its cells.
+            foreach (DataGridViewColumn col in g.Columns) col.ReadOnly = !Editable((GridColumn)col.Tag);
         }
 
         private void Grid_CellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -884,7 +903,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var c = (GridColumn)g.Columns[e.ColumnIndex].Tag;
             ShownRow s = _shown[e.RowIndex];
             object value = g.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
-            if (!ParseEdit(s.Row, c, ref value)) return;
+            if (!ParseEdit(s.Row, c, ref value)) { ShowCells(e.RowIndex); return; }
             Type type = ColumnTypeOf(c.FieldName);
             if (type != null && value != null && !(value is DBNull) && value.GetType() != type)
             {
@@ -895,6 +914,8 @@ namespace DevExpress.XtraGrid.Views.Base
             _writing = true;
             try { s.Row[c.FieldName] = value ?? DBNull.Value; }
             finally { _writing = false; }
+            // What the row's change did to its other cells (and their errors) is shown too.
+            ShowCells(e.RowIndex);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(s.Handle, c, value));
             RowUpdated?.Invoke(this, new RowObjectEventArgs(s.Handle, _data[s.Handle]));
         }

@@ -59,6 +59,22 @@ namespace DevExpress.XtraEditors.Repository
 
     public partial class RepositoryItem
     {
+        /// <summary>An editor over a copy of these settings (a look-up, button or text editor; none
+        /// for other kinds) holding the value, as a grid's active editor: its value is given without
+        /// raising the value events, and a change of its settings leaves these alone.</summary>
+        internal BaseEdit CreateEditor(object value)
+        {
+            var copy = (RepositoryItem)MemberwiseClone();
+            copy.Changed = copy.EditValueChanged = null;
+            copy.EditValueChanging = null;
+            BaseEdit editor = copy is RepositoryItemGridLookUpEdit grid ? new GridLookUpEdit(grid) : copy is RepositoryItemLookUpEditBase list ? new LookUpEdit(list)
+                : copy is RepositoryItemButtonEdit buttons ? new ButtonEdit(buttons) : copy is RepositoryItemTextEdit text ? new TextEdit(text) : (BaseEdit)null;
+            if (editor != null) editor.EditValue = value;
+            copy.EditValueChanged = EditValueChanged;
+            copy.EditValueChanging = EditValueChanging;
+            return editor;
+        }
+
         /// <summary>The text to show for a value, as CustomDisplayText leaves it.</summary>
         protected string RaiseCustomDisplayText(object value, string text)
         {
@@ -199,7 +215,7 @@ namespace DevExpress.XtraEditors
             ((RepositoryItemLookUpEditBase)props).RaiseClosed(this);
         }
 
-        public void SelectAll() { }
+        public void SelectAll() { Box.SelectAll(); }
     }
 
     /// <summary>A splitter between two docked controls.</summary>

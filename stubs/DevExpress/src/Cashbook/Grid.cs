@@ -178,28 +178,52 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void StyleCells(int rowHandle, DataGridViewRow shown) { }
 
+        private object _editStart;
+
         /// <summary>
-        /// A cell shows the text of its value: a cell the user did not change, or the text it already
-        /// showed, committed again, changes nothing; with a look-up editor, an edited text is read
-        /// back as the value of the list row showing it (or else as a value itself).
+        /// A cell shows the text of its value: a cell left as its editing began (Mono's grid keeps
+        /// no dirty state for it) or as it was last posted (again while it is posted, by a handler
+        /// that posts the editor), or the text it already showed, committed again, changes nothing;
+        /// with a look-up editor, an edited text is read back as the value of the row showing it in
+        /// the active editor's list (or else as a value itself).
         /// </summary>
         private bool ParseEdit(DataRow row, GridColumn column, ref object value)
         {
-            DataGridView g = GridControl.Grid;
-            if (g.IsCurrentCellInEditMode && !g.IsCurrentCellDirty) return false;
+            if (Equals(value, _editStart)) return false;
+            _editStart = value;
             string text = value == null || value is DBNull ? string.Empty : value.ToString();
             object current = row.Table.Columns.Contains(column.FieldName) ? row[column.FieldName] : null;
             if (text == (current is bool ? current.ToString() : DisplayText(column, current))) return false;
-            var lookUp = column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase;
+            var lookUp = (_activeEditor?.props ?? column.ColumnEdit) as DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase;
             if (lookUp == null) return true;
             DataRowView match = lookUp.FindByText(text);
             if (match != null) value = match[lookUp.ValueMember == string.Empty ? lookUp.DisplayMember : lookUp.ValueMember];
             return true;
         }
 
-        /// <summary>The editor of the cell being edited. The grid edits its cells in text boxes of
-        /// its own, so this is none of the editors.</summary>
-        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return null; } }
+        private DevExpress.XtraEditors.BaseEdit _activeEditor;
+
+        /// <summary>The editor of the cell being edited, null when none is: made as the cell's
+        /// editing begins (before ShownEditor) over a copy of the column's editor settings, with
+        /// the cell's value, so a list given to it holds for this cell alone. The grid edits the
+        /// text in a text box of its own, which offers the active editor's list as the user types.</summary>
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get { return _activeEditor; } }
+
+        private void OpenEditor(DataRow row, GridColumn column)
+        {
+            _activeEditor = column.ColumnEdit?.CreateEditor(row.Table.Columns.Contains(column.FieldName) ? row[column.FieldName] : null);
+        }
+
+        private void OfferList(TextBox box)
+        {
+            var lookUp = _activeEditor?.props as DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase;
+            box.AutoCompleteMode = lookUp?.Rows == null || lookUp.DisplayMember == string.Empty ? AutoCompleteMode.None : AutoCompleteMode.SuggestAppend;
+            if (box.AutoCompleteMode == AutoCompleteMode.None) return;
+            var texts = new AutoCompleteStringCollection();
+            texts.AddRange(lookUp.Rows.Cast<DataRowView>().Select(r => r[lookUp.DisplayMember].ToString()).ToArray());
+            box.AutoCompleteCustomSource = texts;
+            box.AutoCompleteSource = AutoCompleteSource.CustomSource;
+        }
     }
 }
 
