@@ -26,7 +26,8 @@ namespace CashbookImportExample
         /// CashbookImportExample.exe [folder] [accept|reject] [banking cloud address]: writes an MT940
         /// and a CSV statement into the folder, sets ImportUtil up on folder/Settings, shows the
         /// workspace (import a statement, work on it, create the batches) and prints the batch, then
-        /// accepts it (the lines are posted) or rejects it (they stay, with their errors). With an
+        /// accepts it (the lines are posted) or rejects it (they stay, with their errors, and the
+        /// workspace is shown again; a batch submitted from it is accepted). With an
         /// address, the cashbook's bank account in the banking cloud (the stand-in seeded with
         /// examples/BankStatements/bankingcloud.json) is set up first and deleted, with its
         /// organisation, at the end. The product is not registered, so the feed is not offered.
@@ -95,7 +96,13 @@ namespace CashbookImportExample
             {
                 for (int i = 0; i < batch.Count; i++) batch[i].ValidationError = "Refused by the host";
                 util.RejectBatch();
-                Console.WriteLine("Rejected: the lines stay in the workspace.");
+                // As the accounting program does, the workspace is shown again with the kept lines and their errors.
+                Console.WriteLine("Rejected: the lines stay in the workspace, each with its error.");
+                if (util.ShowPreview())
+                {
+                    util.AcceptBatch();
+                    Console.WriteLine("Submitted again ({0} transactions) and accepted: the lines are posted.", util.FinalBatch.Count);
+                }
             }
             return 0;
         }

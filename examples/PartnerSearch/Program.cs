@@ -1,6 +1,6 @@
 // The host's part: the accounting program creates these COM classes, sets what it sets and calls
 // the entry method. Usage (from bin/PartnerSearch, with the company database stand-in started by
-// stubs/PastelCompanyDb/start.sh; windows under Xvfb):
+// stubs/PastelCompanyDb/start.sh, whose shim port PASTEL_SHIM_PORT names; windows under Xvfb):
 //   PartnerSearch.exe search [connection string]   seeds company.sql, shows the customer search
 //   PartnerSearch.exe db [connection string]       script, fill, procedure, identity
 //   PartnerSearch.exe encrypt TEXT KEY             NorsaTo.Encrypt
@@ -14,7 +14,8 @@ namespace PartnerSearch
 {
     public static class Program
     {
-        private const string CompanyDatabase = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3317;Database=pastel;Uid=pastel;Pwd=pastel";
+        private static readonly string CompanyDatabase = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=" +
+            (Environment.GetEnvironmentVariable("PASTEL_SHIM_PORT") ?? "3317") + ";Database=pastel;Uid=pastel;Pwd=pastel";
 
         [STAThread]
         public static int Main(string[] args)
