@@ -56,6 +56,40 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 Assert.Equal(new[] { "3000010" }, gl.GetGLBatchTrnLines(1, dal.GetEntryType("8400000", 5)).Rows.Cast<DataRow>().Select(r => r["Account"].ToString()).OrderBy(a => a));
             dal.Dispose();
         }
+
+        [Fact]
+        public void A_description_typed_and_a_box_ticked_in_the_grid_reach_the_approved_document()
+        {
+            global::PartnerAccounting.Capture.MakeCompany(_folder);
+            var dal = new SageCaptureDAL(_folder, string.Empty);
+            dal.Literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.DalLiterals, 100);
+            int expense = (int)enmSageCaptureTransactionType.sageCaptureExpense;
+            string[] literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.FormLiterals, 100);
+            Run(() => new SageCaptureForm(dal, SageCaptureForm.enmSageCaptureFormMode.modeEditAndProcess, "", expense, 1, literals).ShowDialog(),
+                When<SageCaptureForm>(f =>
+                {
+                    // As the user does: the cell's text box is typed in, Tab goes on to the Selected box, a click ticks it.
+                    var grid = Field<DevExpress.XtraGrid.GridControl>(f, "grdCapture");
+                    DataGridView g = grid.Controls.OfType<DataGridView>().Single();
+                    int row = g.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Reference"].Value.ToString() == "R1").Index;
+                    g.Focus();
+                    g.CurrentCell = g.Rows[row].Cells["Description"];
+                    if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
+                    g.EditingControl.Text = "Taxi to the airport";
+                    g.CurrentCell = g.Rows[row].Cells["Selected"];
+                    System.Drawing.Rectangle box = g.GetCellDisplayRectangle(g.CurrentCell.ColumnIndex, row, false);
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+                    foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" }) Call(g, m, click);
+                    DataRow data = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Single(r => r["Reference"].ToString() == "R1");
+                    Assert.Equal((true, "Taxi to the airport"), ((bool)data["Selected"], data["Description"].ToString()));
+                    Field<BarItem>(f, "btnApprove").PerformClick();
+                }),
+                When<SageCaptureForm>(f => f.Close()));
+
+            DataRow approved = dal.GetSageCaptureTable(expense, enmProcessState.Processed).Rows.Cast<DataRow>().Single();
+            Assert.Equal("R1 True Taxi to the airport", approved["Reference"] + " " + approved["Approved"] + " " + approved["Description"]);
+            dal.Dispose();
+        }
     }
 
     public class CaptureWindowsTests : IDisposable
