@@ -309,7 +309,7 @@ namespace Sage.Pastel.Partner.Accounting
             // picked up.
             BuildSelectedRows();
 
-            cnt = _recInv.CreateRecurringInvoices(_selectedRows, _recInv.ForceSalesCode, ref errorTable);
+            cnt = _recInv.CreateRecurringInvoices(_selectedRows, ForceSalesCode || _recInv.ForceSalesCode, ref errorTable);
             return cnt;
         }
 

@@ -972,10 +972,8 @@ namespace Sage.Pastel.Partner.Accounting
                 int.TryParse(Parms.GetParameter(_db, Parms.ParameterType.Inventory, "ForceSalesCode03").ToString(), out tmpSalesCode);
 
                 GenerateInvoicesForm generateInvoicesForm = new GenerateInvoicesForm(this);
-                generateInvoicesForm.ShowDialog();
-                // This is set after ShowDialog has already returned, so the form does not see this
-                // value while it runs.
                 generateInvoicesForm.ForceSalesCode = tmpSalesCode == 1;
+                generateInvoicesForm.ShowDialog();
                 if (generateInvoicesForm.Cancelled)
                 {
                     // Contracts are rolled back before the temporary documents are deleted, and

@@ -16,6 +16,13 @@ namespace Sage.Pastel.Partner.Accounting.Tests
     {
         private static void Click(Form form, string button) { Field<BarItem>(form, button).PerformClick(); }
 
+        /// <summary>Presses the button on the form's ribbon, as the user does, the focus staying where it is.</summary>
+        private static void Press(Form form, string button)
+        {
+            BarItem item = Field<BarItem>(form, button);
+            ((ToolStrip)Field<DevExpress.XtraBars.Ribbon.RibbonControl>(form, "ribbonControl1")).Items.Cast<ToolStripItem>().Single(b => b.Tag == item).PerformClick();
+        }
+
         private static DataRow Contract(PastelDatabaseConnection db, string custCode)
         {
             return db.FillNewDataTable("Select * From CustomerContracts Where CustCode = '" + custCode + "'").Rows[0];
@@ -66,6 +73,26 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         }
 
         [Fact]
+        public void Select_Highlighted_works_at_once_and_a_forced_sales_code_lists_a_contract_without_one()
+        {
+            PastelDatabaseConnection db = Seeded();
+            db.ExecuteNonQuery("UPDATE InventoryParameters SET ForceSalesCode03 = 1");
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            DataTable errors = null;
+            Run(() => recurring.ShowGenerateContractInvoices(),
+                // The window opens with a contract highlighted, not its group.
+                When<GenerateInvoicesForm>(f => { Click(f, "btnSelectHighlighted"); Click(f, "btnSave"); }),
+                Answer("Create the invoices", DialogResult.Yes),
+                Answer("1 invoice(s) created", DialogResult.OK),
+                When<SelectionForm>(f => { errors = (DataTable)f.grdLookup.DataSource; f.Close(); }),
+                Answer("Keep the 1 invoice(s)", DialogResult.Yes));
+
+            // CAP001 has no sales code, from its contract or its customer.
+            Assert.Equal(new[] { "CAP001", "CAP002" }, errors.Rows.Cast<DataRow>().Select(r => r["Code"].ToString()).OrderBy(c => c));
+            Assert.Equal("ACK001", db.FillNewDataTable("Select CustomerCode From HistoryHeader Where UserId = 1").Rows.Cast<DataRow>().Single()[0].ToString().Trim());
+        }
+
+        [Fact]
         public void Cancelling_the_kept_invoices_rolls_the_contracts_back()
         {
             PastelDatabaseConnection db = Seeded();
@@ -106,6 +133,45 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 When<SearchEdit>(f => { Assert.Equal(3, f.vwSelection.DataRowCount); f.Close(); }));
 
             Assert.Equal(new[] { 1, 2, 3 }, db.FillNewDataTable("Select Id From ContractTemplates ORDER BY Id").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+        }
+
+        [Fact]
+        public void A_weekly_schedule_keeps_the_day_chosen()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            Run(() => recurring.ShowEditInvoiceSchedulesForm(),
+                When<SearchEdit>(f => { f.vwSelection.FocusedRowHandle = 1; Click(f, "_edit"); }),
+                When("TemplateEditDialog", f =>
+                {
+                    // Friday in the week-day list; the hidden month-day list still shows the old day.
+                    var day = Field<LookUpEdit>(f, "lueWeekDay");
+                    day.Focus();
+                    day.ItemIndex = 5;
+                    Press(f, "btnSaveAndClose");
+                }),
+                When<SearchEdit>(f => f.Close()));
+
+            Assert.Equal(5, Convert.ToInt32(db.FillNewDataTable("Select BillDay From ContractTemplates Where Id = 2").Rows[0][0]));
+        }
+
+        [Fact]
+        public void A_contract_is_saved_with_the_schedule_chosen_just_before_Save()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            Run(() => recurring.ShowEditCustomerScheduledInvoicesForm("ACK001"),
+                When<SearchEdit>(f => Click(f, "_new")),
+                When("ContractEditDialog", f =>
+                {
+                    var template = Field<GridLookUpEdit>(f, "lueTemplate");
+                    template.Focus();
+                    template.EditValue = 3;
+                    Press(f, "btnSaveAndClose");
+                }),
+                When<SearchEdit>(f => f.Close()));
+
+            Assert.Equal(1, db.RecordCount("Select * From CustomerContracts Where CustCode = 'ACK001' And TemplateId = 3"));
         }
 
         [Fact]

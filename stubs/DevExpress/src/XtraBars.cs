@@ -196,7 +196,9 @@ namespace DevExpress.XtraBars.Ribbon
 
         private void Click(BarItem item)
         {
-            _form?.Validate();
+            // As Validate does on Windows (Mono leaves it out): the focused control's bindings are written.
+            for (Control c = _form?.ActiveControl; c != null && c != _form; c = c.Parent)
+                foreach (Binding b in c.DataBindings) b.WriteValue();
             item.PerformClick();
         }
 

@@ -326,7 +326,7 @@ namespace DevExpress.XtraEditors
     public partial class LookUpEdit : BaseEdit
     {
         private object _editValue;
-        private bool _filling;
+        private bool _filling, _pushing, _changed;
 
         public LookUpEdit() : this(new RepositoryItemLookUpEdit()) { }
 
@@ -341,6 +341,8 @@ namespace DevExpress.XtraEditors
             };
             Box.DropDown += (s, e) => QueryPopUp?.Invoke(this, new CancelEventArgs());
             Box.DropDownClosed += (s, e) => RaiseClosed();
+            // As on Windows, validation writes back only a value changed since its binding showed one.
+            DataBindings.CollectionChanged += (s, e) => { _changed = false; if (e.Element is Binding b) b.Format += (o, f) => _pushing = true; };
         }
 
         private ComboBox Box { get { return (ComboBox)Inner; } }
@@ -359,15 +361,20 @@ namespace DevExpress.XtraEditors
             set
             {
                 object v = value is DBNull ? null : value;
+                bool pushed = _pushing;
+                _pushing = false;
                 if (Equals(v?.ToString(), _editValue?.ToString()) && (v == null) == (_editValue == null)) return;
                 if (!RaiseEditValueChanging(_editValue, v)) return;
                 _editValue = v;
+                _changed = !pushed;
                 ShowValue();
                 RaiseEditValueChanged();
             }
         }
 
         public DataRowView GetSelectedDataRow() { return Base.FindRow(_editValue); }
+
+        protected override void OnValidating(CancelEventArgs e) { if (_changed) base.OnValidating(e); _changed = e.Cancel; }
 
         private void ShowValue()
         {

@@ -395,7 +395,10 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             int i = 0;
             foreach (GridColumn c in GroupedColumns()) c.GroupIndexSet(i++);
+            DataRow focused = GetDataRow(_focused);
             Rebuild();
+            // The focused data row stays focused in the new groups, which are expanded to show it.
+            if (focused != null) MoveFocus(_data.FindIndex(r => r.Row == focused), false);
             EndGrouping?.Invoke(this, EventArgs.Empty);
         }
 
