@@ -30,8 +30,8 @@ namespace PartnerAccounting
                 Console.WriteLine("Processed: " + r["Reference"] + " | " + r["Description"] + " | approved " + r["Approved"] + " | " + r["RejectionReason"]);
             Console.WriteLine("Pending: " + dal.GetSageCaptureTable(expense, enmProcessState.Pending).Rows.Count);
             using (var gl = new GeneralLedger(folder))
-                foreach (DataRow r in gl.GetGLBatchTrnLines(Program.UserId, 5).Rows)
-                    Console.WriteLine("Batch line: " + r["GDC"] + " " + r["Account"] + " " + r["Amount"] + " " + r["Reference"]);
+                foreach (DataRow r in gl.GetGLBatchTrnLines(Program.UserId, dal.GetEntryType("8400000", 0)).Rows)
+                    Console.WriteLine("Batch line: " + r["GDC"] + " " + r["Account"] + " " + r["Amount"] + " " + r["BatchRef"]);
             dal.Dispose();
             return 0;
         }

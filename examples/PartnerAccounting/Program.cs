@@ -148,7 +148,7 @@ namespace PartnerAccounting
             { 75, "Cancel Grouping" }, { 76, "Selection" }, { 77, "Grouping" }, { 78, "Create the invoices of the selected contracts?" },
             { 79, "Create Invoices" }, { 80, "Link and Unlink Scheduled Invoices" }, { 81, "Link" }, { 82, "Unlink" },
             { 83, "Group by Category" }, { 84, "Choose a schedule." }, { 85, "Every" }, { 86, "{0} {1} customer(s) {2} '{3}'?" },
-            { 87, "Remove" }, { 89, "Add" }, { 91, "No customers are selected." }, { 92, "Link" }, { 93, "Choose a schedule." },
+            { 87, "Remove" }, { 89, "Add" }, { 91, "No customers are selected." }, { 92, "Link" }, { 93, "The customer already has this schedule." },
             { 94, "No contracts are selected." }, { 95, "Some contracts could not be invoiced." }, { 96, "contract(s) in error." },
             { 97, "to" }, { 98, "from" }, { 99, "{0} customer(s) already on the schedule were skipped." },
             { 100, "Total" }, { 101, "Inclusive" }, { 102, "Item Code" }, { 103, "Description" }, { 104, "Quantity" },
@@ -171,7 +171,7 @@ namespace PartnerAccounting
             { 167, "Change Reference" }, { 168, "Reference:" }, { 169, "Increment" },
             { 170, "This schedule has invoices in a batch not yet kept." }, { 171, "Change Reference" },
             { 172, "Highlight the contracts first." }, { 173, "Save the changed references?" }, { 174, "Select All" },
-            { 175, "Customer {0} already has this schedule." }, { 176, "Customer" }, { 177, "Billed contracts cannot be changed." },
+            { 175, "Customer {0} is a cash account." }, { 176, "Customer" }, { 177, "Billed contracts cannot be changed." },
         };
 
         /// <summary>The host's language texts for the inventory delete list, by index.</summary>
