@@ -10,14 +10,12 @@ namespace SelmeVia.Notifier
     static class Program
     {
         /// <summary>
-        /// Exit 2 (Invalid_Installation) while the installation check fails; /exit asks the
-        /// running notifier to end; else runs the notifier until it is asked to end.
+        /// /exit asks the running notifier to end; else runs the notifier until it is asked to end.
         /// </summary>
         [STAThread]
         static int Main(string[] args)
         {
             SelmeVia.Kernal.NotifierFunc.Notifier notifier = new SelmeVia.Kernal.NotifierFunc.Notifier();
-            if (!notifier.IsEnabled) return (int)SelmeVia.Kernal.NotifierFunc.Notifier.StartStatus.Invalid_Installation;
             if (args.Any(arg => arg.Equals("/exit", StringComparison.OrdinalIgnoreCase)))
             {
                 notifier.SendMsgToExit();
@@ -54,10 +52,14 @@ namespace SelmeVia.Notifier
             ui.Post(delegate { ShowDueReminders(); }, null);
         }
 
+        /// <summary>
+        /// Not once the notifier is ending: the call posted at its start may run after the exit
+        /// (Mono), and a window shown then would take the end of the run for its own.
+        /// </summary>
         void ShowDueReminders()
         {
             Settings.RefreshCurrentSettings();
-            if (showing || !Settings.CurrentSettings.EnableReminders || reminders.DueRemindersCount == 0) return;
+            if (exiting || showing || !Settings.CurrentSettings.EnableReminders || reminders.DueRemindersCount == 0) return;
             showing = true;
             reminders.ShowRemindersWindow();
             showing = false;

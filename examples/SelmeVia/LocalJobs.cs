@@ -29,7 +29,13 @@ namespace SelmeVia.Example
         {
             string folder = Path.GetFullPath(args.Length > 1 ? args[1] : Globals.DataPath);
             Directory.CreateDirectory(folder);
-            Registry.SetValue(Globals.UserRegPath, "ESSDataPath", folder);
+            // Flushed at once: Mono writes a changed key out seconds later, and the notifier program
+            // that the notifier job starts reads it from there.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Globals.UserRegPath.Substring(Registry.CurrentUser.Name.Length + 1)))
+            {
+                key.SetValue("ESSDataPath", folder);
+                key.Flush();
+            }
             Console.WriteLine("data folder: " + Globals.DataPath);
         }
 
@@ -145,7 +151,7 @@ namespace SelmeVia.Example
             Console.WriteLine("old data folder: " + (notifier.OldDataDirectory ?? "none"));
             Console.WriteLine("current folder: " + notifier.CurrentDirectory);
             Console.WriteLine("uninstall: ends " + notifier.UninstallProcesses + ", runs " + notifier.UninstallCommands);
-            Console.WriteLine("enabled (installation check): " + notifier.IsEnabled);
+            Console.WriteLine("enabled: " + notifier.IsEnabled);
             Console.WriteLine("run: " + notifier.RunNotifier());
             Console.WriteLine("status: " + notifier.NotifierStatus + ", running: " + notifier.IsRunningInstance());
             Console.WriteLine("stop: " + notifier.StopNotifier());

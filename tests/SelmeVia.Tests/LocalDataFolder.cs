@@ -22,7 +22,12 @@ namespace SelmeVia.Tests
         protected LocalDataFolder()
         {
             Directory.CreateDirectory(Folder);
-            Registry.SetValue(Globals.UserRegPath, "ESSDataPath", Folder);
+            // Flushed at once, for the notifier program a test starts: Mono writes a changed key out seconds later.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Globals.UserRegPath.Substring(Registry.CurrentUser.Name.Length + 1)))
+            {
+                key.SetValue("ESSDataPath", Folder);
+                key.Flush();
+            }
             Settings.RefreshCurrentSettings();
         }
 

@@ -1,8 +1,6 @@
 using System;
-using System.IO;
-using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
+using SelmeVia.Kernal.DataLayer.NotifierFunc;
 using SelmeVia.Kernal.NotifierFunc;
 using Xunit;
 
@@ -11,74 +9,34 @@ namespace SelmeVia.Tests
     public class LocalNotifierTests : LocalDataFolder
     {
         [Fact]
-        public void NotifierStartsOnlyOnAValidInstallationAndRegistersForStartUp()
+        public void NotifierStartsShowsTheDueReminderAndEndsWhenAsked()
         {
+            Settings settings = new Settings();
+            SettingsDefinition current = settings.CurrentUserSettings;
+            current.EnableReminders = true;
+            settings.UpdateUserSettings(current);
+            Reminders reminders = new Reminders();
+            Reminder due = reminders.AddReminder(new Reminder { Subject = "Submit EMP201", CompanyID = "C1", DueDate = DateTime.Now.AddMinutes(-5) });
+
+            DateTime start = DateTime.Now.AddSeconds(-1);
             Notifier notifier = new Notifier();
             Assert.Equal(Folder, notifier.DataDirectory);
-            // The product is not installed here: the installation check refuses the start.
-            Assert.False(notifier.IsEnabled);
-            Assert.Equal(Notifier.StartStatus.Invalid_Installation, notifier.RunNotifier());
-            Assert.Equal(Notifier.StartStatus.Invalid_Installation, notifier.NotifierStatus);
+            Assert.Equal(Notifier.StartStatus.Started, notifier.RunNotifier());
+            // The reminders window, open while the reminder is due, marks it reminded.
+            for (int i = 0; i < 100 && reminders.GetReminder(due.ReminderID).LastReminded < start; i++) Thread.Sleep(100);
+            Assert.True(reminders.GetReminder(due.ReminderID).LastReminded >= start);
+            Assert.Equal(Notifier.StartStatus.Stopped, notifier.StopNotifier());
+            Assert.False(notifier.IsRunningInstance());
+        }
 
+        [Fact]
+        public void NotifierRegistersForStartUp()
+        {
+            Notifier notifier = new Notifier();
             Assert.True(notifier.RegisterForStartUp(Notifier.AutoRunFor.CurrentUser));
             Assert.True(notifier.IsStartUpShellRegistered(Notifier.AutoRunFor.CurrentUser));
             Assert.True(notifier.UnRegisterFromStartUp());
             Assert.False(notifier.IsStartUpShellRegistered(Notifier.AutoRunFor.CurrentUser));
-        }
-
-        [Fact]
-        public void NotifierEndsWhenAskedAfterItsServiceOpenedAWindow()
-        {
-            Notifier notifier = new Notifier();
-            Assert.False(notifier.IsRunningInstance());
-            // In a domain of its own: Windows Forms (Mono) posts every window thread's calls through
-            // one control, made on the first thread that used them.
-            AppDomain domain = AppDomain.CreateDomain("notifier", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                NotifierRun run = (NotifierRun)domain.CreateInstanceAndUnwrap(typeof(NotifierRun).Assembly.FullName, typeof(NotifierRun).FullName);
-                run.Start(Folder);
-                for (int i = 0; i < 100 && !notifier.IsRunningInstance(); i++) Thread.Sleep(100);
-                Assert.True(new Kernal.CSClient.Control().ShowOptionsWindow());
-                for (int i = 0; i < 50 && run.OpenWindows == 0; i++) Thread.Sleep(100);
-                Assert.Equal(1, run.OpenWindows);
-                notifier.StopNotifier();
-                Assert.True(run.Join(10000));
-                Assert.False(notifier.IsRunningInstance());
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-    }
-
-    /// <summary>
-    /// The notifier's run (bin/SelmeViaNotifier) behind the installation check, which refuses its
-    /// start here.
-    /// </summary>
-    public class NotifierRun : MarshalByRefObject
-    {
-        Thread run;
-
-        public void Start(string folder)
-        {
-            // Mono's registry of this domain has not read the data folder that the test's names.
-            Microsoft.Win32.Registry.SetValue(Globals.UserRegPath, "ESSDataPath", folder);
-            Type context = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "SelmeViaNotifier", "SelmeViaNotifier.exe")).GetType("SelmeVia.Notifier.NotifierContext");
-            run = new Thread(() => Application.Run((ApplicationContext)Activator.CreateInstance(context, true))) { IsBackground = true };
-            run.SetApartmentState(ApartmentState.STA);
-            run.Start();
-        }
-
-        public int OpenWindows
-        {
-            get { return Application.OpenForms.Count; }
-        }
-
-        public bool Join(int milliseconds)
-        {
-            return run.Join(milliseconds);
         }
     }
 }

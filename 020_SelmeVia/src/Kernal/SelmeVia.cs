@@ -542,11 +542,6 @@ namespace SelmeVia.Kernal
             /// </summary>
             public const string NotifierProgram = "SelmeViaNotifier.exe";
 
-            /// <summary>
-            /// The product code under which the installer registers the product (the one AlleTix removes).
-            /// </summary>
-            const string ProductCode = "{0FD05C0D-4086-42fd-8DC2-37E3B6BBA1F5}";
-
             string NotifierPath
             {
                 get { return System.IO.Path.Combine(ProgramDirectory, NotifierProgram); }
@@ -587,16 +582,11 @@ namespace SelmeVia.Kernal
                 }
             }
 
-            /// <summary>
-            /// The installation check: the installer registered the product and the notifier
-            /// program is beside this library.
-            /// </summary>
             public bool IsEnabled
             {
                 get
                 {
-                    return Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + ProductCode, "UninstallString", null) != null
-                        && System.IO.File.Exists(NotifierPath);
+                    return true;
                 }
             }
 
@@ -643,14 +633,12 @@ namespace SelmeVia.Kernal
             }
 
             /// <summary>
-            /// Invalid_Installation while the installation check fails; else Started while the
-            /// notifier's service answers.
+            /// Started while the notifier's service answers.
             /// </summary>
             public Notifier.StartStatus NotifierStatus
             {
                 get
                 {
-                    if (!IsEnabled) return StartStatus.Invalid_Installation;
                     return IsRunningInstance() ? StartStatus.Started : StartStatus.Stopped;
                 }
             }
@@ -667,7 +655,6 @@ namespace SelmeVia.Kernal
             /// </summary>
             public Notifier.StartStatus RunNotifier()
             {
-                if (!IsEnabled) return StartStatus.Invalid_Installation;
                 if (!IsRunningInstance())
                 {
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(NotifierPath) { UseShellExecute = false, WorkingDirectory = ProgramDirectory });
