@@ -176,7 +176,7 @@ namespace SelmeVia.Example
             Window("reminders window", () => control.ShowRemindersWindow());
             Window("static categories window", () => control.ShowStaticCategoriesWindow());
             Window("feeds window", () => control.ShowFeedsWindow());
-            Console.WriteLine("account log window of product 1: " + control.ShowAccountLogWindow(1));
+            Window("account log window of product 1", () => control.ShowAccountLogWindow(1));
             Console.WriteLine("licence sync (refused): " + control.SyncFlex());
             try
             {
