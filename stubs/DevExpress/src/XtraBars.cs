@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemVisibility { Always, Never }
 
     public class BarShortcut
     {
@@ -91,7 +91,7 @@ namespace DevExpress.XtraBars
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public enum RibbonQuickAccessToolbarLocation { Default, Above, Below, Hidden }
+    public enum RibbonQuickAccessToolbarLocation { Default, Above, Hidden }
     public enum ShowPageHeadersMode { Default, Show, Hide, ShowOnMultiplePages }
 
     public class RibbonPageGroupItemLinkCollection : List<BarItemLink>
@@ -241,8 +241,5 @@ namespace DevExpress.XtraBars.Ribbon
             shown.Text = item.Caption;
             shown.Enabled = item.Enabled;
         }
-
-        /// <summary>The buttons shown, for a look at what a person sees.</summary>
-        public IEnumerable<ToolStripItem> ShownItems { get { return base.Items.Cast<ToolStripItem>(); } }
     }
 }

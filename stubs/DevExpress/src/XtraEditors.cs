@@ -14,7 +14,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public enum ImageLocation { Default, TopCenter, TopLeft, TopRight, MiddleCenter, MiddleLeft, MiddleRight, BottomCenter, BottomLeft, BottomRight }
+    public enum ImageLocation { Default, TopLeft, MiddleCenter, MiddleLeft, MiddleRight }
 
     public static class WindowsFormsSettings
     {
@@ -500,7 +500,7 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    public enum ErrorType { None, Default, Information, Warning, Critical, User1 }
+    public enum ErrorType { None, Default, Information, Warning, Critical }
 
     /// <summary>Errors set against controls, shown by a Windows Forms ErrorProvider.</summary>
     public class DXErrorProvider : Component, ISupportInitialize
@@ -522,8 +522,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             if (string.IsNullOrEmpty(errorText)) _errors.Remove(control); else _errors[control] = errorText;
             _provider.SetError(control, errorText);
         }
-
-        public string GetError(Control control) { string e; return _errors.TryGetValue(control, out e) ? e : string.Empty; }
 
         public void ClearErrors()
         {

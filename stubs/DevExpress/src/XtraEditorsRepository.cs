@@ -10,13 +10,13 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinUp, SpinDown, SpinRight, SpinLeft, Minus, Plus, Redo, Undo, Delete, OK, Search, Clear, Separator, DropDown }
+    public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinUp, SpinDown, Plus, Undo, Delete, OK, Search, Clear, DropDown }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, UltraFlat, Style3D, Office2003 }
     public enum BestFitMode { None, BestFit, BestFitResizePopup }
-    public enum CheckStyles { Standard, Radio, Style1, Style2, Style3, Style4, Style5, Style6, Style7, Style8 }
-    public enum SearchMode { None, OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
-    public enum ExceptionMode { Default, DisplayError, ThrowException, NoAction, Ignore }
+    public enum CheckStyles { Standard, Style5 }
+    public enum SearchMode { None, AutoComplete }
+    public enum ExceptionMode { Default, DisplayError, ThrowException, Ignore }
 
     public class EditorButton
     {
@@ -117,8 +117,8 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
-    public enum AutoCompleteType { Default, None, Strong, Optimistic }
+    public enum MaskType { None, DateTime, Numeric, RegEx, Regular, Simple, Custom }
+    public enum AutoCompleteType { Default, None, Optimistic }
 
     public class MaskProperties
     {
@@ -128,7 +128,6 @@ namespace DevExpress.XtraEditors.Mask
         public char PlaceHolder { get; set; } = '_';
         public bool SaveLiteral { get; set; } = true;
         public bool ShowPlaceHolders { get; set; } = true;
-        public bool UseMaskAsDisplayFormat { get; set; }
 
         /// <summary>Whether a text may stand in the editor: a RegEx mask must match it whole.</summary>
         public bool Accepts(string text)
@@ -155,8 +154,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool ReadOnly { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
         public BorderStyles BorderStyle { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
@@ -218,7 +215,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public decimal MinValue { get; set; }
         public decimal MaxValue { get; set; }
-        public bool IsFloatValue { get; set; } = true;
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit

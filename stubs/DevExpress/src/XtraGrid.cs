@@ -327,7 +327,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return row != null && row.Table.Columns.Contains(fieldName) ? row[fieldName] : null;
         }
         public object GetRowCellValue(int rowHandle, GridColumn column) { return GetRowCellValue(rowHandle, column.FieldName); }
-        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
 
         public string GetRowCellDisplayText(int rowHandle, string fieldName)
         {
@@ -549,7 +548,6 @@ namespace DevExpress.XtraGrid.Views.Base
         private List<int> RowIndexes() { return Enumerable.Range(0, _shown.Count).Where(i => !_shown[i].Detail).ToList(); }
 
         public bool IsLastRow { get { List<int> rows = RowIndexes(); return rows.Count > 0 && IndexOfHandle(_focused) == rows.Last(); } }
-        public bool IsFirstRow { get { List<int> rows = RowIndexes(); return rows.Count > 0 && IndexOfHandle(_focused) == rows.First(); } }
 
         private void MoveBy(int step)
         {
@@ -1032,8 +1030,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     using DevExpress.XtraGrid.Views.Base;
 
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
-    public enum DetailExpandButtonMode { Default, AlwaysEnabled, CheckDefaultDetail, CheckAllDetails }
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus }
+    public enum DetailExpandButtonMode { Default, AlwaysEnabled }
     public enum NewItemRowPosition { None, Top, Bottom }
 
     public class MasterRowCanExpandEventArgs : EventArgs
@@ -1118,7 +1116,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowExpandEmptyDetails { get; set; }
         public bool AllowZoomDetail { get; set; } = true;
         public bool ShowDetailTabs { get; set; } = true;
-        public bool EnableMasterViewMode { get; set; } = true;
         public DetailExpandButtonMode SmartDetailExpandButtonMode { get; set; }
     }
 
@@ -1144,7 +1141,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowFooter { get; set; }
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
-        public bool ColumnAutoWidth { get; set; } = true;
     }
 
     public partial class GridView : ColumnView
@@ -1232,7 +1228,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     {
         public bool InColumnPanel { get; set; }
         public bool InRow { get; set; }
-        public bool InRowCell { get { return InRow && Column != null; } }
         public int RowHandle { get; set; } = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
         public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
     }

@@ -121,8 +121,6 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
-
         public GridColumn ColumnByName(string name)
         {
             foreach (GridColumn c in List) if (c.Name == name) return c;
@@ -137,19 +135,6 @@ namespace DevExpress.XtraGrid.Columns
             List.Add(column);
             View?.OnColumnChanged();
             return column;
-        }
-
-        public GridColumn AddField(string fieldName)
-        {
-            return Add(new GridColumn { FieldName = fieldName, Name = "col" + fieldName });
-        }
-
-        public GridColumn AddVisible(string fieldName, string caption)
-        {
-            GridColumn c = new GridColumn { FieldName = fieldName, Name = "col" + fieldName, Caption = caption };
-            Add(c);
-            c.Visible = true;
-            return c;
         }
 
         public void AddRange(GridColumn[] columns) { foreach (GridColumn c in columns) Add(c); }
@@ -167,7 +152,7 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid
 {
-    public enum FormatConditionEnum { None, Equal, NotEqual, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, Expression }
+    public enum FormatConditionEnum { None, Equal, NotEqual, Expression }
 
     /// <summary>Colours a row (ApplyToRow) or a cell whose Column value equals Value1.</summary>
     public class StyleFormatCondition
@@ -188,7 +173,7 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public enum ScrollVisibility { Auto, Never, Always }
     public enum ShowFilterPanelMode { Default, ShowAlways, Never }
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell, ShowForFocusedRow, ShowOnlyInEditor }
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell }
 
     public class FocusedRowChangedEventArgs : EventArgs
     {

@@ -49,7 +49,6 @@ namespace DevExpress.XtraSplashScreen
         }
 
         public SplashFormStartPosition SplashFormStartPosition { get; set; }
-        public bool IsSplashFormVisible { get { return _shown != null; } }
 
         public void ShowWaitForm()
         {

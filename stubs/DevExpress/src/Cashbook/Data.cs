@@ -10,7 +10,7 @@ namespace DevExpress.Data
     public class SelectionChangedEventArgs : EventArgs { }
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 
-    public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+    public enum SummaryItemType { Sum, Min, Max, Count, Custom, None }
 }
 
 namespace DevExpress.Data.Filtering

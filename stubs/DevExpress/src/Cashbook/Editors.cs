@@ -15,7 +15,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
+    public enum PopupCloseMode { Normal, Cancel, ButtonClick }
 
     public class ClosedEventArgs : EventArgs
     {
@@ -47,7 +47,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public enum CalendarView { Default, Classic, Vista, TouchUI }
+    public enum CalendarView { Default, Classic, Vista }
 
     public partial class RepositoryItemDateEdit
     {
@@ -168,9 +168,6 @@ namespace DevExpress.XtraEditors.ListControls
             return new DevExpress.Data.Filtering.FunctionOperator(DevExpress.Data.Filtering.FunctionOperatorType.StartsWith,
                 new DevExpress.Data.Filtering.OperandProperty(FilterField), FilterPrefix).ToString();
         }
-
-        /// <summary>The filter for the text typed so far.</summary>
-        public string FilterExpression { get { return CreateFilterExpression(); } }
     }
 }
 

@@ -48,7 +48,7 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Columns
 {
-    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith }
+    public enum AutoFilterCondition { Default, Like, Equals, Contains }
 
     public partial class OptionsColumnFilter
     {
