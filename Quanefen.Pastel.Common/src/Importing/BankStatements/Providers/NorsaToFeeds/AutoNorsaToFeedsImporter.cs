@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 using System.Globalization;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading;
 using NifServiceContracts;
 using Sage.Pastel.Persistence;
 
@@ -51,6 +52,10 @@ namespace Quanefen.Pastel.Common.Importing.BankStatements.Providers.NorsaToFeeds
             var helper = new VistaDBHelper();
             string fromDate = helper.GetLastStatementImportDate(norsaToGuid).AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             string answer;
+            // The workspace asks on its window's thread: under Mono, a service call made there with
+            // the window's SynchronizationContext waits for that thread and times out.
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 using (var factory = new ChannelFactory<INorsaToNifContract>("BasicHttpBinding_INIWS_NIF"))
@@ -64,6 +69,10 @@ namespace Quanefen.Pastel.Common.Importing.BankStatements.Providers.NorsaToFeeds
             catch (Exception e) when (e is CommunicationException || e is TimeoutException)
             {
                 throw new NorsaToStatementException(e.Message, new BankStatement(), false);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
             }
             if (answer.StartsWith(Refused))
                 throw new NorsaToStatementException(answer, new BankStatement(), true);
