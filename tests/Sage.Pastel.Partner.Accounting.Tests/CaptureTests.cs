@@ -18,6 +18,24 @@ namespace Sage.Pastel.Partner.Accounting.Tests
 
         public void Dispose() { try { Directory.Delete(_folder, true); } catch (IOException) { } }
 
+        internal const int Expense = (int)enmSageCaptureTransactionType.sageCaptureExpense;
+
+        /// <summary>The example's company, with its capture data layer as the host makes it.</summary>
+        internal static SageCaptureDAL Company(string folder)
+        {
+            global::PartnerAccounting.Capture.MakeCompany(folder);
+            var dal = new SageCaptureDAL(folder, string.Empty);
+            dal.Literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.DalLiterals, 100);
+            return dal;
+        }
+
+        /// <summary>The capture window over the expenses, to edit and process.</summary>
+        internal static SageCaptureForm Window(SageCaptureDAL dal)
+        {
+            string[] literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.FormLiterals, 100);
+            return new SageCaptureForm(dal, SageCaptureForm.enmSageCaptureFormMode.modeEditAndProcess, "", Expense, 1, literals);
+        }
+
         private static void Tick(SageCaptureForm form, string reference)
         {
             var table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "grdCapture").DataSource;
@@ -27,12 +45,8 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         [Fact]
         public void Approving_and_rejecting_captured_documents_writes_them_through_013()
         {
-            global::PartnerAccounting.Capture.MakeCompany(_folder);
-            var dal = new SageCaptureDAL(_folder, string.Empty);
-            dal.Literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.DalLiterals, 100);
-            int expense = (int)enmSageCaptureTransactionType.sageCaptureExpense;
-            string[] literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.FormLiterals, 100);
-            Run(() => new SageCaptureForm(dal, SageCaptureForm.enmSageCaptureFormMode.modeEditAndProcess, "", expense, 1, literals).ShowDialog(),
+            SageCaptureDAL dal = Company(_folder);
+            Run(() => Window(dal).ShowDialog(),
                 When<SageCaptureForm>(f =>
                 {
                     Assert.Equal(3, f.vwItemsRowCount());
@@ -47,10 +61,10 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 }),
                 When<SageCaptureForm>(f => { Assert.Equal(1, f.vwItemsRowCount()); f.Close(); }));
 
-            DataTable processed = dal.GetSageCaptureTable(expense, enmProcessState.Processed);
+            DataTable processed = dal.GetSageCaptureTable(Expense, enmProcessState.Processed);
             Assert.Equal(new[] { "R1 True ", "R2 False Blurred" }, processed.Rows.Cast<DataRow>().OrderBy(r => r["Reference"])
                 .Select(r => r["Reference"] + " " + r["Approved"] + " " + r["RejectionReason"]));
-            Assert.Equal("R3", dal.GetSageCaptureTable(expense, enmProcessState.Pending).Rows.Cast<DataRow>().Single()["Reference"]);
+            Assert.Equal("R3", dal.GetSageCaptureTable(Expense, enmProcessState.Pending).Rows.Cast<DataRow>().Single()["Reference"]);
             using (var gl = new Sage.PartnerAccounting.Modules.GeneralLedger(_folder))
                 // A cash book batch: the expense line; the bank is the cash book's own account.
                 Assert.Equal(new[] { "3000010" }, gl.GetGLBatchTrnLines(1, dal.GetEntryType("8400000", 5)).Rows.Cast<DataRow>().Select(r => r["Account"].ToString()).OrderBy(a => a));
@@ -60,12 +74,8 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         [Fact]
         public void A_description_typed_and_a_box_ticked_in_the_grid_reach_the_approved_document()
         {
-            global::PartnerAccounting.Capture.MakeCompany(_folder);
-            var dal = new SageCaptureDAL(_folder, string.Empty);
-            dal.Literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.DalLiterals, 100);
-            int expense = (int)enmSageCaptureTransactionType.sageCaptureExpense;
-            string[] literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.FormLiterals, 100);
-            Run(() => new SageCaptureForm(dal, SageCaptureForm.enmSageCaptureFormMode.modeEditAndProcess, "", expense, 1, literals).ShowDialog(),
+            SageCaptureDAL dal = Company(_folder);
+            Run(() => Window(dal).ShowDialog(),
                 When<SageCaptureForm>(f =>
                 {
                     // As the user does: the cell's text box is typed in, Tab goes on to the Selected box, a click ticks it.
@@ -86,7 +96,7 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 }),
                 When<SageCaptureForm>(f => f.Close()));
 
-            DataRow approved = dal.GetSageCaptureTable(expense, enmProcessState.Processed).Rows.Cast<DataRow>().Single();
+            DataRow approved = dal.GetSageCaptureTable(Expense, enmProcessState.Processed).Rows.Cast<DataRow>().Single();
             Assert.Equal("R1 True Taxi to the airport", approved["Reference"] + " " + approved["Approved"] + " " + approved["Description"]);
             dal.Dispose();
         }
@@ -99,17 +109,14 @@ namespace Sage.Pastel.Partner.Accounting.Tests
 
         public CaptureWindowsTests()
         {
-            global::PartnerAccounting.Capture.MakeCompany(_folder);
-            _dal = new SageCaptureDAL(_folder, string.Empty);
-            _dal.Literals = global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.DalLiterals, 100);
+            _dal = CaptureTests.Company(_folder);
         }
 
         public void Dispose() { _dal.Dispose(); try { Directory.Delete(_folder, true); } catch (IOException) { } }
 
         private void ShowCaptureForm()
         {
-            new SageCaptureForm(_dal, SageCaptureForm.enmSageCaptureFormMode.modeEditAndProcess, "", (int)enmSageCaptureTransactionType.sageCaptureExpense,
-                1, global::PartnerAccounting.Program.Literals(global::PartnerAccounting.Capture.FormLiterals, 100)).ShowDialog();
+            CaptureTests.Window(_dal).ShowDialog();
         }
 
         [Fact]
