@@ -34,5 +34,11 @@ namespace CashbookImport
         }
 
         public event ListChangedEventHandler ListChanged;
+
+        /// <summary>The list keeps the rows that CustomLookupListDataAdapter keeps for the typed text.</summary>
+        protected override DevExpress.XtraEditors.ListControls.LookUpListDataAdapter CreateDataAdapter()
+        {
+            return new CustomLookupListDataAdapter(this);
+        }
     }
 }

@@ -154,10 +154,9 @@ namespace Sage.Pastel.Partner.Accounting
             {
                 DataRow row = rows[0];
 
-                // A value that does not parse as an integer leaves block at 0, so it counts as not
-                // blocked, and only exactly 1 counts as blocked.
+                // The column is a bit: it reads back as True, or as 1 where the driver gives a number.
                 Int32.TryParse(row[blockedColumnName].ToString(), out block);
-                isBlocked = block == 1;
+                isBlocked = block == 1 || row[blockedColumnName].ToString() == bool.TrueString;
             }
 
             return isBlocked;

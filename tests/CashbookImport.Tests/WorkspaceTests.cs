@@ -36,7 +36,7 @@ namespace CashbookImport.Tests
                             rule = rules.NewMatchRulesRow();
                             rule.Keywords = string.Empty;
                             rule.Module = 0;
-                            rule.Account = "3000";
+                            rule.Account = string.Empty;
                             rule.LedgerDescription = "Salaries";
                             rule.Reference = string.Empty;
                             rule.Project = string.Empty;
@@ -44,6 +44,17 @@ namespace CashbookImport.Tests
                             rule.Effect = 0;
                             rule.CashbookID = 0;
                             rules.AddMatchRulesRow(rule);
+                            // The account is typed as the user does: a part of its description offers it, Enter takes it.
+                            DataGridView g = User.Field<DevExpress.XtraGrid.GridControl>(r, "grdStatement").Controls.OfType<DataGridView>().Single();
+                            GridView view = User.Field<GridView>(r, "vwStatement");
+                            view.FocusedRowHandle = view.GetRowHandle(rules.Rows.IndexOf(rule));
+                            g.Focus();
+                            g.CurrentCell = g.CurrentRow.Cells["Account"];
+                            if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
+                            g.EditingControl.Text = "alar";
+                            Assert.Equal(new[] { "3000  Salaries" }, g.Controls.OfType<ListBox>().Single(l => l.Visible).Items.Cast<string>());
+                            g.EndEdit();
+                            Assert.Equal("3000", rule.Account);
                             User.Field<CheckBox>(r, "chkApply").Checked = true;
                             User.Field<Button>(r, "btnOK").PerformClick();
                         })

@@ -92,6 +92,41 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             Assert.Equal("ACK001", db.FillNewDataTable("Select CustomerCode From HistoryHeader Where UserId = 1").Rows.Cast<DataRow>().Single()[0].ToString().Trim());
         }
 
+        /// <summary>Clicks the group row of the kind given (its text's start) that holds the customer's contract, as the user does.</summary>
+        private static void ClickGroupOf(Form form, string group, string custCode)
+        {
+            DataGridView g = Field<DevExpress.XtraGrid.GridControl>(form, "grdContracts").Controls.OfType<DataGridView>().Single();
+            Func<DataGridViewRow, string> text = r => r.Cells[0].Value?.ToString().Trim() ?? "";
+            int data = g.Rows.Cast<DataGridViewRow>().First(r => text(r) == custCode).Index;
+            int row = g.Rows.Cast<DataGridViewRow>().Take(data).Last(r => text(r).StartsWith(group)).Index;
+            System.Drawing.Rectangle cell = g.GetCellDisplayRectangle(0, row, false);
+            var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" }) Call(g, m, click);
+        }
+
+        [Fact]
+        public void Select_and_Deselect_Highlighted_on_a_group_row_tick_and_untick_that_groups_contracts()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            string[] ticked = null;
+            Run(() => recurring.ShowGenerateContractInvoices(),
+                When<GenerateInvoicesForm>(f =>
+                {
+                    // Grouped by status, next date and schedule. DUN001 (due next month) is not ticked;
+                    // CAP001 alone is on the weekly schedule.
+                    ClickGroupOf(f, "- Next", "DUN001");
+                    Click(f, "btnSelectHighlighted");
+                    ClickGroupOf(f, "- Sch", "CAP001");
+                    Click(f, "btnDeselectHighlighted");
+                    DataTable due = (DataTable)Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").DataSource;
+                    ticked = due.Rows.Cast<DataRow>().Where(r => Convert.ToBoolean(r["Selected"])).Select(r => r["CustCode"].ToString().Trim()).OrderBy(c => c).ToArray();
+                    f.Close();
+                }));
+
+            Assert.Equal(new[] { "ACK001", "CAP002", "DUN001" }, ticked);
+        }
+
         [Fact]
         public void Cancelling_the_kept_invoices_rolls_the_contracts_back()
         {

@@ -65,14 +65,20 @@ namespace Sage.Pastel.Partner.Shared.Tests
                     GridView view = form.vwLookup;
                     Assert.Equal(4, view.DataRowCount);
                     Assert.Equal("Code", view.Columns["CustomerCode"].Caption);
+                    // Two clicks on the Name header sort by it descending; the focused CAP001 alone is highlighted.
+                    view.FocusedRowHandle = 2;
+                    DataGridView g = form.grdLookup.Controls.OfType<DataGridView>().Single();
+                    var header = new DataGridViewCellMouseEventArgs(g.Columns["CustomerDesc"].Index, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    for (int i = 0; i < 2; i++) typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(g, new object[] { header });
+                    Assert.Equal(new[] { "CAP001" }, g.Rows.Cast<DataGridViewRow>().Where(r => r.DefaultCellStyle.BackColor == Zalvetix.Colors.LightBlue).Select(r => r.Cells["CustomerCode"].Value.ToString()));
                     // Reaching the last row loads the next rows after the highest code.
                     view.FocusedRowHandle = 3;
                     Assert.Equal(6, view.DataRowCount);
-                    // The search text goes to the database with the OK button.
+                    // The search text goes to the database with the OK button (the rows still by name, descending).
                     var text = Field<ButtonEdit>(form, "txtSearch");
                     text.Text = "cap";
                     text.PerformClick(text.Properties.Buttons[1]);
-                    Assert.Equal(new[] { "CAP001", "CAP002" }, Enumerable.Range(0, view.DataRowCount).Select(h => view.GetDataRow(h)["CustomerCode"].ToString()));
+                    Assert.Equal(new[] { "CAP002", "CAP001" }, Enumerable.Range(0, view.DataRowCount).Select(h => view.GetDataRow(h)["CustomerCode"].ToString()));
                     // A further letter filters the rows already loaded.
                     text.Text = "cape h";
                     Assert.Equal("Lower(CustomerCode) like '%cape h%' OR Lower(CustomerDesc) like '%cape h%'", view.ActiveFilterString);

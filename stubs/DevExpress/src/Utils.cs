@@ -120,7 +120,14 @@ namespace DevExpress.Data.Filtering
         public static string GetDataSetWhere(CriteriaOperator criteria)
         {
             if (criteria == null) return string.Empty;
-            return System.Text.RegularExpressions.Regex.Replace(criteria.Text, @"(?i)\b(Lower|Upper)\s*\(([^()]*)\)", "$2");
+            string text = System.Text.RegularExpressions.Regex.Replace(criteria.Text, @"(?i)\b(Lower|Upper)\s*\(([^()]*)\)", "$2");
+            // StartsWith, EndsWith and Contains of a column and a text are a LIKE of the text, its
+            // wildcard characters taken as they are.
+            return System.Text.RegularExpressions.Regex.Replace(text, @"\b(StartsWith|EndsWith|Contains)\((\[[^\]]*\]), '((?:[^']|'')*)'\)", m =>
+            {
+                string value = System.Text.RegularExpressions.Regex.Replace(m.Groups[3].Value, @"[\[\]*%]", "[$0]");
+                return m.Groups[2].Value + " LIKE '" + (m.Groups[1].Value == "StartsWith" ? "" : "*") + value + (m.Groups[1].Value == "EndsWith" ? "" : "*") + "'";
+            });
         }
     }
 }

@@ -283,6 +283,9 @@ namespace DevExpress.XtraEditors.Repository
         public int DropDownRows { get; set; } = 7;
         public SearchMode SearchMode { get; set; }
 
+        /// <summary>The adapter that keeps the list's rows for the text typed in the editor.</summary>
+        protected internal virtual DevExpress.XtraEditors.ListControls.LookUpListDataAdapter CreateDataAdapter() { return new DevExpress.XtraEditors.ListControls.LookUpListDataAdapter(this); }
+
         /// <summary>A column for each column of the data source.</summary>
         public void PopulateColumns()
         {

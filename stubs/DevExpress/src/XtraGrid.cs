@@ -309,8 +309,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < _data.Count; }
         public bool IsGroupRow(int rowHandle) { return rowHandle < 0 && rowHandle != GridControl.InvalidRowHandle && -rowHandle - 1 < _groups.Count; }
         public bool IsValidRowHandle(int rowHandle) { return IsDataRow(rowHandle) || IsGroupRow(rowHandle); }
-        public object GetRow(int rowHandle) { return IsDataRow(rowHandle) ? _data[rowHandle] : null; }
-        public DataRow GetDataRow(int rowHandle) { return IsDataRow(rowHandle) ? _data[rowHandle].Row : null; }
+        /// <summary>The row of a data row handle; a group row answers with its group's first data row.</summary>
+        public object GetRow(int rowHandle) { int h = IsGroupRow(rowHandle) ? Group(rowHandle).DataHandles[0] : rowHandle; return IsDataRow(h) ? _data[h] : null; }
+        public DataRow GetDataRow(int rowHandle) { return (GetRow(rowHandle) as DataRowView)?.Row; }
+        private DataRow DataRowAt(int rowHandle) { return IsDataRow(rowHandle) ? _data[rowHandle].Row : null; }
         public DataRow GetFocusedDataRow() { return GetDataRow(FocusedRowHandle); }
         public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
         public int GetRowHandle(int dataSourceIndex)
@@ -323,7 +325,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
-            DataRow row = GetDataRow(rowHandle);
+            DataRow row = DataRowAt(rowHandle);
             return row != null && row.Table.Columns.Contains(fieldName) ? row[fieldName] : null;
         }
         public object GetRowCellValue(int rowHandle, GridColumn column) { return GetRowCellValue(rowHandle, column.FieldName); }
@@ -339,7 +341,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Writes a value into the row, as an edit of the cell would, and raises CellValueChanged.</summary>
         public void SetRowCellValue(int rowHandle, string fieldName, object value)
         {
-            DataRow row = GetDataRow(rowHandle);
+            DataRow row = DataRowAt(rowHandle);
             if (row == null) return;
             _writing = true;
             try { row[fieldName] = value ?? DBNull.Value; }
@@ -354,8 +356,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column.FieldName, value); }
         public void SetFocusedValue(object value) { if (FocusedColumn != null) SetRowCellValue(FocusedRowHandle, FocusedColumn.FieldName, value); }
 
-        public void DeleteRow(int rowHandle) { GetDataRow(rowHandle)?.Delete(); }
-        public void DeleteSelectedRows() { foreach (DataRow r in GetSelectedRows().Select(GetDataRow).Where(r => r != null).ToList()) r.Delete(); }
+        public void DeleteRow(int rowHandle) { DataRowAt(rowHandle)?.Delete(); }
+        public void DeleteSelectedRows() { foreach (DataRow r in GetSelectedRows().Select(DataRowAt).Where(r => r != null).ToList()) r.Delete(); }
         public void RefreshData() { if (_objects != null && _rows != null) ReadObjects(_rows.Table); Rebuild(); }
         public void RefreshRow(int rowHandle) { int at = IndexOfHandle(rowHandle); if (at >= 0) ShowCells(at); }
         #endregion
@@ -397,7 +399,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             int i = 0;
             foreach (GridColumn c in GroupedColumns()) c.GroupIndexSet(i++);
-            DataRow focused = GetDataRow(_focused);
+            DataRow focused = DataRowAt(_focused);
             Rebuild();
             // The focused data row stays focused in the new groups, which are expanded to show it.
             if (focused != null) MoveFocus(_data.FindIndex(r => r.Row == focused), false);
@@ -439,11 +441,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public bool IsMasterRowEmpty(int rowHandle)
         {
-            DataRow row = GetDataRow(rowHandle);
+            DataRow row = DataRowAt(rowHandle);
             return row == null || Relation == null || row.GetChildRows(Relation).Length == 0;
         }
 
-        public bool GetMasterRowExpanded(int rowHandle) { DataRow row = GetDataRow(rowHandle); return row != null && _expandedMasters.Contains(row); }
+        public bool GetMasterRowExpanded(int rowHandle) { DataRow row = DataRowAt(rowHandle); return row != null && _expandedMasters.Contains(row); }
 
         public void SetMasterRowExpanded(int rowHandle, bool expand)
         {
@@ -458,7 +460,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Shows the row's detail rows under it, unless MasterRowExpanding refuses.</summary>
         public void ExpandMasterRow(int rowHandle)
         {
-            DataRow row = GetDataRow(rowHandle);
+            DataRow row = DataRowAt(rowHandle);
             if (row == null || _expandedMasters.Contains(row)) return;
             var e = new MasterRowCanExpandEventArgs(rowHandle, 0, true);
             MasterRowExpanding?.Invoke(this, e);
@@ -470,7 +472,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void CollapseMasterRow(int rowHandle)
         {
-            DataRow row = GetDataRow(rowHandle);
+            DataRow row = DataRowAt(rowHandle);
             if (row == null || !_expandedMasters.Contains(row)) return;
             var e = new MasterRowCanExpandEventArgs(rowHandle, 0, true);
             MasterRowCollapsing?.Invoke(this, e);
@@ -483,7 +485,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The view of an expanded master row's detail rows: a column for each column of the detail table.</summary>
         public BaseView GetDetailView(int rowHandle, int relationIndex)
         {
-            DataRow row = GetDataRow(rowHandle);
+            DataRow row = DataRowAt(rowHandle);
             if (row == null || Relation == null || !_expandedMasters.Contains(row)) return null;
             GridView detail;
             if (!_detailViews.TryGetValue(row, out detail))
@@ -640,8 +642,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var gv = (GridView)this;
             int oldCount = _data.Count;
             int focused = _focused;
-            DataRow focusedRow = GetDataRow(focused);
-            HashSet<DataRow> selected = GridControl != null && GridControl.Grid.MultiSelect ? new HashSet<DataRow>(GetSelectedRows().Select(GetDataRow).Where(r => r != null)) : null;
+            DataRow focusedRow = DataRowAt(focused);
+            HashSet<DataRow> selected = GridControl != null && GridControl.Grid.MultiSelect ? new HashSet<DataRow>(GetSelectedRows().Select(DataRowAt).Where(r => r != null)) : null;
             _building = true;
             try
             {
@@ -657,6 +659,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     _data = _rows.Cast<DataRowView>().ToList();
                 }
                 else _data = new List<DataRowView>();
+                // The focused row's new handle holds while the rows are shown, so RowStyle sees it focused.
+                if (focusedRow != null && _data.Any(r => r.Row == focusedRow)) _focused = _data.FindIndex(r => r.Row == focusedRow);
                 _groups = new List<GroupRow>();
                 _shown.Clear();
                 LayOut(groups, 0, 0, _data.Count, null, string.Empty);

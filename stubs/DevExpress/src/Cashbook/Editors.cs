@@ -162,6 +162,9 @@ namespace DevExpress.XtraEditors.ListControls
         public string FilterPrefix { get; set; } = string.Empty;
         public virtual string FilterField { get { return Item.DisplayMember; } }
 
+        /// <summary>The filter that keeps the rows for a typed text.</summary>
+        internal string FilterFor(string text) { FilterPrefix = text; return CreateFilterExpression(); }
+
         protected virtual string CreateFilterExpression()
         {
             if (string.IsNullOrEmpty(FilterPrefix)) return string.Empty;

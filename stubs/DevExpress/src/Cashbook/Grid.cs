@@ -196,7 +196,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (text == (current is bool ? current.ToString() : DisplayText(column, current))) return false;
             var lookUp = (_activeEditor?.props ?? column.ColumnEdit) as DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase;
             if (lookUp == null) return true;
-            DataRowView match = lookUp.FindByText(text);
+            DataRowView match = lookUp.FindByText(text) ?? (_offered != null && _offered.Visible && _offered.SelectedIndex >= 0 ? _offeredRows[_offered.SelectedIndex] : null);
             if (match != null) value = match[lookUp.ValueMember == string.Empty ? lookUp.DisplayMember : lookUp.ValueMember];
             return true;
         }
@@ -216,13 +216,63 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void OfferList(TextBox box)
         {
+            box.KeyDown -= RaiseEditorKeyDown;
+            box.KeyDown += RaiseEditorKeyDown;
+            box.TextChanged -= OfferRows;
+            box.TextChanged += OfferRows;
             var lookUp = _activeEditor?.props as DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase;
-            box.AutoCompleteMode = lookUp?.Rows == null || lookUp.DisplayMember == string.Empty ? AutoCompleteMode.None : AutoCompleteMode.SuggestAppend;
+            box.AutoCompleteMode = lookUp is RepositoryItemLookUpEdit || lookUp?.Rows == null || lookUp.DisplayMember == string.Empty ? AutoCompleteMode.None : AutoCompleteMode.SuggestAppend;
             if (box.AutoCompleteMode == AutoCompleteMode.None) return;
             var texts = new AutoCompleteStringCollection();
             texts.AddRange(lookUp.Rows.Cast<DataRowView>().Select(r => r[lookUp.DisplayMember].ToString()).ToArray());
             box.AutoCompleteCustomSource = texts;
             box.AutoCompleteSource = AutoCompleteSource.CustomSource;
+        }
+
+        /// <summary>A key pressed in the cell's editor is the editor's: its settings' KeyDown is raised.</summary>
+        private void RaiseEditorKeyDown(object sender, KeyEventArgs e) { _activeEditor?.props.RaiseKeyDown(_activeEditor, e); }
+
+        private ListBox _offered;
+        private List<DataRowView> _offeredRows = new List<DataRowView>();
+
+        /// <summary>
+        /// While the user types in a look-up's cell, a list under the cell offers the rows that the
+        /// look-up's data adapter keeps for the typed text (its first row highlighted); a click on
+        /// one puts its text in the cell, and the cell's value posted from a text no row shows is
+        /// the highlighted row's.
+        /// </summary>
+        private void OfferRows(object sender, EventArgs e)
+        {
+            var box = (TextBox)sender;
+            var item = _activeEditor?.props as RepositoryItemLookUpEdit;
+            DataGridView g = GridControl.Grid;
+            if (_offered == null)
+            {
+                _offered = new ListBox { Visible = false, IntegralHeight = false };
+                _offered.Click += (s, a) =>
+                {
+                    _offered.Visible = false;
+                    if (!(g.EditingControl is TextBox edited) || _offered.SelectedIndex < 0) return;
+                    edited.Text = _offeredRows[_offered.SelectedIndex][((RepositoryItemLookUpEdit)_activeEditor.props).DisplayMember].ToString();
+                    edited.Focus();
+                };
+                g.Controls.Add(_offered);
+                g.CellEndEdit += (s, a) => _offered.Visible = false;
+            }
+            _offered.Visible = false;
+            if (item?.Rows == null || item.DisplayMember == string.Empty || !box.Focused || box.Text == string.Empty) return;
+            string filter = DevExpress.Data.Filtering.CriteriaToWhereClauseHelper.GetDataSetWhere(new DevExpress.Data.Filtering.CriteriaOperator(item.CreateDataAdapter().FilterFor(box.Text)));
+            _offeredRows = new DataView(item.Rows.Table, filter, item.Rows.Sort, DataViewRowState.CurrentRows).Cast<DataRowView>().ToList();
+            if (_offeredRows.Count == 0) return;
+            string[] fields = item.Columns.Count > 0 ? item.Columns.Where(c => c.Visible).Select(c => c.FieldName).ToArray() : new[] { item.DisplayMember };
+            _offered.Items.Clear();
+            _offered.Items.AddRange(_offeredRows.Select(r => (object)string.Join("  ", fields.Select(f => r[f].ToString().TrimEnd()))).ToArray());
+            _offered.SelectedIndex = 0;
+            Rectangle cell = g.GetCellDisplayRectangle(g.CurrentCell.ColumnIndex, g.CurrentCell.RowIndex, false);
+            int width = _offered.Items.Cast<string>().Max(t => TextRenderer.MeasureText(t, _offered.Font).Width) + 8;
+            _offered.SetBounds(cell.Left, cell.Bottom, Math.Max(Math.Max(cell.Width, item.PopupWidth), width), Math.Min(item.DropDownRows, _offeredRows.Count) * _offered.ItemHeight + 4);
+            _offered.Visible = true;
+            _offered.BringToFront();
         }
     }
 }
