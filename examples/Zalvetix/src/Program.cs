@@ -35,8 +35,8 @@ namespace Zalvetix.Example
             int x = 16;
             foreach (Forms.Button.ZalvetixButtonType type in Enum.GetValues(typeof(Forms.Button.ZalvetixButtonType)))
             {
-                page.Controls.Add(new Forms.Button(type) { Text = type.ToString(), Location = new Point(x, 100), FlatStyle = FlatStyle.Flat });
-                x += 100;
+                page.Controls.Add(new Forms.Button(type) { Text = type.ToString(), Location = new Point(x, 100), Width = 120, FlatStyle = FlatStyle.Flat });
+                x += 130;
             }
             window.Controls.Add(tabs);
             window.Controls.Add(tools);
