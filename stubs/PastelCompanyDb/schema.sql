@@ -472,6 +472,9 @@ CREATE TABLE Unposted (
   PRIMARY KEY (ItemCode, StoreCode)
 );
 
+-- CONVERT(x, SQL_BIT), which the shim turns into ToBit(x): a bit, which ODBC reads as a bool.
+CREATE FUNCTION ToBit(x INT) RETURNS BIT(1) RETURN x <> 0;
+
 -- Copies document SourceDocNum (type 203, user 0) with its lines to NewDocNum for UserID: new
 -- customer, reference, salesman, period and dates. The caller binds its parameters by position in
 -- this order (SourceDocNum, NewDocNum, NewCustCode, NewRef, UserID, Salesman, Period, DDate,

@@ -38,8 +38,9 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             Run(() => generated = recurring.ShowGenerateContractInvoices(),
                 When<GenerateInvoicesForm>(f =>
                 {
-                    // The contracts due first (today) are ticked; DUN001's is due next month.
+                    // The contracts due first (today) are ticked, in a column of tick boxes; DUN001's is due next month.
                     DataTable due = (DataTable)Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").DataSource;
+                    Assert.Equal(typeof(bool), due.Columns["Selected"].DataType);
                     Assert.Equal(new[] { "ACK001", "CAP001", "CAP002" }, due.Select("Selected <> 0").Select(r => r["CustCode"].ToString()).OrderBy(c => c));
                     Click(f, "btnSave");
                 }),

@@ -1,7 +1,7 @@
 // Stand-in for the accounting program's company database engine: rewrites the constructs of its
 // SQL dialect that MariaDB refuses into MariaDB's own, and leaves all else as it was written:
 //   SELECT TOP n ...            -> SELECT ... LIMIT n
-//   CONVERT(x, SQL_CHAR)        -> CONVERT(x, CHAR)    (SQL_BIT: (x <> 0); SQL_INTEGER: SIGNED ...)
+//   CONVERT(x, SQL_CHAR)        -> CONVERT(x, CHAR)    (SQL_BIT: ToBit(x), schema.sql's; SQL_INTEGER: SIGNED ...)
 //   ISNULL(x, y)                -> IFNULL(x, y)
 //   a + 'text' + RTRIM(b)       -> CONCAT(a, 'text', RTRIM(b))   (a + chain with a text operand)
 //   {CALL proc(?, ?)}           -> CALL proc(?, ?)
@@ -248,9 +248,9 @@ namespace PastelCompanyDb
                 string target;
                 if (type.Equals("SQL_BIT", StringComparison.OrdinalIgnoreCase))
                 {
-                    var b = new List<Token> { new Token(Kind.Symbol, "(") };
+                    var b = new List<Token> { new Token(Kind.Symbol, "ToBit(") };
                     b.AddRange(args[0]);
-                    b.Add(new Token(Kind.Symbol, " <> 0)"));
+                    b.Add(new Token(Kind.Symbol, ")"));
                     return new Primary { Tokens = b };
                 }
                 if (ConvertTypes.TryGetValue(type, out target))
