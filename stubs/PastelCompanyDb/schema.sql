@@ -476,7 +476,8 @@ CREATE TABLE Unposted (
 CREATE FUNCTION ToBit(x INT) RETURNS BIT(1) RETURN x <> 0;
 
 -- Copies document SourceDocNum (type 203, user 0) with its lines to NewDocNum for UserID: new
--- customer, reference, salesman, period and dates. The caller binds its parameters by position in
+-- customer, reference, salesman (none: the customer's, on its main delivery address), period and
+-- dates. The caller binds its parameters by position in
 -- this order (SourceDocNum, NewDocNum, NewCustCode, NewRef, UserID, Salesman, Period, DDate,
 -- ClosingDate, ID); here they carry a p, so that they don't hide the columns of the same name.
 DELIMITER //
@@ -486,8 +487,9 @@ CREATE PROCEDURE spCopyDocument(IN pSourceDocNum CHAR(8), IN pNewDocNum CHAR(8),
 BEGIN
   INSERT INTO HistoryHeader (DocumentType, DocumentNumber, UserId, CustomerCode, DocumentDate, ClosingDate,
     OrderNumber, SalesmanCode, PPeriod, CurrencyCode, FCurrTotal, FCurrTotalTax)
-  SELECT DocumentType, pNewDocNum, pUserID, pNewCustCode, pDDate, pClosingDate, pNewRef, pSalesman, pPeriod,
-    CurrencyCode, FCurrTotal, FCurrTotalTax
+  SELECT DocumentType, pNewDocNum, pUserID, pNewCustCode, pDDate, pClosingDate, pNewRef,
+    IF(pSalesman <> '', pSalesman, IFNULL((SELECT SalesmanCode FROM DeliveryAddresses WHERE CustomerCode = pNewCustCode AND CustDelivCode = ''), '')),
+    pPeriod, CurrencyCode, FCurrTotal, FCurrTotalTax
   FROM HistoryHeader WHERE DocumentType = 203 AND DocumentNumber = pSourceDocNum AND UserId = 0;
   IF ROW_COUNT() = 0 THEN
     SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Source document not found';

@@ -74,10 +74,11 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         }
 
         [Fact]
-        public void Select_Highlighted_works_at_once_and_a_forced_sales_code_lists_a_contract_without_one()
+        public void Select_Highlighted_works_at_once_and_a_forced_sales_code_lists_a_contract_without_one_and_takes_the_customers()
         {
             PastelDatabaseConnection db = Seeded();
             db.ExecuteNonQuery("UPDATE InventoryParameters SET ForceSalesCode03 = 1");
+            db.ExecuteNonQuery("UPDATE CustomerContracts SET SalesCode = '' WHERE CustCode = 'ACK001'");
             RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
             DataTable errors = null;
             Run(() => recurring.ShowGenerateContractInvoices(),
@@ -88,9 +89,9 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 When<SelectionForm>(f => { errors = (DataTable)f.grdLookup.DataSource; f.Close(); }),
                 Answer("Keep the 1 invoice(s)", DialogResult.Yes));
 
-            // CAP001 has no sales code, from its contract or its customer.
+            // CAP001 has no sales code, from its contract or its customer; ACK001's invoice has its customer's.
             Assert.Equal(new[] { "CAP001", "CAP002" }, errors.Rows.Cast<DataRow>().Select(r => r["Code"].ToString()).OrderBy(c => c));
-            Assert.Equal("ACK001", db.FillNewDataTable("Select CustomerCode From HistoryHeader Where UserId = 1").Rows.Cast<DataRow>().Single()[0].ToString().Trim());
+            Assert.Equal("ACK001 JB", string.Join(" ", db.FillNewDataTable("Select CustomerCode, SalesmanCode From HistoryHeader Where UserId = 1").Rows.Cast<DataRow>().Single().ItemArray.Select(v => v.ToString().Trim())));
         }
 
         [Fact]
