@@ -38,8 +38,9 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             Run(() => generated = recurring.ShowGenerateContractInvoices(),
                 When<GenerateInvoicesForm>(f =>
                 {
-                    // The contracts due first (today) are ticked; DUN001's is due next month.
+                    // The contracts due first (today) are ticked, in a column of tick boxes; DUN001's is due next month.
                     DataTable due = (DataTable)Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").DataSource;
+                    Assert.Equal(typeof(bool), due.Columns["Selected"].DataType);
                     Assert.Equal(new[] { "ACK001", "CAP001", "CAP002" }, due.Select("Selected <> 0").Select(r => r["CustCode"].ToString()).OrderBy(c => c));
                     Click(f, "btnSave");
                 }),
@@ -73,10 +74,11 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         }
 
         [Fact]
-        public void Select_Highlighted_works_at_once_and_a_forced_sales_code_lists_a_contract_without_one()
+        public void Select_Highlighted_works_at_once_and_a_forced_sales_code_lists_a_contract_without_one_and_takes_the_customers()
         {
             PastelDatabaseConnection db = Seeded();
             db.ExecuteNonQuery("UPDATE InventoryParameters SET ForceSalesCode03 = 1");
+            db.ExecuteNonQuery("UPDATE CustomerContracts SET SalesCode = '' WHERE CustCode = 'ACK001'");
             RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
             DataTable errors = null;
             Run(() => recurring.ShowGenerateContractInvoices(),
@@ -87,9 +89,9 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 When<SelectionForm>(f => { errors = (DataTable)f.grdLookup.DataSource; f.Close(); }),
                 Answer("Keep the 1 invoice(s)", DialogResult.Yes));
 
-            // CAP001 has no sales code, from its contract or its customer.
+            // CAP001 has no sales code, from its contract or its customer; ACK001's invoice has its customer's.
             Assert.Equal(new[] { "CAP001", "CAP002" }, errors.Rows.Cast<DataRow>().Select(r => r["Code"].ToString()).OrderBy(c => c));
-            Assert.Equal("ACK001", db.FillNewDataTable("Select CustomerCode From HistoryHeader Where UserId = 1").Rows.Cast<DataRow>().Single()[0].ToString().Trim());
+            Assert.Equal("ACK001 JB", string.Join(" ", db.FillNewDataTable("Select CustomerCode, SalesmanCode From HistoryHeader Where UserId = 1").Rows.Cast<DataRow>().Single().ItemArray.Select(v => v.ToString().Trim())));
         }
 
         /// <summary>Clicks the group row of the kind given (its text's start) that holds the customer's contract, as the user does.</summary>
