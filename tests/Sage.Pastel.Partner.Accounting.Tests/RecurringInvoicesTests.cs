@@ -79,6 +79,7 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             PastelDatabaseConnection db = Seeded();
             db.ExecuteNonQuery("UPDATE InventoryParameters SET ForceSalesCode03 = 1");
             db.ExecuteNonQuery("UPDATE CustomerContracts SET SalesCode = '' WHERE CustCode = 'ACK001'");
+            db.ExecuteNonQuery("UPDATE CustomerContracts SET SalesCode = 'OLD' WHERE CustCode = 'CAP002'");
             RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
             DataTable errors = null;
             Run(() => recurring.ShowGenerateContractInvoices(),
@@ -89,8 +90,9 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                 When<SelectionForm>(f => { errors = (DataTable)f.grdLookup.DataSource; f.Close(); }),
                 Answer("Keep the 1 invoice(s)", DialogResult.Yes));
 
-            // CAP001 has no sales code, from its contract or its customer; ACK001's invoice has its customer's.
-            Assert.Equal(new[] { "CAP001", "CAP002" }, errors.Rows.Cast<DataRow>().Select(r => r["Code"].ToString()).OrderBy(c => c));
+            // CAP001 has no sales code, from its contract or its customer; CAP002's customer and its sales
+            // code OLD are blocked; ACK001's invoice has its customer's.
+            Assert.Equal(new[] { "CAP001", "CAP002", "CAP002" }, errors.Rows.Cast<DataRow>().Select(r => r["Code"].ToString()).OrderBy(c => c));
             Assert.Equal("ACK001 JB", string.Join(" ", db.FillNewDataTable("Select CustomerCode, SalesmanCode From HistoryHeader Where UserId = 1").Rows.Cast<DataRow>().Single().ItemArray.Select(v => v.ToString().Trim())));
         }
 

@@ -643,7 +643,8 @@ namespace DevExpress.XtraGrid.Views.Base
             int oldCount = _data.Count;
             int focused = _focused;
             DataRow focusedRow = DataRowAt(focused);
-            HashSet<DataRow> selected = GridControl != null && GridControl.Grid.MultiSelect ? new HashSet<DataRow>(GetSelectedRows().Select(DataRowAt).Where(r => r != null)) : null;
+            // The selected data rows, and groups by their key, stay selected.
+            HashSet<object> selected = GridControl != null && GridControl.Grid.MultiSelect ? new HashSet<object>(GetSelectedRows().Select(h => IsGroupRow(h) ? Group(h).Key : (object)DataRowAt(h)).Where(r => r != null)) : null;
             _building = true;
             try
             {
@@ -672,12 +673,13 @@ namespace DevExpress.XtraGrid.Views.Base
             int newHandle = focusedRow != null ? _data.FindIndex(r => r.Row == focusedRow) : focused;
             if (GridControl != null)
             {
-                if (selected != null)
-                    for (int i = 0; i < _shown.Count && i < GridControl.Grid.Rows.Count; i++) if (!_shown[i].Detail && _shown[i].Row != null && selected.Contains(_shown[i].Row)) GridControl.Grid.Rows[i].Selected = true;
                 int at = IndexOfHandle(newHandle);
                 if (at < 0 && _shown.Count > 0) at = RowIndexes().FirstOrDefault();
                 if (at >= 0 && _shown.Count > 0) { _focused = focusedRow != null && _shown[at].Row == focusedRow ? _shown[at].Handle : focused; SetFocused(at); }
                 else if (_focused != GridControl.InvalidRowHandle) { int prev = _focused; _focused = GridControl.InvalidRowHandle; FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, _focused)); }
+                // After the focus, which Mono's grid gives the current row alone.
+                if (selected != null)
+                    for (int i = 0; i < _shown.Count && i < GridControl.Grid.Rows.Count; i++) if (!_shown[i].Detail && selected.Contains((object)_shown[i].Row ?? _shown[i].Group.Key)) GridControl.Grid.Rows[i].Selected = true;
             }
             if (_data.Count != oldCount || _lastDataRowCount != _data.Count) { _lastDataRowCount = _data.Count; RowCountChanged?.Invoke(this, EventArgs.Empty); }
         }
@@ -786,6 +788,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     shown.ReadOnly = true;
                     shown.DefaultCellStyle.BackColor = Color.Gainsboro;
                     shown.DefaultCellStyle.Font = new Font(g.Font, FontStyle.Bold);
+                    // A group row has no tick box of its own.
+                    foreach (DataGridViewCell box in shown.Cells.OfType<DataGridViewCheckBoxCell>().ToList()) shown.Cells[box.ColumnIndex] = new DataGridViewTextBoxCell();
                     string mark = _expandedGroups.Contains(s.Group.Key) ? "- " : "+ ";
                     DataGridViewCell first = shown.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c is DataGridViewTextBoxCell);
                     if (first != null) first.Value = new string(' ', s.Group.Level * 3) + mark + s.Group.Column.GetCaption() + ": " + GroupText(s.Group) + " (" + s.Group.DataHandles.Count + ")";
