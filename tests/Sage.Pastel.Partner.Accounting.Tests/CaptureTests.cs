@@ -87,9 +87,7 @@ namespace Sage.Pastel.Partner.Accounting.Tests
                     if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
                     g.EditingControl.Text = "Taxi to the airport";
                     g.CurrentCell = g.Rows[row].Cells["Selected"];
-                    System.Drawing.Rectangle box = g.GetCellDisplayRectangle(g.CurrentCell.ColumnIndex, row, false);
-                    var click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
-                    foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" }) Call(g, m, click);
+                    ClickCell(g, g.CurrentCell.ColumnIndex, row);
                     DataRow data = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Single(r => r["Reference"].ToString() == "R1");
                     Assert.Equal((true, "Taxi to the airport"), ((bool)data["Selected"], data["Description"].ToString()));
                     Field<BarItem>(f, "btnApprove").PerformClick();

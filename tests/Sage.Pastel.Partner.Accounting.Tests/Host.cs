@@ -118,6 +118,14 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             throw new MissingFieldException(owner.GetType().Name, name);
         }
 
+        /// <summary>A left click on the grid's cell, as the user gives it.</summary>
+        public static void ClickCell(DataGridView g, int column, int row)
+        {
+            System.Drawing.Rectangle cell = g.GetCellDisplayRectangle(column, row, false);
+            var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" }) Call(g, m, click);
+        }
+
         public static object Call(object owner, string method, params object[] args)
         {
             return owner.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(owner, args);

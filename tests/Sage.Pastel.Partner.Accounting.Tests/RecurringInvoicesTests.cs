@@ -102,10 +102,7 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             DataGridView g = Field<DevExpress.XtraGrid.GridControl>(form, "grdContracts").Controls.OfType<DataGridView>().Single();
             Func<DataGridViewRow, string> text = r => r.Cells[0].Value?.ToString().Trim() ?? "";
             int data = g.Rows.Cast<DataGridViewRow>().First(r => text(r) == custCode).Index;
-            int row = g.Rows.Cast<DataGridViewRow>().Take(data).Last(r => text(r).StartsWith(group)).Index;
-            System.Drawing.Rectangle cell = g.GetCellDisplayRectangle(0, row, false);
-            var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
-            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" }) Call(g, m, click);
+            ClickCell(g, 0, g.Rows.Cast<DataGridViewRow>().Take(data).Last(r => text(r).StartsWith(group)).Index);
         }
 
         [Fact]

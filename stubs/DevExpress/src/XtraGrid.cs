@@ -645,6 +645,7 @@ namespace DevExpress.XtraGrid.Views.Base
             DataRow focusedRow = DataRowAt(focused);
             // The selected data rows, and groups by their key, stay selected.
             HashSet<object> selected = GridControl != null && GridControl.Grid.MultiSelect ? new HashSet<object>(GetSelectedRows().Select(h => IsGroupRow(h) ? Group(h).Key : (object)DataRowAt(h)).Where(r => r != null)) : null;
+            int newHandle = focused;
             _building = true;
             try
             {
@@ -661,7 +662,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 else _data = new List<DataRowView>();
                 // The focused row's new handle holds while the rows are shown, so RowStyle sees it focused.
-                if (focusedRow != null && _data.Any(r => r.Row == focusedRow)) _focused = _data.FindIndex(r => r.Row == focusedRow);
+                if (focusedRow != null) newHandle = _data.FindIndex(r => r.Row == focusedRow);
+                if (newHandle >= 0 && focusedRow != null) _focused = newHandle;
                 _groups = new List<GroupRow>();
                 _shown.Clear();
                 LayOut(groups, 0, 0, _data.Count, null, string.Empty);
@@ -670,7 +672,6 @@ namespace DevExpress.XtraGrid.Views.Base
             finally { _building = false; }
             // The focused row stays on the same data row where it is still shown, with no
             // FocusedRowChanged, though a sort moves its handle.
-            int newHandle = focusedRow != null ? _data.FindIndex(r => r.Row == focusedRow) : focused;
             if (GridControl != null)
             {
                 int at = IndexOfHandle(newHandle);
