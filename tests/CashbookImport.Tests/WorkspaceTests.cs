@@ -55,6 +55,13 @@ namespace CashbookImport.Tests
                             Assert.Equal(new[] { "3000  Salaries" }, g.Controls.OfType<ListBox>().Single(l => l.Visible).Items.Cast<string>());
                             g.EndEdit();
                             Assert.Equal("3000", rule.Account);
+                            // A priority, a number, is typed in its look-up cell the same way.
+                            g.CurrentCell = g.CurrentRow.Cells["Priority"];
+                            if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
+                            g.EditingControl.Text = "3";
+                            Assert.Equal(new[] { "3" }, g.Controls.OfType<ListBox>().Single(l => l.Visible).Items.Cast<string>());
+                            g.EndEdit();
+                            Assert.Equal(3, rule.Priority);
                             User.Field<CheckBox>(r, "chkApply").Checked = true;
                             User.Field<Button>(r, "btnOK").PerformClick();
                         })
@@ -98,6 +105,13 @@ namespace CashbookImport.Tests
                         user.AssertDone();
                     }
                 });
+                using (var connection = new VistaDB.Provider.VistaDBConnection(new Sage.Pastel.Persistence.VistaDBHelper().ConnectionString))
+                {
+                    connection.Open();
+                    var command = connection.CreateCommand();
+                    command.CommandText = "select Priority from MatchRules where Keywords = 'salary'";
+                    Assert.Equal(3, Convert.ToInt32(command.ExecuteScalar()));
+                }
                 var salary = lines.Where(l => (string)l["Description"] == "Salary May").OrderBy(l => (string)l["Account"]).ToArray();
                 Assert.Equal(new[] { "3000", "6000" }, salary.Select(l => l["Account"]));
                 Assert.Equal(new[] { 1000.0, 234.56 }, salary.Select(l => (double)l["Debit"]));

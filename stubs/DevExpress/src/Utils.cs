@@ -121,12 +121,12 @@ namespace DevExpress.Data.Filtering
         {
             if (criteria == null) return string.Empty;
             string text = System.Text.RegularExpressions.Regex.Replace(criteria.Text, @"(?i)\b(Lower|Upper)\s*\(([^()]*)\)", "$2");
-            // StartsWith, EndsWith and Contains of a column and a text are a LIKE of the text, its
-            // wildcard characters taken as they are.
+            // StartsWith, EndsWith and Contains of a column and a text are a LIKE of the column's text
+            // (a number's too) and the text, its wildcard characters taken as they are.
             return System.Text.RegularExpressions.Regex.Replace(text, @"\b(StartsWith|EndsWith|Contains)\((\[[^\]]*\]), '((?:[^']|'')*)'\)", m =>
             {
                 string value = System.Text.RegularExpressions.Regex.Replace(m.Groups[3].Value, @"[\[\]*%]", "[$0]");
-                return m.Groups[2].Value + " LIKE '" + (m.Groups[1].Value == "StartsWith" ? "" : "*") + value + (m.Groups[1].Value == "EndsWith" ? "" : "*") + "'";
+                return "Convert(" + m.Groups[2].Value + ", 'System.String') LIKE '" + (m.Groups[1].Value == "StartsWith" ? "" : "*") + value + (m.Groups[1].Value == "EndsWith" ? "" : "*") + "'";
             });
         }
     }
