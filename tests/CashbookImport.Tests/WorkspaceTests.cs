@@ -49,18 +49,20 @@ namespace CashbookImport.Tests
                             GridView view = User.Field<GridView>(r, "vwStatement");
                             view.FocusedRowHandle = view.GetRowHandle(rules.Rows.IndexOf(rule));
                             g.Focus();
-                            g.CurrentCell = g.CurrentRow.Cells["Account"];
-                            if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
-                            g.EditingControl.Text = "alar";
-                            Assert.Equal(new[] { "3000  Salaries" }, g.Controls.OfType<ListBox>().Single(l => l.Visible).Items.Cast<string>());
-                            g.EndEdit();
+                            // Types the text in the rule's cell and ends the edit; gives the rows offered while typing.
+                            Func<string, string, string[]> type = (column, text) =>
+                            {
+                                g.CurrentCell = g.CurrentRow.Cells[column];
+                                if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
+                                g.EditingControl.Text = text;
+                                string[] offered = g.Controls.OfType<ListBox>().Single(l => l.Visible).Items.Cast<string>().ToArray();
+                                g.EndEdit();
+                                return offered;
+                            };
+                            Assert.Equal(new[] { "3000  Salaries" }, type("Account", "alar"));
                             Assert.Equal("3000", rule.Account);
                             // A priority, a number, is typed in its look-up cell the same way.
-                            g.CurrentCell = g.CurrentRow.Cells["Priority"];
-                            if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
-                            g.EditingControl.Text = "3";
-                            Assert.Equal(new[] { "3" }, g.Controls.OfType<ListBox>().Single(l => l.Visible).Items.Cast<string>());
-                            g.EndEdit();
+                            Assert.Equal(new[] { "3" }, type("Priority", "3"));
                             Assert.Equal(3, rule.Priority);
                             User.Field<CheckBox>(r, "chkApply").Checked = true;
                             User.Field<Button>(r, "btnOK").PerformClick();

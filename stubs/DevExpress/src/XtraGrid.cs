@@ -662,8 +662,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 else _data = new List<DataRowView>();
                 // The focused row's new handle holds while the rows are shown, so RowStyle sees it focused.
-                if (focusedRow != null) newHandle = _data.FindIndex(r => r.Row == focusedRow);
-                if (newHandle >= 0 && focusedRow != null) _focused = newHandle;
+                if (focusedRow != null) { newHandle = _data.FindIndex(r => r.Row == focusedRow); if (newHandle >= 0) _focused = newHandle; }
                 _groups = new List<GroupRow>();
                 _shown.Clear();
                 LayOut(groups, 0, 0, _data.Count, null, string.Empty);
