@@ -12,7 +12,7 @@ namespace PdfFontSupport
     {
         #region Fields
 
-        List<Tuple<PdfTrueTypeFont, PdfFontStyle>> fontsCache;
+        List<Tuple<PdfTrueTypeFont, PdfFontStyle, string>> fontsCache;
 
         #endregion Fields
 
@@ -23,7 +23,7 @@ namespace PdfFontSupport
         /// </summary>
         public PdfFontRegistry()
         {
-            this.fontsCache = new List<Tuple<PdfTrueTypeFont, PdfFontStyle>>();
+            this.fontsCache = new List<Tuple<PdfTrueTypeFont, PdfFontStyle, string>>();
         }
 
         #endregion Constructors
@@ -41,17 +41,17 @@ namespace PdfFontSupport
             // the same font.
             lock (fontsCache)
             {
-                // A cached font is reused only when its name contains FontName, its name suggests
+                // A cached font is reused only when it was made for FontName, its name suggests
                 // the same bold-or-regular weight, its size is the same and its full style is the
                 // same.
-                var cached = fontsCache.FirstOrDefault(x => x.Item1.Name.Contains(FontName) && GetFontStyle(x.Item1.Name) == fts && x.Item1.Size == size && x.Item2 == fontStyle);
+                var cached = fontsCache.FirstOrDefault(x => x.Item3 == FontName && GetFontStyle(x.Item1.Name) == fts && x.Item1.Size == size && x.Item2 == fontStyle);
                 font = cached != null ? cached.Item1 : null;
                 if (font == null)
                 {
                     // A miss creates the font and stores it, so the first caller gets the cached
                     // instance itself while later callers get clones.
                     font = new PdfTrueTypeFont(FontName, size, fontStyle);
-                    fontsCache.Add(Tuple.Create(font, fontStyle));
+                    fontsCache.Add(Tuple.Create(font, fontStyle, FontName));
                 }
                 else
                     font = (PdfTrueTypeFont)font.Clone();
