@@ -28,6 +28,7 @@ namespace Zalvetix.Forms
             // Goes through the ButtonType setter, so the Secondary colours are applied here rather
             // than left at the base defaults.
             ButtonType = ZalvetixButtonType.Secondary;
+            base.FlatStyle = FlatStyle.Flat;
             Size = new Size(87, 25);
             MinimumSize = new Size(75, 25);
             Padding = new Padding(16, 0, 16, 0);
