@@ -57,7 +57,7 @@ namespace Zalvetix.Forms
             var prop = item.GetType().GetProperty(DisplayMember);
 
             //use the display member value or the ToString result of the object
-            string displayValue = (prop == null) ? item.ToString() : prop.GetValue(item, null).ToString();
+            string displayValue = (prop == null) ? item.ToString() : System.Convert.ToString(prop.GetValue(item, null));
 
             //drawstring
             e.Graphics.DrawString(displayValue, e.Font, new SolidBrush(ForeColor), new Point(e.Bounds.X, e.Bounds.Y));
