@@ -145,7 +145,11 @@ namespace Zalvetix.Forms
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            var graphics = CreateGraphics();
+            using var graphics = CreateGraphics();
+            while (hoverStates.Count < TabPages.Count)
+            {
+                hoverStates.Add(false);
+            }
             // Only positions within the tab strip height count; moving below it leaves hover
             // states unchanged.
             if (e.Y < ItemSize.Height)
@@ -161,7 +165,7 @@ namespace Zalvetix.Forms
                     if (e.X >= rectangle.X && e.X <= rectangle.X + rectangle.Width && SelectedIndex != i && !hoverStates[i])
                     {
                         hoverStates[i] = true;
-                        DrawTabHover(CreateGraphics(), TabPages[i], i);
+                        DrawTabHover(graphics, TabPages[i], i);
                     }
                     else if (e.X < rectangle.X || e.X > (rectangle.X + rectangle.Width))
                     {
@@ -179,7 +183,7 @@ namespace Zalvetix.Forms
         protected override void OnMouseLeave(System.EventArgs e)
         {
             base.OnMouseLeave(e);
-            var graphics = CreateGraphics();
+            using var graphics = CreateGraphics();
             for (int i = 0; i < TabPages.Count; i++)
             {
                 // Leaving the control clears every hovered tab, because no further mouse move
