@@ -566,6 +566,7 @@ namespace CashbookImport
 
     private void fillToolStripMenuItem_Click(object sender, EventArgs e)
     {
+      var updating = false;
       try
       {
         bool counter = false;
@@ -575,6 +576,7 @@ namespace CashbookImport
 
         // Grid updates are suspended while the rows below are scanned.
         vwStatement.BeginUpdate();
+        updating = true;
         vwStatement.PostEditor();
 
         StatementDataSet.StatementRow tran = (StatementDataSet.StatementRow)vwStatement.GetDataRow(vwStatement.FocusedRowHandle);
@@ -612,6 +614,7 @@ namespace CashbookImport
         }
 
         vwStatement.EndUpdate();
+        updating = false;
 
         // Answering No leaves rows that already hold a value unchanged. Cancel throws
         // UserAbortException, so no row is changed.
@@ -641,6 +644,7 @@ namespace CashbookImport
       }
       catch (Exception ex)
       {
+        if (updating) vwStatement.EndUpdate();
         MessageBox.Show(ex.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
       }
     }

@@ -125,5 +125,45 @@ namespace CashbookImport.Tests
                 Assert.Equal(119.99, (double)total["Payments"], 2);
             }
         }
+
+        [Fact]
+        public void A_fill_down_that_fails_leaves_the_grid_following_the_tabs()
+        {
+            using (var host = new Host())
+            {
+                string file = host.Write("may.sta", Host.Mt940);
+                int payments = 0;
+                Host.OnUiThread(() =>
+                {
+                    host.Start();
+                    using (var user = new User()
+                        .On<StatementBrowser>(b => ImportTests.Browse(b, "MT940", file))
+                        .On<SummaryView>(s => s.DialogResult = DialogResult.OK)
+                        .On<StatementWorkspace>(w =>
+                        {
+                            // A reference whose number is too long to count on from.
+                            GridView view = User.Field<GridView>(w, "vwStatement");
+                            view.SetRowCellValue(0, "Reference", "INV20230504000001");
+                            view.FocusedRowHandle = 0;
+                            view.FocusedColumn = User.Field<DevExpress.XtraGrid.Columns.GridColumn>(w, "colReference1");
+                            User.Field<ToolStripMenuItem>(w, "fillToolStripMenuItem").PerformClick();
+                        })
+                        .Answer("Int32", DialogResult.OK)
+                        .On<StatementWorkspace>(w =>
+                        {
+                            var tabs = User.Field<TabControl>(w, "tabDebitsCredits");
+                            tabs.SelectedTab = User.Field<TabPage>(w, "tabPayments");
+                            payments = User.Field<GridView>(w, "vwStatement").DataRowCount;
+                            w.Close();
+                        })
+                        .Answer("save your changes", DialogResult.No))
+                    {
+                        host.Util.ShowPreview();
+                        user.AssertDone();
+                    }
+                });
+                Assert.Equal(2, payments);
+            }
+        }
     }
 }
