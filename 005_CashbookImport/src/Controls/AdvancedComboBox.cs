@@ -79,6 +79,7 @@ namespace CashbookImport.Controls
         public AdvancedComboBox()
         {
             base.DrawMode = DrawMode.OwnerDrawFixed;
+            base.DropDownStyle = ComboBoxStyle.DropDownList;
             HighlightColor = Color.FromArgb(164, 217, 254);
             // UserPaint hands the closed control to OnPaint. ResizeRedraw repaints on resize
             // because the arrow sits at the right edge.
@@ -119,12 +120,17 @@ namespace CashbookImport.Controls
             if (DroppedDown) state = 3;
 
             ButtonRenderer.DrawButton(e.Graphics, comboArea, (PushButtonState)state);
-            ComboBoxRenderer.DrawDropDownButton(e.Graphics, arrowRectangle, (ComboBoxState)state);
+            if (Application.RenderWithVisualStyles)
+            {
+                ComboBoxRenderer.DrawDropDownButton(e.Graphics, arrowRectangle, (ComboBoxState)state);
 
-            // Part 1 of BUTTON is the push button, painted only into the separator strip. Creating
-            // the renderer needs visual styles to be active.
-            renderer = new VisualStyleRenderer("BUTTON", 1, state);
-            renderer.DrawBackground(e.Graphics, verticalLineRectangle);
+                // Part 1 of BUTTON is the push button, painted only into the separator strip. Creating
+                // the renderer needs visual styles to be active.
+                renderer = new VisualStyleRenderer("BUTTON", 1, state);
+                renderer.DrawBackground(e.Graphics, verticalLineRectangle);
+            }
+            else
+                ControlPaint.DrawComboButton(e.Graphics, arrowRectangle, ButtonState.Normal);
             TextRenderer.DrawText(e.Graphics, comboBoxText, this.Font, comboArea, this.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.LeftAndRightPadding);
 
             //draw focus rectangle
@@ -157,7 +163,7 @@ namespace CashbookImport.Controls
             var val = Items[index];
             var propDisplay = val.GetType().GetProperty(DisplayMember);
             if (propDisplay != null)
-                return propDisplay.GetValue(val, null).ToString();
+                return Convert.ToString(propDisplay.GetValue(val, null));
             else
                 return val.ToString();
         }
