@@ -50,6 +50,7 @@ namespace CashbookImport.Controls
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
             // Saved so it can be restored on leave. A border that matches the back colour is
             // recoloured too, so it stays blended with the hover colour.
             _BackColor = this.BackColor;
@@ -59,6 +60,7 @@ namespace CashbookImport.Controls
         }
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             this.BackColor = _BackColor;
             if (this.FlatAppearance.BorderColor == this.FlatAppearance.MouseOverBackColor)
                 this.FlatAppearance.BorderColor = this.BackColor;
