@@ -66,9 +66,9 @@ namespace CashbookImport.Controls
             base.OnPaint(e);
 
             //draws the border
-            RectangleF clip = e.Graphics.ClipBounds;
+            RectangleF clip = this.ClientRectangle;
             Pen pen1 = new Pen(new SolidBrush(borderColor));
-            // The border follows the paint clip bounds. Subtracting one keeps the right and bottom
+            // The border follows the client rectangle. Subtracting one keeps the right and bottom
             // lines inside it, and it is drawn over the base painting.
             e.Graphics.DrawRectangle(pen1, clip.Left, clip.Top, clip.Width - 1, clip.Height - 1);
         }
