@@ -248,8 +248,8 @@ namespace CashbookImport
                     // filled in.
                     vistaDB.DropNorsaToTransactionTypes(); //we need to drop and add, in order to put the default values in, without this LINQ errors out
                     vistaDB.AddNorsaToTransactionTypes();
-                    vistaDB.AlterTable("ALTER TABLE [Statement] ADD [NorsaToLedgerAccount] nvarchar(100) not null NULL DEFAULT ''");
-                    vistaDB.AlterTable("ALTER TABLE [MatchRules] ADD [NorsaToLedgerAccount] nvarchar(100) NULL not null DEFAULT ''");
+                    vistaDB.AlterTable("ALTER TABLE [Statement] ADD [NorsaToLedgerAccount] nvarchar(100) not null DEFAULT ''");
+                    vistaDB.AlterTable("ALTER TABLE [MatchRules] ADD [NorsaToLedgerAccount] nvarchar(100) not null DEFAULT ''");
                 }
                 catch { }
             }
