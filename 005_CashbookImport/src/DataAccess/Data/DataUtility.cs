@@ -76,9 +76,8 @@ namespace CashbookImport.DataAccess.Data
                     break;
                 }
 
-                // This also matches interface implementers and ClassType itself, so ClassType can
-                // be returned when it is declared in the assembly.
-                if (ct.IsAssignableFrom(type))
+                // This also matches interface implementers; ClassType itself is skipped.
+                if (type != ct && ct.IsAssignableFrom(type))
                 {
                     SubClassType = type;
                     break;
@@ -110,7 +109,7 @@ namespace CashbookImport.DataAccess.Data
                 // Only target properties of the same name and exact type are found, so the
                 // conversion branches below never run here.
                 PropertyInfo targetprop = target.GetProperty(property.Name, property.PropertyType);
-                if (targetprop == null) continue;
+                if (targetprop == null || !targetprop.CanWrite) continue;
                 // Ignored names are compared case-sensitively against the target property name.
                 if (IgnoreNames != null && IgnoreNames.ToList().Contains(targetprop.Name)) continue;
 
@@ -154,14 +153,17 @@ namespace CashbookImport.DataAccess.Data
                 // Matching is by name only, so a type mismatch is converted: ToString for strings,
                 // the underlying type for Nullable, and Convert.ChangeType otherwise.
                 PropertyInfo targetprop = target.GetProperty(property.Name);
-                if (targetprop == null) continue;
+                if (targetprop == null || !targetprop.CanWrite) continue;
                 if (IgnoreNames != null && IgnoreNames.ToList().Contains(targetprop.Name)) continue;
 
                 if (targetprop.PropertyType != property.PropertyType)
                 {
                     object val = null;
-                    if (targetprop.PropertyType == typeof(string))
-                        val = property.GetValue(sourceObject, null).ToString();
+                    object srcval = property.GetValue(sourceObject, null);
+                    if (srcval == null)
+                        val = null;
+                    else if (targetprop.PropertyType == typeof(string))
+                        val = srcval.ToString();
                     else if (targetprop.PropertyType.IsGenericType && targetprop.PropertyType.GetGenericTypeDefinition().Equals(typeof(Nullable<>)))
                     {
                         Type t = Nullable.GetUnderlyingType(targetprop.PropertyType);
