@@ -53,8 +53,8 @@ namespace CashbookImport.Helpers
         public string GetString(string fieldName, [Optional] string defaultVal)
         {
             var val = GetValue(fieldName);
-            // A null stored value falls back to defaultVal; if that is null too, ToString throws.
-            return (val ?? defaultVal).ToString();
+            // A null stored value falls back to defaultVal; if that is null too, null is returned.
+            return (val ?? defaultVal)?.ToString();
         }
 
         public int GetInt(string fieldName, int defaultVal = 0)
