@@ -199,7 +199,7 @@ namespace Pastel.Evolution.Internal
 
                 result.Append(joins[i].TableName);
 
-                if (i > 0)
+                if (i > 0 && joins[i].JoinType != JoinType.Cross)
                 {
                     result.AppendLine();
                     result.Append(" on ");
@@ -243,11 +243,10 @@ namespace Pastel.Evolution.Internal
                 result.Append(string.Join(", ", order.ToArray()));
             }
 
-            if (Limit > 0)
+            if (Limit > 0 && this.Top <= 0)
             {
-                // Triggered by Limit, but the value written is Top, and it is appended after the
-                // order by text.
-                result.AppendFormat("TOP {0} ", this.Top);
+                // Limit is written as TOP directly after "select" when Top has not set one.
+                result.Insert("select ".Length, string.Format("TOP {0} ", this.Limit));
             }
 
             return result.ToString();
@@ -398,6 +397,8 @@ namespace Pastel.Evolution.Internal
 
             public static string NotEqual(string fieldName, object value)
             {
+                if (value == null)
+                    return string.Format("{0} IS NOT NULL", fieldName);
                 return string.Format("{0} != '{1}'", fieldName, escapeValue(value));
             }
 
