@@ -177,8 +177,8 @@ namespace CashbookImport
         void repositoryItemGridLookUpEditAbbreviations_CustomDisplayText(object sender, CustomDisplayTextEventArgs e)
         {
             // When the typed text is contained in exactly one abbreviation whose description
-            // differs from it, the description is shown and written into the cell. An empty value
-            // never matches, and several matches leave the text as typed.
+            // differs from it, the description is shown, and written into the cell being edited.
+            // An empty value never matches, and several matches leave the text as typed.
             var value = (e.Value == null ? "" : e.Value.ToString());
 
             var found = from a in AbbreviationList where value.Length > 0 && a.Abbreviation.Contains(value) select a;
@@ -188,7 +188,8 @@ namespace CashbookImport
                 if (found.First().Abbreviation.ToLower() != found.First().Description.ToLower())
                 {
                     e.DisplayText = found.First().Description;
-                    vwStatement.SetFocusedValue(e.DisplayText);
+                    if (vwStatement.ActiveEditor != null && sender == vwStatement.ActiveEditor)
+                        vwStatement.SetFocusedValue(e.DisplayText);
                 }
             }
             else
@@ -550,7 +551,7 @@ namespace CashbookImport
         private void repositoryLookupTax_Enter(object sender, EventArgs e)
         {
             object mod = vwStatement.GetRowCellValue(vwStatement.FocusedRowHandle, colModule1);
-            string account = (string)vwStatement.GetRowCellValue(vwStatement.FocusedRowHandle, colAccount1);
+            string account = vwStatement.GetRowCellValue(vwStatement.FocusedRowHandle, colAccount1) as string;
 
             if (mod == null || string.IsNullOrWhiteSpace(account))
             {

@@ -33,17 +33,22 @@ namespace CashbookImport.Tests
                         .On<RulesWorkspace>(r =>
                         {
                             var rules = User.Field<StatementDataSet>(r, "statementDataSet").MatchRules;
-                            rule = rules.NewMatchRulesRow();
-                            rule.Keywords = string.Empty;
-                            rule.Module = 0;
-                            rule.Account = string.Empty;
-                            rule.LedgerDescription = "Salaries";
-                            rule.Reference = string.Empty;
-                            rule.Project = string.Empty;
-                            rule.Priority = 1;
-                            rule.Effect = 0;
-                            rule.CashbookID = 0;
-                            rules.AddMatchRulesRow(rule);
+                            Func<string, StatementDataSet.MatchRulesRow> add = description =>
+                            {
+                                var added = rules.NewMatchRulesRow();
+                                added.Keywords = string.Empty;
+                                added.Module = 0;
+                                added.Account = string.Empty;
+                                added.LedgerDescription = description;
+                                added.Reference = string.Empty;
+                                added.Project = string.Empty;
+                                added.Priority = 1;
+                                added.Effect = 0;
+                                added.CashbookID = 0;
+                                rules.AddMatchRulesRow(added);
+                                return added;
+                            };
+                            rule = add("Salaries");
                             // The account is typed as the user does: a part of its description offers it, Enter takes it.
                             DataGridView g = User.Field<DevExpress.XtraGrid.GridControl>(r, "grdStatement").Controls.OfType<DataGridView>().Single();
                             GridView view = User.Field<GridView>(r, "vwStatement");
@@ -64,6 +69,19 @@ namespace CashbookImport.Tests
                             // A priority, a number, is typed in its look-up cell the same way.
                             Assert.Equal(new[] { "3" }, type("Priority", "3"));
                             Assert.Equal(3, rule.Priority);
+                            // A rule whose description is an abbreviation is shown with its description, and
+                            // the focused rule is left as it was; typed in the focused rule, it is written.
+                            var other = add("BC");
+                            view.FocusedRowHandle = view.GetRowHandle(rules.Rows.IndexOf(rule));
+                            view.RefreshRow(view.GetRowHandle(rules.Rows.IndexOf(other)));
+                            Assert.Equal("Salaries", rule.LedgerDescription);
+                            view.FocusedRowHandle = view.GetRowHandle(rules.Rows.IndexOf(other));
+                            g.CurrentCell = g.CurrentRow.Cells["LedgerDescription"];
+                            g.BeginEdit(true);
+                            g.EditingControl.Text = "B";
+                            g.EndEdit();
+                            Assert.Equal("Bank charges", other.LedgerDescription);
+                            other.Delete();
                             User.Field<CheckBox>(r, "chkApply").Checked = true;
                             User.Field<Button>(r, "btnOK").PerformClick();
                         })

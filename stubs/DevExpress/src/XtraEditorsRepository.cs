@@ -159,6 +159,9 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
         public string NullText { get; set; } = string.Empty;
+        /// <summary>The editor whose own settings these are (null for settings in a repository):
+        /// the sender of the display-text event raised for it.</summary>
+        public BaseEdit OwnerEdit { get; internal set; }
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
@@ -184,7 +187,7 @@ namespace DevExpress.XtraEditors.Repository
             if (CustomDisplayText != null)
             {
                 var e = new CustomDisplayTextEventArgs(value, text);
-                CustomDisplayText(this, e);
+                CustomDisplayText(OwnerEdit ?? (object)this, e);
                 text = e.DisplayText;
             }
             return text;

@@ -70,6 +70,7 @@ namespace DevExpress.XtraEditors.Repository
             BaseEdit editor = copy is RepositoryItemGridLookUpEdit grid ? new GridLookUpEdit(grid) : copy is RepositoryItemLookUpEditBase list ? new LookUpEdit(list)
                 : copy is RepositoryItemButtonEdit buttons ? new ButtonEdit(buttons) : copy is RepositoryItemTextEdit text ? new TextEdit(text) : (BaseEdit)null;
             if (editor != null) editor.EditValue = value;
+            copy.OwnerEdit = editor;
             copy.EditValueChanged = EditValueChanged;
             copy.EditValueChanging = EditValueChanging;
             return editor;
@@ -80,7 +81,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (CustomDisplayText == null) return text;
             var e = new CustomDisplayTextEventArgs(value, text);
-            CustomDisplayText(this, e);
+            CustomDisplayText(OwnerEdit ?? (object)this, e);
             return e.DisplayText;
         }
     }

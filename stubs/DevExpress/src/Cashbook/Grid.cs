@@ -167,9 +167,10 @@ namespace DevExpress.XtraGrid.Views.Base
             return string.IsNullOrEmpty(filter) ? bound : "(" + bound + ") AND (" + filter + ")";
         }
 
+        /// <summary>The cell being edited shows its text through the active editor.</summary>
         private string CellText(DataRow row, GridColumn column, object value)
         {
-            string text = DisplayText(column, value);
+            string text = _activeEditor != null && column == FocusedColumn && row == GetDataRow(FocusedRowHandle) ? _activeEditor.props.GetDisplayText(value) : DisplayText(column, value);
             if (CustomColumnDisplayText == null) return text;
             var e = new CustomColumnDisplayTextEventArgs(column, value, text, row.Table.Rows.IndexOf(row));
             CustomColumnDisplayText(this, e);
