@@ -835,11 +835,13 @@ namespace CashbookImport
             // The tax lookup is made read-only wherever import would force the rate: for customer
             // and supplier rows, and for GL accounts with an enforced rate.
             StatementDataSet.StatementRow row = (StatementDataSet.StatementRow)vwStatement.GetDataRow(vwStatement.FocusedRowHandle);
-            Enumerations.CashBookTransactionAccountModule module = (Enumerations.CashBookTransactionAccountModule)row.Module;
+            Enumerations.CashBookTransactionAccountModule module = row.IsNull("Module")
+                ? Enumerations.CashBookTransactionAccountModule.Unknown
+                : (Enumerations.CashBookTransactionAccountModule)row.Module;
             
             if((module == Enumerations.CashBookTransactionAccountModule.Customers ||
                module == Enumerations.CashBookTransactionAccountModule.Suppliers) ||
-               Util.GetGLAccountTaxRateEnforced(row.Account))
+               (!row.IsNull("Account") && Util.GetGLAccountTaxRateEnforced(row.Account)))
             {
                 this.repositoryLookupTax.ReadOnly = true;
             }
