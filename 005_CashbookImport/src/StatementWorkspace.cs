@@ -13,7 +13,7 @@ namespace CashbookImport
 {
     public partial class StatementWorkspace : BaseForm
     {
-        private bool norsaToFeedsFetching;
+        private volatile bool norsaToFeedsFetching;
         private bool loaded = false;
         private bool newmappings = false;
         private BackgroundWorker norsaToFeedsBusyWorker = null;
@@ -201,6 +201,7 @@ namespace CashbookImport
             // cleared, the worker and the busy form stay alive.
             while (norsaToFeedsFetching)
             {
+                Application.DoEvents();
                 Thread.Sleep(1000);
             }
             busyForm.Close();
