@@ -36,7 +36,7 @@ namespace Edge_Data
                     // start is returned. For example, "ABCDEFGH" with start 5 and returnLength 4
                     // gives "FGH".
                     if (text.Length - start <= returnLength)
-                        return text.Substring(start);
+                        return start > text.Length ? string.Empty : text.Substring(start);
                     else
                         return text.Substring(start, returnLength);
                 }
