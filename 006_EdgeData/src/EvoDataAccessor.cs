@@ -136,9 +136,15 @@ namespace Edge_Data
             }
 
             evoConn.Open();
-            // No result is read, so this behaves as a plain command run.
-            sqlCmd.ExecuteScalar();
-            evoConn.Close();
+            try
+            {
+                // No result is read, so this behaves as a plain command run.
+                sqlCmd.ExecuteScalar();
+            }
+            finally
+            {
+                evoConn.Close();
+            }
 
             
 
@@ -160,10 +166,16 @@ namespace Edge_Data
             }
 
             evoConn.Open();
-            // ExecuteScalar returns the first column of the first row. It returns null when there
-            // are no rows and DBNull when that value is SQL NULL.
-            output = sqlCmd.ExecuteScalar();
-            evoConn.Close();
+            try
+            {
+                // ExecuteScalar returns the first column of the first row. It returns null when there
+                // are no rows and DBNull when that value is SQL NULL.
+                output = sqlCmd.ExecuteScalar();
+            }
+            finally
+            {
+                evoConn.Close();
+            }
 
             return output;
 
@@ -220,8 +232,14 @@ namespace Edge_Data
 
         public static void closeTransaction()
         {
-            sqlTransaction.Commit();
-            evoTransConn.Close();
+            try
+            {
+                sqlTransaction.Commit();
+            }
+            finally
+            {
+                evoTransConn.Close();
+            }
         }
 
         /// <summary>
@@ -241,9 +259,14 @@ namespace Edge_Data
             sqlCommand.Parameters.Add("@StatementDate", System.Data.SqlDbType.DateTime).Value = DateTime.Today;
             sqlCommand.Parameters.Add("@DCLink", System.Data.SqlDbType.Int).Value = dcLink;
 
-            int procResult = sqlCommand.ExecuteNonQuery();
-
-            evoConn.Close();
+            try
+            {
+                int procResult = sqlCommand.ExecuteNonQuery();
+            }
+            finally
+            {
+                evoConn.Close();
+            }
         }
 
         public static object insertIdentity(string sql)
@@ -255,8 +278,14 @@ namespace Edge_Data
             object output = new object();
             SqlCommand sqlCmd = new SqlCommand(sql, evoConn);
             evoConn.Open();
-            output = sqlCmd.ExecuteScalar();
-            evoConn.Close();
+            try
+            {
+                output = sqlCmd.ExecuteScalar();
+            }
+            finally
+            {
+                evoConn.Close();
+            }
 
             return output;
         }
