@@ -1915,7 +1915,7 @@ WHERE isnull(Entities.Entities_iBranchID, 0) = 0";
                 prpar = new List<GenericParameter>
                 {
                   new GenericParameter("docState", docState),
-                  new GenericParameter("invoiceID", invoiceNum),
+                  new GenericParameter("invoiceID", docState == 2 ? (object)oldOrderNum : invoiceNum),
                   new GenericParameter("dcLink", dcLink),
                   new GenericParameter("orderDate", string.Format("{0:yyyy-MM-dd}", order.OrderDate)),
                   new GenericParameter("orderDate2", string.Format("{0:yyyy-MM-dd}", order.OrderDate)),
@@ -2029,7 +2029,7 @@ WHERE isnull(Entities.Entities_iBranchID, 0) = 0";
                         } sql2 += ") VALUES (@orderID, 0, 0, @itemDesc, @qty, @qtyChange,@qtyToProcess,0,0,0,0,@cLineNotes,@itemExclPrice, @itemInclPrice, 0, 0, @taxRate, "
                                        + "@serialItem, @warehouseItem,0, @stockLink,0, @warehouseID, @taxID, 1, @incl1 , @excl1 , @inclPrice2, @exclPrice2, @lineTax1, @lineTax2, "
                                        + "@inclPrice3, @exclPrice3,@inclPrice4, @exclPrice4, @lineTax3, @lineTax4, @inclPrice5, @exclPrice5, @inclPrice6, @exclPrice6, @itemTax1, "
-                                       + "@itemTax2, @module, @chargeCommission,0, @lotItem, @salesRepID, @UOMCodes1, @UOMCodes2, @UOMCodes0";
+                                       + "@itemTax2, @module, @chargeCommission, @lotItem, 0, @salesRepID, @UOMCodes1, @UOMCodes2, @UOMCodes0";
                         if (_dbVersion >= 1533)
                         { 
                             sql2 += ",@fQuantityUR,@fQtyChangeUR,@fQtyToProcessUR, @fQtyLastProcessUR, @fQtyProcessedUR, @fQtyReservedUR , @fQtyReservedChangeUR ";
@@ -2070,8 +2070,8 @@ WHERE isnull(Entities.Entities_iBranchID, 0) = 0";
                           new GenericParameter("exclPrice5 ", exclPrice),
                           new GenericParameter("inclPrice6 ", inclPrice),
                           new GenericParameter("exclPrice6 ", exclPrice),
-                          new GenericParameter("itemTax1", lineTax / itemQty),
-                          new GenericParameter("itemTax2", lineTax / itemQty),                      
+                          new GenericParameter("itemTax1", lineTax),
+                          new GenericParameter("itemTax2", lineTax),                      
                           new GenericParameter("module", module),
                           new GenericParameter("chargeCommission", chargeCommission),
                           new GenericParameter("lotItem", lotItem),
