@@ -147,8 +147,14 @@ namespace Edge_Data
             }
 
             odbcConn.Open();
-            odbcCmd.ExecuteScalar();
-            odbcConn.Close();
+            try
+            {
+                odbcCmd.ExecuteScalar();
+            }
+            finally
+            {
+                odbcConn.Close();
+            }
 
             
 
@@ -170,8 +176,14 @@ namespace Edge_Data
             }
 
             odbcConn.Open();
-            output = odbcCmd.ExecuteScalar();
-            odbcConn.Close();
+            try
+            {
+                output = odbcCmd.ExecuteScalar();
+            }
+            finally
+            {
+                odbcConn.Close();
+            }
 
             return output;
 
@@ -234,8 +246,14 @@ namespace Edge_Data
         /// </summary>
         public static void closeTransaction()
         {
-            odbcTransaction.Commit();
-            odbcTransactionConn.Close();
+            try
+            {
+                odbcTransaction.Commit();
+            }
+            finally
+            {
+                odbcTransactionConn.Close();
+            }
         }
     }
 }
