@@ -177,7 +177,7 @@ namespace Integrator
                                 blocked = iPastelDebtor.Blocked,
                                 statement = iPastelDebtor.StatementType.TrimEnd(),
                                 action = "U",
-                                UDF = iPastelDebtor.UserDefField.TrimEnd(),
+                                UDF = (iPastelDebtor.UserDefField == null) ? "" : iPastelDebtor.UserDefField.TrimEnd(),
                                 allowBus = iPastelDebtor.AllowAccountPayments,
                                 busAcc = iPastelDebtor.AllowAccountPayments.ToString(),
                                 taxRef = iPastelDebtor.TaxReference.TrimEnd(),
