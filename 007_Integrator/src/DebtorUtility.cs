@@ -526,6 +526,7 @@ namespace Integrator
             // everything is marked 'D', and each rep still returned by Pastel is then set back to
             // 'A', 'U' or 'S'. Reps no longer in Pastel remain 'D' for the export.
             debtorConn.Execute("DELETE FROM eSalesRep WHERE ActionIND = 'A'");
+            var pendingCodes = debtorConn.Query<string>("SELECT RepCode FROM eSalesRep WHERE ActionIND = 'U'").ToList();
             debtorConn.Execute("UPDATE eSalesRep SET ActionIND = 'D'");
 
             DataTable daDetailSalesRep = iPastel.getSalesReps();
@@ -548,7 +549,7 @@ namespace Integrator
                     if (eDetailSalesRep.repName != dr[1].ToString())
                         debtorConn.Execute("UPDATE eSalesRep SET ActionIND = 'U', RepName = @name WHERE RepCode = @code", new { name = dr[1].ToString().TrimEnd(), code = dr[0].ToString().TrimEnd() });
                     else
-                        debtorConn.Execute("UPDATE eSalesRep SET ActionIND = 'S' WHERE RepCode = @code", new { code = dr[0].ToString().TrimEnd() });
+                        debtorConn.Execute("UPDATE eSalesRep SET ActionIND = @ind WHERE RepCode = @code", new { ind = pendingCodes.Contains(dr[0].ToString().TrimEnd()) ? "U" : "S", code = dr[0].ToString().TrimEnd() });
                 }
             }
         }

@@ -43,6 +43,7 @@ namespace Integrator
             // Every remaining row is set to 'D' first. Each source row found below is then reset
             // to 'U', 'S' or re-inserted as 'A', so only rows missing from the source stay 'D' and
             // are sent as deletions.
+            var pendingCodes = generalConn.Query<string>("SELECT TaxCode FROM eTaxRate WHERE ActionIND = 'U'").ToList();
             var updPast = generalConn.Execute("UPDATE eTaxRate SET ActionIND = 'D'");
 
             //Insert or Update Data
@@ -64,7 +65,7 @@ namespace Integrator
                 if (rate != null) //Tax code exists - update
                 {
                     // A change to description or rate marks the row 'U'. Otherwise it returns to
-                    // 'S' and is left out of the next upload. Descriptions are trimmed on both
+                    // 'S' (or stays 'U' if an earlier change is still unsent). Descriptions are trimmed on both
                     // write and compare, so trailing padding alone is not seen as a change.
                     if (rate.Description != dr[1].ToString().TrimEnd() || rate.Rate != Convert.ToDouble(dr[2]))
                     {
@@ -77,8 +78,9 @@ namespace Integrator
                     }
                     else //No data change - skip
                     {
-                        var skipRateData = generalConn.Execute("UPDATE eTaxRate SET ActionIND = 'S' WHERE TaxCode = @code", new
+                        var skipRateData = generalConn.Execute("UPDATE eTaxRate SET ActionIND = @ind WHERE TaxCode = @code", new
                         {
+                            ind = pendingCodes.Contains(taxCode) ? "U" : "S",
                             code = taxCode
                         });
                     }
@@ -103,6 +105,7 @@ namespace Integrator
             //Clean up table
             var cleanUp = generalConn.Execute("DELETE FROM eMobileGroup WHERE ActionIND = 'A'");
             // This uses the same mark-all-deleted-then-restore scheme as refreshTaxRates.
+            var pendingGroupIDs = generalConn.Query<int>("SELECT ID FROM eMobileGroup WHERE ActionIND = 'U'").ToList();
             var updPast = generalConn.Execute("UPDATE eMobileGroup SET ActionIND = 'D'");
 
             //Insert or Update Data
@@ -132,8 +135,9 @@ namespace Integrator
                     }
                     else //No data change - skip
                     {
-                        var skipRateData = generalConn.Execute("UPDATE eMobileGroup SET ActionIND = 'S' WHERE ID = @id", new
+                        var skipRateData = generalConn.Execute("UPDATE eMobileGroup SET ActionIND = @ind WHERE ID = @id", new
                         {
+                            ind = pendingGroupIDs.Contains((int)dr[0]) ? "U" : "S",
                             id = (int)dr[0]
                         });
                     }
@@ -156,6 +160,7 @@ namespace Integrator
             var cleanUp = generalConn.Execute("DELETE FROM eMobileUser WHERE ActionIND = 'A'");
             // This uses the same mark-all-deleted-then-restore scheme as refreshTaxRates. Rows not
             // returned by the source stay 'D'.
+            var pendingUserIDs = generalConn.Query<int>("SELECT ID FROM eMobileUser WHERE ActionIND = 'U'").ToList();
             var updPast = generalConn.Execute("UPDATE eMobileUser SET ActionIND = 'D'");
 
             //Insert or Update Data
@@ -200,8 +205,9 @@ WHERE ID = @id",
                     }
                     else //No data change - skip
                     {
-                        var skipRateData = generalConn.Execute("UPDATE eMobileUser SET ActionIND = 'S' WHERE ID = @id", new
+                        var skipRateData = generalConn.Execute("UPDATE eMobileUser SET ActionIND = @ind WHERE ID = @id", new
                         {
+                            ind = pendingUserIDs.Contains((int)dr[0]) ? "U" : "S",
                             id = (int)dr[0]
                         });
                     }
@@ -639,7 +645,8 @@ UPDATE eStoreDetails SET
     Serial = @SerialNumber,
     SendStatementData = @SendStatementData,
     SendDashboardData = @SendDashboardData, 
-    AccountingUser = @AccountingUser
+    AccountingUser = @AccountingUser,
+    NorsaToServiceKey = @NorsaToServiceKey
 WHERE StoreID = @comID
 ", new
                 {
@@ -649,7 +656,8 @@ WHERE StoreID = @comID
                     SerialNumber = serialNumber,
                     SendStatementData = sendStatement,
                     SendDashboardData = sendDashboard,
-                    AccountingUser = accountingUser
+                    AccountingUser = accountingUser,
+                    NorsaToServiceKey = norsaToServiceKey
                 });
             }
         }

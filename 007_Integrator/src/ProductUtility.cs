@@ -27,6 +27,7 @@ namespace Integrator
             // and re-added below if Pastel still has them. Category '000' is left out of this step
             // and of the reset that follows.
             productConn.Execute("DELETE FROM eProductCategory WHERE ActionIND = 'A' AND CatCode <> '000'");
+            var pendingCodes = productConn.Query<string>("SELECT CatCode FROM eProductCategory WHERE ActionIND = 'U'").ToList();
             // set all categories to be checked and refreshed
             productConn.Execute("UPDATE eProductCategory SET ActionIND = 'D' WHERE CatCode <> '000'");  
             // Any category that Pastel no longer returns keeps the 'D' set above, so it is
@@ -56,8 +57,8 @@ namespace Integrator
                     }
                     else
                     {
-                        // nothing has changed with the record, still present so leave it alone, no uplaod
-                        productConn.Execute("UPDATE eProductCategory SET ActionIND = 'S' WHERE CatCode = @id", new { id = string.Format("{0:000}", category[0]) });
+                        // nothing has changed with the record, still present so leave it alone, no uplaod (unless an earlier change is still unsent)
+                        productConn.Execute("UPDATE eProductCategory SET ActionIND = @ind WHERE CatCode = @id", new { ind = pendingCodes.Contains(string.Format("{0:000}", category[0])) ? "U" : "S", id = string.Format("{0:000}", category[0]) });
                     }
                 }
             }
@@ -70,6 +71,7 @@ namespace Integrator
         internal static void refreshPriceLists()
         {
             
+            var pendingLists = productConn.Query<int>("SELECT PriceListID FROM ePriceList WHERE ActionIND = 'U'").ToList();
             // set all levels to be checked and refreshed
             productConn.Execute("UPDATE ePriceList SET ActionIND = 'D'");
             DataTable lists = iPastel.getPriceListNames();
@@ -95,8 +97,8 @@ namespace Integrator
                     }
                     else
                     {
-                        // nothing has changed with the record, still present so leave it alone, no uplaod
-                        productConn.Execute("UPDATE ePriceList SET ActionIND = 'S' WHERE PriceListID = @plist", new { plist = (int)list[0] });                        
+                        // nothing has changed with the record, still present so leave it alone, no uplaod (unless an earlier change is still unsent)
+                        productConn.Execute("UPDATE ePriceList SET ActionIND = @ind WHERE PriceListID = @plist", new { ind = pendingLists.Contains((int)list[0]) ? "U" : "S", plist = (int)list[0] });                        
                     }
                 }
             }

@@ -38,6 +38,15 @@ namespace Integrator.Tests
                 Assert.False(integrator.validateStoreCredentials());
                 integrator.password = password;
                 Assert.True(integrator.validateStoreCredentials());
+                // A validation that is saved keeps the store's new service key.
+                integrator.NorsaToServiceKey = "KEY-2";
+                integrator.saveValidationDetails = true;
+                Assert.True(integrator.validateStoreCredentials());
+                using (var conn = new VistaDB.Provider.VistaDBConnection("data source='" + integrator.vistaDBLocationPath + "'"))
+                {
+                    conn.Open();
+                    Assert.Equal("KEY-2", new VistaDB.Provider.VistaDBCommand("SELECT NorsaToServiceKey FROM eStoreDetails", conn).ExecuteScalar());
+                }
 
                 integrator.setStoreActiveStatus(false);
                 Assert.False(integrator.checkStoreActiveStatus());
@@ -133,6 +142,29 @@ namespace Integrator.Tests
                 integrator.UploadData();
                 Assert.Contains("Store " + integrator.comID + " is not currently set to allow syncs.", progress);
                 Assert.Equal(2, account.Imports);
+            }
+        }
+
+        [Fact]
+        public void A_change_found_by_a_refresh_is_sent_though_another_refresh_runs_before_the_upload()
+        {
+            Company.Seed();
+            using (WebStore web = Company.NewWebStore())
+            {
+                Integrator integrator = Company.NewIntegrator(web, new List<string>());
+                Assert.True(integrator.createStoreOnServer());
+                Sync(integrator);
+                Company.Sql("UPDATE TaxDescription SET TaxDesc01 = 'Standard VAT'");
+                Company.Sql("UPDATE SalesmanMaster SET Description = 'Samuel' WHERE Code = 'S1'");
+                Company.Sql("UPDATE InventoryCategory SET ICDesc = 'Camping gear'");
+                integrator.syncDebtors();
+                integrator.syncProducts();
+                integrator.syncSupportingData();
+                Sync(integrator);
+                StoreAccount account = web.Stores[integrator.comID];
+                Assert.Contains("Standard VAT", account.Posted["tax/post"]);
+                Assert.Contains("SalesRep S1", account.LastPacket);
+                Assert.Contains("ProductGroup CAMP", account.LastPacket);
             }
         }
 
