@@ -65,12 +65,13 @@ namespace Integrator
         }
 
         /// <summary>
-        /// This follows the same pattern as the categories, but every row is reset to 'D' and no
-        /// pending 'A' rows are deleted first.
+        /// This follows the same pattern as the categories: pending 'A' rows are deleted first,
+        /// then every row is reset to 'D'.
         /// </summary>
         internal static void refreshPriceLists()
         {
             
+            productConn.Execute("DELETE FROM ePriceList WHERE ActionIND = 'A'");
             var pendingLists = productConn.Query<int>("SELECT PriceListID FROM ePriceList WHERE ActionIND = 'U'").ToList();
             // set all levels to be checked and refreshed
             productConn.Execute("UPDATE ePriceList SET ActionIND = 'D'");
@@ -163,10 +164,9 @@ namespace Integrator
         internal static string refreshProduct(string sku, string warehouse)
         {
             Edge_Data.Custom_Objects.Product prod = iPastel.getProduct(warehouse, sku, false, "Normal", "", false);
-            // Unlike addNewProduct, this reads ProductError before the null check, so a null
-            // product throws here rather than reaching the generic message. The product must
+            // As in addNewProduct, a null product reaches the generic message. The product must
             // already exist in eProduct, because existingProduct is dereferenced without a check.
-            if (prod.ProductError == "")
+            if (prod != null && prod.ProductError == "")
             {
                 Product existingProduct = productConn
                     .Query<Product>("SELECT * FROM eProduct WHERE Code = @sku", new { sku = sku })

@@ -169,6 +169,25 @@ namespace Integrator.Tests
         }
 
         [Fact]
+        public void A_product_not_kept_in_the_default_store_is_reported_and_the_product_sync_goes_on()
+        {
+            Company.Seed();
+            var progress = new List<string>();
+            using (WebStore web = Company.NewWebStore())
+            {
+                Integrator integrator = Company.NewIntegrator(web, progress);
+                Assert.True(integrator.createStoreOnServer());
+                // No store chosen: every item on the web is read, from the company's default store.
+                integrator.defaultStore = "";
+                integrator.syncProducts();
+                Company.Sql("DELETE FROM MultiStoreTrn WHERE ItemCode = 'BAG01'");
+                integrator.syncProducts();
+                Assert.Contains("Product BAG01 was not refreshed: Unspecified error retreiving product from Pastel", progress);
+                Assert.Contains("Old product records removed.", progress);
+            }
+        }
+
+        [Fact]
         public void Sync_sends_a_statement_line_with_a_fractional_amount_beside_whole_ones()
         {
             Company.Seed();
