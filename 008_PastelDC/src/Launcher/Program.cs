@@ -284,6 +284,6 @@ namespace Launcher
         /// The name ends with the process name, so only processes with the same executable name
         /// share it. Named without a Global\ prefix, it applies per session.
         /// </summary>
-        static System.Threading.Mutex instanceMutex = new System.Threading.Mutex(true, string.Format(@"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{0}{1}", "{3E996176-E5B6-45C1-AEAD-4F83546B0AC2-", Process.GetCurrentProcess().ProcessName));
+        static System.Threading.Mutex instanceMutex = new System.Threading.Mutex(true, string.Format(@"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{0}{1}", "{3E996176-E5B6-45C1-AEAD-4F83546B0AC2-", Process.GetCurrentProcess().ProcessName).Replace('\\', '_'));
     }
 }
