@@ -44,7 +44,7 @@ namespace TalvaLio.OneDrive
 				}
 			}
 
-			if ( combineMulti || (!singleFile && !combineFiles) )
+			if ( combineMulti || (!singleFile && combineFiles) )
 			{
 				JArray newArray = new JArray();
 				foreach ( JObject child in newChanges.Children() )

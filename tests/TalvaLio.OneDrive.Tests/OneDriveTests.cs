@@ -70,12 +70,12 @@ namespace TalvaLio.OneDrive.Tests
         }
 
         [Fact]
-        public async Task CombineFilesFormattingNumbersNewObjectsAndWritesChangedOnesSingly()
+        public async Task CombineFilesFormattingWritesTheNewAndChangedObjectsOfEachUploadInOneNumberedFile()
         {
             await Upload(new Query { Formatting = DataFormatting.CombineFiles }, Result("[{\"code\":\"C1\"},{\"code\":\"C2\"}]", "[{\"code\":\"C3\"}]"));
             await Upload(new Query { Formatting = DataFormatting.CombineFiles }, Result("[{\"code\":\"C4\"}]", "[]"));
-            Assert.Equal(new[] { "C3.json", "customer.1.json", "customer.2.json" }, Files());
-            Assert.Equal(2, JArray.Parse(File.ReadAllText(Path.Combine(QueryFolder, "customer.1.json"))).Count);
+            Assert.Equal(new[] { "customer.1.json", "customer.2.json" }, Files());
+            Assert.Equal(3, JArray.Parse(File.ReadAllText(Path.Combine(QueryFolder, "customer.1.json"))).Count);
         }
 
         [Fact]

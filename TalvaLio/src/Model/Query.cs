@@ -27,7 +27,7 @@ namespace TalvaLio.Model
         None = 0,
         /// <summary>One file per object, named by its key.</summary>
         SingleObject = 1,
-        /// <summary>New objects in one numbered file per upload, changed objects one by one.</summary>
+        /// <summary>New and changed objects of an upload in one numbered file.</summary>
         CombineFiles = 2,
         /// <summary>All objects of an upload in one file.</summary>
         Multiple = 4
