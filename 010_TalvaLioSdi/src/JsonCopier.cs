@@ -176,11 +176,10 @@ namespace TalvaLio.Sdi
                 case JsonToken.Boolean: IgnoreIfSuspended(() => _target.WriteValue(bool.Parse(_source.Value.ToString()))); _parseState.Pop(); break;
                 case JsonToken.String: IgnoreIfSuspended(() => _target.WriteValue(_source.Value)); _parseState.Pop(); break;
                 case JsonToken.Null: IgnoreIfSuspended(() => _target.WriteNull()); _parseState.Pop(); break;
-                // Date and number values are rebuilt by parsing their text form with the current
-                // culture, so precision and format can change; a double beyond decimal's range
-                // throws.
-                case JsonToken.Date: IgnoreIfSuspended(() => _target.WriteValue(DateTime.Parse(_source.Value.ToString()))); _parseState.Pop(); break;
-                case JsonToken.Float: IgnoreIfSuspended(() => _target.WriteValue(decimal.Parse(_source.Value.ToString()))); _parseState.Pop(); break;
+                // Date and float values are written as read; integer values are rebuilt by parsing
+                // their text form with the current culture.
+                case JsonToken.Date: IgnoreIfSuspended(() => _target.WriteValue(_source.Value)); _parseState.Pop(); break;
+                case JsonToken.Float: IgnoreIfSuspended(() => _target.WriteValue(_source.Value)); _parseState.Pop(); break;
                 case JsonToken.Integer: IgnoreIfSuspended(() => _target.WriteValue(long.Parse(_source.Value.ToString()))); _parseState.Pop(); break;
                 case JsonToken.Undefined: IgnoreIfSuspended(() => _target.WriteUndefined()); _parseState.Pop(); break;
                 default: throw new Exception($"Unhandled token type {_source.TokenType} when value was expected.");

@@ -102,6 +102,17 @@ namespace TalvaLio.Sdi.Tests
         }
 
         [Fact]
+        public async Task Upload_DatesAndFloatsGoOutAsTheyCameIn()
+        {
+            var rates = new DataQueryResult(null, Schema("rates", "rates", "at", "rate"), "[{\"id\":\"1\",\"at\":\"2026-03-01T10:00:00.123Z\",\"rate\":1E-05}]", null, null);
+
+            await UploadResults(rates);
+
+            var file = JArray.Parse(Encoding.UTF8.GetString(Assert.Single(_server.Files).Content));
+            Assert.Equal("[{\"id\":\"1\",\"at\":\"2026-03-01T10:00:00.123Z\",\"rate\":1E-05}]", file.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        [Fact]
         public async Task Download_VerbFileComesDownAsEnvelopesAndResultsGoBackWhenComplete()
         {
             _server.AddFile("orders", "create", "int1", Encoding.UTF8.GetBytes("[{\"id\":\"A1\",\"qty\":2},{\"qty\":3}]"));
