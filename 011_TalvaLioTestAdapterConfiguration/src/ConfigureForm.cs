@@ -100,7 +100,12 @@ namespace TalvaLio.TestAdapter.Configuration
         return;
 
       if (lstDataSources.SelectedItems.Count > 0)
+      {
+        DataSource removed = GetDataSource(lstDataSources.SelectedItems[0]);
+        _allDataSources.RemoveAll(x => x.Name.Equals(removed.Name, StringComparison.CurrentCultureIgnoreCase) &&
+           x.Path.Equals(removed.Path, StringComparison.CurrentCultureIgnoreCase));
         lstDataSources.Items.Remove(lstDataSources.SelectedItems[0]);
+      }
 
       RefreshState();
     }
@@ -261,8 +266,8 @@ namespace TalvaLio.TestAdapter.Configuration
       {
         DataSource ds = GetDataSource(item);
         // A listed source replaces a loaded one with the same name and path, ignoring case;
-        // otherwise it is appended. Removing a row from the list does not drop it from this list,
-        // so it is still saved.
+        // otherwise it is appended. Disconnecting a row also drops it from this list, so it is
+        // not saved.
         int index = all_data_sources.FindIndex(x => x.Name.Equals(ds.Name, StringComparison.CurrentCultureIgnoreCase) &&        // check originally loaded data sources
            x.Path.Equals(ds.Path, StringComparison.CurrentCultureIgnoreCase));
 

@@ -117,6 +117,8 @@ namespace TalvaLio.TestAdapter.Configuration.Tests
                 .On<DataSourceForm>(f => f.btnOK.PerformClick())
                 .On<ConfigureForm>(f =>
                 {
+                    // Saved once first, so the source is in the loaded list as well as the rows.
+                    Field<Button>(f, "btnSave").PerformClick();
                     Field<Button>(f, "btnDisconnect").PerformClick();
                     afterNo = Field<ListView>(f, "lstDataSources").Items.Count;
                     Field<Button>(f, "btnDisconnect").PerformClick();
