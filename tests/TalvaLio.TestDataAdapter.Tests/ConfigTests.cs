@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TalvaLio.Model;
@@ -69,6 +70,25 @@ namespace TalvaLio.TestDataAdapter.Tests
                     command.CommandText = "SELECT COUNT(*) FROM [transaction]";
                     Assert.Equal(0L, command.ExecuteScalar());
                 }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ATableNeedsNoKeyAndAnExistingDatabaseIsNotOverwritten()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+            try
+            {
+                var dataset = new SQLiteDataset(file, "db1", "Db 1", "", file, "db1");
+                var line = new FieldDefinition { DataType = "System.String" };
+                var schema = new DbDefinition { Tables = new Dictionary<string, TableDefinition> { ["log"] = new TableDefinition { Fields = new Dictionary<string, FieldDefinition> { ["line"] = line } } } };
+
+                new DbManager().CreateDatabase(dataset, schema);
+                Assert.Throws<ApplicationException>(() => new DbManager().CreateDatabase(dataset, schema));
             }
             finally
             {

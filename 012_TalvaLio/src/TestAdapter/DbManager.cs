@@ -106,7 +106,8 @@ namespace TalvaLio.TestAdapter
 
         public bool DatabaseExists(SQLiteDataset dataset)
         {
-            return Directory.Exists(dataset.Path);
+            // The path is a database file or, for a company, its data folder.
+            return File.Exists(dataset.Path) || Directory.Exists(dataset.Path);
         }
 
         public SQLiteConnection GetConnection(SQLiteDataset dataset)
@@ -135,7 +136,7 @@ namespace TalvaLio.TestAdapter
 
         /// <summary>
         /// Builds one CREATE TABLE statement: the columns in dictionary order, then a table-level
-        /// PRIMARY KEY clause.
+        /// PRIMARY KEY clause when any field is marked as a key.
         /// </summary>
         void CreateTable(SQLiteConnection connection, string tableName, TableDefinition tableDefinition)
         {
@@ -163,24 +164,27 @@ namespace TalvaLio.TestAdapter
                     primaryKey.Add(field.Key);
             }
 
-            // The PRIMARY KEY clause is always written, even when no field is marked as a primary
+            // The PRIMARY KEY clause is written only when at least one field is marked as a primary
             // key.
-            sql.AppendLine(", ");
-
-            sql.Append("PRIMARY KEY(");
-
-            first = true;
-            foreach (string pk in primaryKey)
+            if (primaryKey.Count > 0)
             {
-                if (first)
-                    first = false;
-                else
-                    sql.Append(", ");
+                sql.AppendLine(", ");
 
-                sql.Append(pk);
+                sql.Append("PRIMARY KEY(");
+
+                first = true;
+                foreach (string pk in primaryKey)
+                {
+                    if (first)
+                        first = false;
+                    else
+                        sql.Append(", ");
+
+                    sql.Append(pk);
+                }
+
+                sql.Append(")");
             }
-
-            sql.Append(")");
 
             sql.AppendLine(")");
 
