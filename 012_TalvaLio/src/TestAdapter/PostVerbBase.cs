@@ -17,7 +17,7 @@ namespace TalvaLio.TestAdapter
         {
             IDbCommand command = connection.CreateCommand();
 
-            string id = data["id"].Value<string>();
+            string id = (string)data["id"];
 
             // A missing or empty id gets a new GUID. It is written back into data so that later
             // steps see the same id.
