@@ -55,13 +55,12 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
                 setters[name] as CallSite<Func<CallSite, object, object, object>>;
             if (callSite == null)
             {
-                // The value argument is bound with its compile-time type, object, while the target
-                // is bound by its runtime type.
+                // The value argument and the target are both bound by their runtime types.
                 CallSiteBinder csb = Binder.SetMember(CSharpBinderFlags.None, name, typeof(CallSiteCache),
                     new[]
                     {
                         CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
+                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
                     });
                 CallSite<Func<CallSite, object, object, object>> newCallSite = CallSite<Func<CallSite, object, object, object>>.Create(csb);
 
