@@ -89,6 +89,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
             result.Add(GetSchemaItem("linkId"));
             result.Add(GetSchemaItem("date", "System.DateTime"));
             result.Add(GetSchemaItem("subject"));
+            result.Add(GetSchemaItem("type"));
 
             return result.ToArray();
         }
