@@ -89,5 +89,19 @@ namespace TalvaLio.TestDataAdapter.Tests
                 Assert.False((bool)supplierRows["S002"]["status.active"]);
             }
         }
+
+        [Fact]
+        public void ACustomerAndASupplierWithTheSameCodeAreTwoNewContacts()
+        {
+            using (var company = new Company())
+            {
+                CreditorT creditors = company.Open<CreditorT>();
+                Assert.Equal(0, ModuleHelper.Insert(new Sage.PartnerAccounting.Data.Suppliers.SupplierMasterT { Code = "C001", Description = "Acme Supplies" }, creditors));
+                creditors.CLOSE_();
+
+                Dictionary<string, DataQueryResult> first = Sync(company, null);
+                Assert.Equal(new[] { "C-C001", "C-C002", "S-C001", "S-S001" }, Ids(first["contact"].NewJsonArray));
+            }
+        }
     }
 }

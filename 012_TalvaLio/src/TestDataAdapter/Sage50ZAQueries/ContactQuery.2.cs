@@ -157,7 +157,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAQueries
             ObjectSchema schema = new ObjectSchema()
             {
                 Name = "contact",
-                Key = new PropertySchema("linkId", System.Type.GetType("System.String")),
+                Key = new PropertySchema("id", System.Type.GetType("System.String")),
                 Properties = this.GetFields(),
             };
 
