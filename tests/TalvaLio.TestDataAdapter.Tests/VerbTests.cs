@@ -29,6 +29,8 @@ namespace TalvaLio.TestDataAdapter.Tests
                     Assert.Equal("021 555 0199", customers.GetDeliveryAddress("C001", "").Fax);
                 Assert.Equal(VerbState.Success, Apply(company, "patchsupplier", new { id = "S001", description = "Parts Ltd" }).State);
                 Assert.Equal(VerbState.Success, Apply(company, "patchcontact", new { id = "C-C001", email = "sales@acme.example", address_city = "Durban" }).State);
+                // A contact patch keeps what it does not name and clears what it names as null.
+                Assert.Equal(VerbState.Success, Apply(company, "patchcontact", new { id = "C-C001", otherTelephone = (string)null }).State);
                 Assert.Equal(VerbState.Success, Apply(company, "patchcontact", new { id = "S-S001", telephone = "021 555 0100" }).State);
 
                 using (var customers = new Customer(company.Path))
@@ -36,6 +38,7 @@ namespace TalvaLio.TestDataAdapter.Tests
                     Assert.Equal("Acme Ltd", customers.GetCustomer("C001").Description);
                     Assert.Equal("sales@acme.example", customers.GetCustomerSummary("C001").Email);
                     Assert.Equal("Durban", customers.GetCustomerSummary("C001").PhysicalAddress04);
+                    Assert.True(string.IsNullOrEmpty(customers.GetCustomerSummary("C001").Fax));
                     Assert.Equal("Beta", customers.GetCustomer("C002").Description);
                 }
                 using (var suppliers = new Supplier(company.Path))

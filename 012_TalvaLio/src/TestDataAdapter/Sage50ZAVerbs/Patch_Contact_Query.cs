@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using TalvaLio.Model;
 using TalvaLio.SQLite;
 using TalvaLio.TestDataAdapter.Sage50ZAQueries;
@@ -64,6 +65,9 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
             if (data == null)
                 return;
 
+            // The names the patch holds, so an absent field is told apart from an explicit null.
+            var fields = JObject.Parse(jsonObject);
+
             SQLiteDataset dataset = (SQLiteDataset)context.Dataset;           
 
             ValidateVerb(data, dataset.Path);
@@ -79,16 +83,16 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
             switch (ids[0])
             {
                 case "C":
-                    EditCustomer(dataset.Path, data, ids[1]);
+                    EditCustomer(dataset.Path, data, fields, ids[1]);
                     break;
 
                 case "S":
-                    EditSupplier(dataset.Path, data, ids[1]);
+                    EditSupplier(dataset.Path, data, fields, ids[1]);
                     break;
             }
         }
 
-        private void EditCustomer(string path, Contact data, string custId)
+        private void EditCustomer(string path, Contact data, JObject fields, string custId)
         {
             // The module is disposed when the block ends, including the early return for an
             // unknown customer.
@@ -99,22 +103,22 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
                 if (cust == null)
                     return;
 
-                // Every mapped field is overwritten, so a field absent from the JSON becomes null
-                // on the account.
-                cust.Email = data.email;
-                cust.Telephone = data.telephone;
-                cust.CellPhone = data.mobilePhone;
+                // Only mapped fields present in the JSON are written, so an absent field keeps its
+                // stored value on the account and an explicit null clears it.
+                cust.Email = Patched(fields, "email", data.email, cust.Email);
+                cust.Telephone = Patched(fields, "telephone", data.telephone, cust.Telephone);
+                cust.CellPhone = Patched(fields, "mobilePhone", data.mobilePhone, cust.CellPhone);
                 // otherTelephone is stored in Fax.
-                cust.Fax = data.otherTelephone;
+                cust.Fax = Patched(fields, "otherTelephone", data.otherTelephone, cust.Fax);
 
                 // main address
-                cust.PhysicalAddress01 = data.address_street1;
-                cust.PhysicalAddress02 = data.address_street2;
-                cust.PhysicalAddress03 = data.address_street3;
+                cust.PhysicalAddress01 = Patched(fields, "address_street1", data.address_street1, cust.PhysicalAddress01);
+                cust.PhysicalAddress02 = Patched(fields, "address_street2", data.address_street2, cust.PhysicalAddress02);
+                cust.PhysicalAddress03 = Patched(fields, "address_street3", data.address_street3, cust.PhysicalAddress03);
                 // City and region fill physical address lines 4 and 5. postCode, country, name,
                 // jobRole and type are not written.
-                cust.PhysicalAddress04 = data.address_city;
-                cust.PhysicalAddress05 = data.address_region;
+                cust.PhysicalAddress04 = Patched(fields, "address_city", data.address_city, cust.PhysicalAddress04);
+                cust.PhysicalAddress05 = Patched(fields, "address_region", data.address_region, cust.PhysicalAddress05);
 
                 // This is local time, not UTC.
                 cust.UpdatedOn = DateTime.Now;
@@ -126,7 +130,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
         /// <summary>
         /// Same mapping as EditCustomer, applied to a supplier account.
         /// </summary>
-        private void EditSupplier(string path, Contact data, string supId)
+        private void EditSupplier(string path, Contact data, JObject fields, string supId)
         {
             using (var supApp = new Sage.PartnerAccounting.Modules.Supplier(path))
             {
@@ -135,22 +139,31 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
                 if (sup == null)
                     return;
 
-                sup.Email = data.email;
-                sup.Telephone = data.telephone;
-                sup.CellPhone = data.mobilePhone;
-                sup.Fax = data.otherTelephone;
+                sup.Email = Patched(fields, "email", data.email, sup.Email);
+                sup.Telephone = Patched(fields, "telephone", data.telephone, sup.Telephone);
+                sup.CellPhone = Patched(fields, "mobilePhone", data.mobilePhone, sup.CellPhone);
+                sup.Fax = Patched(fields, "otherTelephone", data.otherTelephone, sup.Fax);
 
                 // main address
-                sup.PhysicalAddress01 = data.address_street1;
-                sup.PhysicalAddress02 = data.address_street2;
-                sup.PhysicalAddress03 = data.address_street3;
-                sup.PhysicalAddress04 = data.address_city;
-                sup.PhysicalAddress05 = data.address_region;
+                sup.PhysicalAddress01 = Patched(fields, "address_street1", data.address_street1, sup.PhysicalAddress01);
+                sup.PhysicalAddress02 = Patched(fields, "address_street2", data.address_street2, sup.PhysicalAddress02);
+                sup.PhysicalAddress03 = Patched(fields, "address_street3", data.address_street3, sup.PhysicalAddress03);
+                sup.PhysicalAddress04 = Patched(fields, "address_city", data.address_city, sup.PhysicalAddress04);
+                sup.PhysicalAddress05 = Patched(fields, "address_region", data.address_region, sup.PhysicalAddress05);
 
                 sup.UpdatedOn = DateTime.Now;
 
                 supApp.Update(sup);
             }
+        }
+
+        /// <summary>
+        /// The patch's value when the patch names the field (case aside, as in deserializing),
+        /// otherwise the stored value.
+        /// </summary>
+        private static string Patched(JObject fields, string name, string value, string stored)
+        {
+            return fields.GetValue(name, StringComparison.OrdinalIgnoreCase) != null ? value : stored;
         }
 
         /// <summary>
