@@ -49,11 +49,11 @@ namespace TalvaLio.TestDataAdapter.Tests
             }
         }
 
-        private static object Transaction(string linkType) => new
+        private static object Transaction(string linkType, string taxAmounts = "[{\"taxId\":\"1\",\"amount\":15}]") => new
         {
             id = "T1", created = new DateTime(2026, 3, 1, 10, 0, 0), date = new DateTime(2026, 3, 1), linkType, linkId = "C001", type = "receipt",
             reference = "INV1", description = "Lunch", accountId = "3000000", projectId = "P1", netAmount = 100m,
-            taxAmounts = "[{\"taxId\":\"1\",\"amount\":15}]"
+            taxAmounts
         };
 
         [Fact]
@@ -86,6 +86,28 @@ namespace TalvaLio.TestDataAdapter.Tests
                 VerbResult rejected = writer.GetVerbState(envelope, company.Dataset, company.Services);
                 Assert.Equal(VerbState.Failed, rejected.State);
                 Assert.Equal("Receipt unreadable", rejected.Messages.Single().Message.Trim());
+            }
+        }
+
+        [Fact]
+        public void PostTransactionWithoutTaxIsPostedAndOneWithoutItsReceiptFailsWithNoCaptureRow()
+        {
+            using (var company = new Company())
+            {
+                Assert.Equal(VerbState.Failed, Apply(company, "posttransaction", Transaction("customer")).State);
+                SageCaptureT capture = company.Open<SageCaptureT>();
+                Assert.NotEqual(0, (int)capture.GET_LOWEST());
+                capture.CLOSE_();
+
+                string store = Path.Combine(company.OneDrive, "customer", "C001", "receipt");
+                Directory.CreateDirectory(store);
+                File.WriteAllText(Path.Combine(store, "2026-03-01 10-00 INV1.jpg"), "jpeg");
+                Assert.Equal(VerbState.Waiting, Apply(company, "posttransaction", Transaction("customer", "[]")).State);
+                capture = company.Open<SageCaptureT>();
+                Assert.Equal(0, (int)capture.GET_LOWEST());
+                capture.FROMFILE();
+                Assert.Equal(0.0, (double)capture.get_Field(SageCaptureT_Fields.scapTaxAmount));
+                capture.CLOSE_();
             }
         }
 

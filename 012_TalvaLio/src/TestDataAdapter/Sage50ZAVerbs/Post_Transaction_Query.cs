@@ -8,6 +8,7 @@ using Sage.PartnerAccounting.Modules;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
 {
@@ -111,9 +112,9 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
         },
         Reference = data.reference,
         Description = data.description,
-        TaxType = int.Parse(data.taxAmounts?[0].taxId ?? "0"), //Codes Map to TaxTypeT.Type in the Tax Code field as string
+        TaxType = int.Parse(data.taxAmounts?.FirstOrDefault()?.taxId ?? "0"), //Codes Map to TaxTypeT.Type in the Tax Code field as string
         Amount = (double)data.netAmount,
-        TaxAmount = (double)(data.taxAmounts?[0].amount ?? 0.0M),
+        TaxAmount = (double)(data.taxAmounts?.FirstOrDefault()?.amount ?? 0.0M),
         JobCode = data.projectId,  //The job code (project) if this is transaction has a job code.  
         LocalImageLocation = remoteImageLocation.Replace('/', '\\') + "\\" + filename,
         RemoteImageLocation = remoteImageLocation + "/" + filename
@@ -133,8 +134,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
       MakeFoldersIfNotExist(fullLocalPath);
       GetPhoto(data.linkType, data.linkId, data.type, filename, fullLocalPath);
 
-      // The approval row is inserted after GetPhoto returns, and GetPhoto may still be downloading
-      // at that point.
+      // The approval row is inserted after GetPhoto returns, once the download has finished.
       var capDal = new SageCaptureDAL(path, String.Empty);
       capDal.InsertApprovalRow(newRow);
     }
@@ -189,7 +189,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
     /// Download failures are rethrown as VerbExecutionException carrying the verb id. The true flag
     /// differs from the validation failures.
     /// </summary>
-    private async void GetPhoto(string linkType, string linkId, string type, string filename, string localImageLocation)
+    private void GetPhoto(string linkType, string linkId, string type, string filename, string localImageLocation)
     {
       try
       {
@@ -204,7 +204,7 @@ namespace TalvaLio.TestDataAdapter.Sage50ZAVerbs
           File.Delete(FullPathFileName);
         }
 
-        await fileResource.DownloadArtefactAsync((IDataset)_context, resourceSpec, FullPathFileName);
+        fileResource.DownloadArtefactAsync((IDataset)_context, resourceSpec, FullPathFileName).GetAwaiter().GetResult();
       }
       catch (Exception ex)
       {
