@@ -154,6 +154,10 @@ namespace Sage.PartnerAccounting.Modules
 				// The batch line is built fresh per call, so one import never carries values from
 				// another row.
 				int res = _trn.ImportGLBatch(_installPath, _dataPath, bat);
+				if (res != 0)
+				{
+					throw new Exception("Batch line import returned status " + res);
+				}
 			}
 			catch (Exception ex)
 			{
