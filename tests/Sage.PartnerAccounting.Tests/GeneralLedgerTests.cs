@@ -107,6 +107,12 @@ namespace Sage.PartnerAccounting.Tests
                 GLBatchTrnT line = gl.GetGLBatchTrnLine(1, 5, 2);
                 Assert.Equal("8400000", line.Account);
                 Assert.Null(gl.GetGLBatchTrnLine(1, 5, 3));
+
+                // Insert goes to the batch file of the line's own user, not the one used last.
+                gl.CreateEmptyBatchFile(5, 2);
+                Assert.Equal(0, gl.Insert(new GLBatchTrnT { UserID = 2, EntryType = 5, LineNum = 1, GDC = "G", Account = "3000010", Amount = 50, Date = new DateTime(2026, 2, 1) }));
+                Assert.Equal(1, gl.GetGLBatchTrnLines(2, 5).Rows.Count);
+                Assert.Equal(2, gl.GetGLBatchTrnLines(1, 5).Rows.Count);
             }
         }
     }

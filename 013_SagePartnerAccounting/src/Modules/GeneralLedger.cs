@@ -1070,10 +1070,11 @@ namespace Sage.PartnerAccounting.Modules
             {
                 btObj = _batchTrn;
                 //Sort out the batch file name..                
-                if (_batchTrn.FileName == String.Empty)
+                GLBatchTrnT glBatch = (GLBatchTrnT)dataObj;
+                string batchFileName = System.IO.Path.Combine(dbPath, MakeBatchFileName(glBatch.UserID, glBatch.EntryType));
+                if (_batchTrn.FileName != batchFileName)
                 {
-                    GLBatchTrnT glBatch = (GLBatchTrnT)dataObj;
-                    _batchTrn.FileName = System.IO.Path.Combine(dbPath, MakeBatchFileName(glBatch.UserID, glBatch.EntryType));
+                    _batchTrn.FileName = batchFileName;
                 }
             }
 
