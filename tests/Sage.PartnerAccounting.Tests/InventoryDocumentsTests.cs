@@ -39,6 +39,11 @@ namespace Sage.PartnerAccounting.Tests
 
                     InventoryStoreSummaryT bolt = inv.GetInventoryStoreSummary("001", "BOLT");
                     Assert.Equal(new object[] { "Bolt", "Hardware", "Fasteners", 12.0, 2.5 }, new object[] { bolt.Description, bolt.CategoryDescription, bolt.GroupDescription, bolt.StockOnHand, bolt.SellingExclusive });
+
+                    // Another company's inventory, made and disposed meanwhile, leaves this one reading its own files.
+                    using (Company other = new Company())
+                    using (new Inventory(other.Path)) { }
+                    Assert.Equal(new[] { "BOLT", "NUT" }, inv.GetInventoryList().Select(x => x.Code));
                 }
             }
         }

@@ -20,13 +20,13 @@ namespace Sage.PartnerAccounting.Modules
         public FunctionsClass Functions = new FunctionsClass();
 
         //Global Variable Objects
-        private static StkT _inv = null;
-        private static StkStoreT _invStore = null;
-        private static StkCatT _invCat = null;
-        private static StkGroupT _invGrp = null;
-        private static StoreT _store = null;
-        private static DataTable invCatCodeTable = null;
-        private static DataTable invGroupCodeTable = null;
+        private StkT _inv = null;
+        private StkStoreT _invStore = null;
+        private StkCatT _invCat = null;
+        private StkGroupT _invGrp = null;
+        private StoreT _store = null;
+        private DataTable invCatCodeTable = null;
+        private DataTable invGroupCodeTable = null;
 
         #endregion
 
@@ -66,8 +66,7 @@ namespace Sage.PartnerAccounting.Modules
             _store.FileName = System.IO.Path.Combine(dbPath, System.IO.Path.GetFileName(_store.FileName));
 
             // Category and group tables are loaded once per construction and keyed on the first
-            // column for description lookups; they are static, so a newer instance replaces them
-            // for all instances.
+            // column for description lookups; each instance keeps its own tables.
             invCatCodeTable = ModuleHelper.GetDataTable<InventoryCategoryT>(_invCat);
             invCatCodeTable.PrimaryKey = new DataColumn[] { invCatCodeTable.Columns[0] };
 
