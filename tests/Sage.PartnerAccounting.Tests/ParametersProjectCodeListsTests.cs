@@ -31,6 +31,11 @@ namespace Sage.PartnerAccounting.Tests
                 Assert.Empty(parms.GetGenParms(Parameters.enmLinkTypes.ltCustomers, t.AddHours(2)));
                 Assert.Equal(4, parms.GetGenParms().Count);
                 Assert.Equal(t, parms.ConvertToDate("20260301100000"));
+
+                // Another company's parameters, made meanwhile, leave this one reading its own file.
+                using (Company other = new Company())
+                using (new Parameters(other.Path))
+                    Assert.Equal("PC-1", parms.GetGenParmRecord("CURRENTSYNCPC", Parameters.enmLinkTypes.UserDefinedParm, "").CharColumn);
             }
         }
 

@@ -9,10 +9,10 @@ namespace Sage.PartnerAccounting.Modules
     public class Parameters: IDisposable
     {
         /// <summary>
-        /// Static, so every Parameters instance shares one Btrieve object and the last
-        /// constructor's path wins.
+        /// Each Parameters instance holds its own Btrieve object, pointed at its own
+        /// company path.
         /// </summary>
-        private static BTCALL_VerX.GenParmT _genParm = null;
+        private BTCALL_VerX.GenParmT _genParm = null;
 
         private string dbPath = string.Empty;
 
