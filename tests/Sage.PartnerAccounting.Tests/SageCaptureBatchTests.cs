@@ -71,6 +71,10 @@ namespace Sage.PartnerAccounting.Tests
                 settings.Tables["Settings"].Rows[0]["AccNum"] = "8400000";
                 dal.WriteSageCaptureSettings(settings, 3);
                 Assert.Equal("8400000", dal.GetSageCaptureSettingsDataSet(3).Tables["Settings"].Rows[0]["AccNum"]);
+                // Defaults made for a user without a file leave the default user's saved settings alone.
+                dal.WriteSageCaptureSettings(settings, dal.DefaultUserId);
+                Assert.Equal("", dal.GetSageCaptureSettingsDataSet(4).Tables["Settings"].Rows[0]["AccNum"]);
+                Assert.Equal("8400000", dal.GetSageCaptureSettingsDataSet(dal.DefaultUserId).Tables["Settings"].Rows[0]["AccNum"]);
             }
         }
 

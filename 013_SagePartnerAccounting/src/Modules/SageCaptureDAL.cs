@@ -229,15 +229,14 @@ namespace Sage.PartnerAccounting.Modules
                 if (_sageCapture.STATUS_ == 0) _sageCapture.FROMFILE();
             }
 
-            // The loop stops at the first record whose transaction type differs, so it relies on
-            // key order grouping rows by type. With AllRows the scan starts at the very first
-            // record by key 0, and it ends as soon as that record's type is not trnType.
-            while (_sageCapture.STATUS_ == 0 && _sageCapture.get_Field(SageCaptureT_Fields.scapTrnType) == trnType)
+            // Except with AllRows, the loop stops at the first record whose transaction type
+            // differs, so it relies on key order grouping rows by type. With AllRows the scan runs
+            // over every record by key 0 and the type is checked for each record.
+            while (_sageCapture.STATUS_ == 0 && (processState == enmProcessState.AllRows || _sageCapture.get_Field(SageCaptureT_Fields.scapTrnType) == trnType))
             {
-                // The type read from the current record is passed as the trnType argument, so the
-                // type comparison inside RecordQualifies always matches; only the state rules
-                // decide.
-                if (RecordQualifies(processState, _sageCapture.get_Field(SageCaptureT_Fields.scapTrnType)))
+                // The requested type is passed, so RecordQualifies checks both the type and the
+                // state rules.
+                if (RecordQualifies(processState, trnType))
                 {
                     Data.SageCapture.SageCaptureT newRow = new Data.SageCapture.SageCaptureT();
                     _sageCapture.ConvertData =true;
@@ -806,8 +805,8 @@ namespace Sage.PartnerAccounting.Modules
 
         /// <summary>
         /// Builds the default settings: one Settings row, an empty Accounts table and a Reasons
-        /// table filled from Literals 37 and 38. It always saves them under DefaultUserId's file,
-        /// whatever user asked.
+        /// table filled from Literals 37 and 38. It saves them under DefaultUserId's file, which
+        /// GetSageCaptureSettingsDataSet points at the asking user for the call.
         /// </summary>
         public DataSet CreateSageCaptureDefaultSettings(int firstZeroRateTaxType, int defaultEntryType)
         {
@@ -880,7 +879,16 @@ namespace Sage.PartnerAccounting.Modules
             {
                 int xmlTaxTypeToEmail = FirstTaxType(0);
                 int xmlEntryTypeToEmail = FirstGLEntryType();
-                dSet = CreateSageCaptureDefaultSettings(xmlTaxTypeToEmail, xmlEntryTypeToEmail);
+                int savedDefaultUserId = DefaultUserId;
+                DefaultUserId = userId;
+                try
+                {
+                    dSet = CreateSageCaptureDefaultSettings(xmlTaxTypeToEmail, xmlEntryTypeToEmail);
+                }
+                finally
+                {
+                    DefaultUserId = savedDefaultUserId;
+                }
             }
             
             return dSet;
