@@ -220,11 +220,18 @@ namespace Sage.Pastel.Partner.Shared
             if (dr.Count<DataRow>() == 1)
             {
                 DataRow _dr = dr[0];
-                // Text that is not a whole number fails to parse and leaves nBlocked at 0, which
-                // reads as not blocked. Only the exact value 1 means blocked. For example "1"
-                // gives true, while "0", "" or "True" give false.
-                int.TryParse(_dr[blockedColumnName].ToString(), out nBlocked);
-                isBlocked = (nBlocked == 1);
+                // Text that is not a whole number or a boolean fails to parse and leaves nBlocked
+                // at 0, which reads as not blocked. Only the value 1 or True means blocked. For
+                // example "1" or "True" gives true, while "0", "" or "False" give false.
+                string blockedText = _dr[blockedColumnName].ToString();
+                bool blockedFlag;
+                if (bool.TryParse(blockedText, out blockedFlag))
+                    isBlocked = blockedFlag;
+                else
+                {
+                    int.TryParse(blockedText, out nBlocked);
+                    isBlocked = (nBlocked == 1);
+                }
             }
             return isBlocked;
         }
