@@ -91,9 +91,13 @@ namespace Sage.Pastel.Partner.Shared
 
         internal void SetParmValue(string parmCode, object value, enmGenParmLinkType LinkType = enmGenParmLinkType.ltNone, string LinkAccount = "", string Description = "", bool Encrypt = false, enmGenParmOverrideType OverrideDataType = enmGenParmOverrideType.otNone)
         {
-            // The lookup uses ParmCode alone. Exactly one match is overwritten, and zero or
+            // The lookup uses ParmCode and any link given. Exactly one match is overwritten, and zero or
             // several matches build a new row.
             string sql = string.Format("Select * From GenericParameters WHERE ParmCode = '{0}'", SqlQuote(parmCode));
+            if (LinkType != enmGenParmLinkType.ltNone)
+                sql += string.Format(" AND LinkType = '{0}'", LinkType);
+            if (LinkAccount != string.Empty)
+                sql += string.Format(" AND LinkAccount = '{0}'", SqlQuote(LinkAccount.Trim()));
             string colType = OverrideTypeCode(OverrideDataType, Encrypt);
             if (colType == string.Empty)
                 colType = GetDataTypeCode(value);
@@ -120,7 +124,7 @@ namespace Sage.Pastel.Partner.Shared
                 dr["ModifyDate"] = DateTime.Now;
                 // Every typed column is reset first so only the one named by ColumnType carries a
                 // value.
-                dr["DateColumn"] = null;
+                dr["DateColumn"] = DBNull.Value;
                 dr["IntegerColumn"] = 0;
                 dr["DoubleColumn"] = 0;
                 dr["BooleanColumn"] = 0;
@@ -156,6 +160,8 @@ namespace Sage.Pastel.Partner.Shared
                 }
                 else
                     dr["CharColumn"] = value.ToString();
+                if (dr.RowState == DataRowState.Detached)
+                    pdo.DataTable.Rows.Add(dr);
                 pdo.Update();
             }
         }
