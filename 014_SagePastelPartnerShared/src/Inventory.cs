@@ -8,11 +8,11 @@ using System.Windows.Forms;
 namespace Sage.Pastel.Partner.Shared
 {
     /// <summary>
-    /// Exposed to COM. ClassInterfaceType.None means no class interface is generated, so COM
-    /// clients reach this type only through the interfaces it implements.
+    /// Exposed to COM. ClassInterfaceType.AutoDispatch generates a dispatch-only class interface,
+    /// so late-bound COM clients reach the public members of this type.
     /// </summary>
     [ComVisible(true)]
-    [ClassInterface(ClassInterfaceType.None)]
+    [ClassInterface(ClassInterfaceType.AutoDispatch)]
     public class Inventory
     {
         private PastelDatabaseConnection _db;
