@@ -372,11 +372,10 @@ namespace Sage.Pastel.Partner.Shared
                 if (SellDecimals == 0) decimalPlaces = 2; else decimalPlaces = SellDecimals;
                 currencySymbol = pastelCurrencyFormat.Substring(2, 3).Trim();
                 decimalSep = pastelCurrencyFormat.Substring(5, 1);
-                // The currency symbol is inserted before separators are swapped, so a symbol
-                // containing ',' or '.' is also replaced.
+                // ',' and '.' stay the format's group and decimal placeholders, since a '.' group
+                // separator would be read as the decimal point; the separators shown come from
+                // CurrencyFormatInfo, which the caller passes with this format.
                 moneyMask = formatString.Replace("$", currencySymbol);
-                moneyMask = moneyMask.Replace(",", groupSep);
-                moneyMask = moneyMask.Replace(".", decimalSep);
                 // overrideDecDig 0 keeps the sell decimals; any other value sets the number of
                 // decimal places.
                 if (overrideDecDig != 0) decimalPlaces = overrideDecDig;
@@ -854,10 +853,10 @@ namespace Sage.Pastel.Partner.Shared
                 int forceSalesCode = 0;
                 int.TryParse(Parms.GetParameter(_db, Parms.ParameterType.Inventory, "ForceSalesCode03").ToString(), out forceSalesCode);
                 GenerateInvoicesForm tsh = new GenerateInvoicesForm(this);
-                tsh.ShowDialog();
-                // ForceSalesCode is assigned after ShowDialog returns, so the form does not see
-                // this value while it is open.
+                // ForceSalesCode is assigned before ShowDialog, so the form sees this value while
+                // it is open.
                 tsh.ForceSalesCode = forceSalesCode == 1;
+                tsh.ShowDialog();
                 if (tsh.Cancelled)
                 {
                     // Contracts are rolled back before the temporary documents are deleted; both
@@ -1205,8 +1204,8 @@ namespace Sage.Pastel.Partner.Shared
             string noDecimals = this.CurrencyFormatString("", 0);
             string twoDecimals = this.CurrencyFormatString("", 2);
             columns.Add(new GridColumn().NewGridColumn("Invoice", _literals[105]));//'Invoice No'
-            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], twoDecimals));//'Total'
-            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], noDecimals));//'Price'
+            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], this.CurrencyFormatInfo(), twoDecimals));//'Total'
+            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], this.CurrencyFormatInfo(), noDecimals));//'Price'
             columns.Add(new GridColumn().NewGridColumn("ItemCode", _literals[102]));//'Item Code'
             columns.Add(new GridColumn().NewGridColumn("Description", _literals[103]));//'Item Description'
             // QtyDecimals 0 is raised to 1, changing the property, so quantities always show at
@@ -1535,11 +1534,15 @@ namespace Sage.Pastel.Partner.Shared
                 case 2://Months
                     result = fromDate.AddMonths(recur);
                     // For billDay 32 the result is pushed to the last day of its month, so 28 Feb
-                    // plus one month gives 31 Mar rather than 28 Mar. Other billDay values are not
-                    // applied here; the day is carried from fromDate.
+                    // plus one month gives 31 Mar rather than 28 Mar. Other billDay values set the
+                    // day, clamped to the month's length.
                     if (billDay == 32)
                     {
                         result = new DateTime(result.Year, result.Month, DateTime.DaysInMonth(result.Year, result.Month));
+                    }
+                    else if (billDay >= 1 && billDay <= 31)
+                    {
+                        result = new DateTime(result.Year, result.Month, Math.Min(billDay, DateTime.DaysInMonth(result.Year, result.Month)));
                     }
                     break;
                 case 3://Years

@@ -372,11 +372,10 @@ namespace Sage.Pastel.Partner.Accounting
                     decDigits = SellDecimals;
                 curSym = pastelCurrencyFormat.Substring(2, 3).Trim();
                 decSep = pastelCurrencyFormat.Substring(5, 1);
-                // The separators are replaced in order. If the thousands separator is '.', the
-                // decimal step then replaces those too, so the placeholder order matters.
+                // ',' and '.' stay the format's group and decimal placeholders, since a '.' group
+                // separator would be read as the decimal point; the separators shown come from
+                // CurrencyFormatInfo, which the caller passes with this format.
                 result = formatStr.Replace("$", curSym);
-                result = result.Replace(",", thousandSep);
-                result = result.Replace(".", decSep);
 
                 // A non-zero override sets the number of decimals, e.g. 2 gives "...0.00" whatever
                 // SellDecimals is.
@@ -1366,8 +1365,8 @@ namespace Sage.Pastel.Partner.Accounting
             string curFormatPlainDec = CurrencyFormatString("", 0);
             string curFormatColonDec = CurrencyFormatString("", 2);
             columns.Add(new GridColumn().NewGridColumn("Invoice", _literals[105]));//Document No
-            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], curFormatColonDec));//TotalIncl
-            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], curFormatPlainDec));//Inclusive
+            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], CurrencyFormatInfo(), curFormatColonDec));//TotalIncl
+            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], CurrencyFormatInfo(), curFormatPlainDec));//Inclusive
             columns.Add(new GridColumn().NewGridColumn("ItemCode", _literals[102]));//Item Code
             columns.Add(new GridColumn().NewGridColumn("Description", _literals[103]));//Description
             if (QtyDecimals == 0)
@@ -1776,11 +1775,16 @@ namespace Sage.Pastel.Partner.Accounting
                 case 2: //Months
                     // AddMonths clamps to the end of the target month, so 31 Jan plus 1 month
                     // gives 28 or 29 Feb. billDay 32 then pins the result to the last day, so 28
-                    // Feb plus 1 month gives 31 Mar and not 28 Mar.
+                    // Feb plus 1 month gives 31 Mar and not 28 Mar. Other billDay values set the
+                    // day, clamped to the month's length, so 30 Apr gives 31 May for billDay 31.
                     result = fromDate.AddMonths(recur);
                     if (billDay == 32)
                     {
                         result = new DateTime(result.Year, result.Month, DateTime.DaysInMonth(result.Year, result.Month));
+                    }
+                    else if (billDay >= 1 && billDay <= 31)
+                    {
+                        result = new DateTime(result.Year, result.Month, Math.Min(billDay, DateTime.DaysInMonth(result.Year, result.Month)));
                     }
                     break;
                 case 3: //Years

@@ -333,8 +333,23 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             Assert.Equal(0, recurring.RenumberDuplicateRecurringInvoiceNumbers());
         }
 
+        [Fact]
+        public void Recurring_invoice_totals_show_the_home_currencys_separators()
+        {
+            PastelDatabaseConnection db = Seeded();
+            db.ExecuteNonQuery("UPDATE HistoryHeader SET FCurrTotal = 1234.5, FCurrTotalTax = 0 WHERE DocumentNumber = 'REC001'");
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            recurring.HomeCurrencyFormat = ".2 kr,";
+            string total = null;
+            Run(() => Call(recurring, "SelectRecurringInvoice", Call(recurring, "NewRecurringInvoicesDataObject", "", "", true)),
+                When<SelectionForm>(f => { total = f.vwLookup.GetRowCellDisplayText(f.vwLookup.GetRowHandle(0), "Total"); f.Close(); }));
+
+            Assert.Equal("kr 1.234,50", total);
+        }
+
         [Theory]
         [InlineData(2, 1, 32, "2026-02-28", "2026-03-31")]
+        [InlineData(2, 1, 31, "2026-04-30", "2026-05-31")]
         public void The_next_date_moves_on_by_the_interval_and_recurrence(int interval, int recur, int billDay, string from, string next)
         {
             var recurring = new RecurringInvoices();
