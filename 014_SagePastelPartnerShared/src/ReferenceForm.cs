@@ -80,6 +80,8 @@ namespace Sage.Pastel.Partner.Shared {
             helpProvider1.SetHelpKeyword(this, "1094");
 
             txtInput.Text = Reference;
+            // Stays null unless OK is clicked, so closing the window any other way reads as cancelled.
+            Reference = null;
 			lblInfo.Text = Label;
 			btnOK.Text = OKCaption;
 			btnCancel.Text = CancelCaption;

@@ -334,6 +334,31 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         }
 
         [Fact]
+        public void Closing_the_reference_window_by_its_close_box_leaves_the_references()
+        {
+            PastelDatabaseConnection db = Seeded();
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            Run(() => recurring.ShowGenerateContractInvoices(),
+                When<GenerateInvoicesForm>(f =>
+                {
+                    GridView view = Field<GridView>(f, "vwContracts");
+                    DataTable due = (DataTable)Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").DataSource;
+                    view.ClearSelection();
+                    view.SelectRow(view.GetRowHandle(due.Rows.IndexOf(due.Select("CustCode = 'ACK001'")[0])));
+                    Click(f, "btnRef");
+                }),
+                When<ReferenceForm>(f => f.Close()),
+                When<GenerateInvoicesForm>(f => Click(f, "btnSave")),
+                Answer("Create the invoices", DialogResult.Yes),
+                Answer("2 invoice(s) created", DialogResult.OK),
+                When<SelectionForm>(f => f.Close()),
+                Answer("Keep the 2 invoice(s)", DialogResult.Yes));
+
+            Assert.Equal("Bread", Contract(db, "ACK001")["Reference"].ToString().Trim());
+            Assert.Equal("Bread", db.FillNewDataTable("Select OrderNumber From HistoryHeader Where DocumentNumber = '01$00000'").Rows[0][0].ToString().Trim());
+        }
+
+        [Fact]
         public void Recurring_invoice_totals_show_the_home_currencys_separators()
         {
             PastelDatabaseConnection db = Seeded();
