@@ -62,10 +62,10 @@ namespace Sage.Pastel.Partner.Accounting
             dataRow["NumInvoices"] = spnNumInvoices.Value;
 
 
-            // TemplateId and CustCode are read from the bound row, not the controls; the row may
+            // TemplateId and CustCode are read from the controls, not the bound row; the row may
             // still hold the old values until EndEdit below.
-            int.TryParse( dataRow["TemplateId"].ToString(), out templateId);
-            custcode = dataRow["CustCode"].ToString().Trim();
+            int.TryParse(Convert.ToString(lueTemplate.EditValue), out templateId);
+            custcode = txtCustCode.Text.Trim();
 
             // A template counts as missing when the bound id is 0 or the lookup shows its empty
             // NullText, so a stale id with no matching row still fails.
