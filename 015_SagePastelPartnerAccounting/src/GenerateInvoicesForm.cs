@@ -614,7 +614,7 @@ namespace Sage.Pastel.Partner.Accounting
             // editing path; ShowingEditor can still cancel it for blocked rows.
             vwContracts.ShowEditor();
 
-            if (e.Column.FieldName == "Selected")
+            if (e.Column.FieldName == "Selected" && vwContracts.GetDataRow(vwContracts.FocusedRowHandle)["Status"].ToString() != Literal(158))
             {
                 bool value;
 

@@ -334,6 +334,27 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         }
 
         [Fact]
+        public void A_click_on_the_tick_box_of_a_contract_already_in_the_batch_leaves_it_clear()
+        {
+            PastelDatabaseConnection db = Seeded();
+            db.ExecuteNonQuery("UPDATE CustomerContracts SET Status = 1 WHERE CustCode = 'DUN001'");
+            RecurringInvoices recurring = global::PartnerAccounting.Program.NewRecurringInvoices(db);
+            object ticked = null;
+            Run(() => recurring.ShowGenerateContractInvoices(),
+                When<GenerateInvoicesForm>(f =>
+                {
+                    DataGridView g = Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").Controls.OfType<DataGridView>().Single();
+                    int column = g.Columns.Cast<DataGridViewColumn>().Single(c => (c.Tag as DevExpress.XtraGrid.Columns.GridColumn)?.FieldName == "Selected").Index;
+                    ClickCell(g, column, g.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value?.ToString().Trim() == "DUN001").Index);
+                    DataTable due = (DataTable)Field<DevExpress.XtraGrid.GridControl>(f, "grdContracts").DataSource;
+                    ticked = due.Select("CustCode = 'DUN001'")[0]["Selected"];
+                    f.Close();
+                }));
+
+            Assert.False(Convert.ToBoolean(ticked));
+        }
+
+        [Fact]
         public void Closing_the_reference_window_by_its_close_box_leaves_the_references()
         {
             PastelDatabaseConnection db = Seeded();
