@@ -108,7 +108,7 @@ namespace Sage.Pastel.Partner.Shared
             FormSelection.HelpFilePath = "";
             FormSelection.HelpContextID = 1193;
             FormSelection.DeletionProhibitedErrorText = "Cannot delete inventory";
-            FormSelection.DescriptionColumnName = "Description";
+            FormSelection.DescriptionColumnName = "InventoryDesc";
             FormSelection.ConfirmDeleteMessage = "Are you sure you want to delete this inventory item";
             FormSelection.ButtonNewCaption = "New";
             FormSelection.ButtonEditCaption = "Edit";

@@ -165,7 +165,7 @@ namespace Sage.Pastel.Partner.Accounting
             pSearch.DeletionProhibitedErrorText = "Cannot delete inventory";
             // The listing query returns InventoryDesc and StoreDesc but no column named
             // Description.
-            pSearch.DescriptionColumnName = "Description";
+            pSearch.DescriptionColumnName = "InventoryDesc";
             pSearch.ConfirmDeleteMessage = "Are you sure you want to delete this inventory item";
             pSearch.ButtonNewCaption = "New";
             pSearch.ButtonEditCaption = "Edit";
