@@ -389,8 +389,11 @@ namespace Sage.Pastel.Partner.Accounting
             foreach (int rowHandle in selectedRows)
             {
                 
+                if (vwItems.IsGroupRow(rowHandle))
+                    continue;
                 bool deletable = Convert.ToBoolean(vwItems.GetRowCellValue(rowHandle, deletableColumn).ToString());
-                if (deletable)
+                string itemCode = Convert.ToString(vwItems.GetRowCellValue(rowHandle, vwItems.Columns["ItemCode"]));
+                if (deletable && itemCode != _replacementItemCode)
                 {
                     vwItems.SetRowCellValue(rowHandle, selectedColumn, selected);
                 }

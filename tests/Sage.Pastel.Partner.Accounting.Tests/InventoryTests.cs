@@ -70,6 +70,28 @@ namespace Sage.Pastel.Partner.Accounting.Tests
         }
 
         [Fact]
+        public void Select_Highlighted_over_grouped_rows_ticks_the_deletable_items_but_not_the_replacement()
+        {
+            InventoryUsage usage = Usage();
+            bool chosen = false;
+            Run(() => chosen = usage.ShowInventoryDeleteList(new DateTime(2021, 1, 1), new DateTime(2021, 12, 31), "FLOUR"),
+                When<InventorySelectionForm>(f =>
+                {
+                    // Grouped, all highlighted: the group rows too.
+                    f.vwItems.Columns["History"].Group();
+                    f.vwItems.ExpandAllGroups();
+                    f.vwItems.SelectAll();
+                    Field<BarItem>(f, "btnSelectHighlighted").PerformClick();
+                    f.vwItems.ClearGrouping();
+                    Field<BarItem>(f, "btnAccept").PerformClick();
+                }));
+
+            Assert.True(chosen);
+            usage.SelectedItems.MoveFirst();
+            Assert.Equal("1 DRILL", usage.SelectedItemCount + " " + usage.SelectedItems.Fields["ItemCode"].Value);
+        }
+
+        [Fact]
         public void An_item_still_in_use_or_the_replacement_cannot_be_ticked_and_a_date_in_this_year_is_refused()
         {
             InventoryUsage usage = Usage();
