@@ -98,6 +98,27 @@ namespace Sage.Pastel.Partner.Accounting.Tests
             Assert.Equal("R1 True Taxi to the airport", approved["Reference"] + " " + approved["Approved"] + " " + approved["Description"]);
             dal.Dispose();
         }
+
+        [Fact]
+        public void A_row_added_before_an_approval_is_written_once_with_a_guid_of_its_own()
+        {
+            SageCaptureDAL dal = Company(_folder);
+            Run(() => Window(dal).ShowDialog(),
+                When<SageCaptureForm>(f =>
+                {
+                    Field<BarItem>(f, "btnAdd").PerformClick();
+                    Field<BarItem>(f, "btnAdd").PerformClick();
+                    Tick(f, "R1");
+                    // Saves the added rows, approves R1 and saves again.
+                    Field<BarItem>(f, "btnApprove").PerformClick();
+                }),
+                When<SageCaptureForm>(f => f.Close()));
+
+            DataRow[] added = dal.GetSageCaptureTable(Expense, enmProcessState.Pending).Rows.Cast<DataRow>().Where(r => r["Reference"].ToString() == "").ToArray();
+            Assert.Equal(2, added.Length);
+            Assert.Equal(2, added.Select(r => r["GUID"].ToString()).Where(g => g != Guid.Empty.ToString()).Distinct().Count());
+            dal.Dispose();
+        }
     }
 
     public class CaptureWindowsTests : IDisposable

@@ -753,6 +753,10 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
 
                     if (rowsApproved > 0)
                     {
+                        List<Tuple<string, string, string>> importErrors = new List<Tuple<string, string, string>>();
+                        foreach (DataRow errRow in _sageCaptureTable.Select("Selected = true"))
+                            foreach (DataColumn errCol in errRow.GetColumnsInError())
+                                importErrors.Add(Tuple.Create(errRow["Id"].ToString(), errCol.ColumnName, errRow.GetColumnError(errCol)));
                         SaveData();
                         // The refetch drops approved rows from the pending list but also clears
                         // the row errors, so the remaining rows are validated again to show their
@@ -761,6 +765,9 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
                         if (rowsApproved < selectedRowCount)
                         {
                             invalidRowCount = ValidateApprovalRows(selectedOnly, out columnErrorCount, new List<string>() { "EntryType" });
+                            foreach (var err in importErrors)
+                                foreach (DataRow errRow in _sageCaptureTable.Select("Id = " + err.Item1))
+                                    errRow.SetColumnError(err.Item2, err.Item3);
                         }
 
                         if(linkedAccountsSkipped)
@@ -1285,11 +1292,23 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
                         p.StartInfo.Arguments = imgFileName;
                         p.EnableRaisingEvents = true;
                         // When Paint exits, the image is reloaded from disk so edits made there
-                        // show up. The handler runs on the process's thread, not the UI thread.
-                        p.Exited += (sender, e) => picImage.Image = System.Drawing.Image.FromFile(imgFileName);
+                        // show up. The reload is passed to the UI thread and uses an in-memory copy.
+                        p.Exited += (sender, e) =>
+                        {
+                            if (!picImage.IsDisposed && picImage.IsHandleCreated)
+                                picImage.BeginInvoke((Action)(() => picImage.Image = LoadImageUnlocked(imgFileName)));
+                        };
                         p.Start();
                     }
                 }
+            }
+        }
+
+        private static System.Drawing.Image LoadImageUnlocked(string fileName)
+        {
+            using (System.Drawing.Image img = System.Drawing.Image.FromFile(fileName))
+            {
+                return new System.Drawing.Bitmap(img);
             }
         }
 
@@ -1440,6 +1459,8 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
                 {
                     DeletePendingRows();
                 }
+
+                _sageCaptureTable.AcceptChanges();
 
                 // AcceptChanges runs before writing, so the write must persist the whole DataSet
                 // and not only its changes.
@@ -1601,7 +1622,7 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
         {
             DataRow row = _sageCaptureTable.NewRow();
             row["Id"] = 0;
-            row["GUID"] = new Guid().ToString();
+            row["GUID"] = Guid.NewGuid().ToString();
             row["TrnType"] = 1;
             row["UserId"] = _userId;
             row["UploadDate"] = DateTime.Now;
