@@ -55,6 +55,7 @@ namespace Sage.Pastel.Partner.Shared
             //Asynchronous load and fill of DataTable
 
             IsRunningAsync = true;
+            ErrorText = string.Empty;
             System.Threading.Tasks.Task t = new System.Threading.Tasks.Task(() =>
             {
                 try
