@@ -138,7 +138,7 @@ namespace Sage.Pastel.Partner.Shared
         }
 
         /// <summary>
-        /// Throws if no connection is open, including on a second call or a second Dispose.
+        /// Throws if no connection is open, including on a second call.
         /// </summary>
         public void CloseConnection()
         {
@@ -148,16 +148,18 @@ namespace Sage.Pastel.Partner.Shared
 
         /// <summary>
         /// Reads only the first column of the first row; no row, a null value or any error gives an
-        /// empty string. The reader is not closed here.
+        /// empty string. The reader is closed before returning.
         /// </summary>
         public string GetString(DbCommand command)
         {
             string result = string.Empty;
             try
             {
-                DbDataReader rdr = command.ExecuteReader();
-                rdr.Read();
-                result = rdr.GetString(0);
+                using (DbDataReader rdr = command.ExecuteReader())
+                {
+                    rdr.Read();
+                    result = rdr.GetString(0);
+                }
             }
             catch
             {
@@ -173,9 +175,11 @@ namespace Sage.Pastel.Partner.Shared
             int result = 0;
             try
             {
-                DbDataReader rdr = command.ExecuteReader();
-                rdr.Read();
-                result = rdr.GetInt32(0);
+                using (DbDataReader rdr = command.ExecuteReader())
+                {
+                    rdr.Read();
+                    result = rdr.GetInt32(0);
+                }
             }
             catch
             {
@@ -363,7 +367,8 @@ namespace Sage.Pastel.Partner.Shared
 
         public void Dispose()
         {
-            CloseConnection();
+            if (_Conn != null)
+                CloseConnection();
         }
 
         #region Helper
@@ -669,14 +674,14 @@ namespace Sage.Pastel.Partner.Shared
             }
 
             /// <summary>
-            /// Returns null when nothing changed; a table with no changes makes GetChanges return
-            /// null, so the Count check throws in that case.
+            /// Returns null when nothing changed, including when GetChanges returns null for a
+            /// table with no changes.
             /// </summary>
             public DataRow[] GetChangedRows()
             {
                 DataRow[] result = new DataRow[1];
                 DataTable dt = this._dataTable.GetChanges();
-                if (dt.Rows.Count > 0)
+                if (dt != null && dt.Rows.Count > 0)
                 {
                     result = new DataRow[dt.Rows.Count];
                     int i = 0;

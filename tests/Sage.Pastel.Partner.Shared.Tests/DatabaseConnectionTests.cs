@@ -55,6 +55,7 @@ namespace Sage.Pastel.Partner.Shared.Tests
             var customers = new PastelDatabaseConnection.PastelDataObject(select);
             customers.Fill();
             Assert.False(customers.ChangesMade());
+            Assert.Null(customers.GetChangedRows());
             DataRow row = customers.Select("CustomerCode = 'CAP002'")[0];
             row["Balance"] = 10m;
             DataRow added = customers.NewRow();
@@ -67,6 +68,9 @@ namespace Sage.Pastel.Partner.Shared.Tests
             customers.Update();
             Assert.Equal(7, db.RecordCount("Select * From CustomerMaster"));
             Assert.Equal(10m, db.FillNewDataTable("Select Balance From CustomerMaster WHERE CustomerCode = 'CAP002'").Rows[0][0]);
+            // A second Dispose finds the shared connection already closed.
+            db.Dispose();
+            db.Dispose();
         }
     }
 
