@@ -287,7 +287,11 @@ namespace Sage.Pastel.Partner.Shared
                 }
                 else if (_criteria.AdditionalWhereClause != string.Empty)
                 {
-                    strSQL += " WHERE " + _criteria.AdditionalWhereClause;
+                    strSQL += " WHERE (" + _criteria.AdditionalWhereClause + ")";
+                    if (nextN == true)
+                    {
+                        strSQL += " AND (" + Criteria.KeyColumnName + " > '" + escapedHighValue + "' )";
+                    }
                 }
                 else
                 {

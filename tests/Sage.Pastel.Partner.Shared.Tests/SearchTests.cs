@@ -103,6 +103,18 @@ namespace Sage.Pastel.Partner.Shared.Tests
         }
 
         [Fact]
+        public void The_next_rows_of_a_search_text_follow_the_highest_code_loaded()
+        {
+            Search search = CustomerSearch(Seeded());
+            search.Criteria.SearchText = "a";
+            var rows = new System.Data.DataTable();
+            search.FetchData(rows, true);
+            Assert.Equal(4, rows.Rows.Count);
+            search.FetchNextN(rows);
+            Assert.Equal(new[] { "ACK001", "BLU001", "CAP001", "CAP002", "ELA001" }, rows.Rows.Cast<System.Data.DataRow>().Select(r => r["CustomerCode"].ToString().Trim()));
+        }
+
+        [Fact]
         public void Settings_are_saved_with_the_grid_layout_and_read_back_by_the_next_search()
         {
             PastelDatabaseConnection db = Seeded();
