@@ -1228,9 +1228,9 @@ namespace Sage.Pastel.Partner.Shared
                 MessageBox.Show(_search.Language.SettingsConfirmZoomText, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             
-            // Any close without a return code counts as a cancel, including the window's close box
-            // and Alt+F4.
-            if (this._returnCode == String.Empty)
+            // Any close without a return code, other than Add, counts as a cancel, including the
+            // window's close box and Alt+F4.
+            if (this._returnCode == String.Empty && !this._addClicked)
             {
                 this._cancelClicked = true;
             }
