@@ -64,7 +64,7 @@ namespace Sage.Pastel.Partner.Shared
             {//load this open form
                 _loading = true;
                 this.webBrowser1.Navigate(loadingHtml);
-                while (!_shown) { }; //wait until shown
+                while (!_shown) { Application.DoEvents(); }; //wait until shown
                 _loading = false;
 
                 //now navigate to the target address
