@@ -111,6 +111,13 @@ namespace Sage.Providers.AutoBankFeeds.Tests
         }
 
         [Fact]
+        public void AKeyTheServiceWontRenewBringsAnEmptyFeed()
+        {
+            Organisation.SaveToken(Org, "key-0");
+            Assert.Empty(Feed(Setup()).Transactions);
+        }
+
+        [Fact]
         public void ADeletedBankAccountIsGoneFromTheService()
         {
             var setup = Setup();

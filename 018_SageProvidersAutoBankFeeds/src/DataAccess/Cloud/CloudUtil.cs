@@ -353,12 +353,14 @@ namespace Sage.Providers.AutoBankFeeds.DataAccess.Cloud
             var bTransactions = new BankTransactions();
             var setup = this.CurSetup;
 
-            // If the token cannot be reissued this is null and the status check below throws
-            // NullReferenceException.
+            // If the token cannot be reissued this is null and no transactions are returned.
             var isAuthAlwaysRequired = CallApiFunction(() =>
             {
                 return Sage.BankingCloud.Client.Client.Instance.Api.GetBankAccount(setup.AdminUserID, setup.OrganisationID, setup.CompanyID, setup.BankAccountID, Query);
             }, setup);
+
+            if (isAuthAlwaysRequired == null)
+                return result;
 
             // An account needing authorisation triggers re-authorisation and still goes on to
             // download.
@@ -559,9 +561,9 @@ namespace Sage.Providers.AutoBankFeeds.DataAccess.Cloud
             }
             finally
             {
-                // Runs on failure too, when result.Token is still null, and that null is then
-                // written as the token.
-                this.SetNewToken(result.Token);
+                // Runs on failure too, when result.Token is still null, and the setup's token is
+                // then written back instead.
+                this.SetNewToken(result.Token ?? setup.Token);
             }
 
             if (result.BankAccountCreated)
@@ -579,6 +581,9 @@ namespace Sage.Providers.AutoBankFeeds.DataAccess.Cloud
                     return Sage.BankingCloud.Client.Client.Instance.Api.GetBankAccount(setup.AdminUserID, result.OrganisationID, result.CompanyID, result.BankAccountID, string.Empty);
                 }, setup);
 
+                if (account == null)
+                    return result;
+
                 var bank = CallApiFunction(() =>
                 {
                     return Sage.BankingCloud.Client.Client.Instance.Api.GetBank(account.bankId, string.Empty);
@@ -591,7 +596,7 @@ namespace Sage.Providers.AutoBankFeeds.DataAccess.Cloud
                     AccountIdentifier = account.accountIdentifier,
                     AccountType = account.accountType,
                     BankID = account.bankId,
-                    BankName = bank.name,
+                    BankName = bank?.name,
                     BranchIdentifier = account.branchIdentifier,
                     DataProvider = account.dataProvider,
                     AuthAlwaysRequired = account.authAlwaysRequired
