@@ -74,7 +74,8 @@ namespace SelmeVia.Kernal.XID
         {
             string serializedResult = JsonConvert.SerializeObject(lstOfClientAccesss);
             bool ret = stored_proceduresUtility.ClientAccessUtility.SendClientAccesssConfrimation(ServiceKey, serializedResult);
-            DeleteClientAccesss(lstOfClientAccesss);
+            if (ret)
+                DeleteClientAccesss(lstOfClientAccesss);
         }
     }
 }
