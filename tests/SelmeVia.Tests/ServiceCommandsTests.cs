@@ -65,6 +65,13 @@ namespace SelmeVia.Tests
             Assert.Equal(2, customers.GetAllCustomers().Length);
             Assert.Equal(2, SelmeVia.Kernal.XID.stored_proceduresUtility.CustomerUtility.SetCustomers("[{}, {}]"));
             Assert.False(SelmeVia.Kernal.XID.stored_proceduresUtility.CustomerUtility.SendCustomersConfrimation("", "[{}]"));
+            // Not confirmed (no service key): the records stay for the next send.
+            customers.SendCustomers("");
+            payslips.SendPayslips("");
+            accesses.SendClientAccesss("");
+            Assert.Equal(2, customers.GetAllCustomers().Length);
+            Assert.Single(payslips.GetAllPayslips());
+            Assert.Single(accesses.GetAllClientAccesss());
             customers.SendCustomers(ServiceFixture.Key);
             payslips.SendPayslips(ServiceFixture.Key);
             accesses.SendClientAccesss(ServiceFixture.Key);

@@ -74,7 +74,8 @@ namespace SelmeVia.Kernal.XID
         {
             string serializedResult = JsonConvert.SerializeObject(lstOfCustomers);
             bool ret = stored_proceduresUtility.CustomerUtility.SendCustomersConfrimation(ServiceKey, serializedResult);
-            DeleteCustomers(lstOfCustomers);
+            if (ret)
+                DeleteCustomers(lstOfCustomers);
         }
     }
 }
