@@ -74,7 +74,8 @@ namespace SelmeVia.Kernal.XID
         {
             string serializedResult = JsonConvert.SerializeObject(lstOfPayslips);
             bool ret = stored_proceduresUtility.PayslipUtility.SendPayslipConfrimation(ServiceKey, serializedResult);
-            DeletePayslip(lstOfPayslips);
+            if (ret)
+                DeletePayslip(lstOfPayslips);
         }
     }
 }
