@@ -71,6 +71,8 @@ namespace SydeMex
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
+			if (_engine == null)
+				return;
 			bool isNewConfig;
 			AutoUpdateConfig config = LoadAutoUpdateConfig(out isNewConfig);
 			// Only when LoadAutoUpdateConfig reports a new config: register auto-updates, store
@@ -140,6 +142,7 @@ namespace SydeMex
 			// The leading null item means "use dataset default". GetConnectivityAdapter then falls
 			// back to the dataset's own adapter.
 			source.Add(new ConnectivityAdapterDropDownItem(null));
+			if (_engine != null)
 			foreach (IConnectivityAdapter connectivityAdapter in _engine.GetInitializedConnectivityAdapters())
 			{
 				source.Add(new ConnectivityAdapterDropDownItem(connectivityAdapter));
@@ -349,6 +352,8 @@ namespace SydeMex
 			return await Task.Factory.StartNew<Exception>(() =>
 			{
 				Exception exc = null;
+				try
+				{
 				EngineLauncher launcher = new EngineLauncher(job.RunEngineType, EngineOperation.Run, 
                     job.AppAdapter.Id, job.PersistentTaskId);
 				launcher.Arguments.Dataset = job.Dataset.Identifier;
@@ -366,8 +371,6 @@ namespace SydeMex
 						}
 					}
 				}
-				try
-				{
 					launcher.Launch(true);
 				}
 				catch (Exception runExc)
