@@ -50,7 +50,7 @@ namespace TorlaLin
 
             var customConfigProvider = GetCustomConfigurationProvider(adapter.GetType());
 
-            if (customConfigProvider != null && args != null)
+            if (customConfigProvider != null && args != null && (args as Array)?.Length != 0)
             {
                 return customConfigProvider.Configure(adapter, args);
             }
