@@ -310,9 +310,11 @@ namespace AlleTix
 
                     Process proc = new Process();
                     proc.StartInfo.FileName = "msiexec";
-                    // The registered UninstallString is passed whole as the msiexec argument line,
-                    // and the wait blocks setup until the uninstall finishes.
-                    proc.StartInfo.Arguments = UninstallFile;
+                    // The registered UninstallString is passed as the msiexec argument line without
+                    // its leading executable name, and the wait blocks setup until the uninstall finishes.
+                    string uninstallCmd = UninstallFile.Trim();
+                    int argsStart = uninstallCmd.StartsWith("\"") ? uninstallCmd.IndexOf('"', 1) + 1 : uninstallCmd.IndexOf(' ');
+                    proc.StartInfo.Arguments = argsStart > 0 ? uninstallCmd.Substring(argsStart).Trim() : uninstallCmd;
                     proc.Start();
                     proc.WaitForExit();
                 }
