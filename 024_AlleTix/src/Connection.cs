@@ -124,7 +124,7 @@ namespace AlleTix
                 // Reports host:port of the proxy for the target. When no proxy is used, this is
                 // the target's own host and port 80. DIRECT is returned only if an exception is
                 // thrown.
-                return string.Format("{0}:{1}", WebRequest.DefaultWebProxy.GetProxy(new Uri("http://www.google.com")).Authority, WebRequest.DefaultWebProxy.GetProxy(new Uri("http://www.google.com")).Port);
+                return string.Format("{0}:{1}", WebRequest.DefaultWebProxy.GetProxy(new Uri("http://www.google.com")).Host, WebRequest.DefaultWebProxy.GetProxy(new Uri("http://www.google.com")).Port);
             }
             catch (Exception)
             {
