@@ -1204,8 +1204,9 @@ namespace Sage.Pastel.Partner.Shared
             string noDecimals = this.CurrencyFormatString("", 0);
             string twoDecimals = this.CurrencyFormatString("", 2);
             columns.Add(new GridColumn().NewGridColumn("Invoice", _literals[105]));//'Invoice No'
-            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], this.CurrencyFormatInfo(), twoDecimals));//'Total'
-            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], this.CurrencyFormatInfo(), noDecimals));//'Price'
+            NumberFormatInfo homeFormat = this.CurrencyFormatInfo();
+            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], homeFormat, twoDecimals));//'Total'
+            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], homeFormat, noDecimals));//'Price'
             columns.Add(new GridColumn().NewGridColumn("ItemCode", _literals[102]));//'Item Code'
             columns.Add(new GridColumn().NewGridColumn("Description", _literals[103]));//'Item Description'
             // QtyDecimals 0 is raised to 1, changing the property, so quantities always show at

@@ -1365,8 +1365,9 @@ namespace Sage.Pastel.Partner.Accounting
             string curFormatPlainDec = CurrencyFormatString("", 0);
             string curFormatColonDec = CurrencyFormatString("", 2);
             columns.Add(new GridColumn().NewGridColumn("Invoice", _literals[105]));//Document No
-            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], CurrencyFormatInfo(), curFormatColonDec));//TotalIncl
-            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], CurrencyFormatInfo(), curFormatPlainDec));//Inclusive
+            NumberFormatInfo homeFormat = CurrencyFormatInfo();
+            columns.Add(new GridColumn().NewGridColumn("Total", _literals[100], homeFormat, curFormatColonDec));//TotalIncl
+            columns.Add(new GridColumn().NewGridColumn("InclusivePrice", _literals[101], homeFormat, curFormatPlainDec));//Inclusive
             columns.Add(new GridColumn().NewGridColumn("ItemCode", _literals[102]));//Item Code
             columns.Add(new GridColumn().NewGridColumn("Description", _literals[103]));//Description
             if (QtyDecimals == 0)

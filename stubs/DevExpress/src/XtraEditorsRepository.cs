@@ -183,14 +183,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public virtual string GetDisplayText(object value)
         {
-            string text = DisplayFormat.GetDisplayText(value);
-            if (CustomDisplayText != null)
-            {
-                var e = new CustomDisplayTextEventArgs(value, text);
-                CustomDisplayText(OwnerEdit ?? (object)this, e);
-                text = e.DisplayText;
-            }
-            return text;
+            return RaiseCustomDisplayText(value, DisplayFormat.GetDisplayText(value));
         }
 
         public void BeginInit() { }
