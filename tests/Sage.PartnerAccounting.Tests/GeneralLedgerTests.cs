@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Data;
 using System.Linq;
+using System.Reflection;
 using BTCALL_VerX;
 using Sage.PartnerAccounting.Data.GeneralLedger;
 using Sage.PartnerAccounting.Modules;
@@ -113,6 +115,37 @@ namespace Sage.PartnerAccounting.Tests
                 Assert.Equal(0, gl.Insert(new GLBatchTrnT { UserID = 2, EntryType = 5, LineNum = 1, GDC = "G", Account = "3000010", Amount = 50, Date = new DateTime(2026, 2, 1) }));
                 Assert.Equal(1, gl.GetGLBatchTrnLines(2, 5).Rows.Count);
                 Assert.Equal(2, gl.GetGLBatchTrnLines(1, 5).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void AccountTableIsReadThenOnlyItsEditsAreWrittenBack()
+        {
+            using (Company c = MakeLedger())
+            {
+                AccountT accounts = c.Open<AccountT>();
+                accounts.CLOSE_();
+                DataTable table = ModuleHelper.GetDataTable<LedgerMasterT>(accounts);
+                Assert.False(accounts.IsOpen);
+                // Nothing changed yet; then one account is edited and another deleted from the table only.
+                Assert.Equal(0, ModuleHelper.Update(table, accounts));
+                table.Rows[0]["Description"] = "Costs";
+                table.Rows[1].Delete();
+                Assert.Equal(0, ModuleHelper.Update(table, accounts));
+                Assert.Equal(new[] { "Costs", "Travel", "Bank" }, ModuleHelper.GetList<LedgerMasterT>(accounts).Select(x => x.Description));
+            }
+        }
+
+        [Fact]
+        public void FailedUpdateIsReportedAndNotStamped()
+        {
+            using (Company c = MakeLedger())
+            {
+                // Account 8400000 is found, but writing it under the code 3000010, which another account has, fails.
+                MethodInfo update = typeof(ModuleHelper).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Static);
+                object[] args = { new LedgerMasterT { Code = "3000010", Description = "Bank" }, c.Open<AccountT>(), 0, "8400000", new Parameters(c.Path), Parameters.enmLinkTypes.ltGeneralLedger, "8400000" };
+                Assert.Equal(5, update.Invoke(null, args));
+                Assert.Null(new Parameters(c.Path).GetLastEditRecord(Parameters.enmLinkTypes.ltGeneralLedger, "8400000"));
             }
         }
     }

@@ -280,7 +280,7 @@ namespace Sage.PartnerAccounting.Modules
                     // pushes into the file record before UPDATE.
                     ModuleHelper.AssignClassToBtrieveObject(dataObj, btObj);
                     btObj.TOFILE();
-                    btrStatus = btObj.UPDATE();
+                    returnCode = btObj.UPDATE();
                 }
             }
             // The last-update stamp is written only on success and only when both parameters and
@@ -391,7 +391,7 @@ namespace Sage.PartnerAccounting.Modules
 
             try
             {
-                btObj.OPEN_();
+                opened = ModuleHelper.OpenBtrieveFile(btObj);
                 if (btObj.IsOpen)
                 {
                     btObj.MoveFirst();
@@ -492,8 +492,9 @@ namespace Sage.PartnerAccounting.Modules
             try
             {
 
-                // Only added or modified rows are written. Rows in unchanged state are never sent.
-                DataTable changeTable = dataTable.GetChanges();
+                // Only added or modified rows are written. Unchanged and deleted rows are never sent.
+                DataTable changeTable = dataTable.GetChanges(DataRowState.Added | DataRowState.Modified);
+                if (changeTable == null) return 0;
                 foreach (DataRow row in changeTable.Rows)
                 {
                     short index = 1; // DAL only.
