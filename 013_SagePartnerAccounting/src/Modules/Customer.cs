@@ -221,7 +221,7 @@ namespace Sage.PartnerAccounting.Modules
 
                 // The three spaces stand in for a blank delivery code. They select the customer's
                 // main delivery address under the code-plus-delivery-code key.
-                string key = _debtor.get_Field(BTCALL_VerX.DebtorT_Fields.DRNumber, 0, 0)+"   ";
+                string key = ((string)_debtor.get_Field(BTCALL_VerX.DebtorT_Fields.DRNumber, 0, 0)).PadRight(6, ' ')+"   ";
                 // When a customer has no matching delivery address, the delivery columns of its
                 // row stay empty.
                 if (_delAdd.GET_EQUAL(ref key ) == 0)
