@@ -125,5 +125,14 @@ namespace Sage.PartnerAccounting.Tests
                 Assert.Equal("Changed", cust.GetCustomer("C001").Description);
             }
         }
+
+        [Fact]
+        public void DebtorRecordKeepsItsBinaryAmountsThroughTheStruct()
+        {
+            // A balance of 100 is 8 bytes of a double, six of them zero; the first balance slot is at byte 48.
+            byte[] raw = new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(CustomerMasterT.structDebtor))];
+            BitConverter.GetBytes(100.0).CopyTo(raw, 48);
+            Assert.Equal(raw, ModuleHelper.TypeToBuffer(ModuleHelper.BufferToType(raw, typeof(CustomerMasterT.structDebtor))));
+        }
     }
 }

@@ -47,114 +47,114 @@ namespace Sage.PartnerAccounting.Data.Customers
             /// The 13 slots per year are laid out back to back: this year's 01..13 and then last
             /// year's 01..13. Each slot is 8 raw bytes, while the typed property holds a Double.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis01;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis02;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis03;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis04;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis05;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis06;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis07;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis08;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis09;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis10;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis11;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis12;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceThis13;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast01;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast02;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast03;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast04;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast05;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast06;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast07;
-            [MarshalAs(UnmanagedType.ByValTStr,  SizeConst = 8)]
-            public String BalanceLast08;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast09;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast10;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast11;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast12;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String BalanceLast13;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis01;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis02;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis03;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis04;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis05;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis06;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis07;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis08;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis09;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis10;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis11;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis12;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceThis13;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast01;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast02;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast03;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast04;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast05;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast06;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast07;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast08;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast09;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast10;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast11;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast12;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] BalanceLast13;
             /// <summary>
             /// The sales slots follow the same 13 + 13 pattern of 8-byte slots as the balances
             /// above.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis01;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis02;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis03;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis04;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis05;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis06;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis07;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis08;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis09;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis10;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis11;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis12;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesThis13;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast01;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast02;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast03;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast04;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast05;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast06;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast07;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast08;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast09;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast10;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast11;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast12;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String SalesLast13;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis01;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis02;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis03;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis04;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis05;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis06;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis07;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis08;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis09;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis10;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis11;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis12;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesThis13;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast01;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast02;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast03;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast04;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast05;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast06;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast07;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast08;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast09;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast10;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast11;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast12;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] SalesLast13;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
             public String PostAddress01;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
@@ -225,58 +225,58 @@ namespace Sage.PartnerAccounting.Data.Customers
             /// <summary>
             /// These foreign-currency balances repeat the 13 + 13 slot pattern of 8-byte slots.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis01;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis02;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis03;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis04;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis05;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis06;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis07;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis08;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis09;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis10;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis11;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis12;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceThis13;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast01;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast02;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast03;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast04;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast05;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast06;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast07;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast08;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast09;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast10;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast11;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast12;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String CurrBalanceLast13;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis01;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis02;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis03;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis04;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis05;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis06;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis07;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis08;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis09;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis10;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis11;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis12;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceThis13;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast01;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast02;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast03;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast04;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast05;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast06;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast07;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast08;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast09;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast10;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast11;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast12;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] CurrBalanceLast13;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
             public String UserDefined01;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
@@ -290,16 +290,16 @@ namespace Sage.PartnerAccounting.Data.Customers
             /// <summary>
             /// The five ageing buckets are 8 bytes each, and the typed properties are Doubles.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String Ageing01;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String Ageing02;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String Ageing03;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String Ageing04;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
-            public String Ageing05;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] Ageing01;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] Ageing02;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] Ageing03;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] Ageing04;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public Byte[] Ageing05;
             [MarshalAs(UnmanagedType.I2)]
             public Int16 StatPrintOrEmail;
             [MarshalAs(UnmanagedType.I2)]
@@ -384,7 +384,7 @@ namespace Sage.PartnerAccounting.Data.Customers
         public String Code { get; set; }
         public String Description { get; set; }
         /// <summary>
-        /// The period balances and sales are Doubles here but 8-byte text fields in the struct, so
+        /// The period balances and sales are Doubles here but 8-byte raw fields in the struct, so
         /// any conversion between the two forms has to handle both directions.
         /// </summary>
         public Double BalanceThis01 { get; set; }
