@@ -43,5 +43,14 @@ namespace CashbookImport.Tests
                 Assert.False(types.Single(t => t.Item1 == "DR2").Item3);
             }
         }
+
+        [Fact]
+        public void A_value_that_begins_and_ends_with_an_apostrophe_is_quoted_as_one_literal()
+        {
+            var quote = typeof(CashbookImport.ImportUtil).Assembly.GetType("Pastel.Evolution.Internal.SqlQueryBuilder+Utils")
+                .GetMethod("quoteEscape", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            Assert.Equal("'''Tis Jo''s shop'''", quote.Invoke(null, new object[] { "'Tis Jo's shop'" }));
+            Assert.Equal("'O''Brien'", quote.Invoke(null, new object[] { "'O''Brien'" }));
+        }
     }
 }

@@ -455,9 +455,10 @@ namespace Pastel.Evolution.Internal
 
             internal static string quoteEscape(string input)
             {
-                // Input that already starts and ends with a quote is returned unchanged, so
-                // quoteEscape can be applied twice without double escaping.
-                if (input.StartsWith("'") && input.EndsWith("'"))
+                // Input that already is one quoted literal (a quote at each end and every quote
+                // between them doubled) is returned unchanged, so quoteEscape can be applied twice
+                // without double escaping.
+                if (input.Length > 1 && input.StartsWith("'") && input.EndsWith("'") && !input.Substring(1, input.Length - 2).Replace("''", "").Contains("'"))
                 {
                     return input;
                 }
