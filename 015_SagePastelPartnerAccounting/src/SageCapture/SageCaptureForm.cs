@@ -66,6 +66,11 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
         /// _dataState is Clean.
         /// </summary>
         bool _deleted = false;
+        /// <summary>
+        /// GUIDs of split-tax rows whose taxed line is posted, so a row left pending by a failed
+        /// zero-rated line does not post its taxed line twice.
+        /// </summary>
+        HashSet<string> _taxedLinePosted = new HashSet<string>();
         int _trnType = 0;
         public string HelpFile { get; set; } = "ENGPARTNER.CHM";
         public string HelpID { get; set; } = "1086";
@@ -2036,10 +2041,12 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
             try
             {
                 // If the second import fails, the first line has already been imported, and the
-                // row still gets the error.
-                _Batch.Import(_BatchRow);
+                // row still gets the error. Approving the row again then posts only the second line.
+                if (!(_sageCapture.SplitTax == true && _taxedLinePosted.Contains(row["GUID"].ToString())))
+                    _Batch.Import(_BatchRow);
                 if (_sageCapture.SplitTax == true)
                 {
+                    _taxedLinePosted.Add(row["GUID"].ToString());
                     // The zero-rated line reuses the same BatchRow with its tax cleared and a
                     // suffix added to the description.
                     double _additional = _sageCapture.Amount - _newAmount;
