@@ -27,6 +27,13 @@ namespace SelmeVia.Tests
                 Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
                 new Notifier().SendMsgToExit();
                 lock (messages) Assert.Equal(new[] { "RefreshSettings", "IsRunningInstance", "Exit" }, messages);
+                // A page of another site that calls the service may not read its answer.
+                using (WebClient page = new WebClient { Proxy = null })
+                {
+                    page.Headers.Add("Origin", "http://example.com");
+                    Assert.Equal("true", page.DownloadString("http://localhost:" + new RemoteCom().LocalHttpPort + "/IsRunningInstance"));
+                    Assert.Null(page.ResponseHeaders["Access-Control-Allow-Origin"]);
+                }
             }
             finally
             {

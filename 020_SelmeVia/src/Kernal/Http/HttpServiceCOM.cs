@@ -48,8 +48,6 @@ namespace SelmeVia.Kernal.Http
 
                     var messagePath = objRequest.Url.AbsolutePath;
 
-                    objContext.Response.Headers.Add("Access-Control-Allow-Origin: *");
-
                     //make a request to our ProcessPathRequest which would then try to match the Path and Query string
                     var objResultToBrowser = ProcessPathRequest(objContext, messagePath);
 
