@@ -27,11 +27,11 @@ namespace GalviTia
 
         private static int RunProgram(string filename, string[] args)
         {
-            // Each argument is quoted (a trailing backslash doubled, so it does not escape the
-            // quote), so an argument containing spaces reaches the launcher as one argument.
+            // Each argument is quoted (a quote in it escaped, and backslashes before a quote or the
+            // end doubled), so an argument containing spaces or quotes reaches the launcher as it is.
             var start = new ProcessStartInfo
             {
-                Arguments = string.Join(" ", args.Select(a => "\"" + Regex.Replace(a, @"(\\+)$", "$1$1") + "\"")),
+                Arguments = string.Join(" ", args.Select(a => "\"" + Regex.Replace(Regex.Replace(a, @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1") + "\"")),
                 FileName = Path.GetFullPath(filename),
                 WorkingDirectory = Path.GetDirectoryName(filename)
             };

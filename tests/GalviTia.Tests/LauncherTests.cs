@@ -59,6 +59,9 @@ namespace GalviTia.Tests
                 // An argument holding a space reaches TorlaLin as one argument.
                 Assert.Equal(0, Run(folder, $"/suppressShadowCopy:true \"/databasePath:{folder}/engine db.sqlite\" /engineCommandArgs:STATE /engineCommandArgs:TalvaLio.TestAppAdapter").ExitCode);
                 Assert.True(File.Exists(Path.Combine(folder, "engine db.sqlite")));
+                // So does one holding quotes.
+                Assert.Equal(0, Run(folder, $"/suppressShadowCopy:true \"/databasePath:{folder}/engine \\\"db\\\".sqlite\" /engineCommandArgs:STATE /engineCommandArgs:TalvaLio.TestAppAdapter").ExitCode);
+                Assert.True(File.Exists(Path.Combine(folder, "engine \"db\".sqlite")));
             }
             finally
             {
