@@ -1712,7 +1712,7 @@ BEGIN
 CREATE TABLE [ePriceList](
     PriceListID int null,
     Name varchar(50) null,
-    Default bit null,
+    [Default] bit null,
     ActionIND varchar(1) null,
  CONSTRAINT [PK_ePriceList] PRIMARY KEY CLUSTERED 
 (

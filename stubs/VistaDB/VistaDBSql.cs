@@ -25,10 +25,9 @@ namespace VistaDB.Provider
             Rule(@"\bint\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)\s*(not\s+null\s+)?primary\s+key", "INTEGER PRIMARY KEY AUTOINCREMENT"),
             // The identity made last on this connection.
             Rule(@"@@identity\b", "last_insert_rowid()"),
-            // SQLite has no clustered keys and no dbo schema; a column named Default is quoted.
+            // SQLite has no clustered keys and no dbo schema.
             Rule(@"\bclustered\b", ""),
             Rule(@"\[dbo\]\.", ""),
-            Rule(@"(?<=[(,]\s*)default(?=\s+bit\b)", "[Default]"),
             // An identity column whose key is a table constraint: the column becomes the key.
             Rule(@"\[int\]\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)", "INTEGER PRIMARY KEY AUTOINCREMENT"),
             Rule(@"(?<=AUTOINCREMENT.*),\s*constraint\s+\S+\s+primary\s+key\s*\([^)]*\)", ""),
