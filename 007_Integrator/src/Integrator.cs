@@ -1151,6 +1151,7 @@ WHERE StoreID = @storeID
 
         public void importOrders()
         {
+            bool settingsLoaded = this.dbUpdated;
             if (this.dbUpdated == false)
             {
                 this.upgradeDB();
@@ -1163,8 +1164,8 @@ WHERE StoreID = @storeID
                 if (runningProcess == -1)
                     return;
 
-                // Settings are loaded here only when the upgrade flag is still false.
-                if (this.dbUpdated == false)
+                // Settings are loaded here only when the upgrade flag was still false on entry.
+                if (settingsLoaded == false)
                 {
                     Boolean processOk = this.loadSettings();
                     if (processOk == false)

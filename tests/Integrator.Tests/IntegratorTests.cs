@@ -244,6 +244,14 @@ namespace Integrator.Tests
                 integrator.importOrders();
                 Assert.Contains("Order WW000001 already exists in Pastel.", progress);
                 Assert.Equal(2L, Convert.ToInt64(Company.Scalar("SELECT COUNT(*) FROM HistoryHeader WHERE DocumentType = 2")));
+
+                // A new instance of the host reads the store's settings first: an inactive store takes no orders.
+                integrator.setStoreActiveStatus(false);
+                Integrator next = Company.NewIntegrator(web, progress);
+                next.vistaDBLocationPath = integrator.vistaDBLocationPath;
+                next.comID = integrator.comID; next.userName = integrator.userName; next.password = integrator.password;
+                next.importOrders();
+                Assert.Contains("Store " + integrator.comID + " is not currently set to allow syncs.", progress);
             }
         }
     }
