@@ -2042,11 +2042,12 @@ namespace Sage.Pastel.Partner.Accounting.SageCapture
             {
                 // If the second import fails, the first line has already been imported, and the
                 // row still gets the error. Approving the row again then posts only the second line.
-                if (!(_sageCapture.SplitTax == true && _taxedLinePosted.Contains(row["GUID"].ToString())))
+                string guid = row["GUID"].ToString();
+                if (!(_sageCapture.SplitTax == true && _taxedLinePosted.Contains(guid)))
                     _Batch.Import(_BatchRow);
                 if (_sageCapture.SplitTax == true)
                 {
-                    _taxedLinePosted.Add(row["GUID"].ToString());
+                    _taxedLinePosted.Add(guid);
                     // The zero-rated line reuses the same BatchRow with its tax cleared and a
                     // suffix added to the description.
                     double _additional = _sageCapture.Amount - _newAmount;
